@@ -3,6 +3,13 @@ using System;
 namespace DiffMatchPatch
 {
   /// <summary>
+  /// The kind of a diff step.
+  /// </summary>
+  public enum Operation {
+    DELETE, INSERT, EQUAL
+  }
+
+  /// <summary>
   /// One step of a diff: an operation and the text it applies to. Equality and hashing use both
   /// fields, so diffs with the same operation and text count as the same key.
   /// </summary>
