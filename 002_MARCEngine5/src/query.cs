@@ -62,11 +62,11 @@ namespace MARCEngine5
         private string phost = "";
         private string perror = "";
         /// <summary>
-        /// Start is the result-set position of the first record fetched, and Limit is how many
+        /// Start is the 0-based result-set position of the first record fetched, and Limit is how many
         /// records to fetch from there. A Limit of 0 or less fetches every record from Start to the
         /// end.
         /// </summary>
-        private int pstart = 1;
+        private int pstart = 0;
         private int plimit = 10;
         private string pproxy = "";
         private string ppassword = "";
@@ -215,8 +215,9 @@ namespace MARCEngine5
                     }
                     // retrieve records from Start, at most Limit of them
                     numResults = resultSet.Size;
+                    Hits = Convert.ToInt32(numResults);
                     end = numResults;
-                    // Start 1 with Limit 10 makes end 11, so positions 1 through 10 are fetched.
+                    // Start 0 with Limit 10 makes end 10, so positions 0 through 9 are fetched.
                     // The break below stops early when the result set is smaller.
                     if (Limit > 0) end = Convert.ToUInt32(Start) + Convert.ToUInt32(Limit);
                     for (recordPos = Convert.ToUInt32(Start); recordPos < end; recordPos++)
