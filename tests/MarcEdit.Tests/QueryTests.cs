@@ -66,6 +66,14 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void Z3950Search_NoServer_ReportsError()
+        {
+            Query q = new Query { Host = "127.0.0.1", Port = 1, Database = "Default" };
+            Assert.Equal("", q.Z3950Search("3", 4));
+            Assert.NotEqual("", q.Error);
+        }
+
+        [Fact]
         public void BatchZ3950Search_WritesHitsAndListsMisses()
         {
             string source = Path.GetTempFileName(), dest = Path.GetTempFileName(), notFound = Path.GetTempFileName();
