@@ -287,9 +287,8 @@ namespace MARCEngine5
                 str = Z3950Search(original, ltype);
                 if (str.Length > 0)
                 {
-                    // Counts the pieces from splitting on 0x1D, so records that each end with the
-                    // terminator give one extra empty piece. Two records give a count of 3.
-                    records += str.Split(new char[] { '\u001D' }).Length;
+                    // Each record ends with the 0x1D terminator, so the pieces less one are the records.
+                    records += str.Split(new char[] { '\u001D' }).Length - 1;
                     sw.Write(str);
                 }
                 else

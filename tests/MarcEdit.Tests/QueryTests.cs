@@ -79,7 +79,7 @@ namespace MarcEdit.Tests
             string source = Path.GetTempFileName(), dest = Path.GetTempFileName(), notFound = Path.GetTempFileName();
             File.WriteAllLines(source, new[] { "2", "0" });
             Query q = NewQuery();
-            Assert.True(q.BatchZ3950Search(source, dest, 4, notFound) > 0);
+            Assert.Equal(2, q.BatchZ3950Search(source, dest, 4, notFound));
             Assert.Equal(2, RecordCount(File.ReadAllText(dest)));
             Assert.Equal(new[] { "0" }, File.ReadAllLines(notFound));
         }
