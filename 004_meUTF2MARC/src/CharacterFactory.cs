@@ -279,10 +279,10 @@ namespace meUTF2MARC
 							strEnd = GetEnd_Escape(intoldGDefault,intGDefault);
 							if (intGDefault==BASIC_LATIN)
 							{
-								// Check_Codes has just set basic Latin for an ASCII character.
-								// Resolve_Latin overwrites strNRC either way, including on a miss.
-								if (Resolve_Latin(strUTF8[i],out strNRC))
-									sb.Append(strEnd + strNRC);
+								// Check_Codes has just set basic Latin. A hit in the Latin table
+								// replaces strNRC; on a miss strNRC stands.
+								if (Resolve_Latin(strUTF8[i],out string strLatin))
+									sb.Append(strEnd + strLatin);
 								else
 									sb.Append(strEnd + strNRC);
 							}
@@ -553,8 +553,8 @@ namespace meUTF2MARC
 		}
 
 		/// <summary>
-		/// Builds an ESC '(' escape to newG when the sets differ. When they match it returns ""
-		/// unless bool_end asks for the closing return to basic Latin.
+		/// Builds the escape to newG, as GetStart_Escape does, when the sets differ. When they
+		/// match it returns "" unless bool_end asks for the closing return to basic Latin.
 		/// </summary>
 		internal string GetEnd_Escape(int oldG, int newG, bool bool_end)
 		{
@@ -563,9 +563,9 @@ namespace meUTF2MARC
 			{
 
 				if (oldG==SUBSCRIPTS || oldG==SUPERSCRIPTS) 
-					strEnd = ((char)27).ToString() + '('.ToString()+ ((char)newG).ToString();
+					strEnd = GetStart_Escape(oldG,newG);
 				else
-					strEnd = ((char) 27).ToString() + '('.ToString() + ((char) newG).ToString();
+					strEnd = GetStart_Escape(oldG,newG);
 			}
 			else
 			{
@@ -881,7 +881,9 @@ namespace meUTF2MARC
 				}
 			}
 
-			// No set matched. t is empty and the caller falls back to a numeric reference.
+			// No set matched. t is empty and the caller falls back to a numeric reference, which
+			// is written in basic Latin.
+			intGDefault = BASIC_LATIN;
 			t = "";
 			return false;
 		}
