@@ -33,11 +33,11 @@ objMARC.b_CancelEvent = false;
             cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "xslt_engine", "msxml", ref engine);
             string etemp =engine.ToLower();
             if (etemp == "saxon"){
-                this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON_XSLT;
+                this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON;
             }
             else
             {
-                this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML_XSLT;
+                this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML;
             }
 
             if (ck_bTask.Checked == false)
@@ -56,17 +56,17 @@ objMARC.b_CancelEvent = false;
                         //have to maintain complicated joins to the values
 
                         case 0: //MARC Tags to ASCII
-                            lret = this.objMARC.BatchProcess(ref strDir, ref extensions, mengine60.mengine60.BATCH_FUNCTIONS.MARCTOASCII, out rec_count, this.ckBatchProcessSubfolders.Checked);
+                            lret = this.objMARC.BatchProcess(ref strDir, ref extensions, mengine60.mengine60.BATCH_FUNCTIONS.MARC_MNEMONIC, out rec_count, this.ckBatchProcessSubfolders.Checked);
                             glret += lret;
                             break;
 
                         case 1: //MARC in XML to MARC
-                            lret = this.objMARC.BatchProcess(ref strDir, ref extensions, mengine60.mengine60.BATCH_FUNCTIONS.MARCXMLTOMARC, out rec_count, this.ckBatchProcessSubfolders.Checked);
+                            lret = this.objMARC.BatchProcess(ref strDir, ref extensions, mengine60.mengine60.BATCH_FUNCTIONS.MARCXML_MARC, out rec_count, this.ckBatchProcessSubfolders.Checked);
                             glret += lret;
                             break;
 
                         case 2: //MARC to MARC in XML
-                            lret = this.objMARC.BatchProcess(ref strDir, ref extensions, mengine60.mengine60.BATCH_FUNCTIONS.MARCTOMARCXML, out rec_count, this.ckBatchProcessSubfolders.Checked);
+                            lret = this.objMARC.BatchProcess(ref strDir, ref extensions, mengine60.mengine60.BATCH_FUNCTIONS.MARC_MARCXML, out rec_count, this.ckBatchProcessSubfolders.Checked);
                             glret += lret;
                             break;
 
@@ -81,7 +81,7 @@ objMARC.b_CancelEvent = false;
                             {
                                 xsltdoc = "";
                             }
-                            lret = this.objMARC.BatchProcess(ref strDir, ref extensions, ref xsltdoc, mengine60.mengine60.BATCH_FUNCTIONS.MARCXMLTOMODS, out rec_count, this.ckBatchProcessSubfolders.Checked);
+                            lret = this.objMARC.BatchProcess(ref strDir, ref extensions, ref xsltdoc, mengine60.mengine60.BATCH_FUNCTIONS.MARCXML_MARC, out rec_count, this.ckBatchProcessSubfolders.Checked);
                             glret += lret;
                             break;
 
@@ -141,21 +141,21 @@ objMARC.b_CancelEvent = false;
                                  etemp = engine.ToLower();
                                     
                                  if (etemp == "saxon"){
-                                    this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON_XSLT;
+                                    this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON;
                                  }
                                  else
                                  {
-                                    this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML_XSLT;
+                                    this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML;
                                  }
                             }
                             else if (itmXML.lEngine == 1)
                             {
-                                this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML_XSLT;
+                                this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML;
 
                             }
                             else
                             {
-                                this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON_XSLT;
+                                this.objMARC.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON;
                             }
 
                             if (itmXML.getRemote.ToLower() == "yes")
@@ -167,12 +167,12 @@ objMARC.b_CancelEvent = false;
                             // replaces the count rather than adding to it, and subfolders are
                             // never included on this path.
                             if (itmXML.start == mglobal.xml_type.marc && itmXML.end == mglobal.xml_type.xmlmarc) {
-                                glret = this.objMARC.BatchProcess(ref strDir, ref extensions, mengine60.mengine60.BATCH_FUNCTIONS.MARCTOMARCXML, out rec_count, false);
+                                glret = this.objMARC.BatchProcess(ref strDir, ref extensions, mengine60.mengine60.BATCH_FUNCTIONS.MARC_MARCXML, out rec_count, false);
                             }
                             else if (itmXML.start == mglobal.xml_type.xmlmarc && itmXML.end == mglobal.xml_type.marc)
                             {
                                 cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "xslt", "marcxml", "", ref xsltdoc);
-                                glret = this.objMARC.BatchProcess(ref strDir, ref extensions, ref xsltdoc, mengine60.mengine60.BATCH_FUNCTIONS.MARCXMLTOMODS, out rec_count, false);
+                                glret = this.objMARC.BatchProcess(ref strDir, ref extensions, ref xsltdoc, mengine60.mengine60.BATCH_FUNCTIONS.MARCXML_MARC, out rec_count, false);
                             }
                             else
                             {

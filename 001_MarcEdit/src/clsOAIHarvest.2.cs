@@ -120,10 +120,10 @@ namespace MarcEdit
                 switch ((string)args["engine"])
                 {
                     case "1":
-                        MarcEngine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.System_XML;
+                        MarcEngine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML;
                         break;
                     case "2":
-                        MarcEngine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML3;
+                        MarcEngine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON;
                         break;
                 }
                 oStream = new System.IO.StreamWriter(aFiles[0], false, UTF8);

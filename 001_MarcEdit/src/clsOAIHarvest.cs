@@ -172,10 +172,10 @@ namespace MarcEdit
                 switch ((string)args["engine"])
                 {
                     case "1":
-                        parser.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.Xalan;
+                        parser.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML;
                         break;
                     case "2":
-                        parser.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.XSLT;
+                        parser.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON;
                         break;
                 }
 

@@ -792,8 +792,8 @@ namespace MarcEdit
                 cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "general/items_processed", "0 items were processed");
 
                 mengine60.mengine60 Engine = cglobal.mglobal.CreateMARCEngine();
-                if (opt_msxml.Checked == true) { Engine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.eMSXML6; }
-                else if (opt_saxon.Checked == true) { Engine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.eSAXON; }
+                if (opt_msxml.Checked == true) { Engine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML; }
+                else if (opt_saxon.Checked == true) { Engine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON; }
 
 
                 objWrite = new StreamWriter(strtemp[0], false, utf8Encoding);

@@ -360,7 +360,7 @@ namespace MarcEdit
         {
             string sTemp = cglobal.mglobal.GenerateTempFile();
 
-            MarcEngine.MarcMaker mMaker = cglobal.mglobal.CreateMARCEngine();
+            mengine60.mengine60 mMaker = cglobal.mglobal.CreateMARCEngine();
 
             int iRet = 0;
 

@@ -205,7 +205,7 @@ namespace MarcEdit
                 if (cglobal.mglobal.IsMnemonicFile(sPath) == true)
                 {
                     int in1252 = 0;
-                    MARC_Engine.Engine meng = cglobal.mglobal.CreateMARCEngine();
+                    mengine60.mengine60 meng = cglobal.mglobal.CreateMARCEngine();
                     meng.ReadMnemonic(ref sPath, ref sMARCFile, out in1252);
                 }
                 else
