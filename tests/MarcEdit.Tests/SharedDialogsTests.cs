@@ -155,6 +155,43 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void RichEdit80_HighlightFollowsCaretLine()
+        {
+            Rectangle screen = Screen.PrimaryScreen.Bounds;
+            using (var f = new Form { StartPosition = FormStartPosition.Manual, ClientSize = new Size(300, 120) })
+            {
+                f.Location = new Point(screen.Right - 320, screen.Bottom - 160);
+                var box = new RichEdit80 { Dock = DockStyle.Fill, Text = "=LDR  00000nam\n=001  123\n=245  10$aTitle" };
+                f.Controls.Add(box);
+                box.HighlightColor = Color.Red;
+                box.ShouldHighlightLine = true;
+                f.Show();
+
+                Func<int, Color> pixelRightOfLine = index =>
+                {
+                    for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(20); }
+                    Point p = box.PointToScreen(new Point(250, box.GetPositionFromCharIndex(index).Y + 3));
+                    using (var bmp = new Bitmap(1, 1))
+                    using (var g = Graphics.FromImage(bmp))
+                    {
+                        g.CopyFromScreen(p, Point.Empty, new Size(1, 1));
+                        return bmp.GetPixel(0, 0);
+                    }
+                };
+
+                box.Select(17, 0);
+                Color onCaretLine = pixelRightOfLine(17);
+                Color onFirstLine = pixelRightOfLine(0);
+                Assert.True(onCaretLine.R > onCaretLine.G + 50, "caret line shaded: " + onCaretLine);
+                Assert.Equal(onFirstLine.R, onFirstLine.G);
+
+                box.Select(0, 0);
+                onFirstLine = pixelRightOfLine(0);
+                Assert.True(onFirstLine.R > onFirstLine.G + 50, "shade moved to the first line: " + onFirstLine);
+            }
+        }
+
+        [Fact]
         public void ClsHttpConnect_GetsPageWithUserAgent()
         {
             int port = FreePort();
