@@ -612,14 +612,14 @@ namespace MarcEdit
             objE.UpdateStatus += new meedit60.ProcessedRecord(this.ObjE_UpdateStatus);
 
             string strModFile = "";
-            meedit60.meedit60.DedupOptions options = meedit60.meedit60.DedupOptions.remove;
+            meedit60.meedit60.DedupOptions options = meedit60.meedit60.DedupOptions.Duplicate;
             if (this.ck_remove.Checked)
             {
-                options = meedit60.meedit60.DedupOptions.remove;
+                options = meedit60.meedit60.DedupOptions.Duplicate;
             }
             else
             {
-                options = meedit60.meedit60.DedupOptions.unique;
+                options = meedit60.meedit60.DedupOptions.Unique;
             }
 
             bool bReverse = false;

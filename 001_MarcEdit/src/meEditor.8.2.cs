@@ -926,7 +926,7 @@ namespace MarcEdit {
 				// record_number is the count reported by the converter. The editor reloads only
 				// when it is greater than zero, although the message is still shown when the count
 				// is zero.
-				string temp_out = meMARC.ConvertToDecimalDegrees(temp_file, sValue, out record_number);
+				string temp_out = meMARC.ConvertToDecimalDegrees(temp_file, sValue, ref record_number, true);
 
 
 				if (record_number > 0) {

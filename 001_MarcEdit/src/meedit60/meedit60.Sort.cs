@@ -18,7 +18,7 @@ namespace meedit60
         /// it links to ($6 "245-01" goes after the 245 whose $6 is "880-01"). Without apply880Prefs an
         /// 880 sorts as tag 880. Returns the sorted file.
         /// </summary>
-        public string SortFields(ref string sSource, bool f880sort, bool f880sortinfile, bool apply880Prefs = false)
+        public string SortFields(ref string sSource, bool f880sort, bool f880sortinfile, bool apply880Prefs)
         {
             string nl;
             var records = ReadRecords(sSource, out nl);
