@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using mengine60;
 using meedit60;
 using System.Xml.Serialization;
-using MarcProcessingEngine;
-using MarcEdit.Miscellaneous_UI_Functions;
 
 namespace MarcEdit
 {

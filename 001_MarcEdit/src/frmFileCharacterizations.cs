@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 using cs = MarcEdit.cglobal;
-using mm = MarcEdit.cglobal.mglobal;
 using ts = System.Text.UTF8Encoding;
 
 namespace MarcEdit
@@ -28,6 +27,7 @@ namespace MarcEdit
         private Button cmdProcess;
         private Button cmdClose;
         private Label lbStatus;
+        private static mglobal mm => cglobal.mglobal;
 
         public frmFileCharacterizations()
         {
@@ -231,7 +231,7 @@ namespace MarcEdit
                 cs.cxmlini.SaveSettings(mm.XMLPath(),
                     "settings",
                     "save",
-                    outfile.Substring(0, outfile.LastIndexOf(mm.gslash)));
+                    outfile.Substring(0, outfile.LastIndexOf(mglobal.gslash)));
             }
             else
             {

@@ -13,6 +13,8 @@ using System.Windows.Forms;
 
 #endregion
 
+namespace MarcEdit
+{
 public partial class frmUtilities : Form
 {
 
@@ -708,8 +710,8 @@ public partial class frmUtilities : Form
         // Both reading and writing use code page 1252, so bytes that are not valid in that code
         // page will not survive the round trip.
         StreamReader tr = new StreamReader(sSource, Encoding.GetEncoding(1252), false);
-        String tFile = mglobal.GenerateTempFile();
-        String rmFile = mglobal.GenerateTempFile();
+        String tFile = cglobal.mglobal.GenerateTempFile();
+        String rmFile = cglobal.mglobal.GenerateTempFile();
         StreamWriter sw = new StreamWriter(tFile, false, Encoding.GetEncoding(1252));
         StreamWriter swRM = new StreamWriter(rmFile, false, Encoding.GetEncoding(1252));
         string line = "";
@@ -869,7 +871,7 @@ public partial class frmUtilities : Form
     {
         string tmpFile = "";
         ToolTip objToolTip = new ToolTip();
-        txt_merge_Source.Text = mglobal.OpenFile(tmpFile, "MARC Text Files (*.mrk)|*.mrk|MARC UTF-8 Text File (*.mrk8)|*.mrk8|All Files (*.*)|*.*", "*.mrk", cxmlini.LoadDictionary(MarcEdit.cglobal.objDoc, "global", "tooltip/open", "Open File"));
+        txt_merge_Source.Text = cglobal.mglobal.OpenFile(tmpFile, "MARC Text Files (*.mrk)|*.mrk|MARC UTF-8 Text File (*.mrk8)|*.mrk8|All Files (*.*)|*.*", "*.mrk", cglobal.cxmlini.LoadDictionary(MarcEdit.cglobal.objDoc, "global", "tooltip/open", "Open File"));
         objToolTip.SetToolTip(txt_merge_Source, txt_merge_Source.Text);
 
     }
@@ -878,7 +880,7 @@ public partial class frmUtilities : Form
     {
         string tmpFile = "";
         ToolTip objToolTip = new ToolTip();
-        txt_merge_merge.Text = mglobal.OpenFile(tmpFile, "MARC Text Files (*.mrk)|*.mrk|MARC UTF-8 Text File (*.mrk8)|*.mrk8|All Files (*.*)|*.*", "*.mrk", "Merge File");
+        txt_merge_merge.Text = cglobal.mglobal.OpenFile(tmpFile, "MARC Text Files (*.mrk)|*.mrk|MARC UTF-8 Text File (*.mrk8)|*.mrk8|All Files (*.*)|*.*", "*.mrk", "Merge File");
         objToolTip.SetToolTip(txt_merge_merge, txt_merge_merge.Text);
     }
 
@@ -902,7 +904,7 @@ public partial class frmUtilities : Form
                 string[] tokens = txt_merge_select_field.Text.Split("-".ToCharArray());
                 // A range whose ends are not both numeric falls through and does nothing. The text
                 // is left in place.
-                if (mglobal.IsNumeric(tokens[0]) && mglobal.IsNumeric(tokens[1]))
+                if (cglobal.mglobal.IsNumeric(tokens[0]) && cglobal.mglobal.IsNumeric(tokens[1]))
                 {
                     for (int i = Convert.ToInt32(tokens[0]); i <= Convert.ToInt32(tokens[1]); i++)
                     {
@@ -1115,7 +1117,7 @@ public partial class frmUtilities : Form
         // The confidence defaults to .7, the same threshold IsMatchedRecord uses, unless the box
         // holds a number.
         mConfidence = .7;
-        if (mglobal.IsNumeric(txt_merge_confidence.Text, "."))
+        if (cglobal.mglobal.IsNumeric(txt_merge_confidence.Text, "."))
         {
             mConfidence = Convert.ToDouble(txt_merge_confidence.Text);
         }
@@ -1125,7 +1127,7 @@ public partial class frmUtilities : Form
         objStatus.Close();
         if (retVal < 0)
         {
-            mglobal.RaiseError("Error Processing Merge");
+            cglobal.mglobal.RaiseError("Error Processing Merge");
         }
 
 
@@ -1180,7 +1182,7 @@ public partial class frmUtilities : Form
     {
         string tmpFile = "";
         ToolTip objToolTip = new ToolTip();
-        txt_merge_save.Text = mglobal.SaveFile(tmpFile, "MARC Text Files (*.mrk)|*.mrk|MARC UTF-8 Text File (*.mrk8)|*.mrk8|All Files (*.*)|*.*", "*.mrk", "Save File");
+        txt_merge_save.Text = cglobal.mglobal.SaveFile(tmpFile, "MARC Text Files (*.mrk)|*.mrk|MARC UTF-8 Text File (*.mrk8)|*.mrk8|All Files (*.*)|*.*", "*.mrk", "Save File");
         objToolTip.SetToolTip(txt_merge_save, txt_merge_save.Text);
     }
 
@@ -1216,7 +1218,7 @@ public partial class frmUtilities : Form
 
     private void cmbTMARC_Leave(object sender, EventArgs e)
     {
-        if (mglobal.IsNumeric(cmbTMARC.Text))
+        if (cglobal.mglobal.IsNumeric(cmbTMARC.Text))
         {
             // Tags below 10 are control fields, which are addressed by character position, so the
             // label changes from subfield to position.
@@ -1270,4 +1272,5 @@ public partial class frmUtilities : Form
 
     }
 
+}
 }
