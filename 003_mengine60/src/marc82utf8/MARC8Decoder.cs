@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 
 namespace marc82utf8
@@ -151,7 +150,7 @@ namespace marc82utf8
         {
             if (eacc != null) return eacc;
             Dictionary<int, string> table = new Dictionary<int, string>(16000);
-            using (StreamReader sr = new StreamReader(Assembly.Load("meUTF2MARC").GetManifestResourceStream("meUTF2MARC.EastAsian.txt")))
+            using (StreamReader sr = new StreamReader(typeof(meUTF2MARC.EastAsian).Assembly.GetManifestResourceStream("meUTF2MARC.EastAsian.txt")))
             {
                 string line;
                 while ((line = sr.ReadLine()) != null)
