@@ -7,6 +7,7 @@ using marc82utf8;
 using System.Text;
 using System.Text.RegularExpressions;
 using Saxon.Api;
+using XSLT_ENGINE = mengine60.mengine60.XSLT_ENGINE;
 using System.Net;
 
 
