@@ -1,8 +1,8 @@
 <?xml version="1.0" encoding="UTF-8"?>
 <!-- MARCXML (MARC21/slim, with or without its namespace) to the mnemonic text the editor shows:
      one line a field (=LDR  leader, =001  data, =245  10$aTitle), a blank line after each
-     record. Blanks in the leader, control fields and indicators are written as \, a $ in data
-     as {dollar}; line breaks and tabs in data become spaces. Leader/09 is set to 'a', the
+     record. Blanks in the leader, control fields and indicators are written as \; $, {, } and \
+     in data as {dollar}, {lcub}, {rcub} and {bsol}; line breaks and tabs in data as spaces. Leader/09 is set to 'a', the
      data being UTF-8. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
   <xsl:output method="text" encoding="UTF-8"/>
@@ -23,7 +23,8 @@
   <xsl:template match="*[local-name()='controlfield']">
     <xsl:value-of select="concat('=', @tag, '  ')"/>
     <xsl:call-template name="data">
-      <xsl:with-param name="s" select="translate(., ' ', '\')"/>
+      <xsl:with-param name="s" select="."/>
+      <xsl:with-param name="blank" select="'\'"/>
     </xsl:call-template>
     <xsl:text>&#10;</xsl:text>
   </xsl:template>
@@ -42,20 +43,30 @@
 
   <xsl:template match="*"/>
 
-  <!-- Writes s with each $ as {dollar} and line breaks and tabs as spaces. -->
+  <!-- Writes s with $, {, } and \ as mnemonics, line breaks and tabs as spaces, and each space
+       as blank. -->
   <xsl:template name="data">
     <xsl:param name="s"/>
+    <xsl:param name="blank" select="' '"/>
     <xsl:variable name="t" select="translate($s, '&#10;&#13;&#9;', '   ')"/>
+    <xsl:variable name="before" select="substring-before(translate($t, '{}\', '$$$'), '$')"/>
     <xsl:choose>
-      <xsl:when test="contains($t, '$')">
-        <xsl:value-of select="substring-before($t, '$')"/>
-        <xsl:text>{dollar}</xsl:text>
+      <xsl:when test="contains(translate($t, '{}\', '$$$'), '$')">
+        <xsl:variable name="c" select="substring($t, string-length($before) + 1, 1)"/>
+        <xsl:value-of select="translate(substring($t, 1, string-length($before)), ' ', $blank)"/>
+        <xsl:choose>
+          <xsl:when test="$c = '$'">{dollar}</xsl:when>
+          <xsl:when test="$c = '{'">{lcub}</xsl:when>
+          <xsl:when test="$c = '}'">{rcub}</xsl:when>
+          <xsl:otherwise>{bsol}</xsl:otherwise>
+        </xsl:choose>
         <xsl:call-template name="data">
-          <xsl:with-param name="s" select="substring-after($t, '$')"/>
+          <xsl:with-param name="s" select="substring($t, string-length($before) + 2)"/>
+          <xsl:with-param name="blank" select="$blank"/>
         </xsl:call-template>
       </xsl:when>
       <xsl:otherwise>
-        <xsl:value-of select="$t"/>
+        <xsl:value-of select="translate($t, ' ', $blank)"/>
       </xsl:otherwise>
     </xsl:choose>
   </xsl:template>
