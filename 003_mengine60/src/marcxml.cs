@@ -730,7 +730,7 @@ namespace mengine60
                         argsList2.AddParam("destfile", "", sDest);
                         argsList2.AddParam("pdate", "", staticDate);
                         argsList2.AddParam("sourcefile", "", sSource);
-                        myXslTrans2.Transform(xrreader, argsList2, swoutput);
+                        myXslTrans2.Transform(myXPathDoc2, argsList2, swoutput);
                         swoutput.Close();
                         myXmlFragmentReader.Close();
                         break;

@@ -121,5 +121,61 @@ namespace MarcEdit.Tests
             Assert.Equal(1, err);
             Assert.DoesNotContain("=001  x", File.ReadAllText(mrk));
         }
+    
+        static string Xslt(string name)
+        {
+            var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(d.FullName, "001_MarcEdit", "xslt"))) d = d.Parent;
+            return Path.Combine(d.FullName, "001_MarcEdit", "xslt", name);
+        }
+
+        [Theory]
+        [InlineData("")]                          // marcxml's own reader
+        [InlineData("MARC21slim2Mnemonic.xsl")]   // the shipped stylesheet
+        public void MarcToMarcXmlAndBack(string stylesheet)
+        {
+            byte[] utf8 = Record("00000nam a2200000 a 4500", "001x", "24510\x1F" + "aCaf\u00C3\u00A9 costs $5 {sic} :\x1F" + "bsub\\part");
+            File.WriteAllBytes(F("u.mrc"), utf8);
+            string src = F("u.mrc"), xml = F("u.xml"), back = F("back.mrc");
+            string xsl = stylesheet.Length > 0 ? Xslt(stylesheet) : "";
+
+            Assert.Equal(1, engine.ReadMARCXML(ref src, ref xml, true, out int err));
+            string x = File.ReadAllText(xml, Encoding.UTF8);
+            Assert.Contains("<marc:subfield code=\"a\">Caf\u00E9 costs $5 {sic} :</marc:subfield>", x);
+
+            Assert.Equal(1, engine.ReadMARCXMLtoMARC(ref xml, ref back, ref xsl, out err));
+            Assert.Equal(0, err);
+            Assert.Equal(utf8, File.ReadAllBytes(back));
+        }
+
+        [Fact]
+        public void BrokenStringFromMarc8CompilesToUtf8()
+        {
+            string marc8 = Encoding.GetEncoding(1252).GetString(Record(Ldr, "001x", "24500\x1F" + "aCaf\u00E2e"));
+            string mrk = engine.MarcBreak(marc8, 4, out int read);
+            Assert.Equal(marc8.Length, read);
+            Assert.Contains("=245  00$aCafe\u0301", mrk);
+
+            string utf = engine.ReadMnemonicString(mrk, out read, 5);
+            byte[] b = Encoding.UTF8.GetBytes(utf);
+            Assert.Equal(Record("00000nam a2200000 a 4500", "001x", "24500\x1F" + "aCafe\u00CC\u0081"), b);
+        }
+
+        [Fact]
+        public void BatchConvertsMatchingFilesIntoProcessedFiles()
+        {
+            File.WriteAllBytes(F("a.mrc"), Rec1.Concat(Rec2).ToArray());
+            File.WriteAllBytes(F("b.mrc"), Rec2);
+            File.WriteAllText(F("notes.txt"), "not MARC");
+            int events = 0;
+            engine.UpdateStatus += (s, e) => events++;
+            string folder = dir, ext = ".mrc";
+
+            Assert.Equal(2, engine.BatchProcess(ref folder, ref ext, mengine60.mengine60.BATCH_FUNCTIONS.MARC_MNEMONIC, out int records, false, ""));
+            Assert.Equal(3, records);
+            Assert.Equal(2, events);
+            Assert.Contains("=001  ocm002", File.ReadAllText(Path.Combine(dir, "processed_files", "b.mrk")));
+            Assert.False(File.Exists(Path.Combine(dir, "processed_files", "notes.mrk")));
+        }
     }
 }
