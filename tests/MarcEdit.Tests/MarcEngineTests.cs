@@ -177,5 +177,31 @@ namespace MarcEdit.Tests
             Assert.Contains("=001  ocm002", File.ReadAllText(Path.Combine(dir, "processed_files", "b.mrk")));
             Assert.False(File.Exists(Path.Combine(dir, "processed_files", "notes.mrk")));
         }
+    
+        [Fact]
+        public void MarcToJsonAndBack()
+        {
+            byte[] utf8 = Record("00000nam a2200000 a 4500", "001x", "24510\x1F" + "aCaf\u00C3\u00A9\x1F" + "cA. Author");
+            File.WriteAllBytes(F("j.mrc"), utf8);
+            string src = F("j.mrc"), json = F("j.json"), back = F("back.mrc");
+
+            Assert.Equal(1, engine.ReadMARCtoJSON(ref src, ref json, out int err));
+            Assert.Contains("\"c\": \"A. Author\"", File.ReadAllText(json));
+            Assert.Equal(1, engine.ReadJSONtoMARC(ref json, ref back, out err));
+            Assert.Equal(utf8, File.ReadAllBytes(back));
+        }
+
+        [Fact]
+        public void XmlToXmlPassesTheParameters()
+        {
+            File.WriteAllText(F("p.xsl"), "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:param name=\"baseuri\"/>" +
+                "<xsl:template match=\"/\"><out base=\"{$baseuri}\"><xsl:value-of select=\"/in\"/></out></xsl:template></xsl:stylesheet>");
+            File.WriteAllText(F("p.xml"), "<in>text</in>");
+            string src = F("p.xml"), dest = F("p.out"), xsl = F("p.xsl");
+            var hash = new System.Collections.Hashtable { ["baseuri"] = "urn:test:base" };
+
+            Assert.Equal(0, engine.ReadXMLtoXML(ref src, ref dest, ref xsl, false, out int err, hash));
+            Assert.Contains("<out base=\"urn:test:base\">text</out>", File.ReadAllText(dest));
+        }
     }
 }
