@@ -57,11 +57,18 @@ namespace mengine60
         /// </summary>
         public string CatchEntities(string sText, int lFlag, bool bNamed, bool bDecimal)
         {
-            string s = reHexEntity.Replace(sText, m => char.ConvertFromUtf32(Convert.ToInt32(m.Groups["chars"].Value, 16)));
-            if (bDecimal) s = reDecEntity.Replace(s, m => char.ConvertFromUtf32(Convert.ToInt32(m.Groups["chars"].Value)));
+            string s = reHexEntity.Replace(sText, m => FromCodePoint(m.Value, m.Groups["chars"].Value, 16));
+            if (bDecimal) s = reDecEntity.Replace(s, m => FromCodePoint(m.Value, m.Groups["chars"].Value, 10));
             if (bNamed) s = s.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&quot;", "\"").Replace("&apos;", "'").Replace("&amp;", "&");
             if (lFlag == 1) return enc1252.GetString(Encoding.UTF8.GetBytes(s));
             return s;
+        }
+
+        // A reference to no character stays as it is.
+        static string FromCodePoint(string sRef, string sNumber, int lBase)
+        {
+            try { return char.ConvertFromUtf32(Convert.ToInt32(sNumber, lBase)); }
+            catch { return sRef; }
         }
 
         /// <summary>
