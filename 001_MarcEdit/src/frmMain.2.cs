@@ -523,20 +523,22 @@ namespace MarcEdit
 
         private void mnuToolsTabbed_Click(object sender, EventArgs e)
         {
-            frmExportTabDelimited t = new frmExportTabDelimited();
+            frmUtilities t = new frmUtilities();
             t.SetPanelVisible(t.PTabbed);
             t.ShowDialog(this);
         }
 
         private void mnuToolsJoin_Click(object sender, EventArgs e)
         {
-            frmMARCJoin t = new frmMARCJoin();
+            frmUtilities t = new frmUtilities();
+            t.SetPanelVisible(t.PJOIN);
             t.ShowDialog(this);
         }
 
         private void mnuToolsSplit_Click(object sender, EventArgs e)
         {
-            frmMARCSplit t = new frmMARCSplit();
+            frmUtilities t = new frmUtilities();
+            t.SetPanelVisible(t.PSplit);
             t.ShowDialog(this);
         }
 

@@ -513,7 +513,7 @@ namespace MarcEdit
 
         private void mnutoolsmerge_Click(object sender, EventArgs e)
         {
-            frmMergeRecords mergeForm = new frmMergeRecords();
+            frmUtilities mergeForm = new frmUtilities();
             mergeForm.SetPanelVisible(mergeForm.PMerge1);
             mergeForm.ShowDialog(this);
         }
