@@ -117,6 +117,8 @@ namespace MarcEdit
 
         private void pictureBox2_Click(object sender, System.EventArgs e)
         {
+            if (this.txtResults.Text.Length > 0)
+                System.Windows.Forms.Clipboard.SetText(this.txtResults.Text);
         }
 
         private void txtSource_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)

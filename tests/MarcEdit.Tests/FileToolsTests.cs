@@ -1,0 +1,287 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using MarcEdit;
+using Xunit;
+
+namespace MarcEdit.Tests
+{
+    // The file tools through their forms: MARC Tools, frmUtilities panels, the batch processor,
+    // character conversion, detection and the file characterization report.
+    public class FileToolsTests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "filetools_" + Guid.NewGuid().ToString("N"));
+
+        public FileToolsTests() { Directory.CreateDirectory(dir); }
+        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+
+        string F(string name) => Path.Combine(dir, name);
+
+        // ISO 2709 built by hand: leader, directory, fields; bytes are Latin-1 characters.
+        static byte[] Record(string leader, params string[] fields)
+        {
+            var dirs = new StringBuilder(); var data = new StringBuilder();
+            foreach (var f in fields)
+            {
+                string body = f.Substring(3) + "\x1E";
+                dirs.Append(f.Substring(0, 3)).Append(body.Length.ToString("0000")).Append(data.Length.ToString("00000"));
+                data.Append(body);
+            }
+            int baseAddr = 24 + dirs.Length + 1;
+            string rec = leader.Substring(5, 7) + baseAddr.ToString("00000") + leader.Substring(17) + dirs + "\x1E" + data + "\x1D";
+            rec = (rec.Length + 5).ToString("00000") + rec;
+            return Encoding.GetEncoding(28591).GetBytes(rec);
+        }
+
+        const string Ldr = "00000nam  2200000 a 4500";
+        const string LdrUtf8 = "00000nam a2200000 a 4500";
+        static byte[] Rec(string id, string title) => Record(Ldr, "001" + id, "24510\x1F" + "a" + title + " /\x1F" + "cAuthor.");
+        static readonly byte[] Two = Rec("id1", "First").Concat(Rec("id2", "Second")).ToArray();
+
+        static T C<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true).Single();
+
+        // Shows the form, runs act, and closes any message box the job raises meanwhile.
+        static void Run(Form f, Action act)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x != f && x.Modal && x.Visible).ToList())
+                    d.Close();
+            };
+            f.Show();
+            Application.DoEvents();
+            timer.Start();
+            try { act(); }
+            finally { timer.Dispose(); f.Close(); f.Dispose(); }
+        }
+
+        static frmUtilities Utilities(string panel)
+        {
+            var f = new frmUtilities();
+            f.Show();
+            f.SetPanelVisible(C<Panel>(f, panel));
+            return f;
+        }
+
+        [Fact]
+        public void MarcTools_BreaksAndMakesTwoRecords()
+        {
+            File.WriteAllBytes(F("in.mrc"), Two);
+            var t = new frmTools();
+            Run(t, () =>
+            {
+                t.pSetFunction = frmTools.opt_func.breaker;
+                C<TextBox>(t, "txtSource").Text = F("in.mrc");
+                C<TextBox>(t, "txtDest").Text = F("out.mrk");
+                C<Button>(t, "cmdExecute").PerformClick();
+                Assert.StartsWith("2 records", C<Label>(t, "txt_Results").Text);
+                string mrk = File.ReadAllText(F("out.mrk"));
+                Assert.Equal(2, mrk.Split(new[] { "=LDR" }, StringSplitOptions.None).Length - 1);
+                Assert.Contains("=245  10$aSecond /$cAuthor.", mrk);
+
+                t.pSetFunction = frmTools.opt_func.maker;
+                C<TextBox>(t, "txtSource").Text = F("out.mrk");
+                C<TextBox>(t, "txtDest").Text = F("back.mrc");
+                C<Button>(t, "cmdExecute").PerformClick();
+                Assert.StartsWith("2 records", C<Label>(t, "txt_Results").Text);
+                Assert.Equal(Two, File.ReadAllBytes(F("back.mrc")));
+            });
+        }
+
+        [Fact]
+        public void MarcTools_MarcToMarcXmlAndBack()
+        {
+            File.WriteAllBytes(F("in.mrc"), Two);
+            var t = new frmTools();
+            Run(t, () =>
+            {
+                t.pSetFunction = frmTools.opt_func.mxml;
+                C<TextBox>(t, "txtSource").Text = F("in.mrc");
+                C<TextBox>(t, "txtDest").Text = F("out.xml");
+                C<Button>(t, "cmdExecute").PerformClick();
+                Assert.StartsWith("2 records", C<Label>(t, "txt_Results").Text);
+                Assert.Contains(">First /<", File.ReadAllText(F("out.xml")));
+
+                t.pSetFunction = frmTools.opt_func.xmarc;
+                C<TextBox>(t, "txtSource").Text = F("out.xml");
+                C<TextBox>(t, "txtDest").Text = F("back.mrc");
+                C<Button>(t, "cmdExecute").PerformClick();
+                string back = Encoding.UTF8.GetString(File.ReadAllBytes(F("back.mrc")));
+                Assert.Equal(2, back.Count(c => c == '\x1D'));
+                Assert.Contains("id2\x1E", back);
+                Assert.Contains("\x1F" + "aSecond /", back);
+            });
+        }
+
+        [Fact]
+        public void TabExport_Writes001And245a()
+        {
+            File.WriteAllBytes(F("in.mrc"), Two);
+            var f = Utilities("PTabbed");
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txtTSource").Text = F("in.mrc");
+                C<TextBox>(f, "txtTDest").Text = F("out.txt");
+                C<Button>(f, "cmdTNext").PerformClick();
+                Assert.True(C<Panel>(f, "PTab2").Visible);
+                C<ListBox>(f, "lst_args").Items.AddRange(new object[] { "001", "245$a" });
+                C<CheckBox>(f, "ck_normalize").Checked = true;
+                C<Button>(f, "cmdTExport").PerformClick();
+                Assert.Equal(new[] { "id1\tFirst", "id2\tSecond" }, File.ReadAllLines(F("out.txt")));
+            });
+        }
+
+        [Fact]
+        public void Join_TwoFilesIntoOne()
+        {
+            File.WriteAllBytes(F("a.mrc"), Rec("id1", "First"));
+            File.WriteAllBytes(F("b.mrc"), Rec("id2", "Second"));
+            var f = Utilities("PJOIN");
+            Run(f, () =>
+            {
+                C<CheckBox>(f, "ck_JoinIndividual").Checked = true;
+                C<TextBox>(f, "txtJoinSource").Text = F("a.mrc") + ";" + F("b.mrc");
+                C<TextBox>(f, "txtJoinDest").Text = F("joined.mrc");
+                C<Button>(f, "cmdJoin").PerformClick();
+                Assert.Equal(Two, File.ReadAllBytes(F("joined.mrc")));
+                Assert.True(C<LinkLabel>(f, "lnkJoinedFiles").Visible);
+            });
+        }
+
+        [Fact]
+        public void Split_ThreeRecordsIntoFilesOfOne()
+        {
+            File.WriteAllBytes(F("in.mrc"), Two.Concat(Rec("id3", "Third")).ToArray());
+            var f = Utilities("PSplit");
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txtSplitSource").Text = F("in.mrc");
+                C<TextBox>(f, "txtSplitDest").Text = F("split");
+                C<TextBox>(f, "txtSplitRecords").Text = "1";
+                C<Button>(f, "cmdSplit").PerformClick();
+                string[] files = Directory.GetFiles(F("split")).OrderBy(x => x).ToArray();
+                Assert.Equal(3, files.Length);
+                Assert.Equal(Rec("id3", "Third"), File.ReadAllBytes(files[2]));
+            });
+        }
+
+        [Fact]
+        public void Merge_TwoFilesBy001()
+        {
+            File.WriteAllText(F("src.mrk"), "=LDR  00000nam  2200000 a 4500\r\n=001  id1\r\n=245  10$aFirst\r\n\r\n=LDR  00000nam  2200000 a 4500\r\n=001  id2\r\n=245  10$aSecond\r\n\r\n");
+            File.WriteAllText(F("merge.mrk"), "=LDR  00000nam  2200000 a 4500\r\n=001  id2\r\n=245  10$aOther\r\n=500  \\\\$aMerged note.\r\n\r\n");
+            var f = Utilities("PMerge1");
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txt_merge_Source").Text = F("src.mrk");
+                C<TextBox>(f, "txt_merge_merge").Text = F("merge.mrk");
+                C<TextBox>(f, "txt_merge_save").Text = F("saved.mrk");
+                C<ComboBox>(f, "cmb_merge_id").Text = "001";
+                C<Button>(f, "cmd_merge_next").PerformClick();
+                Assert.True(C<Panel>(f, "P_Merge_SelectFields").Visible);
+                C<ListBox>(f, "lst_merge_merge_field").Items.Add("500");
+                C<Button>(f, "button2").PerformClick();
+                Assert.True(C<Panel>(f, "P_Merge_Final").Visible);
+                string saved = File.ReadAllText(F("saved.mrk"));
+                string[] recs = saved.Split(new[] { "=LDR" }, StringSplitOptions.RemoveEmptyEntries);
+                Assert.DoesNotContain("Merged note.", recs[0]);
+                Assert.Contains("=500  \\\\$aMerged note.", recs[1]);
+            });
+        }
+
+        [Fact]
+        public void Batch_BreaksEachFileOfAFolder()
+        {
+            Directory.CreateDirectory(F("batch"));
+            File.WriteAllBytes(F("batch/a.mrc"), Rec("id1", "First"));
+            File.WriteAllBytes(F("batch/b.mrc"), Rec("id2", "Second"));
+            File.WriteAllText(F("batch/notes.txt"), "not MARC");
+            var f = new frmBatchProcessRecords();
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txt_BSource").Text = F("batch");
+                C<TextBox>(f, "txt_BFile").Text = ".mrc";
+                C<ComboBox>(f, "cmb_Functions").SelectedIndex = 0;
+                C<Button>(f, "cmdBProcess").PerformClick();
+                string[] made = Directory.GetFiles(F("batch/processed_files")).Select(Path.GetFileName).OrderBy(x => x).ToArray();
+                Assert.Equal(new[] { "a.mrk", "b.mrk" }, made);
+                Assert.Contains("=001  id2", File.ReadAllText(F("batch/processed_files/b.mrk")));
+                Assert.StartsWith("Files have been processed", C<Label>(f, "lb_bProccess_status").Text);
+            });
+        }
+
+        [Fact]
+        public void CharacterConversion_Marc8ToUtf8KeepsTheDiacritic()
+        {
+            // MARC-8 0xE2 is the combining acute, written before the letter it sits on.
+            File.WriteAllBytes(F("m8.mrc"), Record(Ldr, "001id1", "24510\x1F" + "aCaf\xE2" + "e."));
+            var f = new frmCharacterConversions();
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txtSource").Text = F("m8.mrc");
+                C<TextBox>(f, "txtDest").Text = F("utf8.mrc");
+                C<ComboBox>(f, "cmd_encoding").Text = "MARC8";
+                C<ComboBox>(f, "cmbfinal").Text = "UTF8";
+                C<Button>(f, "cmdOK").PerformClick();
+                string rec = Encoding.UTF8.GetString(File.ReadAllBytes(F("utf8.mrc")));
+                Assert.Equal('a', rec[9]);
+                Assert.Contains("Café.", rec.Normalize(NormalizationForm.FormC));
+            });
+        }
+
+        [Fact]
+        public void Detection_NamesUtf8AndMarc8Files()
+        {
+            string utf8 = Encoding.GetEncoding(28591).GetString(Encoding.UTF8.GetBytes("Café crème à Zürich, naïve façade."));
+            File.WriteAllBytes(F("u.mrc"), Record(LdrUtf8, "001id1", "24510\x1F" + "a" + utf8));
+            // MARC-8 Greek through escapes (ESC ( S ... ESC ( B); MARC-8 diacritics alone read as
+            // windows-1252, as the form's note says.
+            File.WriteAllBytes(F("m8.mrc"), Record(Ldr, "001id1", "24510\x1F" + "a\x1B(Sabg\x1B(B logos."));
+            string Detect(string file)
+            {
+                var f = new frmCharacterDetection();
+                string result = null;
+                Run(f, () =>
+                {
+                    C<TextBox>(f, "txtSource").Text = file;
+                    C<Button>(f, "cmdDetect").PerformClick();
+                    result = C<TextBox>(f, "txtResults").Text;
+                });
+                return result.Split(new[] { "*****" }, StringSplitOptions.None).Last();
+            }
+            Assert.Contains("UTF-8", Detect(F("u.mrc")));
+            Assert.Contains("MARC-8", Detect(F("m8.mrc")));
+        }
+
+        [Fact]
+        public void Detection_CopyPutsTheResultsOnTheClipboard()
+        {
+            var f = new frmCharacterDetection();
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txtResults").Text = "Detected Encodings: UTF-8";
+                f.GetType().GetMethod("pictureBox2_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                Assert.Equal("Detected Encodings: UTF-8", Clipboard.GetText());
+            });
+        }
+
+        [Fact]
+        public void Characterization_FolderWithNoMarcFilesGivesOnlyTheHeader()
+        {
+            Directory.CreateDirectory(F("nomarc"));
+            File.WriteAllText(F("nomarc/readme.txt"), "plain text");
+            var f = new frmFileCharacterizations();
+            Run(f, () =>
+            {
+                C<CheckBox>(f, "ckAllFiles").Checked = true;
+                C<TextBox>(f, "txtSource").Text = F("nomarc");
+                C<TextBox>(f, "txtOutput").Text = F("report.txt");
+                C<Button>(f, "cmdProcess").PerformClick();
+                Assert.Equal(new[] { "Filename\tTotal Records\tFile Size (bytes)\tLast Update Date" }, File.ReadAllLines(F("report.txt")));
+            });
+        }
+    }
+}
