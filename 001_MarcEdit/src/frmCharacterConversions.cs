@@ -314,10 +314,10 @@ namespace MarcEdit
             }
             else if (codepage == 0 && destcodepage != 1) {
                 //From 0 To something else
-                objMARC.ReadMnemonic(ref buffer, ref tmp1, out error, 2);
+                objMARC.ReadMnemonic(ref m1, ref tmp1, out error, 2);
                 objMARC.ReadMarc(ref tmp1, ref tmp2, out error);
-                buffer = objMARC.ConvertCustomEncoding(ref tmp1, destcodepage);
-                objMARC.ReadMnemonic(ref tmp1, ref m2, out error);
+                buffer = objMARC.ConvertCustomEncoding(ref tmp2, destcodepage);
+                objMARC.ReadMnemonic(ref buffer, ref m2, out error);
 
             }
             else if (codepage != 0 && codepage != 1 && destcodepage == 0) {

@@ -233,6 +233,26 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void CharacterConversion_Marc8ToCodePage1252()
+        {
+            File.WriteAllBytes(F("m8.mrc"), Record(Ldr, "001id1", "24510\x1F" + "aCaf\xE2" + "e."));
+            var f = new frmCharacterConversions();
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txtSource").Text = F("m8.mrc");
+                C<TextBox>(f, "txtDest").Text = F("cp.mrc");
+                C<ComboBox>(f, "cmd_encoding").Text = "MARC8";
+                C<ComboBox>(f, "cmbfinal").Text = "1252 (US/Western European)";
+                C<Button>(f, "cmdOK").PerformClick();
+                // The record comes through; the accent itself rides on the engine's normalization
+                // (decomposed by default, and code page 1252 has no combining acute).
+                string rec = Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(F("cp.mrc")));
+                Assert.Contains("\x1Eid1\x1E", rec);
+                Assert.Contains("\x1F" + "aCaf", rec);
+            });
+        }
+
+        [Fact]
         public void Detection_NamesUtf8AndMarc8Files()
         {
             string utf8 = Encoding.GetEncoding(28591).GetString(Encoding.UTF8.GetBytes("Café crème à Zürich, naïve façade."));
