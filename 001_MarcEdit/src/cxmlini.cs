@@ -246,6 +246,190 @@ namespace MarcEdit
         }
 
         /// <summary>
+        /// Hands back the outer XML of /appsettings/parent, or of /appsettings/parent/node when a
+        /// node is named; "" when the file or the node is missing.
+        /// </summary>
+        public bool ReturnNode(string sPath, string sParent, string sNode, out string sXML)
+        {
+            sXML = "";
+            XmlDocument xmldoc = new XmlDocument();
+            xmldoc.XmlResolver = null;
+            if (sPath.Length == 0 | System.IO.File.Exists(sPath) == false)
+            {
+                return false;
+            }
+            try
+            {
+                xmldoc.Load(sPath);
+                XmlNode oNode = xmldoc.SelectSingleNode("/appsettings/" + sParent + (sNode.Length > 0 ? "/" + sNode : ""));
+                if (oNode == null)
+                {
+                    return false;
+                }
+                sXML = oNode.OuterXml;
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Appends the XML fragment under the node that sXPath selects (absolute, or from the
+        /// document, e.g. "appsettings/integrations"). An empty fragment changes nothing.
+        /// </summary>
+        public bool AppendNode(string sPath, string sXPath, string sXML)
+        {
+            XmlDocument xmldoc = new XmlDocument();
+            xmldoc.XmlResolver = null;
+            if (sPath.Length == 0 | System.IO.File.Exists(sPath) == false | string.IsNullOrEmpty(sXML))
+            {
+                return false;
+            }
+            try
+            {
+                xmldoc.Load(sPath);
+                XmlNode oNode = xmldoc.SelectSingleNode(sXPath);
+                if (oNode == null)
+                {
+                    return false;
+                }
+                XmlDocumentFragment oFrag = xmldoc.CreateDocumentFragment();
+                oFrag.InnerXml = sXML;
+                oNode.AppendChild(oFrag);
+                xmldoc.Save(sPath);
+                return true;
+            }
+            catch (Exception err)
+            {
+                ObjG.LogError(err.ToString());
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Removes every /appsettings/node; false when there was none.
+        /// </summary>
+        public bool DeleteConfigNode(string sPath, string sNode)
+        {
+            return RemoveNodes(sPath, "/appsettings/" + sNode);
+        }
+
+        /// <summary>
+        /// Removes /appsettings/xpath (e.g. "settings/ils_enabled") from within
+        /// /appsettings/parent.
+        /// </summary>
+        public bool DeleteConfigNodeAdvanced(string sPath, string sParent, string sXPath)
+        {
+            if (!sXPath.StartsWith(sParent))
+            {
+                sXPath = sParent + "/" + sXPath;
+            }
+            return RemoveNodes(sPath, "/appsettings/" + sXPath);
+        }
+
+        private bool RemoveNodes(string sPath, string sXPath)
+        {
+            XmlDocument xmldoc = new XmlDocument();
+            xmldoc.XmlResolver = null;
+            if (sPath.Length == 0 | System.IO.File.Exists(sPath) == false)
+            {
+                return false;
+            }
+            try
+            {
+                xmldoc.Load(sPath);
+                XmlNodeList oNodes = xmldoc.SelectNodes(sXPath);
+                if (oNodes.Count == 0)
+                {
+                    return false;
+                }
+                foreach (XmlNode oNode in oNodes)
+                {
+                    oNode.ParentNode.RemoveChild(oNode);
+                }
+                xmldoc.Save(sPath);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// True when /mebatch_db/xpath (e.g. "service[@id='3']") exists.
+        /// </summary>
+        public bool BatchIdExists(string sPath, string sXPath)
+        {
+            XmlDocument xmldoc = new XmlDocument();
+            xmldoc.XmlResolver = null;
+            if (sPath.Length == 0 | System.IO.File.Exists(sPath) == false)
+            {
+                return false;
+            }
+            try
+            {
+                xmldoc.Load(sPath);
+                return xmldoc.SelectSingleNode("/mebatch_db/" + sXPath) != null;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The next free service id: config/id, moved past any service id already used. Unless
+        /// bPeek, config/id is advanced past the id handed out, as adding a database does.
+        /// </summary>
+        public int BatchGetNextAvailableId(string sPath, bool bPeek)
+        {
+            XmlDocument xmldoc = new XmlDocument();
+            xmldoc.XmlResolver = null;
+            if (sPath.Length == 0 | System.IO.File.Exists(sPath) == false)
+            {
+                return -1;
+            }
+            int id = 0;
+            try
+            {
+                xmldoc.Load(sPath);
+                XmlNode oNode = xmldoc.SelectSingleNode("/mebatch_db/config/id");
+                if (oNode != null)
+                {
+                    int.TryParse(oNode.InnerText, out id);
+                }
+                foreach (XmlNode oId in xmldoc.SelectNodes("/mebatch_db/service/@id"))
+                {
+                    int n;
+                    if (int.TryParse(oId.Value, out n) && n >= id)
+                    {
+                        id = n + 1;
+                    }
+                }
+            }
+            catch
+            {
+                return -1;
+            }
+            if (!bPeek)
+            {
+                BatchSaveSettings(sPath, "config", "id", (id + 1).ToString());
+            }
+            return id;
+        }
+
+        /// <summary>
+        /// Removes the database (service) with the given id.
+        /// </summary>
+        public bool BatchDeleteDatabase(string sPath, string sId)
+        {
+            return RemoveNodes(sPath, "/mebatch_db/service[@id='" + sId.Replace("'", "") + "']");
+        }
+
+        /// <summary>
         /// This only checks that the file loads as well-formed XML, and any exception gives false.
         /// </summary>
         public bool isXMLValid(string sPath)
