@@ -187,7 +187,7 @@ namespace MarcEdit
                 cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "update_password", "", ref password);
                 if (password.Trim().Length > 0)
                 {
-                    password = cglobal.mglobal.Decrypt(password, "UPDATE_PASSWORD_KEY_PLACEHOLDER");
+                    password = cglobal.mglobal.Decrypt(password, "ENCRYPTION_KEY_PLACEHOLDER");
                 }
 
                 SecureString securePassword = new SecureString();

@@ -141,17 +141,17 @@ namespace MarcEdit
                 cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "metadatakey", "", ref metadataKey);
                 // The stored values are encrypted in the settings file and are decrypted before
                 // being passed to the API client.
-                sAuth = cglobal.mglobal.Decrypt(metadataKey, "YOUR_SETTINGS_KEY");
+                sAuth = cglobal.mglobal.Decrypt(metadataKey, "ENCRYPTION_KEY_PLACEHOLDER");
 
                 cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "secretkey", "", ref secretKey);
-                secretKey = cglobal.mglobal.Decrypt(secretKey, "YOUR_SETTINGS_KEY");
+                secretKey = cglobal.mglobal.Decrypt(secretKey, "ENCRYPTION_KEY_PLACEHOLDER");
 
                 cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "principalID", "", ref principalID);
-                principalID = cglobal.mglobal.Decrypt(principalID, "YOUR_SETTINGS_KEY");
+                principalID = cglobal.mglobal.Decrypt(principalID, "ENCRYPTION_KEY_PLACEHOLDER");
 
 
                 cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "principalIDNS", "", ref principalIDNS);
-                principalIDNS = cglobal.mglobal.Decrypt(principalIDNS, "YOUR_SETTINGS_KEY");
+                principalIDNS = cglobal.mglobal.Decrypt(principalIDNS, "ENCRYPTION_KEY_PLACEHOLDER");
 
 
 

@@ -400,7 +400,7 @@ namespace MarcEdit
             
             
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "update_username", txt_install_username.Text);
-            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "update_password", cglobal.mglobal.Encrypt(txt_password_install.Text, "YOUR_PASSPHRASE_HERE"));
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "update_password", cglobal.mglobal.Encrypt(txt_password_install.Text, "ENCRYPTION_KEY_PLACEHOLDER"));
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "update_domain", txt_install_domain.Text);
 
             // A blank entry falls back to "100" records per page.

@@ -866,7 +866,7 @@ namespace MarcEdit
 
             // The password is stored encrypted in the integration config and is decrypted only
             // here, just before use.
-            password = cglobal.mglobal.Decrypt(password, "DECRYPTION_KEY_PLACEHOLDER");
+            password = cglobal.mglobal.Decrypt(password, "ENCRYPTION_KEY_PLACEHOLDER");
 
             alma_api.Bib_Actions __objAlma = new alma_api.Bib_Actions();
             __objAlma.Host = host;

@@ -288,7 +288,7 @@ namespace MarcEdit
                     cglobal.cxmlini.BatchGetSettings(cglobal.mglobal.MEBatchPath(), "config", "left", "", ref l);
                     if (l != "")
                     {
-                        if (!(cglobal.mglobal.OnScreen(Convert.ToInt32(t), Convert.ToInt32(l), this.Width, this.Height)))
+                        if (!(cglobal.mglobal.OnScreen(Convert.ToInt32(l), Convert.ToInt32(t), this.Width, this.Height)))
                         {
                             this.StartPosition = FormStartPosition.CenterScreen;
                         }
