@@ -1265,24 +1265,25 @@ namespace MarcEdit
             if (item == null)
                 return;
 
+            if (place_holder == null)
+                place_holder = new ToolStripMenuItem();
             if (strip == null)
             {
                 strip = new ContextMenuStrip();
                 ContextMenuStrip s = strip;
-                ToolStripMenuItem[] holder = { place_holder };
-                strip.Closed += (o, a) => Help_Update_Parent(ref holder[0], ref s);
+                ToolStripMenuItem holder = place_holder;
+                strip.Closed += (o, a) => Help_Update_Parent(ref holder, ref s);
             }
             Help_Update_Parent(ref place_holder, ref strip);
 
-            if (place_holder == null)
-                place_holder = new ToolStripMenuItem();
             ToolStrip owner = item.Owner;
             place_holder.Tag = new object[] { item, owner, owner != null ? owner.Items.IndexOf(item) : -1 };
             strip.Items.Add(item);
 
-            Control host = box.Control.Parent ?? box.Control;
-            Point p = host.PointToScreen(new Point(box.Bounds.Left, box.Bounds.Bottom));
-            strip.Show(p);
+            if (box.Owner != null)
+                strip.Show(box.Owner, new Point(box.Bounds.Left, box.Bounds.Bottom));
+            else
+                strip.Show(Cursor.Position);
         }
 
         /// <summary>

@@ -143,6 +143,56 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void HelpSearch_EnterLendsTheMenuEntry_AndClosingGivesItBack()
+        {
+            using (Form f = new Form())
+            {
+                MenuStrip menu = new MenuStrip();
+                ToolStripMenuItem file = new ToolStripMenuItem("&File");
+                ToolStripMenuItem open = new ToolStripMenuItem("&Open Record");
+                file.DropDownItems.Add(new ToolStripMenuItem("New"));
+                file.DropDownItems.Add(open);
+                menu.Items.Add(file);
+                ToolStripComboBox box = new ToolStripComboBox();
+                menu.Items.Add(box);
+                f.Controls.Add(menu);
+                System.Collections.Hashtable hash = new System.Collections.Hashtable();
+                var list = new System.Collections.Generic.List<string>();
+                ContextMenuStrip strip = new ContextMenuStrip();
+                ToolStripMenuItem holder = new ToolStripMenuItem();
+
+                cglobal.mglobal.Help_Initialize_Search(ref menu, ref hash, ref list);
+                Assert.Contains("Open Record", list);
+
+                box.Text = "open record";
+                cglobal.mglobal.Help_KeyDownEvent(ref box, ref hash, ref strip, ref holder, new KeyEventArgs(Keys.Enter));
+                Assert.Same(strip, open.Owner);
+
+                strip.Close();
+                cglobal.mglobal.Help_Update_Parent(ref holder, ref strip);
+                Assert.Same(file.DropDown, open.Owner);
+                Assert.Equal(1, file.DropDownItems.IndexOf(open));
+            }
+        }
+
+        [Fact]
+        public void Resources_EveryDesignerEntryAndEmbeddedImageLoads()
+        {
+            Type res = typeof(mglobal).Assembly.GetType("MarcEdit.Properties.Resources");
+            foreach (PropertyInfo p in res.GetProperties(BindingFlags.Static | BindingFlags.NonPublic))
+            {
+                if (p.PropertyType != typeof(System.Resources.ResourceManager) && p.PropertyType != typeof(System.Globalization.CultureInfo))
+                    Assert.True(p.GetValue(null) != null, p.Name);
+            }
+
+            using (PictureBox pb = new PictureBox())
+            {
+                cglobal.mglobal.LoadEmbeddedImage(pb, "MarcEdit.Secure.png");
+                Assert.NotNull(pb.Image);
+            }
+        }
+
+        [Fact]
         public void FirstRun_CopiesTheShippedSettingsIntoTheUserFolder()
         {
             object migrations = Activator.CreateInstance(typeof(mglobal).Assembly.GetType("MarcEdit.clsMigrations"), true);
