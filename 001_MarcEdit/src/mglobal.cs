@@ -1105,8 +1105,8 @@ namespace MarcEdit
         #region UI and app
 
         /// <summary>
-        /// Lets every label grow to its text at the screen's DPI, then applies the program font
-        /// unless bFont is false.
+        /// Lets every fixed-size label grow in height to show its text at the screen's DPI, then
+        /// applies the program font unless bFont is false.
         /// </summary>
         public void SizeLabels(Form f)
         {
@@ -1126,8 +1126,12 @@ namespace MarcEdit
         {
             foreach (Control c in controls)
             {
-                if (c is Label && !(c is LinkLabel && c.Dock != DockStyle.None))
-                    c.AutoSize = c.Dock == DockStyle.None ? true : c.AutoSize;
+                if (c is Label l && !l.AutoSize && l.Dock == DockStyle.None)
+                {
+                    Size need = l.GetPreferredSize(new Size(l.Width, 0));
+                    if (need.Height > l.Height)
+                        l.Height = need.Height;
+                }
                 if (c.HasChildren)
                     SizeLabels(c.Controls);
             }
