@@ -143,6 +143,18 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void RecentPrograms_LastUsedComesFirst_OncePerTool()
+        {
+            cglobal.mglobal.SaveRecentPrograms(new string[] { "frmMARCJoin", "Join" });
+            cglobal.mglobal.SaveRecentPrograms(new string[] { "meEditor", "MarcEditor" });
+            cglobal.mglobal.SaveRecentPrograms(new string[] { "frmMARCJoin", "Join Records" });
+
+            var recent = cglobal.mglobal.GetRecentPrograms();
+            Assert.Equal(new[] { "frmMARCJoin", "meEditor" }, new System.Collections.Generic.List<string>(recent.Keys));
+            Assert.Equal("Join Records", recent["frmMARCJoin"]);
+        }
+
+        [Fact]
         public void HelpSearch_EnterLendsTheMenuEntry_AndClosingGivesItBack()
         {
             using (Form f = new Form())
