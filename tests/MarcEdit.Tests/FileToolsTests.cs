@@ -10,12 +10,30 @@ namespace MarcEdit.Tests
 {
     // The file tools through their forms: MARC Tools, frmUtilities panels, the batch processor,
     // character conversion, detection and the file characterization report.
+    // Forms and the user data folder (XDG_CONFIG_HOME, pointed at the test's folder) are shared,
+    // so these run alone.
+    [CollectionDefinition("FileTools", DisableParallelization = true)]
+    public class FileToolsCollection { }
+
+    [Collection("FileTools")]
     public class FileToolsTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "filetools_" + Guid.NewGuid().ToString("N"));
+        readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
-        public FileToolsTests() { Directory.CreateDirectory(dir); }
-        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+        public FileToolsTests()
+        {
+            Directory.CreateDirectory(dir);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", F("config"));
+            cglobal.mglobal = new mglobal();
+            cglobal.cxmlini = new cxmlini();
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldXdg);
+            try { Directory.Delete(dir, true); } catch { }
+        }
 
         string F(string name) => Path.Combine(dir, name);
 
