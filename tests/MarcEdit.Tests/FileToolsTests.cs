@@ -135,6 +135,28 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void MarcTools_RunsAFunctionOfTheXmlFunctionList()
+        {
+            string configs = cglobal.mglobal.ConfigDataPath();
+            Directory.CreateDirectory(configs);
+            File.WriteAllText(cglobal.mglobal.XMLPath(), "<appsettings><configs><xml_function_list>xml_functions.txt</xml_function_list></configs></appsettings>");
+            File.WriteAllText(F("titles.xsl"), "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\" xmlns:m=\"http://www.loc.gov/MARC21/slim\">" +
+                "<xsl:template match=\"/\"><titles><xsl:for-each select=\"//m:datafield[@tag='245']/m:subfield[@code='a']\"><t><xsl:value-of select=\".\"/></t></xsl:for-each></titles></xsl:template></xsl:stylesheet>");
+            File.WriteAllText(Path.Combine(configs, "xml_functions.txt"), "MARC => Titles\t" + F("titles.xsl") + "\t0\t2\t\t\t1\n");
+            File.WriteAllBytes(F("in.mrc"), Two);
+            var t = new frmTools();
+            Run(t, () =>
+            {
+                C<ListBox>(t, "lst_XML").SelectedItem = "MARC => Titles";
+                C<TextBox>(t, "txtSource").Text = F("in.mrc");
+                C<TextBox>(t, "txtDest").Text = F("titles.xml");
+                C<Button>(t, "cmdExecute").PerformClick();
+                Assert.StartsWith("2 records", C<Label>(t, "txt_Results").Text);
+                Assert.Contains("<t>First /</t><t>Second /</t>", File.ReadAllText(F("titles.xml")));
+            });
+        }
+
+        [Fact]
         public void TabExport_Writes001And245a()
         {
             File.WriteAllBytes(F("in.mrc"), Two);
