@@ -158,9 +158,9 @@ namespace MarcEdit.Tests
             Assert.Equal("=LDR  x\n=245  10$a\"It's\u201D\n\n", Read(edit.CleanSmartCharaters(quotes, smart, ref changed, ref count)));
             Assert.Equal(2, count);
 
-            string empty = Make("=LDR  x\n=001  \n=245  10$a$bSub\n=500  \\\\$a \n\n");
+            string empty = Make("=LDR  x\n=001  \n=245  10$a$bSub\n=500  \\\\$a \n=650  \\0\n\n");
             Assert.Equal("=LDR  x\n=245  10$bSub\n\n", Read(edit.RemoveEmptyField_Subfield(ref empty, ref count)));
-            Assert.Equal(4, count);
+            Assert.Equal(5, count);
 
             string blank = Make("\n=LDR  x\n=001  1\n\n=245  10$aSplit\n\n\n=LDR  y\n=001  2\n");
             Assert.Equal("=LDR  x\n=001  1\n=245  10$aSplit\n\n=LDR  y\n=001  2\n", Read(edit.RemoveBlankLines(ref blank, ref count)));

@@ -108,7 +108,12 @@ namespace meedit60
                         continue;
                     }
                     string data = Data(rec[i]);
-                    if (data.IndexOf('$') < 0) continue;
+                    if (data.IndexOf('$') < 0)
+                    {
+                        // Indicators alone, no data.
+                        if (data.Length <= 2 || data.Substring(2).Trim().Length == 0) { rec.RemoveAt(i); removed++; }
+                        continue;
+                    }
                     var kept = new List<string>();
                     foreach (string part in data.Substring(data.IndexOf('$') + 1).Split('$'))
                     {

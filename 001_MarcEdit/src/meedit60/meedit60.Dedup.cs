@@ -34,6 +34,8 @@ namespace meedit60
             string nl;
             var records = ReadRecords(sSource, out nl);
             iCount = records.Count;
+            sField = sField ?? "";
+            sKeep = sKeep ?? "";
 
             // Records sharing a key are joined into one set (union-find over record numbers).
             int[] parent = Enumerable.Range(0, records.Count).ToArray();

@@ -28,7 +28,7 @@ namespace meedit60
                 {
                     stream.CopyTo(buffer);
                     Encoding encoding = FileEncoding;
-                    if (!string.IsNullOrEmpty(response.CharacterSet) && response.ContentType.IndexOf("charset", StringComparison.OrdinalIgnoreCase) > -1)
+                    if (!string.IsNullOrEmpty(response.CharacterSet) && (response.ContentType ?? "").IndexOf("charset", StringComparison.OrdinalIgnoreCase) > -1)
                     {
                         try { encoding = Encoding.GetEncoding(response.CharacterSet); }
                         catch (ArgumentException) { }
