@@ -273,6 +273,21 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void UtilitiesMarc8ToUtf8Panel_ConvertsTheDiacritic()
+        {
+            File.WriteAllBytes(F("m8.mrc"), Record(Ldr, "001id1", "24510\x1F" + "aCaf\xE2" + "e."));
+            var f = Utilities("PMARC8toUTF8");
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txtM8Source").Text = F("m8.mrc");
+                C<TextBox>(f, "txtM8Dest").Text = F("utf8.mrc");
+                C<Button>(f, "cmdM8Convert").PerformClick();
+                string rec = Encoding.UTF8.GetString(File.ReadAllBytes(F("utf8.mrc")));
+                Assert.Contains("Café.", rec.Normalize(NormalizationForm.FormC));
+            });
+        }
+
+        [Fact]
         public void CharacterConversion_Marc8ToCodePage1252()
         {
             File.WriteAllBytes(F("m8.mrc"), Record(Ldr, "001id1", "24510\x1F" + "aCaf\xE2" + "e."));
