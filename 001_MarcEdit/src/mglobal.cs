@@ -1539,8 +1539,23 @@ namespace MarcEdit
         {
             Process current = Process.GetCurrentProcess();
             return Process.GetProcessesByName(current.ProcessName)
-                .Where(p => p.Id != current.Id && string.IsNullOrEmpty(p.MainWindowTitle))
+                .Where(p => p.Id != current.Id && (cglobal.IsWindows ? string.IsNullOrEmpty(p.MainWindowTitle) : IsHeadlessProcess(p.Id)))
                 .ToArray();
+        }
+
+        /// <summary>
+        /// Mono reports no window titles, so there the command line (/proc) tells the watcher.
+        /// </summary>
+        private static bool IsHeadlessProcess(int id)
+        {
+            try
+            {
+                return File.ReadAllText("/proc/" + id.ToString() + "/cmdline").IndexOf("/headless", StringComparison.OrdinalIgnoreCase) > -1;
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         /// <summary>
