@@ -6,9 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using MARC_Engine;
-using cgm;
-using cs;
 
 
 namespace MarcEdit
