@@ -177,6 +177,10 @@ namespace oclc_api
                     using (Stream s = req.GetRequestStream())
                         s.Write(data, 0, data.Length);
                 }
+                else if (sMethod == "POST" || sMethod == "PUT")
+                {
+                    req.ContentLength = 0;
+                }
                 using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
                 {
                     sResponse = ReadBody(resp);
