@@ -192,5 +192,33 @@ namespace MarcEdit.Tests
             Assert.True(lines.IndexOf("=650") < lines.IndexOf("=700"));
             Assert.DoesNotContain("Rome", lines);
         }
+        [Fact]
+        public void SearchedRecordIsAddedToTheEditor()
+        {
+            var ed = new meEditor();
+            var f = new frmOCLCSearchWorldCat { FrmG = ed };
+            f.Show();
+            C<TextBox>(f, "txtSearch").Text = "rome history";
+            Click(f, "cmdSearch_Click");
+            ListView list = C<ListView>(f, "lstResults");
+            Assert.Equal(new[] { "222" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            list.Items[0].Checked = true;
+            Click(f, "cmdDownload_Click");
+            Assert.Contains("=245  10$aHistory of Rome", ed.MarcEditor.Text);
+        }
+
+        [Fact]
+        public void BulkDownloadSavesTheRecordsAndListsMisses()
+        {
+            var f = new frmOCLCBulkDownload();
+            f.Show();
+            C<TextBox>(f, "txt_Records").Text = "ocm111\n999\n222";
+            C<TextBox>(f, "txtDest").Text = F("out.mrk");
+            Click(f, "cmdProcess_Click");
+            string text = File.ReadAllText(F("out.mrk"));
+            Assert.Contains("$aProgramming in C#", text);
+            Assert.Contains("$aHistory of Rome", text);
+            Assert.Contains("999\t404", Application.OpenForms.OfType<frmResults>().Last().rEdit.Text);
+        }
     }
 }
