@@ -137,6 +137,15 @@ namespace WorldCatService
                 else
                     Reply(ctx, 405, Error("405", "Method not allowed"));
             }
+            else if (path == "/bib/validateFull" && method == "POST")
+            {
+                XmlElement sent = Body(req);
+                List<string> errors = sent == null ? new List<string> { "The body is not a MARCXML record" } : Validate(sent);
+                StringBuilder sb = new StringBuilder("<validationErrors>");
+                foreach (string e in errors)
+                    sb.Append("<validationError>").Append(SecurityElement(e)).Append("</validationError>");
+                Reply(ctx, errors.Count == 0 ? 200 : 400, sb.Append("</validationErrors>").ToString());
+            }
             else if (path.StartsWith("/bib/data"))
             {
                 if (method == "GET")
@@ -224,6 +233,27 @@ namespace WorldCatService
             }
             else
                 Reply(ctx, 404, Error("404", "No service at " + path));
+        }
+
+        // The checks a record must pass before WorldCat takes it: a 24-character leader, an 008 of
+        // 40 characters, a 040 cataloguing source and a 245 title with $a.
+        static List<string> Validate(XmlElement rec)
+        {
+            List<string> errors = new List<string>();
+            XmlElement leader = rec.GetElementsByTagName("leader", MarcNs).OfType<XmlElement>().FirstOrDefault();
+            if (leader == null || leader.InnerText.Length != 24)
+                errors.Add("Leader: must be 24 characters");
+            XmlElement cf008 = rec.GetElementsByTagName("controlfield", MarcNs).OfType<XmlElement>().FirstOrDefault(c => c.GetAttribute("tag") == "008");
+            string f008 = cf008 == null ? "" : cf008.InnerText;
+            if (f008.Length == 0)
+                errors.Add("008: missing");
+            else if (f008.Length != 40)
+                errors.Add("008: must be 40 characters, found " + f008.Length);
+            if (!Fields(rec, "040").Any())
+                errors.Add("040: missing");
+            if (!Subfields(rec, "245", "a").Any())
+                errors.Add("245: missing title ($a)");
+            return errors;
         }
 
         // --- WSKey HMAC ---------------------------------------------------------------------

@@ -220,5 +220,20 @@ namespace MarcEdit.Tests
             Assert.Contains("$aHistory of Rome", text);
             Assert.Contains("999\t404", Application.OpenForms.OfType<frmResults>().Last().rEdit.Text);
         }
+        [Fact]
+        public void ValidationListsEachRecordsErrors()
+        {
+            File.WriteAllText(F("v.mrk"), "=LDR  00000nam a2200000 a 4500\n=008  200101s2020    xxu           000 0 eng d\n=040  \\\\$aXX$cXX\n=245  10$aGood\n\n" +
+                "=LDR  00000nam a2200000 a 4500\n=008  2001\n=245  10$aBad\n\n");
+            var f = new frmOCLCValidate();
+            f.Show();
+            C<TextBox>(f, "txt_Records").Text = F("v.mrk");
+            Click(f, "cmdProcess_Click");
+            string log = Application.OpenForms.OfType<frmResults>().Last().rEdit.Text;
+            Assert.Contains("Record 1: Valid", log);
+            Assert.Contains("Record 2: Invalid", log);
+            Assert.Contains("008: must be 40 characters, found 4", log);
+            Assert.Contains("040: missing", log);
+        }
     }
 }

@@ -116,6 +116,15 @@ namespace oclc_api
             return SendRecord("DELETE", sRecord, sInst, sClassification, sHolding, out sResponse);
         }
 
+        /// <summary>
+        /// Sends a record to the validation service (WorldCat_Service_URI bib/validateFull); true
+        /// when it passes, else sResponse lists the errors found.
+        /// </summary>
+        public bool WorldCatValidateRecord(string sRecord, out string sResponse)
+        {
+            return SendRecord("POST", sRecord, "", "", "", out sResponse);
+        }
+
         private bool SendRecord(string sMethod, string sRecord, string sInst, string sClassification, string sHolding, out string sResponse)
         {
             string xml;
