@@ -91,7 +91,7 @@ namespace WorldCatService
                 Reply(ctx, 200, Search(req));
                 return;
             }
-            if (key != null && !Signed(req))
+            if (key != null && !Signed(req) && !path.StartsWith("/classify2"))
             {
                 Reply(ctx, 401, Error("401", "The WSKey signature could not be verified"));
                 return;
@@ -136,6 +136,10 @@ namespace WorldCatService
                 }
                 else
                     Reply(ctx, 405, Error("405", "Method not allowed"));
+            }
+            else if (path == "/classify2/Classify")
+            {
+                Reply(ctx, 200, Classify(req));
             }
             else if (path == "/bib/validateFull" && method == "POST")
             {
@@ -233,6 +237,28 @@ namespace WorldCatService
             }
             else
                 Reply(ctx, 404, Error("404", "No service at " + path));
+        }
+
+        // Classify: the records matching the ISBN, OCLC number or title/author words given, and
+        // the DDC (082) and LCC (050) numbers they carry most often.
+        static string Classify(HttpListenerRequest req)
+        {
+            string isbn = req.QueryString["isbn"], oclc = req.QueryString["oclc"], title = req.QueryString["title"], author = req.QueryString["author"];
+            List<XmlElement> hits = bibs.Values.Where(r =>
+                (isbn == null || Clause(r, "srw.bn", isbn)) && (oclc == null || Clause(r, "srw.no", oclc)) &&
+                (title == null || Clause(r, "srw.ti", title)) && (author == null || Clause(r, "srw.au", author))).ToList();
+            if (isbn == null && oclc == null && title == null && author == null)
+                return "<classify xmlns=\"http://classify.oclc.org\"><response code=\"100\"/></classify>";
+            if (hits.Count == 0)
+                return "<classify xmlns=\"http://classify.oclc.org\"><response code=\"102\"/></classify>";
+            StringBuilder sb = new StringBuilder("<classify xmlns=\"http://classify.oclc.org\"><response code=\"" + (hits.Count == 1 ? "0" : "4") + "\"/><recommendations>");
+            foreach (string[] t in new[] { new[] { "ddc", "082" }, new[] { "lcc", "050" } })
+            {
+                string top = hits.SelectMany(r => Subfields(r, t[1], "a")).GroupBy(x => x).OrderByDescending(g => g.Count()).Select(g => g.Key).FirstOrDefault();
+                if (top != null)
+                    sb.Append("<").Append(t[0]).Append("><mostPopular holdings=\"").Append(hits.Count).Append("\" sfa=\"").Append(SecurityElement(top)).Append("\"/></").Append(t[0]).Append(">");
+            }
+            return sb.Append("</recommendations></classify>").ToString();
         }
 
         // The checks a record must pass before WorldCat takes it: a 24-character leader, an 008 of

@@ -235,5 +235,17 @@ namespace MarcEdit.Tests
             Assert.Contains("008: must be 40 characters, found 4", log);
             Assert.Contains("040: missing", log);
         }
+        [Fact]
+        public void ClassifyAddsTheSuggestedCallNumberToTheRecord()
+        {
+            var ed = new meEditor();
+            ed.MarcEditor.Text = "=LDR  00000nam a2200000 a 4500\n=245  10$aProgramming in C# /\n\n";
+            var f = new frmClassify(ed);
+            f.Show();
+            Assert.Equal("Programming in C#", C<TextBox>(f, "txtTitle").Text);
+            Click(f, "cmdLookup_Click");
+            Click(f, "cmdInsert_Click");
+            Assert.Equal("=LDR  00000nam a2200000 a 4500\n=050  \\4$aQA76.73.C153\n=245  10$aProgramming in C# /\n\n", ed.MarcEditor.Text);
+        }
     }
 }
