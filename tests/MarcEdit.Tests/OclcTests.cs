@@ -74,7 +74,8 @@ namespace MarcEdit.Tests
         {
             string data = F("worldcat.xml");
             File.WriteAllText(data, "<collection xmlns=\"" + MarcNs + "\">" +
-                Rec("111", "QA76.73.C153", "Programming in C#", "Computer programming.", "C# (Computer program language)") +
+                Rec("111", "QA76.73.C153", "Programming in C#", "Computer programming.", "C# (Computer program language)").Replace("</record>",
+                    "<datafield tag=\"650\" ind1=\" \" ind2=\"7\"><subfield code=\"a\">Computer programming</subfield><subfield code=\"2\">fast</subfield></datafield></record>") +
                 Rec("222", "DG209", "History of Rome", "Rome--History.") + "</collection>");
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -246,6 +247,20 @@ namespace MarcEdit.Tests
             Click(f, "cmdLookup_Click");
             Click(f, "cmdInsert_Click");
             Assert.Equal("=LDR  00000nam a2200000 a 4500\n=050  \\4$aQA76.73.C153\n=245  10$aProgramming in C# /\n\n", ed.MarcEditor.Text);
+        }
+        [Fact]
+        public void FastHeadingsOfTheWorldCatRecordAreAdded()
+        {
+            File.WriteAllText(F("in.mrk"), "=LDR  00000nam a2200000 a 4500\n=001  ocm111\n=245  10$aProgramming\n=700  1\\$aSmith, Jane.\n\n" +
+                "=LDR  00000nam a2200000 a 4500\n=245  10$aHistory of Rome\n\n");
+            var f = new frm_FASTHeadings();
+            f.Show();
+            C<TextBox>(f, "txt_Source").Text = F("in.mrk");
+            C<TextBox>(f, "txtDest").Text = F("out.mrk");
+            Click(f, "cmdProcess_Click");
+            string[] recs = File.ReadAllText(F("out.mrk")).Replace("\r\n", "\n").Split(new[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Contains("=245  10$aProgramming\n=650  \\7$aComputer programming$2fast\n=700", recs[0]);
+            Assert.DoesNotContain("=650", recs[1]);
         }
     }
 }
