@@ -131,6 +131,13 @@ namespace MarcEdit
                     sTempFile = sSource;
                 }
 
+                // A MARC or mnemonic file without OCLC numbers leaves nothing to send.
+                if (sTempFile.Length == 0)
+                {
+                    cglobal.mglobal.RaiseMessage("No OCLC numbers were found in the records.");
+                    return;
+                }
+
                 string secretKey = "";
                 string principalID = "";
                 string principalIDNS = "";

@@ -138,6 +138,13 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void RecordsWithoutOclcNumbersAreReported()
+        {
+            File.WriteAllText(F("numbers.txt"), "=LDR  00000nam a2200000 a 4500\n=245  10$aNo number\n\n");
+            Assert.Equal(new[] { "No OCLC numbers were found in the records." }, Holdings(true));
+        }
+
+        [Fact]
         public void UnknownNumberIsLoggedAsFailure()
         {
             File.WriteAllText(F("numbers.txt"), "999\n");
