@@ -667,24 +667,6 @@ namespace MarcEdit
                         }
                     }
 
-                    for (int i = 0; i < aFiles.Length - 1; i++)
-                    {
-                        try
-                        {
-                            // Index 3 is the returned file and must survive the cleanup.
-                            if (i != 3)
-                            {
-                                if (File.Exists(aFiles[i]))
-                                {
-                                    File.Delete(aFiles[i]);
-                                }
-                            }
-                        }
-                        catch (Exception)
-                        {
-                        }
-                    }
-
                     return aFiles[3];
 
                 }

@@ -53,6 +53,8 @@ public partial class frmBuildLinks : Form
     /// MessageBox pumps messages.
     /// </summary>
     bool bShowDialog = false;
+    delegate void SetLabelCallback(Label c, string text);
+    delegate void SetTextCallback(TextBox c, string text);
 
 
     public frmBuildLinks()

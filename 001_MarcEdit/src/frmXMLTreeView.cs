@@ -339,8 +339,6 @@ namespace MarcEdit
             // tree stays cleared or only partly filled.
             try
             {
-                //Set the filename to the path
-                this.txtFilename.Text = filename;
                 //Clear the treeview
                 tvTreeView.Nodes.Clear();
                 //Create a new xmldocument object
