@@ -1,0 +1,165 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using MarcEdit;
+using Xunit;
+
+namespace MarcEdit.Tests
+{
+    // The user's data folder is read through XDG_CONFIG_HOME, which these tests point at a folder
+    // of their own, so the collection runs apart from the others.
+    [CollectionDefinition("WebServices", DisableParallelization = true)]
+    public class WebServicesCollection { }
+
+    // The web service screens against stand-in servers (stubs/) that each test starts on
+    // 127.0.0.1 and a free port: OAI-PMH harvests, linked data links, SPARQL, BIBFRAME, TCP export.
+    [Collection("WebServices")]
+    public class WebServicesTests : IDisposable
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "web_" + Guid.NewGuid().ToString("N"));
+        readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        Process server;
+
+        public WebServicesTests()
+        {
+            Directory.CreateDirectory(Path.Combine(root, "marcedit7", "configs"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
+            cglobal.mglobal = new mglobal();
+            cglobal.cxmlini = new cxmlini();
+        }
+
+        public void Dispose()
+        {
+            if (server != null && !server.HasExited) { server.Kill(); server.WaitForExit(); }
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldXdg);
+            try { Directory.Delete(root, true); } catch { }
+        }
+
+        string F(string name) => Path.Combine(root, name);
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        // Starts a stand-in program (an exe beside the tests) with its arguments, "{port}" among
+        // them, and waits until it accepts connections on that port.
+        int Start(Type standIn, params string[] args)
+        {
+            int port = FreePort();
+            string exe = new Uri(standIn.Assembly.CodeBase).LocalPath;
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a.Replace("{port}", port.ToString()) + "\"")))
+            { UseShellExecute = false });
+            for (int i = 0; i < 100; i++)
+            {
+                try { new TcpClient("127.0.0.1", port).Close(); return port; }
+                catch (SocketException) { System.Threading.Thread.Sleep(100); }
+            }
+            throw new InvalidOperationException(standIn.Assembly.GetName().Name + " did not start");
+        }
+
+        static T C<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true).Single();
+
+        // Closes message boxes a job raises while it runs, keeping their text.
+        static string[] WithMessages(Action act)
+        {
+            var seen = new System.Collections.Generic.List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible).ToList())
+                {
+                    FieldInfo text = d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    seen.Add(text != null ? (string)text.GetValue(d) : d.Text);
+                    d.Close();
+                }
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Dispose(); }
+            return seen.ToArray();
+        }
+
+        // --- OAI-PMH ---------------------------------------------------------------------------
+
+        const string MarcNs = "http://www.loc.gov/MARC21/slim";
+
+        // Three MARCXML records in set "books", served two to a page.
+        string OaiFolder()
+        {
+            string dir = F("oai");
+            Directory.CreateDirectory(Path.Combine(dir, "books"));
+            for (int i = 1; i <= 3; i++)
+                File.WriteAllText(Path.Combine(dir, "books", "r" + i + ".xml"),
+                    "<record xmlns=\"" + MarcNs + "\"><leader>00000nam a2200000 a 4500</leader><controlfield tag=\"001\">rec" + i +
+                    "</controlfield><datafield tag=\"245\" ind1=\"1\" ind2=\"0\"><subfield code=\"a\">Title " + i + "</subfield></datafield></record>");
+            return dir;
+        }
+
+        frmOAIHarvest OaiForm(int port, string set)
+        {
+            var f = new frmOAIHarvest { objEdit = new meEditor() };
+            f.Show();
+            Application.DoEvents();
+            C<ComboBox>(f, "cmbServer").Text = "http://127.0.0.1:" + port + "/oai";
+            C<ComboBox>(f, "lstType").SelectedIndex = 3;
+            C<TextBox>(f, "txtSet").Text = set;
+            C<TextBox>(f, "txtCrosswalk").Text = cglobal.mglobal.XSLTPath() + "OAIMARC21XML.xsl";
+            return f;
+        }
+
+        [Fact]
+        public void OaiHarvest_TwoPagesIntoTheEditor()
+        {
+            int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2");
+            frmOAIHarvest f = OaiForm(port, "books");
+            WithMessages(() => C<Button>(f, "cmdOK").PerformClick());
+
+            string loaded = File.ReadAllText(f.objEdit.Loaded_File);
+            Assert.Contains("=001  rec1", loaded);
+            Assert.Contains("=001  rec3", loaded);
+            Assert.Contains("Total Records Processed: 3", Application.OpenForms.OfType<frmResults>().Last().rEdit.Text);
+        }
+
+        [Fact]
+        public void OaiHarvest_BadSet_ShowsTheOaiError()
+        {
+            int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2");
+            frmOAIHarvest f = OaiForm(port, "nosuchset");
+            string[] shown = WithMessages(() => C<Button>(f, "cmdOK").PerformClick());
+            Assert.Contains(shown, m => m.Contains("Error Name: noRecordsMatch"));
+            f.Close();
+        }
+
+        [Fact]
+        public void OaiBatchHarvest_AppendsEveryPageToTheFile()
+        {
+            int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2");
+            Type t = typeof(frmOAIHarvest).Assembly.GetType("MarcEdit.clsOAIHarvest");
+            object harvester = Activator.CreateInstance(t);
+            var options = new Hashtable
+            {
+                { "baseURL", "http://127.0.0.1:" + port + "/oai" }, { "set", "" }, { "prefix", "marc21xml" }, { "from", "" },
+                { "timeout", "" }, { "useragent", "" }, { "proxy", "" }, { "engine", "" },
+                { "crosswalk", cglobal.mglobal.XSLTPath() + "OAIMARC21XML.xsl" }
+            };
+            string harvested = (string)t.GetMethod("HarvestResource").Invoke(harvester, new object[] { options });
+            t.GetMethod("AppendFile").Invoke(harvester, new object[] { harvested, F("batch.mrk") });
+
+            string saved = File.ReadAllText(F("batch.mrk"));
+            Assert.Equal(3, saved.Split(new[] { "=LDR" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(1, t.GetProperty("TotalTokens").GetValue(harvester));
+        }
+    }
+}
