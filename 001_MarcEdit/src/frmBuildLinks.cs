@@ -486,7 +486,7 @@ public partial class frmBuildLinks : Form
 
         string sSource = txtSource.Text;
         string sSave = txtSave.Text;
-        string tmpDest = sSave;
+        string tmpDest = cglobal.mglobal.GenerateTempFile("");
         bool isMarc = false;
         StreamWriter log = null;
 

@@ -161,5 +161,50 @@ namespace MarcEdit.Tests
             Assert.Equal(3, saved.Split(new[] { "=LDR" }, StringSplitOptions.None).Length - 1);
             Assert.Equal(1, t.GetProperty("TotalTokens").GetValue(harvester));
         }
+
+        // --- Linked data -------------------------------------------------------------------------
+
+        // The rules file where the code reads it, naming one collection on the stand-in service.
+        int LabelService()
+        {
+            File.WriteAllText(F("labels.tsv"), "authorities/names\tTwain, Mark, 1835-1910\thttp://id.loc.gov/authorities/names/n79021164\n");
+            int port = Start(typeof(LabelService.Program), F("labels.tsv"), "{port}");
+            File.WriteAllText(cglobal.mglobal.ConfigDataPath() + "linked_data_profile.xml",
+                "<marcedit_linked_data_profile><collections><collection><name>lcnaf</name><uri>http://127.0.0.1:" + port +
+                "/authorities/names</uri><tags>100,700</tags><subfields>abcdq</subfields></collection></collections></marcedit_linked_data_profile>");
+            return port;
+        }
+
+        [Fact]
+        public void BuildLinks_AddsTheHeadingsUri()
+        {
+            LabelService();
+            File.WriteAllText(F("in.mrk"), "=LDR  00000nam  2200000 a 4500\r\n=001  1\r\n=100  1\\$aTwain, Mark,$d1835-1910.\r\n=700  1\\$aNobody, Known.\r\n\r\n");
+            var f = new frmBuildLinks();
+            f.Show();
+            Application.DoEvents();
+            C<TextBox>(f, "txtSource").Text = F("in.mrk");
+            C<TextBox>(f, "txtSave").Text = F("out.mrk");
+            C<CheckBox>(f, "ck_loc").Checked = true;
+            string[] shown = WithMessages(() => C<Button>(f, "cmdProcess").PerformClick());
+            f.Close();
+
+            string linked = File.ReadAllText(F("out.mrk"));
+            Assert.Contains("=100  1\\$aTwain, Mark,$d1835-1910.$0http://id.loc.gov/authorities/names/n79021164", linked);
+            Assert.Contains("=700  1\\$aNobody, Known.\r\n", linked);
+            Assert.Contains("Finished Processing", shown);
+        }
+
+        [Fact]
+        public void LinkedDataStatus_ReportsEachService()
+        {
+            LabelService();
+            var f = new frmBuildLinks();
+            f.Show();
+            C<Button>(f, "cmdStatus").PerformClick();
+            f.Close();
+            Assert.Contains("lcnaf", Application.OpenForms.OfType<frmResults>().Last().rEdit.Text);
+            Assert.Contains("Available (200)", Application.OpenForms.OfType<frmResults>().Last().rEdit.Text);
+        }
     }
 }
