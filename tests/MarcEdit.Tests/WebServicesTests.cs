@@ -206,5 +206,44 @@ namespace MarcEdit.Tests
             Assert.Contains("lcnaf", Application.OpenForms.OfType<frmResults>().Last().rEdit.Text);
             Assert.Contains("Available (200)", Application.OpenForms.OfType<frmResults>().Last().rEdit.Text);
         }
+
+        // --- TCP export --------------------------------------------------------------------------
+
+        // ISO 2709 by hand: leader, directory, fields (tag + data).
+        static string Iso2709(params string[] fields)
+        {
+            var dir = new StringBuilder(); var data = new StringBuilder();
+            foreach (string f in fields)
+            {
+                string body = f.Substring(3) + "\x1E";
+                dir.Append(f.Substring(0, 3)).Append(body.Length.ToString("0000")).Append(data.Length.ToString("00000"));
+                data.Append(body);
+            }
+            string rest = "nam  22" + (24 + dir.Length + 1).ToString("00000") + " a 4500" + dir + "\x1E" + data + "\x1D";
+            return (rest.Length + 5).ToString("00000") + rest;
+        }
+
+        [Fact]
+        public void TcpExport_SendsEachRecordAndShowsTheReceipts()
+        {
+            File.WriteAllText(cglobal.mglobal.XMLPath(), "<appsettings><winsock><receipt>1</receipt></winsock></appsettings>");
+            string records = Iso2709("001r1", "24510\x1F" + "aOne") + Iso2709("001r2", "24510\x1F" + "aTwo");
+            File.WriteAllText(F("out.mrc"), records, Encoding.GetEncoding(28591));
+            int port = Start(typeof(TcpAckListener.Program), "{port}", F("received.mrc"));
+
+            var f = new TCPExport();
+            f.Show();
+            C<TextBox>(f, "txtHost").Text = "127.0.0.1";
+            C<TextBox>(f, "txtPort").Text = port.ToString();
+            C<TextBox>(f, "txtFile").Text = F("out.mrc");
+            string[] shown = WithMessages(() => C<Button>(f, "cmdTCPSend").PerformClick());
+            f.Close();
+
+            Assert.Contains("2 items were processed.", shown);
+            string receipts = Application.OpenForms.OfType<frmResults>().Last().rEdit.Text;
+            Assert.Contains("Record Number: 1\nACK 1 " + (records.IndexOf('\x1D') + 1) + " r1", receipts);
+            Assert.Contains("Record Number: 2\nACK 2", receipts);
+            Assert.Equal(records, File.ReadAllText(F("received.mrc"), Encoding.GetEncoding(28591)));
+        }
     }
 }
