@@ -124,7 +124,7 @@ namespace MarcEdit
 			string strOut = "";
 			string strResult = "";
 			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "save", "", ref strResult);
-			strOut = cglobal.mglobal.SaveFile(strResult, "XML File (*.xml)|*.xmlAll Files (*.*)|*.*", "*.xml*", "Save Results");
+			strOut = cglobal.mglobal.SaveFile(strResult, "XML File (*.xml)|*.xml|All Files (*.*)|*.*", "*.xml*", "Save Results");
 			if (strOut.Trim().Length > 0)
 				{
 				try

@@ -245,5 +245,25 @@ namespace MarcEdit.Tests
             Assert.Contains("Record Number: 2\nACK 2", receipts);
             Assert.Equal(records, File.ReadAllText(F("received.mrc"), Encoding.GetEncoding(28591)));
         }
+
+        // --- SPARQL ------------------------------------------------------------------------------
+
+        [Fact]
+        public void SparqlQuery_ShowsTheEndpointsResults()
+        {
+            File.WriteAllText(F("data.ttl"), "@prefix dc: <http://purl.org/dc/terms/> .\n<http://example.org/b1> dc:title \"Moby Dick\" .\n<http://example.org/b2> dc:title \"Walden\" .\n");
+            int port = Start(typeof(SparqlEndpoint.Program), F("data.ttl"), "{port}");
+            var f = new frmSPARQL_Browser();
+            f.Show();
+            C<TextBox>(f, "txturl").Text = "http://127.0.0.1:" + port + "/sparql?query=";
+            C<TextBox>(f, "txtQuery").Text = "SELECT ?t WHERE { ?b <http://purl.org/dc/terms/title> ?t } ORDER BY ?t";
+            C<ComboBox>(f, "cmbOutput").Text = "XML";
+            C<Button>(f, "cmdQuery").PerformClick();
+
+            string results = C<TextBox>(f, "txtResults").Text;
+            f.Close();
+            Assert.Contains("<literal datatype=\"http://www.w3.org/2001/XMLSchema#string\">Moby Dick</literal>", results);
+            Assert.True(results.IndexOf("Moby Dick") < results.IndexOf("Walden"));
+        }
     }
 }
