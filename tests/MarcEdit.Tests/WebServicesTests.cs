@@ -265,5 +265,37 @@ namespace MarcEdit.Tests
             Assert.Contains("<literal datatype=\"http://www.w3.org/2001/XMLSchema#string\">Moby Dick</literal>", results);
             Assert.True(results.IndexOf("Moby Dick") < results.IndexOf("Walden"));
         }
+
+        // --- BIBFRAME ----------------------------------------------------------------------------
+
+        [Fact]
+        public void Bibframe2_FromAMarcRecord()
+        {
+            // The screen's online check goes through the program's proxy setting, here a closed local port.
+            cglobal.PublicProxy = new WebProxy("http://127.0.0.1:" + FreePort());
+            File.WriteAllText(F("in.mrc"), Iso2709("001ocm123", "1001 \x1F" + "aMelville, Herman,\x1F" + "d1819-1891.",
+                "24510\x1F" + "aMoby Dick :\x1F" + "bor, The whale /\x1F" + "cHerman Melville.", "650 0\x1F" + "aWhaling\x1F" + "vFiction."), Encoding.GetEncoding(28591));
+            var f = new frmBibframe();
+            f.Show();
+            Application.DoEvents();
+            C<TextBox>(f, "txtSource").Text = F("in.mrc");
+            C<TextBox>(f, "txtSave").Text = F("out.rdf");
+            C<ComboBox>(f, "cmbFileType").Text = "MARC";
+            C<TextBox>(f, "txtbaseuri").Text = "http://example.org/bib";
+            WithMessages(() => C<Button>(f, "cmdProcess").PerformClick());
+            f.Close();
+            cglobal.PublicProxy = null;
+
+            var rdf = new System.Xml.XmlDocument();
+            rdf.Load(F("out.rdf"));
+            var ns = new System.Xml.XmlNamespaceManager(rdf.NameTable);
+            ns.AddNamespace("bf", "http://id.loc.gov/ontologies/bibframe/");
+            ns.AddNamespace("rdf", "http://www.w3.org/1999/02/22-rdf-syntax-ns#");
+            ns.AddNamespace("rdfs", "http://www.w3.org/2000/01/rdf-schema#");
+            Assert.NotNull(rdf.SelectSingleNode("//bf:Work[@rdf:about='http://example.org/bib/ocm123#Work']/bf:hasInstance[@rdf:resource='http://example.org/bib/ocm123#Instance']", ns));
+            Assert.Equal("Moby Dick", rdf.SelectSingleNode("//bf:Instance/bf:title/bf:Title/bf:mainTitle", ns).InnerText);
+            Assert.Equal("Melville, Herman, 1819-1891", rdf.SelectSingleNode("//bf:Work/bf:contribution/bf:Contribution/bf:agent/bf:Agent/rdfs:label", ns).InnerText);
+            Assert.Equal("Whaling--Fiction", rdf.SelectSingleNode("//bf:Work/bf:subject/bf:Topic/rdfs:label", ns).InnerText);
+        }
     }
 }
