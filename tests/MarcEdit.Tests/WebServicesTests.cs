@@ -297,5 +297,24 @@ namespace MarcEdit.Tests
             Assert.Equal("Melville, Herman, 1819-1891", rdf.SelectSingleNode("//bf:Work/bf:contribution/bf:Contribution/bf:agent/bf:Agent/rdfs:label", ns).InnerText);
             Assert.Equal("Whaling--Fiction", rdf.SelectSingleNode("//bf:Work/bf:subject/bf:Topic/rdfs:label", ns).InnerText);
         }
+
+        // --- Validate URLs -----------------------------------------------------------------------
+
+        [Fact]
+        public void ValidateUrls_ReportsEachUrlsStatus()
+        {
+            int port = LabelService();
+            string up = "http://127.0.0.1:" + port + "/authorities/names", gone = "http://127.0.0.1:" + port + "/missing";
+            File.WriteAllText(F("urls.mrk"), "=LDR  00000nam  2200000 a 4500\r\n=001  1\r\n=85640$u" + up + "\r\n=85640$3Gone$u" + gone + "\r\n\r\n");
+            var f = new frmVURL();
+            f.Show();
+            C<TextBox>(f, "txtSource").Text = F("urls.mrk");
+            C<TextBox>(f, "txtSave").Text = F("report.txt");
+            C<Button>(f, "cmdProcess").PerformClick();
+            f.Close();
+
+            string[] report = File.ReadAllLines(F("report.txt"));
+            Assert.Equal(new[] { "1\t856\t" + up + "\t200 OK", "1\t856\t" + gone + "\t404 Not Found" }, report);
+        }
     }
 }
