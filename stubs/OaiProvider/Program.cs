@@ -2,12 +2,14 @@
 // ListRecords (paged with resumption tokens), GetRecord and the protocol's errors from a folder
 // of records, on 127.0.0.1.
 //
-//   mono OaiProvider.exe FOLDER PORT [PAGESIZE]
+//   mono OaiProvider.exe FOLDER PORT [PAGESIZE [busy]]
 //
 // Each *.xml file in FOLDER is one record's metadata: its root element's namespace gives its
 // metadataPrefix (MARC21 slim: marc21, oai_dc: oai_dc, MODS: mods). A subfolder is a set named
 // after it. The identifier is "oai:local:" + the file's path below FOLDER without ".xml", the
-// datestamp the file's last write date. The base URL is http://127.0.0.1:PORT/oai.
+// datestamp the file's last write date. The base URL is http://127.0.0.1:PORT/oai. With "busy" the
+// provider is under load: the first request for each resumption token is answered 503 with
+// Retry-After: 1, and the same request again is served.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,6 +44,8 @@ namespace OaiProvider
 
         static List<Item> items = new List<Item>();
         static int pageSize = 2;
+        static bool busy;
+        static readonly HashSet<string> tokensAsked = new HashSet<string>();
 
         static int Main(string[] args)
         {
@@ -52,6 +56,7 @@ namespace OaiProvider
             }
             Load(Path.GetFullPath(args[0]));
             if (args.Length > 2) pageSize = int.Parse(args[2]);
+            busy = args.Length > 3 && args[3] == "busy";
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + args[1] + "/");
             listener.Start();
@@ -87,6 +92,13 @@ namespace OaiProvider
         static void Answer(HttpListenerContext context)
         {
             var q = context.Request.QueryString;
+            if (busy && q["resumptionToken"] != null && tokensAsked.Add(q["resumptionToken"]))
+            {
+                context.Response.StatusCode = 503;
+                context.Response.Headers["Retry-After"] = "1";
+                context.Response.Close();
+                return;
+            }
             var doc = new XmlDocument();
             XmlElement root = doc.CreateElement("OAI-PMH", OAI_NS);
             doc.AppendChild(doc.CreateXmlDeclaration("1.0", "UTF-8", null));

@@ -142,10 +142,9 @@ namespace MarcEdit.Tests
             f.Close();
         }
 
-        [Fact]
-        public void OaiBatchHarvest_AppendsEveryPageToTheFile()
+        // The batch run's harvest (clsOAIHarvest) as frmMain's batch job drives it.
+        (object harvester, string file) BatchHarvest(int port)
         {
-            int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2");
             Type t = typeof(frmOAIHarvest).Assembly.GetType("MarcEdit.clsOAIHarvest");
             object harvester = Activator.CreateInstance(t);
             var options = new Hashtable
@@ -156,10 +155,28 @@ namespace MarcEdit.Tests
             };
             string harvested = (string)t.GetMethod("HarvestResource").Invoke(harvester, new object[] { options });
             t.GetMethod("AppendFile").Invoke(harvester, new object[] { harvested, F("batch.mrk") });
+            return (harvester, File.ReadAllText(F("batch.mrk")));
+        }
 
-            string saved = File.ReadAllText(F("batch.mrk"));
-            Assert.Equal(3, saved.Split(new[] { "=LDR" }, StringSplitOptions.None).Length - 1);
-            Assert.Equal(1, t.GetProperty("TotalTokens").GetValue(harvester));
+        static int Records(string mrk) => mrk.Split(new[] { "=LDR" }, StringSplitOptions.None).Length - 1;
+
+        [Fact]
+        public void OaiBatchHarvest_AppendsEveryPageToTheFile()
+        {
+            int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2");
+            var (harvester, saved) = BatchHarvest(port);
+            Assert.Equal(3, Records(saved));
+            Assert.Equal(1, harvester.GetType().GetProperty("TotalTokens").GetValue(harvester));
+        }
+
+        [Fact]
+        public void OaiBatchHarvest_BusyServer_RetriesAfterRetryAfter()
+        {
+            int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2", "busy");
+            var watch = Stopwatch.StartNew();
+            var (harvester, saved) = BatchHarvest(port);
+            Assert.Equal(3, Records(saved));
+            Assert.True(watch.ElapsedMilliseconds >= 1000);
         }
 
         // --- Linked data -------------------------------------------------------------------------
