@@ -213,6 +213,23 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void BuildLinks_TabColumn_GetsALinkColumn()
+        {
+            LabelService();
+            File.WriteAllText(F("names.txt"), "id1\tTwain, Mark, 1835-1910.\tx\nid2\tNobody\n");
+            var f = new frmBuildLinks();
+            f.Show();
+            C<TextBox>(f, "txtSource").Text = F("names.txt");
+            C<TextBox>(f, "txtSave").Text = F("linked.txt");
+            C<ComboBox>(f, "cmb2Process").Text = "Column1";
+            C<Button>(f, "cmdProcess").PerformClick();
+            f.Close();
+
+            Assert.Equal(new[] { "id1\tTwain, Mark, 1835-1910.\thttp://id.loc.gov/authorities/names/n79021164\tx", "id2\tNobody\t" },
+                File.ReadAllLines(F("linked.txt")));
+        }
+
+        [Fact]
         public void LinkedDataStatus_ReportsEachService()
         {
             LabelService();
@@ -332,6 +349,30 @@ namespace MarcEdit.Tests
 
             string[] report = File.ReadAllLines(F("report.txt"));
             Assert.Equal(new[] { "1\t856\t" + up + "\t200 OK", "1\t856\t" + gone + "\t404 Not Found" }, report);
+        }
+
+        // --- Language file editor ----------------------------------------------------------------
+
+        [Fact]
+        public void LanguageEditor_SavesTheEditedFileAndABackup()
+        {
+            string dir = cglobal.mglobal.UserDataPath() + "language" + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(dir + "english.xml", "<dictionary><frmTest><title>Old title</title><buttons><ok>OK</ok></buttons></frmTest></dictionary>");
+            var f = new frmXMLTreeView();
+            f.Show();
+            Application.DoEvents();
+            C<ComboBox>(f, "txtFilename").SelectedIndex = 0;
+            TreeNode title = C<TreeView>(f, "tvTreeView").Nodes[0].Nodes[0].Nodes[0];
+            Assert.Equal("title", title.Text);
+            title.Nodes[0].Text = "New title";
+            C<Button>(f, "cmdSave").PerformClick();
+
+            var saved = new System.Xml.XmlDocument();
+            saved.Load(dir + "english.xml");
+            Assert.Equal("New title", saved.SelectSingleNode("/dictionary/frmTest/title").InnerText);
+            Assert.Equal("OK", saved.SelectSingleNode("/dictionary/frmTest/buttons/ok").InnerText);
+            Assert.Contains("Old title", File.ReadAllText(dir + "english.bak"));
         }
     }
 }
