@@ -351,6 +351,26 @@ namespace MarcEdit.Tests
             Assert.Equal(new[] { "1\t856\t" + up + "\t200 OK", "1\t856\t" + gone + "\t404 Not Found" }, report);
         }
 
+        [Fact]
+        public void Bibframe1_XQuery_ReportsNoProcessor()
+        {
+            cglobal.PublicProxy = new WebProxy("http://127.0.0.1:" + FreePort());
+            File.WriteAllText(F("in.xml"), "<marc:collection xmlns:marc=\"http://www.loc.gov/MARC21/slim\"><marc:record><marc:controlfield tag=\"001\">1</marc:controlfield></marc:record></marc:collection>");
+            File.WriteAllText(F("bf1.xqy"), "xquery version \"1.0\"; <rdf/>");
+            var f = new frmBibframe();
+            f.Show();
+            Application.DoEvents();
+            C<ComboBox>(f, "cmbProfile").Text = "BibFrame1";
+            C<TextBox>(f, "xqueryPath").Text = F("bf1.xqy");
+            C<TextBox>(f, "txtSource").Text = F("in.xml");
+            C<TextBox>(f, "txtSave").Text = F("out.rdf");
+            C<ComboBox>(f, "cmbFileType").Text = "MARCXML";
+            string[] shown = WithMessages(() => C<Button>(f, "cmdProcess").PerformClick());
+            f.Close();
+            cglobal.PublicProxy = null;
+            Assert.Contains(shown, m => m.Contains("no XQuery processor"));
+        }
+
         // --- Language file editor ----------------------------------------------------------------
 
         [Fact]
