@@ -16,8 +16,8 @@ namespace MarcEdit.Tests
     public class EditorFormsTests
     {
         private const string Records =
-            "=LDR  00000nam  2200000   4500\r\n=001  one\r\n=100  1\\$aSmith, John.\r\n=245  10$aFirst title$cby Smith.\r\n\r\n" +
-            "=LDR  00000nam  2200000   4500\r\n=001  two\r\n=245  00$aSecond title.\r\n=500  \\\\$aA note.\r\n\r\n";
+            "=LDR  00000nam\\\\2200000\\\\\\4500\r\n=001  one\r\n=100  1\\$aSmith, John.\r\n=245  10$aFirst title$cby Smith.\r\n\r\n" +
+            "=LDR  00000nam\\\\2200000\\\\\\4500\r\n=001  two\r\n=245  00$aSecond title.\r\n=500  \\\\$aA note.\r\n\r\n";
 
         private static meEditor Editor(string text = Records)
         {
@@ -102,6 +102,98 @@ namespace MarcEdit.Tests
             var results = Application.OpenForms.OfType<frmFindAllResults>().Last();
             Assert.Equal(new[] { "1", "2" }, results.lstresults.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Name));
             results.Close();
+        }
+
+        [Fact]
+        public void RecordedTaskIsSavedToTheTaskListAndRunsOnAFile()
+        {
+            var taskEditor = new frmTaskEditor();
+            var recorder = Editor();
+            recorder.bTask = true;
+            recorder.pTEditor = taskEditor;
+            var batch = new frmBatchEdit(recorder);
+            batch.Show();
+            batch.SetPanelVisible(batch.PAddDelete);
+            batch.cmd_A_Field.Text = "590";
+            batch.txt_A_Data.Text = "\\\\$aLocal.";
+            batch.cmd_A_Add.PerformClick();
+            batch.SetPanelVisible(batch.PSubfield);
+            batch.cmd_Sub_Field.Text = "245";
+            batch.txt_Sub_Subfield.Text = "a";
+            batch.txt_Sub_Find.Text = "title";
+            batch.txt_Sub_Replace.Text = "name";
+            batch.cmd_Sub_Replace_Click(batch, EventArgs.Empty);
+            batch.Close();
+            Assert.Equal(Records.Replace("\r\n", "\n"), recorder.rtxt_Edit.Text.Replace("\r\n", "\n"));
+
+            taskEditor.txtName.Text = "Editor forms test task";
+            taskEditor.cmdSave_Click(taskEditor, EventArgs.Empty);
+            string taskFile = cglobal.mglobal.TaskDataPath(false) + "Editor_forms_test_task.txt";
+            Assert.Equal(new[] { "ADD\t590\t\\\\$aLocal.\t0\t", "SUBFIELD_EDIT\t245\ta\ttitle\tname\t0|0" }, File.ReadAllLines(taskFile));
+
+            string index = cglobal.mglobal.TaskDataPath(false) + "_tasks.txt";
+            string before = File.Exists(index) ? File.ReadAllText(index) : null;
+            var manager = new frmTaskManager();
+            manager.lstTasks.Items.Add(taskEditor.TaskLine);
+            manager.Show();
+            manager.Close();
+            Assert.Contains("Editor forms test task\tEditor_forms_test_task.txt\t", File.ReadAllLines(index));
+            if (before == null) File.Delete(index); else File.WriteAllText(index, before);
+
+            var editor = Editor();
+            editor.RunTask(taskFile, true, null, true);
+            File.Delete(taskFile);
+            Assert.Equal(2, Lines(editor).Count(l => l == "=590  \\\\$aLocal."));
+            Assert.Contains("=245  00$aSecond name.", Lines(editor));
+        }
+
+        [Theory]
+        [InlineData(FormatHandler.OpenRefine.ExportFormats.TSV)]
+        [InlineData(FormatHandler.OpenRefine.ExportFormats.JSON)]
+        public void OpenRefineExportThenImportGivesTheRecordsBack(FormatHandler.OpenRefine.ExportFormats format)
+        {
+            string source = Path.GetTempFileName(), export = Path.GetTempFileName(), back = Path.GetTempFileName();
+            File.WriteAllText(source, Records);
+            var refine = new FormatHandler.OpenRefine();
+            int processed = 0;
+            refine.UpdateStatus += (s, e) => processed++;
+            Exception error = null;
+            refine.ExportData(source, export, ref error, format);
+            refine.ImportData(export, back, ref error);
+            Assert.Null(error);
+            Assert.Equal(4, processed);
+            Assert.Equal(Records, File.ReadAllText(back));
+            foreach (string f in new[] { source, export, back }) File.Delete(f);
+        }
+
+        [Fact]
+        public void AtomPubPublishPostsTheRecordToTheCollection()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            string url = "http://127.0.0.1:" + port + "/records/";
+            var server = new AtomPubServer.AtomPubServer(url, folder);
+            server.Start();
+            string old = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", "", ref old);
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", url);
+            try
+            {
+                string record = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><record xmlns=\"http://www.loc.gov/MARC21/slim\"><controlfield tag=\"001\">one</controlfield></record>";
+                string answer = new atom_pub().Upload(record);
+                Assert.StartsWith("201 " + url + "1", answer);
+                string kept = File.ReadAllText(Path.Combine(folder, "1.xml"));
+                Assert.Contains("<content type=\"application/xml\"><record xmlns=\"http://www.loc.gov/MARC21/slim\"><controlfield tag=\"001\">one</controlfield></record></content>", kept);
+            }
+            finally
+            {
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", old);
+                server.Stop();
+                Directory.Delete(folder, true);
+            }
         }
     }
 }
