@@ -402,5 +402,76 @@ namespace meedit60
             iCount += n;
             return result;
         }
+
+        private static readonly Regex FieldToken = new Regex(@"\{([0-9A-Za-z]{3})(\$([0-9a-z]))?\}");
+
+        /// <summary>
+        /// Builds a new field in each record from sPattern, a field line in which {TAG$s} (or
+        /// {TAG} for a control field) stands for the record's first such value ("=856  40$u
+        /// http://proxy.example/login?url={856$u}"). bEscape URL-escapes the values put in;
+        /// bReplace first drops the fields with the new field's tag; bIfNotPresent skips records
+        /// that already have that tag; bAlwaysAdd builds the field even when a value is missing.
+        /// </summary>
+        public string BuildNewField(string sSource, string sPattern, bool bEscape, bool bReplace, bool bIfNotPresent, bool bAlwaysAdd, ref int iCount)
+        {
+            string tag = Tag(sPattern);
+            int n = 0;
+            string result = EachRecord(sSource, rec =>
+            {
+                if (tag.Length == 0 || (bIfNotPresent && rec.Exists(l => Tag(l) == tag))) return rec;
+                bool missing = false;
+                string line = FieldToken.Replace(sPattern, m =>
+                {
+                    var values = FieldValues(rec, m.Groups[1].Value + m.Groups[2].Value);
+                    if (values.Count == 0) { missing = true; return ""; }
+                    return bEscape ? Uri.EscapeDataString(values[0]) : values[0];
+                });
+                if (missing && !bAlwaysAdd) return rec;
+                if (bReplace) rec.RemoveAll(l => Tag(l) == tag);
+                rec.Insert(InsertIndex(rec, tag), line);
+                n++;
+                return rec;
+            });
+            iCount += n;
+            return result;
+        }
+
+        /// <summary>
+        /// Spells out the abbreviations of hAbbreviations (abbreviation to full form, matched as
+        /// whole words) in the subfields of the sFields tags.
+        /// </summary>
+        public string ExpandAbbreviations(string sSource, string[] sFields, System.Collections.Hashtable hAbbreviations, ref int iCount)
+        {
+            var rules = new List<KeyValuePair<Regex, string>>();
+            foreach (System.Collections.DictionaryEntry d in hAbbreviations)
+                rules.Add(new KeyValuePair<Regex, string>(new Regex(@"(?<![\w\[])" + Regex.Escape((string)d.Key) + @"(?!\w)"), (string)d.Value));
+            int n = 0;
+            string result = EachRecord(sSource, rec =>
+            {
+                for (int i = 0; i < rec.Count; i++)
+                {
+                    string tag = Tag(rec[i]);
+                    if (IsControlTag(tag) || Array.FindIndex(sFields, f => TagMatches(tag, f.Trim())) < 0) continue;
+                    var subs = Subfields(rec[i]);
+                    int before = n;
+                    for (int s = 0; s < subs.Count; s++)
+                    {
+                        string v = subs[s].Value;
+                        foreach (var rule in rules)
+                        {
+                            int hits = rule.Key.Matches(v).Count;
+                            if (hits == 0) continue;
+                            v = rule.Key.Replace(v, rule.Value.Replace("$", "$$"));
+                            n += hits;
+                        }
+                        subs[s] = new KeyValuePair<char, string>(subs[s].Key, v);
+                    }
+                    if (n > before) rec[i] = JoinSubfields(tag, Indicators(rec[i]), subs);
+                }
+                return rec;
+            });
+            iCount += n;
+            return result;
+        }
     }
 }
