@@ -121,7 +121,7 @@ namespace MarcEdit
             // 
             this.cmdFFind.Location = new System.Drawing.Point(10, 114);
             this.cmdFFind.Name = "cmdFFind";
-            this.cmdFFind.Size = new System.Drawing.Size(140, 28);
+            this.cmdFFind.Size = new System.Drawing.Size(140, 30);
             this.cmdFFind.TabIndex = 7;
             this.cmdFFind.Text = "Find Next";
             this.cmdFFind.UseVisualStyleBackColor = true;
@@ -131,7 +131,7 @@ namespace MarcEdit
             // 
             this.btn_findall.Location = new System.Drawing.Point(160, 114);
             this.btn_findall.Name = "btn_findall";
-            this.btn_findall.Size = new System.Drawing.Size(140, 28);
+            this.btn_findall.Size = new System.Drawing.Size(140, 30);
             this.btn_findall.TabIndex = 8;
             this.btn_findall.Text = "Find All";
             this.btn_findall.UseVisualStyleBackColor = true;
@@ -205,7 +205,7 @@ namespace MarcEdit
             // 
             this.cmd_R_Replace.Location = new System.Drawing.Point(10, 148);
             this.cmd_R_Replace.Name = "cmd_R_Replace";
-            this.cmd_R_Replace.Size = new System.Drawing.Size(140, 28);
+            this.cmd_R_Replace.Size = new System.Drawing.Size(140, 30);
             this.cmd_R_Replace.TabIndex = 16;
             this.cmd_R_Replace.Text = "Replace";
             this.cmd_R_Replace.UseVisualStyleBackColor = true;
@@ -215,7 +215,7 @@ namespace MarcEdit
             // 
             this.cmd_R_ReplaceAll.Location = new System.Drawing.Point(160, 148);
             this.cmd_R_ReplaceAll.Name = "cmd_R_ReplaceAll";
-            this.cmd_R_ReplaceAll.Size = new System.Drawing.Size(140, 28);
+            this.cmd_R_ReplaceAll.Size = new System.Drawing.Size(140, 30);
             this.cmd_R_ReplaceAll.TabIndex = 17;
             this.cmd_R_ReplaceAll.Text = "Replace All";
             this.cmd_R_ReplaceAll.UseVisualStyleBackColor = true;

@@ -126,6 +126,8 @@ namespace MarcEdit
             string output = objEdit.ReplaceText(source, sFind, sReplace, iOptions, sCondition, iConditionType, ref count);
             if (output.Length > 0)
                 cglobal.mglobal.UpdateEditor(objEditor, source, output, count, true, false);
+            if (count == 0)
+                cglobal.mglobal.DeleteFile(source, true);
             if (!IsTask)
                 cglobal.mglobal.RaiseMessage(count.ToString() + " replacement(s) made.");
         }

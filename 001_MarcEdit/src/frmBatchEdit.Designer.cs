@@ -212,7 +212,7 @@ namespace MarcEdit
             // 
             this.cmd_A_Add.Location = new System.Drawing.Point(10, 216);
             this.cmd_A_Add.Name = "cmd_A_Add";
-            this.cmd_A_Add.Size = new System.Drawing.Size(140, 28);
+            this.cmd_A_Add.Size = new System.Drawing.Size(140, 30);
             this.cmd_A_Add.TabIndex = 11;
             this.cmd_A_Add.Text = "Add Field";
             this.cmd_A_Add.UseVisualStyleBackColor = true;
@@ -222,7 +222,7 @@ namespace MarcEdit
             // 
             this.cmd_A_Delete.Location = new System.Drawing.Point(160, 216);
             this.cmd_A_Delete.Name = "cmd_A_Delete";
-            this.cmd_A_Delete.Size = new System.Drawing.Size(140, 28);
+            this.cmd_A_Delete.Size = new System.Drawing.Size(140, 30);
             this.cmd_A_Delete.TabIndex = 12;
             this.cmd_A_Delete.Text = "Delete Field";
             this.cmd_A_Delete.UseVisualStyleBackColor = true;
@@ -336,7 +336,7 @@ namespace MarcEdit
             // 
             this.cmd_Sub_Replace.Location = new System.Drawing.Point(10, 216);
             this.cmd_Sub_Replace.Name = "cmd_Sub_Replace";
-            this.cmd_Sub_Replace.Size = new System.Drawing.Size(140, 28);
+            this.cmd_Sub_Replace.Size = new System.Drawing.Size(140, 30);
             this.cmd_Sub_Replace.TabIndex = 25;
             this.cmd_Sub_Replace.Text = "Replace";
             this.cmd_Sub_Replace.UseVisualStyleBackColor = true;
@@ -344,9 +344,9 @@ namespace MarcEdit
             // 
             // cmd_Sub_Remove
             // 
-            this.cmd_Sub_Remove.Location = new System.Drawing.Point(160, 250);
+            this.cmd_Sub_Remove.Location = new System.Drawing.Point(160, 216);
             this.cmd_Sub_Remove.Name = "cmd_Sub_Remove";
-            this.cmd_Sub_Remove.Size = new System.Drawing.Size(140, 28);
+            this.cmd_Sub_Remove.Size = new System.Drawing.Size(140, 30);
             this.cmd_Sub_Remove.TabIndex = 26;
             this.cmd_Sub_Remove.Text = "Delete Subfield";
             this.cmd_Sub_Remove.UseVisualStyleBackColor = true;
@@ -432,7 +432,7 @@ namespace MarcEdit
             // 
             this.cmd_Ind_Process.Location = new System.Drawing.Point(10, 148);
             this.cmd_Ind_Process.Name = "cmd_Ind_Process";
-            this.cmd_Ind_Process.Size = new System.Drawing.Size(140, 28);
+            this.cmd_Ind_Process.Size = new System.Drawing.Size(140, 30);
             this.cmd_Ind_Process.TabIndex = 36;
             this.cmd_Ind_Process.Text = "Process";
             this.cmd_Ind_Process.UseVisualStyleBackColor = true;
@@ -545,7 +545,7 @@ namespace MarcEdit
             // 
             this.cmd_copy_process.Location = new System.Drawing.Point(10, 216);
             this.cmd_copy_process.Name = "cmd_copy_process";
-            this.cmd_copy_process.Size = new System.Drawing.Size(140, 28);
+            this.cmd_copy_process.Size = new System.Drawing.Size(140, 30);
             this.cmd_copy_process.TabIndex = 49;
             this.cmd_copy_process.Text = "Copy";
             this.cmd_copy_process.UseVisualStyleBackColor = true;
@@ -658,7 +658,7 @@ namespace MarcEdit
             // 
             this.cmd_Swap_Process.Location = new System.Drawing.Point(10, 216);
             this.cmd_Swap_Process.Name = "cmd_Swap_Process";
-            this.cmd_Swap_Process.Size = new System.Drawing.Size(140, 28);
+            this.cmd_Swap_Process.Size = new System.Drawing.Size(140, 30);
             this.cmd_Swap_Process.TabIndex = 62;
             this.cmd_Swap_Process.Text = "Swap";
             this.cmd_Swap_Process.UseVisualStyleBackColor = true;
@@ -754,7 +754,7 @@ namespace MarcEdit
             // 
             this.cmd_FE_Process.Location = new System.Drawing.Point(10, 182);
             this.cmd_FE_Process.Name = "cmd_FE_Process";
-            this.cmd_FE_Process.Size = new System.Drawing.Size(140, 28);
+            this.cmd_FE_Process.Size = new System.Drawing.Size(140, 30);
             this.cmd_FE_Process.TabIndex = 73;
             this.cmd_FE_Process.Text = "Edit Field";
             this.cmd_FE_Process.UseVisualStyleBackColor = true;

@@ -58,6 +58,11 @@ namespace MarcEdit
             {
                 cglobal.mglobal.UpdateEditor(objEditor, source, output, count, true, false);
             }
+            // Without a change the editor keeps its text and the copy it was made from is dropped.
+            if (count == 0)
+            {
+                cglobal.mglobal.DeleteFile(source, true);
+            }
         }
 
         /// <summary>True when the editor records a task: the line goes to the task editor.</summary>

@@ -55,7 +55,7 @@ namespace MarcEdit
             // 
             this.cmdRun.Location = new System.Drawing.Point(490, 10);
             this.cmdRun.Name = "cmdRun";
-            this.cmdRun.Size = new System.Drawing.Size(110, 28);
+            this.cmdRun.Size = new System.Drawing.Size(110, 30);
             this.cmdRun.TabIndex = 2;
             this.cmdRun.Text = "Run Report";
             this.cmdRun.UseVisualStyleBackColor = true;

@@ -147,6 +147,8 @@ namespace MarcEdit
             string output = cglobal.mglobal.GenerateTempFile();
             File.WriteAllText(output, sb.ToString(), gEditor.pEncoding);
             cglobal.mglobal.UpdateEditor(gEditor, source, output, count, true, false);
+            if (count == 0)
+                cglobal.mglobal.DeleteFile(source, true);
             cglobal.mglobal.RaiseMessage(count.ToString() + " cutter(s) added.");
             this.Close();
         }

@@ -83,7 +83,7 @@ namespace MarcEdit
             // 
             this.cmdOpen.Location = new System.Drawing.Point(570, 10);
             this.cmdOpen.Name = "cmdOpen";
-            this.cmdOpen.Size = new System.Drawing.Size(40, 28);
+            this.cmdOpen.Size = new System.Drawing.Size(40, 30);
             this.cmdOpen.TabIndex = 5;
             this.cmdOpen.Text = "...";
             this.cmdOpen.UseVisualStyleBackColor = true;
@@ -93,7 +93,7 @@ namespace MarcEdit
             // 
             this.cmdRecords.Location = new System.Drawing.Point(570, 44);
             this.cmdRecords.Name = "cmdRecords";
-            this.cmdRecords.Size = new System.Drawing.Size(40, 28);
+            this.cmdRecords.Size = new System.Drawing.Size(40, 30);
             this.cmdRecords.TabIndex = 6;
             this.cmdRecords.Text = "...";
             this.cmdRecords.UseVisualStyleBackColor = true;

@@ -93,7 +93,7 @@ namespace MarcEdit
             // 
             this.cmdProcess.Location = new System.Drawing.Point(10, 182);
             this.cmdProcess.Name = "cmdProcess";
-            this.cmdProcess.Size = new System.Drawing.Size(140, 28);
+            this.cmdProcess.Size = new System.Drawing.Size(140, 30);
             this.cmdProcess.TabIndex = 6;
             this.cmdProcess.Text = "Build Field";
             this.cmdProcess.UseVisualStyleBackColor = true;

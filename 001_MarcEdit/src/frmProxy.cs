@@ -37,6 +37,8 @@ namespace MarcEdit
             int count = 0;
             string output = objEdit.BuildNewField(source, (string)data["pattern"], On(data["isEscaped"]), On(data["ReplaceIfFound"]), On(data["ifNotPresent"]), On(data["AlwayAdd"]), ref count);
             cglobal.mglobal.UpdateEditor(pCaller, source, output, count, true, false);
+            if (count == 0)
+                cglobal.mglobal.DeleteFile(source, true);
             if (!IsTask)
                 cglobal.mglobal.RaiseMessage(count.ToString() + " field(s) built.");
         }

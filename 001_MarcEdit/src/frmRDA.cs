@@ -58,6 +58,8 @@ namespace MarcEdit
             int count = 0;
             string output = objEdit.ExpandAbbreviations(source, sFields.Split(','), Abbreviations(), ref count);
             cglobal.mglobal.UpdateEditor(pCaller, source, output, count, true, false);
+            if (count == 0)
+                cglobal.mglobal.DeleteFile(source, true);
             if (!IsTask)
                 cglobal.mglobal.RaiseMessage(count.ToString() + " abbreviation(s) expanded.");
         }

@@ -57,7 +57,7 @@ namespace MarcEdit
             // 
             this.cmdBrowse.Location = new System.Drawing.Point(450, 10);
             this.cmdBrowse.Name = "cmdBrowse";
-            this.cmdBrowse.Size = new System.Drawing.Size(40, 28);
+            this.cmdBrowse.Size = new System.Drawing.Size(40, 30);
             this.cmdBrowse.TabIndex = 2;
             this.cmdBrowse.Text = "...";
             this.cmdBrowse.UseVisualStyleBackColor = true;
@@ -67,7 +67,7 @@ namespace MarcEdit
             // 
             this.cmdLoad.Location = new System.Drawing.Point(500, 10);
             this.cmdLoad.Name = "cmdLoad";
-            this.cmdLoad.Size = new System.Drawing.Size(100, 28);
+            this.cmdLoad.Size = new System.Drawing.Size(100, 30);
             this.cmdLoad.TabIndex = 3;
             this.cmdLoad.Text = "Display";
             this.cmdLoad.UseVisualStyleBackColor = true;
