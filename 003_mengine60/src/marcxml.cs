@@ -7,6 +7,7 @@ using marc82utf8;
 using System.Text;
 using System.Text.RegularExpressions;
 using Saxon.Api;
+using XSLT_ENGINE = mengine60.mengine60.XSLT_ENGINE;
 using System.Net;
 
 
@@ -729,7 +730,7 @@ namespace mengine60
                         argsList2.AddParam("destfile", "", sDest);
                         argsList2.AddParam("pdate", "", staticDate);
                         argsList2.AddParam("sourcefile", "", sSource);
-                        myXslTrans2.Transform(xrreader, argsList2, swoutput);
+                        myXslTrans2.Transform(myXPathDoc2, argsList2, swoutput);
                         swoutput.Close();
                         myXmlFragmentReader.Close();
                         break;
