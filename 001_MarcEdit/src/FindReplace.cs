@@ -128,7 +128,9 @@ namespace MarcEdit
                 cglobal.mglobal.UpdateEditor(objEditor, source, output, count, true, false);
             if (count == 0)
                 cglobal.mglobal.DeleteFile(source, true);
-            if (!IsTask)
+            if (IsTask)
+                objEditor.TaskStatusMessage += "Replace: " + count.ToString() + " replacement(s)\n";
+            else
                 cglobal.mglobal.RaiseMessage(count.ToString() + " replacement(s) made.");
         }
 

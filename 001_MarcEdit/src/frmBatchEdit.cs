@@ -36,16 +36,22 @@ namespace MarcEdit
 
         /// <summary>
         /// Saves the editor's text to a temp file, runs the edit on it and, when it wrote a file,
-        /// loads that into the editor. Returns the number of changes.
+        /// loads that into the editor. The Populate* methods are what task runs call: their count
+        /// goes into the editor's task report; an edit from the window's own buttons says it in a
+        /// message unless SuppressMessages is set.
         /// </summary>
-        private int RunEdit(Func<meedit60.meedit60, string, int> edit)
+        private int RunEdit(string sLabel, bool bTask, Func<meedit60.meedit60, string, int> edit)
         {
             string source = cglobal.mglobal.GenerateTempFile();
             objEditor.SaveFile(source, false, false);
             meedit60.meedit60 objEdit = new meedit60.meedit60();
             objEdit.FileEncoding = objEditor.pEncoding;
             int count = edit(objEdit, source);
-            if (!SuppressMessages)
+            if (bTask)
+            {
+                objEditor.TaskStatusMessage += sLabel + ": " + count.ToString() + " change(s)\n";
+            }
+            else if (!SuppressMessages)
             {
                 cglobal.mglobal.RaiseMessage(count.ToString() + " change(s) made.");
             }
@@ -76,19 +82,23 @@ namespace MarcEdit
         #region Add / Delete field
         internal void PopulateAddDelete(string sField, string sData, int iOptions, string sAction)
         {
-            PopulateAddDelete(sField, sData, iOptions, "", sAction);
+            AddDelete(sField, sData, iOptions, "", "", sAction, true);
         }
 
         /// <summary>iOptions for add: 1 only where the field is missing, 2 sCondition is a regular expression; for delete: 1 regular expressions.</summary>
         internal void PopulateAddDelete(string sField, string sData, int iOptions, string sCondition, string sAction, bool IsTask = false)
         {
-            PopulateAddDelete(sField, sData, iOptions, sCondition, "", sAction, IsTask);
+            AddDelete(sField, sData, iOptions, sCondition, "", sAction, true);
         }
 
         internal void PopulateAddDelete(string sField, string sData, int iOptions, string sCondition, string sOccurrence, string sAction, bool IsTask)
         {
-            if (IsTask) SuppressMessages = true;
-            RunEdit((objEdit, source) =>
+            AddDelete(sField, sData, iOptions, sCondition, sOccurrence, sAction, true);
+        }
+
+        private void AddDelete(string sField, string sData, int iOptions, string sCondition, string sOccurrence, string sAction, bool bTask)
+        {
+            RunEdit(sAction == "delete" ? "Delete Field" : "Add Field", bTask, (objEdit, source) =>
             {
                 int count = 0;
                 string output = sAction == "delete"
@@ -103,14 +113,14 @@ namespace MarcEdit
         {
             int options = (ck_A_OnlyNew.Checked ? 1 : 0) + (ck_A_Regex.Checked ? 2 : 0);
             if (!Recorded("ADD", cmd_A_Field.Text, txt_A_Data.Text, options, txt_A_Condition.Text))
-                PopulateAddDelete(cmd_A_Field.Text, txt_A_Data.Text, options, txt_A_Condition.Text, "add");
+                AddDelete(cmd_A_Field.Text, txt_A_Data.Text, options, txt_A_Condition.Text, "", "add", false);
         }
 
         private void cmd_A_Delete_Click(object sender, EventArgs e)
         {
             int options = ck_A_Regex.Checked ? 1 : 0;
             if (!Recorded("DELETE", cmd_A_Field.Text, txt_A_Data.Text, options, txt_A_Condition.Text, txt_A_Occurrence.Text))
-                PopulateAddDelete(cmd_A_Field.Text, txt_A_Data.Text, options, txt_A_Condition.Text, txt_A_Occurrence.Text, "delete", false);
+                AddDelete(cmd_A_Field.Text, txt_A_Data.Text, options, txt_A_Condition.Text, txt_A_Occurrence.Text, "delete", false);
         }
         #endregion
 
@@ -118,7 +128,12 @@ namespace MarcEdit
         /// <summary>iOccurrence: the nth matching subfield of a field (0 all); iOptions 1: regular expression.</summary>
         internal void PopulateSubfieldReplace(string sField, string sSubfield, string sFind, string sReplace, int iOccurrence, int iOptions)
         {
-            RunEdit((objEdit, source) =>
+            SubfieldReplace(sField, sSubfield, sFind, sReplace, iOccurrence, iOptions, true);
+        }
+
+        private void SubfieldReplace(string sField, string sSubfield, string sFind, string sReplace, int iOccurrence, int iOptions, bool bTask)
+        {
+            RunEdit("Edit Subfield", bTask, (objEdit, source) =>
             {
                 int count = 0;
                 Finish(source, objEdit.EditSubfield(source, sField, sSubfield, sFind, sReplace, iOccurrence, iOptions, ref count), count);
@@ -128,8 +143,12 @@ namespace MarcEdit
 
         internal void PopulateSubfieldRemove(string sField, string sSubfield, string sMatch, int iOccurrence, int iOptions, bool IsTask)
         {
-            if (IsTask) SuppressMessages = true;
-            RunEdit((objEdit, source) =>
+            SubfieldRemove(sField, sSubfield, sMatch, iOccurrence, iOptions, true);
+        }
+
+        private void SubfieldRemove(string sField, string sSubfield, string sMatch, int iOccurrence, int iOptions, bool bTask)
+        {
+            RunEdit("Delete Subfield", bTask, (objEdit, source) =>
             {
                 int count = 0;
                 Finish(source, objEdit.RemoveSubfield(source, sField, sSubfield, sMatch, iOccurrence, iOptions, ref count), count);
@@ -147,14 +166,14 @@ namespace MarcEdit
         {
             int options = ck_Reg_Express.Checked ? 1 : 0;
             if (!Recorded("SUBFIELD_EDIT", cmd_Sub_Field.Text, txt_Sub_Subfield.Text, txt_Sub_Find.Text, txt_Sub_Replace.Text, Occurrence(txt_Sub_Occurrence) + "|" + options))
-                PopulateSubfieldReplace(cmd_Sub_Field.Text, txt_Sub_Subfield.Text, txt_Sub_Find.Text, txt_Sub_Replace.Text, Occurrence(txt_Sub_Occurrence), options);
+                SubfieldReplace(cmd_Sub_Field.Text, txt_Sub_Subfield.Text, txt_Sub_Find.Text, txt_Sub_Replace.Text, Occurrence(txt_Sub_Occurrence), options, false);
         }
 
         private void cmd_Sub_Remove_Click(object sender, EventArgs e)
         {
             int options = ck_Reg_Express.Checked ? 1 : 0;
             if (!Recorded("SUBFIELD_REMOVE", cmd_Sub_Field.Text, txt_Sub_Subfield.Text, txt_Sub_Find.Text, Occurrence(txt_Sub_Occurrence) + "|" + options))
-                PopulateSubfieldRemove(cmd_Sub_Field.Text, txt_Sub_Subfield.Text, txt_Sub_Find.Text, Occurrence(txt_Sub_Occurrence), options, false);
+                SubfieldRemove(cmd_Sub_Field.Text, txt_Sub_Subfield.Text, txt_Sub_Find.Text, Occurrence(txt_Sub_Occurrence), options, false);
         }
         #endregion
 
@@ -162,7 +181,12 @@ namespace MarcEdit
         /// <summary>sMatch: the indicators to change ("*" any one, "" all); "*" in sReplace keeps one.</summary>
         internal void PopulateIndicator(string sField, string sMatch, string sReplace, string sCondition)
         {
-            RunEdit((objEdit, source) =>
+            Indicator(sField, sMatch, sReplace, sCondition, true);
+        }
+
+        private void Indicator(string sField, string sMatch, string sReplace, string sCondition, bool bTask)
+        {
+            RunEdit("Edit Indicators", bTask, (objEdit, source) =>
             {
                 int count = 0;
                 Finish(source, objEdit.EditIndicators(source, sField, sMatch, sReplace, sCondition, ref count), count);
@@ -173,15 +197,19 @@ namespace MarcEdit
         private void cmd_Ind_Process_Click(object sender, EventArgs e)
         {
             if (!Recorded("INDICATOR", cmd_Ind_Field.Text, txt_Ind_Find.Text, txt_Ind_Replace.Text, txt_Ind_Condition.Text))
-                PopulateIndicator(cmd_Ind_Field.Text, txt_Ind_Find.Text, txt_Ind_Replace.Text, txt_Ind_Condition.Text);
+                Indicator(cmd_Ind_Field.Text, txt_Ind_Find.Text, txt_Ind_Replace.Text, txt_Ind_Condition.Text, false);
         }
         #endregion
 
         #region Copy field
         internal void PopulateCopy(string sFrom, string sTo, string sIndicators, string sMatch, string sSubfields, string sRegEx, bool IsTask)
         {
-            if (IsTask) SuppressMessages = true;
-            RunEdit((objEdit, source) =>
+            Copy(sFrom, sTo, sIndicators, sMatch, sSubfields, sRegEx, true);
+        }
+
+        private void Copy(string sFrom, string sTo, string sIndicators, string sMatch, string sSubfields, string sRegEx, bool bTask)
+        {
+            RunEdit("Copy Field", bTask, (objEdit, source) =>
             {
                 int count = 0;
                 Finish(source, objEdit.CopyField(source, sFrom, sTo, sIndicators, sMatch, sSubfields, sRegEx.ToLower() == "true", ref count), count);
@@ -193,7 +221,7 @@ namespace MarcEdit
         {
             string regex = ck_copy_regex.Checked ? "true" : "false";
             if (!Recorded("COPY", cmd_copy_source.Text, txt_copy_dest.Text, txt_copy_ind.Text, txt_copy_match.Text, txt_copy_subfields.Text, regex))
-                PopulateCopy(cmd_copy_source.Text, txt_copy_dest.Text, txt_copy_ind.Text, txt_copy_match.Text, txt_copy_subfields.Text, regex, false);
+                Copy(cmd_copy_source.Text, txt_copy_dest.Text, txt_copy_ind.Text, txt_copy_match.Text, txt_copy_subfields.Text, regex, false);
         }
         #endregion
 
@@ -206,8 +234,12 @@ namespace MarcEdit
         /// </summary>
         internal void PopulateSwapField(string sFrom, string sSubfields, string sTo, string sToSubfield, string sIndicators, string sMatch, string sCondition, string sSeparator, int iKeep, int iAppend, int iOccurrence, int iRegEx, int iRemoveEmpty, bool IsTask, int iOnlyIfAbsent)
         {
-            if (IsTask) SuppressMessages = true;
-            RunEdit((objEdit, source) =>
+            Swap(sFrom, sSubfields, sTo, sToSubfield, sIndicators, sMatch, sCondition, sSeparator, iKeep, iAppend, iOccurrence, iRegEx, iRemoveEmpty, iOnlyIfAbsent, true);
+        }
+
+        private void Swap(string sFrom, string sSubfields, string sTo, string sToSubfield, string sIndicators, string sMatch, string sCondition, string sSeparator, int iKeep, int iAppend, int iOccurrence, int iRegEx, int iRemoveEmpty, int iOnlyIfAbsent, bool bTask)
+        {
+            RunEdit("Swap Field", bTask, (objEdit, source) =>
             {
                 int count = 0;
                 Finish(source, objEdit.SwapField(source, sFrom, sSubfields, sTo, sToSubfield, sIndicators, sMatch, sCondition, sSeparator,
@@ -221,21 +253,25 @@ namespace MarcEdit
             int keep = ck_Swap_Keep.Checked ? 1 : 0;
             // Columns 8 to 14: keep, append, occurrence, separator, regex, drop empty, only if absent.
             if (!Recorded("SWAP", cmd_Swap_Orig_Field.Text, txt_Swap_Subfields.Text, txt_Swap_New_Field.Text, txt_Swap_New_Subfield.Text, txt_Swap_Ind.Text, "", "", keep, 0, 0, "", 0, 1, 0))
-                PopulateSwapField(cmd_Swap_Orig_Field.Text, txt_Swap_Subfields.Text, txt_Swap_New_Field.Text, txt_Swap_New_Subfield.Text, txt_Swap_Ind.Text, "", "", "", keep, 0, 0, 0, 1, false, 0);
+                Swap(cmd_Swap_Orig_Field.Text, txt_Swap_Subfields.Text, txt_Swap_New_Field.Text, txt_Swap_New_Subfield.Text, txt_Swap_Ind.Text, "", "", "", keep, 0, 0, 0, 1, 0, false);
         }
         #endregion
 
         #region Edit field
         internal void PopulateEditField(string sField, string sFind, string sReplace, int iOptions, bool IsTask)
         {
-            PopulateEditField(sField, sFind, sReplace, "", iOptions, IsTask);
+            EditField(sField, sFind, sReplace, "", iOptions, true);
         }
 
         /// <summary>iOptions 1: regular expression.</summary>
         internal void PopulateEditField(string sField, string sFind, string sReplace, string sCondition, int iOptions, bool IsTask)
         {
-            if (IsTask) SuppressMessages = true;
-            RunEdit((objEdit, source) =>
+            EditField(sField, sFind, sReplace, sCondition, iOptions, true);
+        }
+
+        private void EditField(string sField, string sFind, string sReplace, string sCondition, int iOptions, bool bTask)
+        {
+            RunEdit("Edit Field", bTask, (objEdit, source) =>
             {
                 int count = 0;
                 Finish(source, objEdit.EditField(source, sField, sFind, sReplace, sCondition, iOptions, ref count), count);
@@ -247,7 +283,7 @@ namespace MarcEdit
         {
             int options = ck_FE_Regex.Checked ? 1 : 0;
             if (!Recorded("EDITFIELD", cmdFieldEdit_Field.Text, txt_FE_Find.Text, options, txt_FE_Replace.Text, txt_FE_Condition.Text))
-                PopulateEditField(cmdFieldEdit_Field.Text, txt_FE_Find.Text, txt_FE_Replace.Text, txt_FE_Condition.Text, options, false);
+                EditField(cmdFieldEdit_Field.Text, txt_FE_Find.Text, txt_FE_Replace.Text, txt_FE_Condition.Text, options, false);
         }
         #endregion
 

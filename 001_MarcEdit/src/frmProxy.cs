@@ -39,7 +39,9 @@ namespace MarcEdit
             cglobal.mglobal.UpdateEditor(pCaller, source, output, count, true, false);
             if (count == 0)
                 cglobal.mglobal.DeleteFile(source, true);
-            if (!IsTask)
+            if (IsTask)
+                pCaller.TaskStatusMessage += "Build New Field: " + count.ToString() + " field(s) built\n";
+            else
                 cglobal.mglobal.RaiseMessage(count.ToString() + " field(s) built.");
         }
 

@@ -60,7 +60,9 @@ namespace MarcEdit
             cglobal.mglobal.UpdateEditor(pCaller, source, output, count, true, false);
             if (count == 0)
                 cglobal.mglobal.DeleteFile(source, true);
-            if (!IsTask)
+            if (IsTask)
+                pCaller.TaskStatusMessage += "RDA Helper: " + count.ToString() + " abbreviation(s) expanded\n";
+            else
                 cglobal.mglobal.RaiseMessage(count.ToString() + " abbreviation(s) expanded.");
         }
 

@@ -13,8 +13,29 @@ namespace MarcEdit.Tests
     /// The windows the record editor opens for its batch jobs: batch edits, find/replace, tasks,
     /// OpenRefine export/import and AtomPub publishing, each driven on an editor holding two records.
     /// </summary>
-    public class EditorFormsTests
+    // The user's data folder (settings, tasks) is read through XDG_CONFIG_HOME, which these tests
+    // point at a folder of their own, so they run in the collection that does the same.
+    [Collection("ProgramCore")]
+    public class EditorFormsTests : IDisposable
     {
+        private readonly string root = Path.Combine(Path.GetTempPath(), "forms_" + Guid.NewGuid().ToString("N"));
+        private readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+        public EditorFormsTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
+            cglobal.mglobal = new mglobal();
+            cglobal.cxmlini = new cxmlini();
+            Directory.CreateDirectory(cglobal.mglobal.ConfigDataPath());
+            File.WriteAllText(cglobal.mglobal.XMLPath(), "<appsettings><settings></settings></appsettings>");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldXdg);
+            try { Directory.Delete(root, true); } catch { }
+        }
+
         private const string Records =
             "=LDR  00000nam\\\\2200000\\\\\\4500\r\n=001  one\r\n=100  1\\$aSmith, John.\r\n=245  10$aFirst title$cby Smith.\r\n\r\n" +
             "=LDR  00000nam\\\\2200000\\\\\\4500\r\n=001  two\r\n=245  00$aSecond title.\r\n=500  \\\\$aA note.\r\n\r\n";
@@ -64,6 +85,7 @@ namespace MarcEdit.Tests
             }
             Assert.Equal(times, Lines(editor).Count(l => l == line));
             Assert.Equal(2, Lines(editor).Count(l => l.StartsWith("=LDR")));
+            Assert.Contains("change(s)", editor.TaskStatusMessage);
         }
 
         [Fact]
@@ -132,17 +154,14 @@ namespace MarcEdit.Tests
             Assert.Equal(new[] { "ADD\t590\t\\\\$aLocal.\t0\t", "SUBFIELD_EDIT\t245\ta\ttitle\tname\t0|0" }, File.ReadAllLines(taskFile));
 
             string index = cglobal.mglobal.TaskDataPath(false) + "_tasks.txt";
-            string before = File.Exists(index) ? File.ReadAllText(index) : null;
             var manager = new frmTaskManager();
             manager.lstTasks.Items.Add(taskEditor.TaskLine);
             manager.Show();
             manager.Close();
             Assert.Contains("Editor forms test task\tEditor_forms_test_task.txt\t", File.ReadAllLines(index));
-            if (before == null) File.Delete(index); else File.WriteAllText(index, before);
 
             var editor = Editor();
             editor.RunTask(taskFile, true, null, true);
-            File.Delete(taskFile);
             Assert.Equal(2, Lines(editor).Count(l => l == "=590  \\\\$aLocal."));
             Assert.Contains("=245  00$aSecond name.", Lines(editor));
         }
@@ -177,8 +196,6 @@ namespace MarcEdit.Tests
             string url = "http://127.0.0.1:" + port + "/records/";
             var server = new AtomPubServer.AtomPubServer(url, folder);
             server.Start();
-            string old = "";
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", "", ref old);
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", url);
             try
             {
@@ -190,7 +207,6 @@ namespace MarcEdit.Tests
             }
             finally
             {
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", old);
                 server.Stop();
                 Directory.Delete(folder, true);
             }
