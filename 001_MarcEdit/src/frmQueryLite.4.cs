@@ -846,7 +846,8 @@ namespace MarcEdit
         }
 
         /// <summary>
-        /// Builds and authorizes a holdings client from the integration settings. Every key is
+        /// Builds and authorizes a holdings client from the program settings, where the options
+        /// window saves the profile's plain-text credentials. Every key is
         /// ils_prefix followed by the setting name, e.g. prefix "x_" reads "x_hostname". Returns
         /// null after raising an error when authorization fails, and callers then stop.
         /// </summary>
@@ -858,15 +859,11 @@ namespace MarcEdit
             string ignore = "-1";
             string use_proxy = "-1";
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "hostname", "", ref host);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "username", "", ref username);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "password", "", ref password);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "ignore_ssl", "-1", ref ignore);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "use_proxy", "-1", ref use_proxy);
-
-            // The password is stored encrypted in the integration config and is decrypted only
-            // here, just before use.
-            password = cglobal.mglobal.Decrypt(password, "DECRYPTION_KEY_PLACEHOLDER");
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "hostname", "", ref host);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "username", "", ref username);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "password", "", ref password);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "ignore_ssl", "-1", ref ignore);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "use_proxy", "-1", ref use_proxy);
 
             alma_api.Bib_Actions __objAlma = new alma_api.Bib_Actions();
             __objAlma.Host = host;

@@ -3,10 +3,6 @@
 using System;
 using System.Windows.Forms;
 using System.Threading;
-using oai2.net;
-using oai2.net.classes;
-using Database;
-using Zeeslag;
 
 #endregion
 

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using ZOOM.Net;
+using Zoom.Net;
 using System.Collections;
 using System.Xml;
 using System.IO;

@@ -73,6 +73,11 @@ namespace SearchRetrieve
             set { paddedHTMLParams = value; }
         }
 
+        /// <summary>
+        /// The request URL of the last sruQuery call.
+        /// </summary>
+        public string LastQuery { get; private set; }
+
         public string Version
         {
             get { return pVersion; }
@@ -135,6 +140,7 @@ namespace SearchRetrieve
                 // The query, schema and extra parameters are joined in as given, so the caller
                 // must URL-encode them. addedHTMLParams must begin with "&".
                 sURL = baseURL + "?operation=searchRetrieve&version=" + Version + "&query=" + sQuery + "&recordSchema=" + sSchema + "&startRecord=" + intstart.ToString() + "&maximumRecords=" + intMax.ToString() + addedHTMLParams;
+                LastQuery = sURL;
 
                 objRequest = (HttpWebRequest)WebRequest.Create(sURL);
                 if (wb != null) { objRequest.Proxy = wb; }
