@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using MarcEdit;
+using Xunit;
+
+namespace MarcEdit.Tests
+{
+    /// <summary>
+    /// The Z39.50/SRU search window (frmQueryLite) driven through its own handlers against
+    /// yaz-ztest: service 1 is its Z39.50 side, service 2 its SRU side. The user data folder is
+    /// a temporary one (XDG_CONFIG_HOME), holding the database list the window reads.
+    /// </summary>
+    [Collection("yaz-ztest")]
+    public class SearchWindowTests : IDisposable
+    {
+        private readonly YazZtestServer server;
+        private readonly string home = Path.Combine(Path.GetTempPath(), "qry" + Guid.NewGuid().ToString("N"));
+        private readonly string saveFile;
+        private readonly List<string> messages = new List<string>();
+        private readonly Timer dialogs = new Timer { Interval = 50 };
+        private Action<Form> onDialog;
+
+        public SearchWindowTests(YazZtestServer server)
+        {
+            this.server = server;
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            if (cglobal.mglobal == null) cglobal.mglobal = new mglobal();
+            if (cglobal.cxmlini == null) cglobal.cxmlini = new cxmlini();
+            Directory.CreateDirectory(Path.Combine(home, "marcedit7", "configs"));
+            saveFile = Path.Combine(home, "hits.mrc");
+            // Message boxes are read and answered No (or OK); other modal dialogs go to onDialog.
+            dialogs.Tick += (s, e) =>
+            {
+                Form d = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (d == null) return;
+                FieldInfo text = d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text != null)
+                {
+                    messages.Add((string)text.GetValue(d));
+                    Button b = d.Controls.OfType<Button>().FirstOrDefault(x => x.Text == "No") ?? d.Controls.OfType<Button>().First();
+                    b.PerformClick();
+                }
+                else if (onDialog != null)
+                {
+                    Action<Form> a = onDialog;
+                    onDialog = null;
+                    a(d);
+                }
+            };
+            dialogs.Start();
+        }
+
+        public void Dispose()
+        {
+            dialogs.Dispose();
+            try { Directory.Delete(home, true); } catch { }
+        }
+
+        private void WriteDatabases(int current)
+        {
+            File.WriteAllText(cglobal.mglobal.MEBatchPath(),
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><mebatch_db><config><id>3</id><current_id>" + current +
+                "</current_id><limit>10</limit><proxy></proxy><auto_detect>0</auto_detect><save>" + saveFile + "</save>" +
+                "<save_behavior>0</save_behavior><title></title><batch_download>0</batch_download><batch_log_save_path>" + home + "/</batch_log_save_path>" +
+                "<last_index></last_index><batch_control_fields></batch_control_fields><open_settings></open_settings><height></height><width></width><top></top><left></left></config>" +
+                Service(1, "yaz z39.50", "z39.50", server.Host, server.Port.ToString(), "Default", "USMARC", "") +
+                Service(2, "yaz sru", "sru", server.SruBaseUrl, "", "", "marcxml", "1.1") +
+                "</mebatch_db>");
+        }
+
+        private static string Service(int id, string name, string type, string host, string port, string db, string syntax, string structure)
+        {
+            return "<service id=\"" + id + "\"><name>" + name + "</name><type>" + type + "</type><host>" + host + "</host><port>" + port +
+                "</port><database>" + db + "</database><syntax>" + syntax + "</syntax><username></username><password></password>" +
+                "<timeout>15</timeout><toUTF8>0</toUTF8><ilscharset></ilscharset><persistant></persistant><search_syntax></search_syntax>" +
+                "<addedparams></addedparams><show></show><threaded></threaded><search_pause></search_pause><structure>" + structure +
+                "</structure><elementset></elementset></service>";
+        }
+
+        private frmQueryLite Open(int current)
+        {
+            WriteDatabases(current);
+            frmQueryLite f = new frmQueryLite();
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        private static T Get<T>(frmQueryLite f, string name)
+        {
+            return (T)typeof(frmQueryLite).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(f);
+        }
+
+        private static void Call(frmQueryLite f, string handler, EventArgs e = null)
+        {
+            typeof(frmQueryLite).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, e ?? EventArgs.Empty });
+        }
+
+        private static void Search(frmQueryLite f, string term)
+        {
+            Get<TextBox>(f, "txtKeyword").Text = term;
+            Call(f, "ScmdSingle_Click");
+        }
+
+        [Fact]
+        public void Z3950Search_ListsHits_AndDownloadsThemToAMarcFile()
+        {
+            frmQueryLite f = Open(1);
+            Search(f, "computer");
+            ListView rows = Get<ListView>(f, "SlstResults");
+            Assert.Equal(10, rows.Items.Count);
+            Assert.Contains("How to program a computer", rows.Items[0].SubItems[1].Text);
+
+            Call(f, "lnkDownload_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            byte[] data = File.ReadAllBytes(saveFile);
+            Assert.Equal(10, data.Count(b => b == 0x1D));
+            Assert.Contains("How to program a computer", Encoding.GetEncoding(1252).GetString(data));
+            f.Close();
+        }
+
+        [Fact]
+        public void SruSearch_ListsRecordTitles()
+        {
+            frmQueryLite f = Open(2);
+            Search(f, "computer");
+            Assert.True(Get<ListView>(f, "SlstResults").Items.Count > 0);
+            Assert.Contains("How to program a computer", Get<ListView>(f, "SlstResults").Items[0].SubItems[1].Text);
+            Assert.Contains("were retrieved", Get<Label>(f, "lbResults").Text);
+            f.Close();
+        }
+
+        [Fact]
+        public void BatchSearch_ReportsTheTermThatFindsNothing()
+        {
+            frmQueryLite f = Open(1);
+            string terms = Path.Combine(home, "terms.txt");
+            File.WriteAllText(terms, "computer\n0\n");
+            f.objEdit = new meEditor();
+            Get<CheckBox>(f, "ck_batch").Checked = true;
+            Search(f, terms);
+            string report = Get<TextBox>(f, "txtBatchResults").Text;
+            Assert.Contains("Searching on: computer", report);
+            Assert.Contains("23 records found in database yaz z39.50", report);
+            Assert.Contains("Searching on: 0 using index: Title" + Environment.NewLine + "0 records found in database yaz z39.50", report);
+            Assert.Contains("batch results loaded directly into the MarcEditor", messages[0]);
+            f.Close();
+        }
+
+        [Fact]
+        public void Server_IsAddedThroughThePreferencesForm_AndDeleted()
+        {
+            frmQueryLite f = Open(1);
+            onDialog = d =>
+            {
+                Assert.IsType<frm_z3950_preferences>(d);
+                d.Controls.Find("txtName", true)[0].Text = "added server";
+                d.Controls.Find("txtHost", true)[0].Text = "127.0.0.1";
+                d.Controls.Find("txtPort", true)[0].Text = server.Port.ToString();
+                d.Controls.Find("txtDatabase", true)[0].Text = "Default";
+                ((Button)d.Controls.Find("cmdSave", true)[0]).PerformClick();
+            };
+            Call(f, "addNewZ3950ServerToolStripMenuItem_Click");
+            string name = "";
+            cglobal.cxmlini.BatchGetSettings(cglobal.mglobal.MEBatchPath(), "service[@id='3']", "name", "", ref name);
+            Assert.Equal("added server", name);
+
+            Call(f, "toolStripMenuItem3_Click");
+            ListView dbs = Get<ListView>(f, "listView1");
+            dbs.Items.Cast<ListViewItem>().Single(i => i.Text == "3").Selected = true;
+            messages.Clear();
+            // The delete confirmation is answered Yes.
+            dialogs.Stop();
+            Timer yes = new Timer { Interval = 50 };
+            yes.Tick += (s, e) =>
+            {
+                Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                if (d == null) return;
+                yes.Stop();
+                d.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick();
+            };
+            yes.Start();
+            Call(f, "cmdDelete_db_Click");
+            yes.Dispose();
+            Assert.False(cglobal.cxmlini.BatchIdExists(cglobal.mglobal.MEBatchPath(), "service[@id='3']"));
+            Assert.DoesNotContain(dbs.Items.Cast<ListViewItem>(), i => i.Text == "3");
+            f.Close();
+        }
+
+        [Fact]
+        public void EmptyTerm_IsRefusedByTheServerAndReported_WithNothingListed()
+        {
+            frmQueryLite f = Open(1);
+            Search(f, "");
+            Assert.Empty(Get<ListView>(f, "SlstResults").Items);
+            Assert.NotEmpty(messages);
+            Assert.False(Get<LinkLabel>(f, "lnkDownload").Enabled);
+            f.Close();
+        }
+    }
+}
