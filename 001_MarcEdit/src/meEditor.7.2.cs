@@ -604,7 +604,7 @@ namespace MarcEdit
                             // The query form gets the ILS key prefix, so it can read this
                             // profile's settings.
                             objQ.ils_profile = sPrefix;
-                            objQ.LoadDefault(System.Convert.ToInt32(sValue));
+                            objQ.LoadILSSystem(System.Convert.ToInt32(sValue));
                             objQ.objEdit = this;
                             objQ.rdEditSettings.Visible = false;
 

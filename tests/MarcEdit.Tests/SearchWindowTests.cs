@@ -203,3 +203,55 @@ namespace MarcEdit.Tests
         }
     }
 }
+
+namespace MarcEdit.Tests
+{
+    /// <summary>
+    /// The library system clients the record editor uses, against the IlsServices stand-in on
+    /// 127.0.0.1.
+    /// </summary>
+    public class IlsClientTests : IDisposable
+    {
+        private readonly IlsServices.Server ils;
+
+        public IlsClientTests()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            ils = new IlsServices.Server(port, "alma-key", "koha-user", "koha-pass");
+        }
+
+        public void Dispose()
+        {
+            ils.Dispose();
+        }
+
+        private static string MarcXml(string id, string title)
+        {
+            return "<?xml version=\"1.0\" encoding=\"UTF-8\"?><marc:collection xmlns:marc=\"http://www.loc.gov/MARC21/slim\"><marc:record>" +
+                "<marc:leader>00000nam a2200000 a 4500</marc:leader>" + (id == null ? "" : "<marc:controlfield tag=\"001\">" + id + "</marc:controlfield>") +
+                "<marc:datafield tag=\"245\" ind1=\"0\" ind2=\"0\"><marc:subfield code=\"a\">" + title + "</marc:subfield></marc:datafield></marc:record></marc:collection>";
+        }
+
+        [Fact]
+        public void Alma_RecordIsCreatedThenUpdatedByItsId()
+        {
+            Assert.False(new alma_api.Bib_Actions().Authorize(ils.BaseUrl, "wrong-key"));
+            var alma = new alma_api.Bib_Actions();
+            Assert.True(alma.Authorize(ils.BaseUrl, "alma-key"));
+
+            Assert.Equal("", alma.GetRecordId(MarcXml(null, "First title"), "001", ""));
+            Assert.True(alma.CreateRecord(MarcXml(null, "First title")));
+            string id = alma.Alma_Response;
+            Assert.Contains("First title", ils.AlmaBibs[id]);
+
+            string changed = MarcXml(id, "Second title");
+            Assert.Equal(id, alma.GetRecordId(changed, "001", ""));
+            Assert.True(alma.UpdateRecord(changed, id, false));
+            Assert.Contains("Second title", ils.AlmaBibs[id]);
+            Assert.False(alma.UpdateRecord(changed, "999999", false));
+        }
+    }
+}
