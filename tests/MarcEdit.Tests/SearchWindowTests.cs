@@ -253,5 +253,23 @@ namespace MarcEdit.Tests
             Assert.Contains("Second title", ils.AlmaBibs[id]);
             Assert.False(alma.UpdateRecord(changed, "999999", false));
         }
+        [Fact]
+        public void Koha_SessionIsOpened_ThenARecordIsCreatedAndUpdatedByItsControlField()
+        {
+            var refused = new koha_api.Bib_Actions { Host = ils.BaseUrl };
+            Assert.False(refused.Authorize("koha-user", "wrong"));
+            Assert.False(refused.CreateRecord(MarcXml(null, "Title")));
+
+            var koha = new koha_api.Bib_Actions { Host = ils.BaseUrl };
+            Assert.True(koha.Authorize("koha-user", "koha-pass"));
+            Assert.True(koha.CreateRecord(MarcXml(null, "First title")));
+            string id = ils.KohaBibs.Keys.Single();
+
+            string changed = MarcXml(null, "Second title").Replace("</marc:record>",
+                "<marc:datafield tag=\"999\" ind1=\" \" ind2=\" \"><marc:subfield code=\"d\">" + id + "</marc:subfield></marc:datafield></marc:record>");
+            Assert.Equal(id, koha.GetRecordId(changed, "999", "d"));
+            Assert.True(koha.UpdateRecord(changed, id, true));
+            Assert.Contains("Second title", ils.KohaBibs[id]);
+        }
     }
 }
