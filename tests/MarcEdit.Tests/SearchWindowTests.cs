@@ -271,5 +271,25 @@ namespace MarcEdit.Tests
             Assert.True(koha.UpdateRecord(changed, id, true));
             Assert.Contains("Second title", ils.KohaBibs[id]);
         }
+        [Fact]
+        public void Local_EmbeddedClientStoresTheRecordUnderItsId()
+        {
+            // As the editor does: the client comes from the program's resources by reflection.
+            byte[] source;
+            using (Stream rs = typeof(frmQueryLite).Assembly.GetManifestResourceStream("MarcEdit.local_api_mono.dll"))
+            {
+                source = new byte[rs.Length];
+                rs.Read(source, 0, source.Length);
+            }
+            Type t = Assembly.Load(source).GetType("local_api.Bib_Actions");
+            object api = Activator.CreateInstance(t);
+            t.GetProperty("Database_Host").SetValue(api, ils.BaseUrl, null);
+            t.InvokeMember("UpdateRecord", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance,
+                null, api, new object[] { "=001  12345\n=245  10$aNew title\n", "", false, "12345" });
+            t.InvokeMember("UpdateRecord", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance,
+                null, api, new object[] { "=001  12345\n=245  10$aChanged title\n", "db-7", false, "12345" });
+            Assert.Contains("New title", ils.LocalRecords["12345"]);
+            Assert.Contains("Changed title", ils.LocalRecords["db-7"]);
+        }
     }
 }
