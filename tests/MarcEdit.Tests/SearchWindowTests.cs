@@ -291,5 +291,24 @@ namespace MarcEdit.Tests
             Assert.Contains("New title", ils.LocalRecords["12345"]);
             Assert.Contains("Changed title", ils.LocalRecords["db-7"]);
         }
+        [Fact]
+        public void Local_SearchWindowListsMatchingRecords_AndAddsTheChosenToTheEditor()
+        {
+            ils.LocalRecords["1"] = "=001  1\n=245  10$aGardens of the north\n";
+            ils.LocalRecords["2"] = "=001  2\n=245  10$aSea charts\n";
+            meEditor editor = new meEditor();
+            frmSearchILSGeneric f = new frmSearchILSGeneric { HostName = ils.BaseUrl, TypeOfObject = "local", pCaller = editor };
+            f.Show();
+            f.Controls.Find("txtSearch", true)[0].Text = "gardens";
+            ((Button)f.Controls.Find("cmdSearch", true)[0]).PerformClick();
+            ListBox hits = (ListBox)f.Controls.Find("lstResults", true)[0];
+            Assert.Equal(new[] { "=245  10$aGardens of the north" }, hits.Items.Cast<object>().Select(o => o.ToString()));
+
+            hits.SelectedIndex = 0;
+            ((Button)f.Controls.Find("cmdDownload", true)[0]).PerformClick();
+            RichTextBox text = (RichTextBox)typeof(meEditor).GetField("rtxt_Edit", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+            Assert.Contains("=001  1", text.Text);
+            f.Close();
+        }
     }
 }

@@ -1,13 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Xml;
 
 namespace local_api
 {
     /// <summary>
     /// Client for the local record database service: Database_Host is its base URL, and each
-    /// record (mnemonic text) is stored under its id with PUT records/{id}.
+    /// record (mnemonic text) is stored under its id with PUT records/{id} and found with
+    /// GET records?q=term.
     /// </summary>
     public class Bib_Actions
     {
@@ -37,6 +40,27 @@ namespace local_api
                 Error_Message = we.Message;
                 return false;
             }
+        }
+
+        /// <summary>The records (mnemonic text) holding the term; none on error.</summary>
+        public List<string> Search(string term)
+        {
+            List<string> records = new List<string>();
+            try
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.XmlResolver = null;
+                using (WebResponse resp = WebRequest.Create(Database_Host.TrimEnd('/') + "/records?q=" + Uri.EscapeDataString(term)).GetResponse())
+                using (StreamReader sr = new StreamReader(resp.GetResponseStream(), Encoding.UTF8))
+                    doc.LoadXml(sr.ReadToEnd());
+                foreach (XmlNode n in doc.SelectNodes("/records/record"))
+                    records.Add(n.InnerText);
+            }
+            catch (WebException we)
+            {
+                Error_Message = we.Message;
+            }
+            return records;
         }
     }
 }
