@@ -192,6 +192,41 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void AlmaHoldings_OfTheSelectedHit_AreAddedToTheEditor()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            using (var ils = new IlsServices.Server(port, "alma-key", "u", "p"))
+            {
+                // The profile's credentials, where the options window saves them.
+                File.WriteAllText(cglobal.mglobal.XMLPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><appsettings><settings><ils_hostname>" +
+                    ils.BaseUrl + "</ils_hostname><ils_username>u</ils_username><ils_password>alma-key</ils_password></settings></appsettings>");
+                frmQueryLite f = Open(1);
+                meEditor editor = new meEditor();
+                f.objEdit = editor;
+                typeof(frmQueryLite).GetField("isAlma", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, true);
+                typeof(frmQueryLite).GetField("ils_profile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, "ils_");
+                Search(f, "computer");
+
+                string raw = Get<List<string>>(f, "_recordlist")[0];
+                int start = int.Parse(raw.Substring(12, 5));
+                string bibid = raw.Substring(start, raw.IndexOf('\x1e', start) - start).Trim();
+                ils.AlmaBibs[bibid] = "<record/>";
+                ils.AlmaHoldings[bibid] = new SortedDictionary<string, string> { { "22", "<record><leader>00000nx  a22000001n 4500</leader><controlfield tag=\"004\">" + bibid +
+                    "</controlfield><datafield tag=\"852\" ind1=\"0\" ind2=\" \"><subfield code=\"b\">MAIN</subfield></datafield></record>" } };
+
+                Get<ListView>(f, "SlstResults").Items[0].Selected = true;
+                Call(f, "downloadSelectedHoldingsRecordsToolStripMenuItem_Click");
+                string text = ((RichTextBox)typeof(meEditor).GetField("rtxt_Edit", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).Text;
+                Assert.Contains("$bMAIN", text);
+                Assert.Contains("$aALMA_BIB_NUMBER$b" + bibid + "$c22", text);
+                f.Close();
+            }
+        }
+
+        [Fact]
         public void EmptyTerm_IsRefusedByTheServerAndReported_WithNothingListed()
         {
             frmQueryLite f = Open(1);

@@ -76,13 +76,16 @@ namespace alma_api
             return Send("POST", path, body, out _);
         }
 
-        /// <summary>The data of the =001 line of a record in mnemonic text; "" when it has none.</summary>
+        /// <summary>
+        /// The data of the =001 line of a record in mnemonic text, less the blanks the text shows
+        /// as "\"; "" when it has none.
+        /// </summary>
         public string Extract001Mnemonic(string record)
         {
             foreach (string line in record.Split('\n'))
             {
                 if (line.StartsWith("=001"))
-                    return line.Length > 6 ? line.Substring(6).Trim() : "";
+                    return line.Length > 6 ? line.Substring(6).Trim(' ', '\\', '\r') : "";
             }
             return "";
         }
