@@ -152,17 +152,17 @@ namespace MarcEdit
             this.PSingle.Controls.Add(this.txtKeyword);
             this.PSingle.Controls.Add(this.lbSearchb);
             this.PSingle.Controls.Add(this.lbSearch);
-            this.PSingle.Location = new System.Drawing.Point(1, -2);
+            this.PSingle.Location = new System.Drawing.Point(1, 22);
             this.PSingle.Margin = new System.Windows.Forms.Padding(4);
             this.PSingle.Name = "PSingle";
-            this.PSingle.Size = new System.Drawing.Size(540, 639);
+            this.PSingle.Size = new System.Drawing.Size(540, 679);
             this.PSingle.TabIndex = 4;
             this.PSingle.Paint += new System.Windows.Forms.PaintEventHandler(this.PSingle_Paint);
             // 
             // cmd_Debug_Search
             // 
             this.cmd_Debug_Search.AutoSize = true;
-            this.cmd_Debug_Search.Location = new System.Drawing.Point(150, 139);
+            this.cmd_Debug_Search.Location = new System.Drawing.Point(150, 179);
             this.cmd_Debug_Search.Name = "cmd_Debug_Search";
             this.cmd_Debug_Search.Size = new System.Drawing.Size(146, 20);
             this.cmd_Debug_Search.TabIndex = 34;
@@ -176,7 +176,7 @@ namespace MarcEdit
             this.lnkDownload.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.lnkDownload.AutoSize = true;
             this.lnkDownload.Enabled = false;
-            this.lnkDownload.Location = new System.Drawing.Point(31, 592);
+            this.lnkDownload.Location = new System.Drawing.Point(31, 632);
             this.lnkDownload.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
             this.lnkDownload.Name = "lnkDownload";
             this.lnkDownload.Size = new System.Drawing.Size(153, 20);
@@ -187,7 +187,7 @@ namespace MarcEdit
             // 
             // txtlimitrecords
             // 
-            this.txtlimitrecords.Location = new System.Drawing.Point(74, 136);
+            this.txtlimitrecords.Location = new System.Drawing.Point(74, 176);
             this.txtlimitrecords.Margin = new System.Windows.Forms.Padding(4);
             this.txtlimitrecords.Name = "txtlimitrecords";
             this.txtlimitrecords.Size = new System.Drawing.Size(53, 26);
@@ -197,7 +197,7 @@ namespace MarcEdit
             // label4
             // 
             this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(21, 142);
+            this.label4.Location = new System.Drawing.Point(21, 182);
             this.label4.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(46, 20);
@@ -207,7 +207,7 @@ namespace MarcEdit
             // ck_batch
             // 
             this.ck_batch.AutoSize = true;
-            this.ck_batch.Location = new System.Drawing.Point(311, 138);
+            this.ck_batch.Location = new System.Drawing.Point(311, 178);
             this.ck_batch.Margin = new System.Windows.Forms.Padding(4);
             this.ck_batch.Name = "ck_batch";
             this.ck_batch.Size = new System.Drawing.Size(133, 24);
@@ -262,7 +262,7 @@ namespace MarcEdit
             this.groupBox3.Controls.Add(this.lbResults);
             this.groupBox3.Controls.Add(this.SlstResults);
             this.groupBox3.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.groupBox3.Location = new System.Drawing.Point(20, 336);
+            this.groupBox3.Location = new System.Drawing.Point(20, 376);
             this.groupBox3.Margin = new System.Windows.Forms.Padding(4);
             this.groupBox3.Name = "groupBox3";
             this.groupBox3.Padding = new System.Windows.Forms.Padding(4);
@@ -396,7 +396,7 @@ namespace MarcEdit
             this.groupBox1.Controls.Add(this.rdEditDB);
             this.groupBox1.Controls.Add(this.rdEditSettings);
             this.groupBox1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.groupBox1.Location = new System.Drawing.Point(20, 174);
+            this.groupBox1.Location = new System.Drawing.Point(20, 214);
             this.groupBox1.Margin = new System.Windows.Forms.Padding(4);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Padding = new System.Windows.Forms.Padding(4);
@@ -548,7 +548,7 @@ namespace MarcEdit
             | System.Windows.Forms.AnchorStyles.Left)));
             this.PModify.Controls.Add(this.listView1);
             this.PModify.Controls.Add(this.lb_PModifyTitle);
-            this.PModify.Location = new System.Drawing.Point(2, 2);
+            this.PModify.Location = new System.Drawing.Point(2, 26);
             this.PModify.Margin = new System.Windows.Forms.Padding(4);
             this.PModify.Name = "PModify";
             this.PModify.Size = new System.Drawing.Size(540, 634);
@@ -602,8 +602,8 @@ namespace MarcEdit
             // frmQueryLite
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(120F, 120F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ClientSize = new System.Drawing.Size(545, 636);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.ClientSize = new System.Drawing.Size(545, 700);
             this.Controls.Add(this.PSingle);
             this.Controls.Add(this.PModify);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -656,7 +656,7 @@ namespace MarcEdit
             this.txtCustom.Visible = false;
             this.ckConvert2Marc = new System.Windows.Forms.CheckBox();
             this.ckConvert2Marc.AutoSize = true;
-            this.ckConvert2Marc.Location = new System.Drawing.Point(311, 198);
+            this.ckConvert2Marc.Location = new System.Drawing.Point(228, 88);
             this.ckConvert2Marc.Name = "ckConvert2Marc";
             this.ckConvert2Marc.Text = "Convert to MARC";
             this.cmdSearch_new = new System.Windows.Forms.Button();
@@ -686,7 +686,7 @@ namespace MarcEdit
             this.PSingle.Controls.Add(this.txtKeyword2);
             this.PSingle.Controls.Add(this.label6);
             this.PSingle.Controls.Add(this.txtCustom);
-            this.PSingle.Controls.Add(this.ckConvert2Marc);
+            this.groupBox1.Controls.Add(this.ckConvert2Marc);
             this.PSingle.Controls.Add(this.cmdSearch_new);
             this.viewSelectedRecordToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.viewSelectedRecordToolStripMenuItem.Name = "viewSelectedRecordToolStripMenuItem";
@@ -777,7 +777,7 @@ namespace MarcEdit
             this.txtLocalProxy = new System.Windows.Forms.TextBox();
             this.cmdSaveSettings = new System.Windows.Forms.Button();
             this.cmdCloseSettings = new System.Windows.Forms.Button();
-            this.PPreferences.Location = new System.Drawing.Point(2, 2);
+            this.PPreferences.Location = new System.Drawing.Point(2, 26);
             this.PPreferences.Name = "PPreferences";
             this.PPreferences.Size = new System.Drawing.Size(540, 634);
             this.groupBox2.Text = "Batch downloads";
