@@ -551,7 +551,7 @@ namespace MarcEdit
             this.PModify.Location = new System.Drawing.Point(2, 26);
             this.PModify.Margin = new System.Windows.Forms.Padding(4);
             this.PModify.Name = "PModify";
-            this.PModify.Size = new System.Drawing.Size(540, 634);
+            this.PModify.Size = new System.Drawing.Size(540, 679);
             this.PModify.TabIndex = 6;
             // 
             // listView1
@@ -779,7 +779,7 @@ namespace MarcEdit
             this.cmdCloseSettings = new System.Windows.Forms.Button();
             this.PPreferences.Location = new System.Drawing.Point(2, 26);
             this.PPreferences.Name = "PPreferences";
-            this.PPreferences.Size = new System.Drawing.Size(540, 634);
+            this.PPreferences.Size = new System.Drawing.Size(540, 679);
             this.groupBox2.Text = "Batch downloads";
             this.groupBox2.Location = new System.Drawing.Point(20, 20);
             this.groupBox2.Size = new System.Drawing.Size(500, 170);
@@ -806,8 +806,8 @@ namespace MarcEdit
             this.groupBox2.Controls.Add(this.txtControlfields);
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.RowCount = 6;
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 80F));
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 72F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 28F));
             this.tableLayoutPanel1.Location = new System.Drawing.Point(20, 200);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.Size = new System.Drawing.Size(500, 250);
@@ -820,11 +820,13 @@ namespace MarcEdit
             this.ckAppendOverwrite.Text = "Append to an existing file";
             this.txt_global_savefile.Dock = System.Windows.Forms.DockStyle.Fill;
             this.txt_global_savefile.Name = "txt_global_savefile";
+            this.cmd_set_save_file.AutoSize = true;
             this.cmd_set_save_file.Name = "cmd_set_save_file";
             this.cmd_set_save_file.Text = "Save file...";
             this.cmd_set_save_file.Click += new System.EventHandler(this.cmd_set_save_file_Click);
             this.txt_batch_save_file.Dock = System.Windows.Forms.DockStyle.Fill;
             this.txt_batch_save_file.Name = "txt_batch_save_file";
+            this.cmd_batch_save_file.AutoSize = true;
             this.cmd_batch_save_file.Name = "cmd_batch_save_file";
             this.cmd_batch_save_file.Text = "Log folder...";
             this.cmd_batch_save_file.Click += new System.EventHandler(this.cmd_batch_save_file_Click);
