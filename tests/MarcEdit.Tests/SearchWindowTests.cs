@@ -135,6 +135,32 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void NextPage_AddsTheFollowingHits()
+        {
+            frmQueryLite f = Open(1);
+            Search(f, "computer");
+            Call(f, "lnkGetNext_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            ListView rows = Get<ListView>(f, "SlstResults");
+            Assert.Equal(20, rows.Items.Count);
+            Assert.Equal("10", rows.Items[10].Text);
+            Assert.Equal(20, Get<List<string>>(f, "_recordlist").Count);
+            f.Close();
+        }
+
+        [Fact]
+        public void TwoDatabases_AreSearchedTogether()
+        {
+            WriteDatabases(1);
+            cglobal.cxmlini.BatchSaveSettings(cglobal.mglobal.MEBatchPath(), "config", "current_id", "1;2");
+            frmQueryLite f = new frmQueryLite();
+            f.Show();
+            Assert.Equal("yaz z39.50,yaz sru", Get<Label>(f, "lbdbtitle").Text);
+            Search(f, "computer");
+            Assert.Equal(20, Get<ListView>(f, "SlstResults").Items.Count);
+            f.Close();
+        }
+
+        [Fact]
         public void BatchSearch_ReportsTheTermThatFindsNothing()
         {
             frmQueryLite f = Open(1);
@@ -232,7 +258,7 @@ namespace MarcEdit.Tests
             frmQueryLite f = Open(1);
             Search(f, "");
             Assert.Empty(Get<ListView>(f, "SlstResults").Items);
-            Assert.NotEmpty(messages);
+            Assert.Contains(messages, m => m.Contains("Invalid query"));
             Assert.False(Get<LinkLabel>(f, "lnkDownload").Enabled);
             f.Close();
         }
