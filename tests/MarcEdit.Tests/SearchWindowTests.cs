@@ -269,8 +269,9 @@ namespace MarcEdit.Tests
 {
     /// <summary>
     /// The library system clients the record editor uses, against the IlsServices stand-in on
-    /// 127.0.0.1.
+    /// 127.0.0.1. In the yaz-ztest collection only so as not to run beside the other window tests.
     /// </summary>
+    [Collection("yaz-ztest")]
     public class IlsClientTests : IDisposable
     {
         private readonly IlsServices.Server ils;
@@ -370,6 +371,135 @@ namespace MarcEdit.Tests
             RichTextBox text = (RichTextBox)typeof(meEditor).GetField("rtxt_Edit", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
             Assert.Contains("=001  1", text.Text);
             f.Close();
+        }
+    }
+}
+
+namespace MarcEdit.Tests
+{
+    /// <summary>
+    /// The record editor's ILS and Z39.50 menus: records sent to the library system stand-ins and
+    /// to yaz-ztest's update service, and the ILS search window opened on the profile's server.
+    /// </summary>
+    [Collection("yaz-ztest")]
+    public class EditorIlsTests : IDisposable
+    {
+        private readonly YazZtestServer server;
+        private readonly IlsServices.Server ils;
+        private readonly string home = Path.Combine(Path.GetTempPath(), "ils" + Guid.NewGuid().ToString("N"));
+        private readonly List<string> messages = new List<string>();
+        private readonly Timer dialogs = new Timer { Interval = 50 };
+
+        public EditorIlsTests(YazZtestServer server)
+        {
+            this.server = server;
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            Directory.CreateDirectory(Path.Combine(home, "marcedit7", "configs"));
+            cglobal.mglobal = new mglobal();
+            cglobal.cxmlini = new cxmlini();
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            ils = new IlsServices.Server(port, "alma-key", "koha-user", "koha-pass");
+            File.WriteAllText(cglobal.mglobal.MEBatchPath(),
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><mebatch_db><config><id>3</id><current_id>1</current_id><limit>10</limit><last_index>0</last_index></config>" +
+                "<service id=\"1\"><name>first</name><type>z39.50</type><host>127.0.0.1</host><port>" + server.Port + "</port><database>Default</database><syntax>USMARC</syntax></service>" +
+                "<service id=\"2\"><name>ils server</name><type>z39.50</type><host>127.0.0.1</host><port>" + server.Port + "</port><database>Default</database><syntax>USMARC</syntax></service></mebatch_db>");
+            // Message boxes are read and answered No (or OK, when that is their only button).
+            dialogs.Tick += (s, e) =>
+            {
+                Form d = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                FieldInfo text = d == null ? null : d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text == null) return;
+                messages.Add((string)text.GetValue(d));
+                (d.Controls.OfType<Button>().FirstOrDefault(x => x.Text == "No") ?? d.Controls.OfType<Button>().First()).PerformClick();
+            };
+            dialogs.Start();
+        }
+
+        public void Dispose()
+        {
+            dialogs.Dispose();
+            ils.Dispose();
+            try { Directory.Delete(home, true); } catch { }
+        }
+
+        private void Settings(string name, string user, string password)
+        {
+            File.WriteAllText(cglobal.mglobal.XMLPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><appsettings><settings><ils_name>" + name +
+                "</ils_name><ils_hostname>" + ils.BaseUrl + "</ils_hostname><ils_username>" + user + "</ils_username><ils_password>" + password +
+                "</ils_password><ils_z3950_id>2</ils_z3950_id><ils_control_field>999</ils_control_field><ils_control_field_subfield>d</ils_control_field_subfield></settings></appsettings>");
+        }
+
+        private static meEditor Editor(string text)
+        {
+            meEditor editor = new meEditor(null);
+            ((RichTextBox)typeof(meEditor).GetField("rtxt_Edit", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).Text = text;
+            return editor;
+        }
+
+        private static void Call(meEditor editor, string handler)
+        {
+            typeof(meEditor).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { editor, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void AlmaUpdate_CreatesTheNewRecord_AndUpdatesTheOneWithAnId()
+        {
+            Settings("Alma", "u", "alma-key");
+            ils.AlmaBibs["5001"] = "<record/>";
+            meEditor editor = Editor("=LDR  00000nam  2200000 a 4500\n=245  10$aA new book\n\n=LDR  00000nam  2200000 a 4500\n=001  5001\n=245  10$aAn edited book\n\n");
+            Call(editor, "updateCreateToolStripMenuItem_Click");
+            Assert.Contains("An edited book", ils.AlmaBibs["5001"]);
+            Assert.Single(ils.AlmaBibs.Values, r => r.Contains("A new book"));
+            Assert.Contains("Records Processed: 2", messages);
+        }
+
+        [Fact]
+        public void KohaUpdate_CreatesAndUpdatesByTheControlField()
+        {
+            Settings("Koha", "koha-user", "koha-pass");
+            ils.KohaBibs["7"] = "<record/>";
+            meEditor editor = Editor("=LDR  00000nam  2200000 a 4500\n=245  10$aA new book\n\n=LDR  00000nam  2200000 a 4500\n=245  10$aAn edited book\n=999  \\\\$d7\n\n");
+            Call(editor, "updateCreateToolStripMenuItem_Click");
+            Assert.Contains("An edited book", ils.KohaBibs["7"]);
+            Assert.Single(ils.KohaBibs.Values, r => r.Contains("A new book"));
+        }
+
+        [Fact]
+        public void LocalUpdate_StoresEachRecordUnderItsId()
+        {
+            Settings("local", "", "");
+            meEditor editor = Editor("=LDR  00000nam  2200000 a 4500\n=001  12345\n=245  10$aA new book\n\n=LDR  00000nam  2200000 a 4500\n=001  999\n=901  \\\\$aID77\n=245  10$aAn edited book\n\n");
+            Call(editor, "updateCreateToolStripMenuItem_Click");
+            Assert.Contains("A new book", ils.LocalRecords["12345"]);
+            Assert.Contains("An edited book", ils.LocalRecords["77"]);
+            Assert.DoesNotContain("=901", ils.LocalRecords["77"]);
+        }
+
+        [Fact]
+        public void IlsSearch_OpensTheSearchWindowOnTheProfilesServer()
+        {
+            Settings("Alma", "u", "alma-key");
+            meEditor editor = Editor("");
+            Call(editor, "mnu_ils_search_Click");
+            frmQueryLite q = Application.OpenForms.OfType<frmQueryLite>().Single();
+            Assert.Equal("ils server", ((Label)q.Controls.Find("lbdbtitle", true)[0]).Text);
+            Assert.Equal("2", q._DB.id);
+            Assert.Single(q.DB_Array);
+            q.Close();
+        }
+
+        [Fact]
+        public void Z3950UpdateAndDelete_AreSentToTheServerSearched()
+        {
+            meEditor editor = Editor("=LDR  00000nam  2200000 a 4500\n=001  11224466\n=245  10$aHow to program a computer\n\n");
+            frmQueryLite q = new frmQueryLite();
+            typeof(meEditor).GetField("objQ", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, q);
+            Call(editor, "uploadEditedRecordToolStripMenuItem_Click");
+            Call(editor, "toolz3950delete_Click");
+            Assert.Equal(new[] { "You're Record has been updated.", "You're Record has been submitted for deletion." }, messages);
         }
     }
 }
