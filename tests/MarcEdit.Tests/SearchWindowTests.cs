@@ -449,11 +449,15 @@ namespace MarcEdit.Tests
         {
             Settings("Alma", "u", "alma-key");
             ils.AlmaBibs["5001"] = "<record/>";
-            meEditor editor = Editor("=LDR  00000nam  2200000 a 4500\n=245  10$aA new book\n\n=LDR  00000nam  2200000 a 4500\n=001  5001\n=245  10$aAn edited book\n\n");
+            ils.AlmaHoldings["5001"] = new SortedDictionary<string, string> { { "22", "<record/>" } };
+            meEditor editor = Editor("=LDR  00000nam  2200000 a 4500\n=245  10$aA new book\n\n=LDR  00000nam  2200000 a 4500\n=001  5001\n=245  10$aAn edited book\n\n" +
+                "=LDR  00000nx  a22000001n 4500\n=004  5001\n=852  0\\$bSTACKS\n=999  \\\\$aALMA_BIB_NUMBER$b5001$c22\n\n");
             Call(editor, "updateCreateToolStripMenuItem_Click");
             Assert.Contains("An edited book", ils.AlmaBibs["5001"]);
             Assert.Single(ils.AlmaBibs.Values, r => r.Contains("A new book"));
-            Assert.Contains("Records Processed: 2", messages);
+            Assert.Contains("STACKS", ils.AlmaHoldings["5001"]["22"]);
+            Assert.DoesNotContain("ALMA_BIB_NUMBER", ils.AlmaHoldings["5001"]["22"]);
+            Assert.Contains("Records Processed: 3", messages);
         }
 
         [Fact]
