@@ -131,6 +131,9 @@ namespace MarcEdit.Tests
             Assert.True(Get<ListView>(f, "SlstResults").Items.Count > 0);
             Assert.Contains("How to program a computer", Get<ListView>(f, "SlstResults").Items[0].SubItems[1].Text);
             Assert.Contains("were retrieved", Get<Label>(f, "lbResults").Text);
+            // The debug link opens the request just sent.
+            Assert.True(Get<LinkLabel>(f, "cmd_Debug_Search").Visible);
+            Assert.Equal(server.SruBaseUrl + "?operation=searchRetrieve&version=1.1&query=title=\"computer\"&recordSchema=marcxml&startRecord=1&maximumRecords=10", Get<sru.sru>(f, "objSRU").LastQuery);
             f.Close();
         }
 
