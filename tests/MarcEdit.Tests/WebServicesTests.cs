@@ -186,11 +186,14 @@ namespace MarcEdit.Tests
         {
             File.WriteAllText(F("labels.tsv"), "authorities/names\tTwain, Mark, 1835-1910\thttp://id.loc.gov/authorities/names/n79021164\n");
             int port = Start(typeof(LabelService.Program), F("labels.tsv"), "{port}");
+            WriteRules(port);
+            return port;
+        }
+
+        static void WriteRules(int port) =>
             File.WriteAllText(cglobal.mglobal.ConfigDataPath() + "linked_data_profile.xml",
                 "<marcedit_linked_data_profile><collections><collection><name>lcnaf</name><uri>http://127.0.0.1:" + port +
                 "/authorities/names</uri><tags>100,700</tags><subfields>abcdq</subfields></collection></collections></marcedit_linked_data_profile>");
-            return port;
-        }
 
         [Fact]
         public void BuildLinks_AddsTheHeadingsUri()
@@ -330,6 +333,27 @@ namespace MarcEdit.Tests
             Assert.Equal("Moby Dick", rdf.SelectSingleNode("//bf:Instance/bf:title/bf:Title/bf:mainTitle", ns).InnerText);
             Assert.Equal("Melville, Herman, 1819-1891", rdf.SelectSingleNode("//bf:Work/bf:contribution/bf:Contribution/bf:agent/bf:Agent/rdfs:label", ns).InnerText);
             Assert.Equal("Whaling--Fiction", rdf.SelectSingleNode("//bf:Work/bf:subject/bf:Topic/rdfs:label", ns).InnerText);
+        }
+
+        [Fact]
+        public void RulesFileEditor_SavesTheEditedCollections()
+        {
+            WriteRules(8080);
+            string rules = cglobal.mglobal.ConfigDataPath() + "linked_data_profile.xml";
+            var f = new rules_file_experiment.frm_rules_file { gLoaded_File = rules };
+            f.LoadRulesFile(f.gLoaded_File);
+            f.Show();
+            var grid = C<DataGridView>(f, "gridCollections");
+            Assert.Equal("lcnaf", grid.Rows[0].Cells[0].Value);
+            grid.Rows[0].Cells[2].Value = "100,600,700";
+            string[] shown = WithMessages(() => C<Button>(f, "cmdSave").PerformClick());
+            f.Close();
+
+            Assert.Contains("Linked Data Rules file has been saved.", shown);
+            var saved = new System.Xml.XmlDocument();
+            saved.Load(rules);
+            Assert.Equal("100,600,700", saved.SelectSingleNode("//collection[name='lcnaf']/tags").InnerText);
+            Assert.Contains("<tags>100,700</tags>", File.ReadAllText(Path.ChangeExtension(rules, ".bak")));
         }
 
         // --- Validate URLs -----------------------------------------------------------------------
