@@ -9,10 +9,7 @@ using System.Windows.Forms;
 using System.Data;
 using Interfaces;
 
-using RichTextBoxExtended;
 
-using MarcEdit.AddIns;
-using valmarc;
 
 
 
@@ -653,7 +650,7 @@ namespace MarcEdit
                 rtb.SelectionLength = last_SelEnd - last_start;
                 rtb.SelectionBackColor = System.Drawing.SystemColors.Window;
 
-                lastLine = First_Line;
+                plastLine = First_Line;
             }
 
             rtb.SelectionStart = start;

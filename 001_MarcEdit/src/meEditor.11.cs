@@ -23,24 +23,6 @@ namespace MarcEdit
 
         #region UI events
 
-        private void rtxt_Edit_MouseMove(object sender, MouseEventArgs e)
-        {
-            // SetMenus runs on every move while text is selected, but only once when the selection
-            // is cleared.
-            if (rtxt_Edit.SelectionLength > 0)
-            {
-                this.SetMenus();
-                IsSelected = true;
-            }
-            else
-            {
-                if (IsSelected)
-                {
-                    IsSelected = false;
-                    this.SetMenus();
-                }
-            }
-        }
 
         #endregion
 

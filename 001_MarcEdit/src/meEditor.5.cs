@@ -1,16 +1,14 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.IO;
 using System.Windows.Forms;
-using oclcUtils;
 using System.Drawing;
 using System.Text;
-using globalINIUtils;
 using System.Net.Http;
-using MarcEditCore;
 using Interfaces;
 using System.Linq;
-using MarcEdit.FormatHandlers;
 
 namespace MarcEdit
 {
@@ -302,7 +300,7 @@ namespace MarcEdit
 
 			if((txt_change || bool_manual_edit))
 			{
-				iAnswer =  System.Windows.Forms.MessageBox.Show(this.cglobal.cxmlini.LoadDictionary(this.cglobal.objDoc, "messages", "general/challenge_file_has_changed", "The file has changed.  Would you like to save the changes?"), this.cglobal.cxmlini.LoadDictionary(this.cglobal.objDoc, "messages", "general/header", "MarcEdit.NET"), System.Windows.Forms.MessageBoxButtons.YesNoCancel);
+				iAnswer =  System.Windows.Forms.MessageBox.Show(cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "general/challenge_file_has_changed", "The file has changed.  Would you like to save the changes?"), cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "general/header", "MarcEdit.NET"), System.Windows.Forms.MessageBoxButtons.YesNoCancel);
 				switch(iAnswer) 
 				{
 					case DialogResult.Yes:
@@ -346,7 +344,7 @@ namespace MarcEdit
 		private void mnuFilePrint_Click(object sender, System.EventArgs e)
 		{
 			string sfilename;
-			sfilename = this.cglobal.mglobal.GenerateTempFile();
+			sfilename = cglobal.mglobal.GenerateTempFile();
 			SaveFile(sfilename, false, false);
 			this.PrintingExample(sfilename);
 		}
@@ -507,7 +505,7 @@ namespace MarcEdit
 
 		public string GetTempFile()
 		{
-			return this.cglobal.mglobal.GenerateTempFile();
+			return cglobal.mglobal.GenerateTempFile();
 		}
 
 		public void DeleteFile(string sfilename)
@@ -676,13 +674,13 @@ namespace MarcEdit
 
 		private void mnuFileNewAuthoritySubject_Click(object sender, System.EventArgs e)
 		{
-			string pFile = this.cglobal.mglobal.UserDataPath() + "template" + mglobal.gslash + "authSubject.mot";
+			string pFile = cglobal.mglobal.UserDataPath() + "template" + mglobal.gslash + "authSubject.mot";
 			LoadAuthorityTemplate(pFile);
 		}
 
 		private void mnuFileNewAuthorityName_Click(object sender, System.EventArgs e)
 		{
-			string pFile = this.cglobal.mglobal.UserDataPath() + "template" + mglobal.gslash + "authName.mot";
+			string pFile = cglobal.mglobal.UserDataPath() + "template" + mglobal.gslash + "authName.mot";
 			this.LoadAuthorityTemplate(pFile);
 		}
 		#region Task_Runners
@@ -698,5 +696,763 @@ namespace MarcEdit
 			RunTask(lpath,false,null);
 		}
 		#endregion	
+
+        internal void RunTask(string lpath, bool suppress, string tmplog = null, bool bSilent = false)
+        {
+            frmStatus m = new frmStatus();
+
+           
+            cglobal.mglobal.LogString(logfilehandle, "-1", "", "", "Run Task: Start");
+
+            try
+            {
+                this.CaptureMods();
+                if (!suppress)
+                    this.TaskStatusMessage = "";
+                string line;
+                string s;
+                string s2;
+                frmBatchEdit frm;
+
+                ArrayList al = new ArrayList();
+
+                // Task files are always read from the task data folder. A rooted path keeps only
+                // its file name, and a relative path is appended to the folder, so a path such as
+                // C:\x\job.txt resolves to the task folder's job.txt.
+                if (Path.IsPathRooted(lpath))
+                {
+                    lpath = cglobal.mglobal.TaskDataPath(false) + Path.GetFileName(lpath);
+                }
+                else
+                {
+                    lpath = cglobal.mglobal.TaskDataPath(false) + lpath;
+                }
+
+                
+                StreamReader rd = new StreamReader(lpath);
+                // Blank and whitespace-only lines are dropped before any action runs, so they
+                // never reach the tab split below.
+                while (rd.Peek() > -1)
+                {
+                    line = rd.ReadLine();
+                    if (line.Trim().Length > 0)
+                        al.Add(line);
+                }
+                rd.Close();
+
+                if (!bSilent)
+                {
+                    m.lbCaption.Text = "Prepping Tasks...";
+                    m.BringToFront();
+                    m.Show();
+                    Application.DoEvents();
+                }
+
+                for (int i = 0; i < al.Count; i++)
+                {
+                    line = (string)al[i];
+                    // Every {inputbox_NAME} token is replaced in turn by what the user types at a
+                    // prompt labelled with NAME. Cancelling any prompt empties the whole line, so
+                    // no token is left and the loop ends, and the empty action name matches no
+                    // case below.
+                    while (Regex.IsMatch(line, @"\{inputbox_[^}]*"))
+                    {
+                        // The first remaining token is taken with its closing brace, so a value
+                        // for one token can be typed without the prompt reappearing for tokens
+                        // already answered.
+                        string match = Regex.Match(line, @"\{inputbox_[^}]*\}").ToString();
+                        string x = "";
+                        if (InputBox.ShowInputBox("Enter data for " + match.Replace("{inputbox_", "").Replace("}", ""), "User Data", out x) == DialogResult.OK)
+                        {
+                            line = line.Replace(match, x);
+                        }
+                        else
+                        {
+                            line = "";
+                        }
+                    }
+
+                    // Replace swaps every occurrence in one pass, so this loop only runs again if
+                    // the loaded file path itself contains the token.
+                    while (line.IndexOf("{current_file}") > -1)
+                    {
+                        line = line.Replace("{current_file}", this.Loaded_File);
+                    }
+
+                    // The finally block always strips the token, so the loop ends after one pass
+                    // even when no file is loaded or reading the file name throws. With no file
+                    // loaded the token becomes an empty string.
+                    while (line.IndexOf("{current_filename}") > -1)
+                    {
+                        try
+                        {
+                            if (Loaded_File != null && Loaded_File.Trim().Length > 0)
+                            {
+                                line = line.Replace("{current_filename}", Path.GetFileName(Loaded_File));
+                            }
+                        }
+                        catch { }
+                        finally
+                        {
+                            line = line.Replace("{current_filename}", "");
+                        }
+                    }
+
+                    // Each task line is tab-separated: the first column names the action and the
+                    // remaining columns are its arguments, read by position in the switch below.
+                    string[] Params = line.Split("\t".ToCharArray());
+
+                    if (!bSilent)
+                    {
+                        m.lbCaption.Text = "Processing action: " + Params[0];
+                        m.BringToFront();
+                        Application.DoEvents();
+                    }
+                    
+                    switch (Params[0].ToLower().Trim())
+                    {
+                        // Nested task lists are run recursively with suppress set, so the inner
+                        // run shows no completion window and keeps this run's status message. The
+                        // resolved path is recorded in tasks_in_process first, so a list that
+                        // refers to one already running is skipped with an error instead of
+                        // recursing.
+                        case "task_list":
+                            {
+                                s = Params[2];
+                                if (Path.IsPathRooted(s))
+                                {
+                                    s = Path.GetFileName(s);
+                                }
+
+                                // The nested path is normalised the same way as the outer one, so
+                                // the key added here is the same string the nested call removes
+                                // when it finishes.
+                                s = cglobal.mglobal.TaskDataPath(false) + s;
+                                if (this.tasks_in_process.ContainsKey(s))
+                                {
+                                    cglobal.mglobal.RaiseError("You are attempting to run a task that is already running.\nTask: " + Params[1] + "\nThis task will not be run.  Click OK to continue.");
+                                    continue;
+                                }
+                                else
+                                {
+                                    this.tasks_in_process.Add(s, Params[0]);
+                                }
+
+                                if (File.Exists(s))
+                                {
+                                    cglobal.mglobal.LogString(logfilehandle, "-1", "", "", "Run Task: TaskList Start");
+                                    // The nested call adds to the same TaskStatusMessage and
+                                    // pTaskMessage as this run, because the message is only
+                                    // cleared when suppress is false.
+                                    this.RunTask(s, true);
+                                    cglobal.mglobal.LogString(logfilehandle, "-1", "", "", "Run Task: TaskList End");
+                                }
+                            }
+                            break;
+                        case "replace":
+                            {
+                                var option1 = Params[1];
+                                var option2 = Params[2];
+                                // Column 3 must be an integer. Columns 4 and 5 are optional
+                                // together; if either is missing or malformed, option4 stays empty
+                                // and option5 stays -1.
+                                var option3 = Convert.ToInt32(Params[3]);
+                                var option4 = string.Empty;
+                                var option5 = -1;
+                                if (Params.Length > 4)
+                                {
+                                    try
+                                    {
+                                        option4 = Params[4];
+                                        option5 = Convert.ToInt32(Params[5]);
+                                    }
+                                    catch { }
+                                }
+
+                                var findandreplace = new FindReplace(this);
+                                findandreplace.PopulateReplaceTask(option1, option2, option3, option4, option5, true);                               
+								break;
+                            }
+                        case "copy":
+                            {
+                                frm = new frmBatchEdit(this);
+                                frm.SetPanelVisible(frm.pCopy);
+                                s = Params[1];
+                                s2 = Params[2];
+                                var s3 = Params[3];
+
+                                // The optional columns map out of order: column 4 goes to option4,
+                                // column 5 to option6 and column 6 to option5, which defaults to
+                                // the string "false". The order of the PopulateCopy arguments
+                                // follows these names, not the column order.
+                                var option4 = "";
+                                var option5 = "false";
+                                var option6 = "";
+
+                                if (Params.Length >= 5 && Params[4] != null)
+                                    option4 = Params[4];
+                                
+                                if (Params.Length >= 6 && Params[5] != null)
+                                    option6 = Params[5];
+
+                                if (Params.Length >= 7 && Params[6] != null)
+                                    option5 = Params[6];
+
+                                frm.PopulateCopy(s, s2, s3, option4, option6, option5, true);
+                                break;
+                            }
+                        case "add":
+                            {
+                                s = Params[1];
+                                s2 = Params[2];
+                                frm = new frmBatchEdit(this);
+                                frm.SetPanelVisible(frm.PAddDelete);
+                                // With more than four columns, the fifth column and the extra true
+                                // flag are passed. Otherwise only the first four columns are used.
+                                if (Params.Length > 4)
+                                {
+                                    frm.PopulateAddDelete(s, s2, Convert.ToInt32(Params[3]), Params[4], "add", true);
+                                }
+                                else
+                                {
+                                    frm.PopulateAddDelete(s, s2, Convert.ToInt32(Params[3]), "add");
+                                }
+                                break;
+                            }
+                        case "delete":
+                            {
+                                s = Params[1];
+                                s2 = Params[2];
+                                frm = new frmBatchEdit(this);
+                                frm.SetPanelVisible(frm.PAddDelete);
+                                // Delete always reads column 4. A sixth column selects the
+                                // overload that also takes column 5 and the true flag.
+                                if (Params.Length < 6)
+                                {
+                                    frm.PopulateAddDelete(s, s2, Convert.ToInt32(Params[3]), Params[4], "delete");
+                                }
+                                else
+                                {
+                                    frm.PopulateAddDelete(s, s2, Convert.ToInt32(Params[3]), Params[4], Params[5], "delete", true);
+                                }
+                                break;
+                            }
+                        case "subfield_edit":
+                            {
+                                s = Params[1];
+                                var option5 = Params[2];
+                                s2 = Params[3];
+                                var s3 = Params[4];
+                                int option6 = 0;
+                                int option7 = 0;
+
+                                // Column 5 holds one number or two numbers separated by "|". A
+                                // single value goes to option7 with option6 set to 0. In a pair,
+                                // an empty side counts as 0, so "|3" gives 0 and 3.
+                                string[] options = Params[5].Split("|".ToCharArray());
+                                if (options.Length == 1)
+                                {
+                                    option6 = 0;
+                                    option7 = Convert.ToInt32(options[0]);
+                                }
+                                else
+                                {
+                                    if (options[0] == "")
+                                        options[0] = "0";
+                                    option6 = Convert.ToInt32(options[0]);
+
+                                    if (options[1] == "")
+                                        options[1] = "0";
+                                    option7 = Convert.ToInt32(options[1]);
+                                }
+
+                                frm = new frmBatchEdit(this);
+                                frm.SetPanelVisible(frm.PSubfield);
+                                frm.PopulateSubfieldReplace(s, option5, s2, s3, option6, option7);
+                                break;
+                            }
+                        case "subfield_remove":
+                            {
+                                s = Params[1];
+                                var option5 = Params[2];
+                                s2 = Params[3];
+                                // The Convert calls whose results are discarded only check that
+                                // each side parses. An empty side is first set to "0", so "2|"
+                                // passes as 2 and 0.
+                                var option6 = Params[4].Split("|".ToCharArray());
+                               
+                                if (option6.Length > 1 )
+                                {
+                                    if (option6[0] == "")
+                                        option6[0] = "0";
+                                    Convert.ToInt32(option6[0]);
+
+                                    if (option6[1] == "")
+                                        option6[1] = "0";
+                                    Convert.ToInt32(option6[1]);
+                                }
+                                else
+                                {
+                                    Convert.ToInt32(option6[0]);
+                                }
+
+                                frm = new frmBatchEdit(this);
+                                frm.SetPanelVisible(frm.PSubfield);
+                                frm.PopulateSubfieldRemove(s, option5, s2, Convert.ToInt32(option6[0]), Convert.ToInt32(option6[1]), true);
+
+                                break;
+                            }
+                        case "editfield":
+                            {
+                                frm = new frmBatchEdit(this);
+
+                                frm.SetPanelVisible(frm.PFieldEdit);
+
+                                // A sixth column selects the overload with the extra argument.
+                                // Column 3 is always the integer and is passed after the text
+                                // columns.
+                                if (Params.Length > 5)
+                                {
+                                    frm.PopulateEditField(Params[1], Params[2], Params[4], Params[5], Convert.ToInt32(Params[3]), true);
+                                }
+                                else
+                                {
+                                    frm.PopulateEditField(Params[1], Params[2], Params[4], Convert.ToInt32(Params[3]), true);
+                                }
+                                break;
+                            }
+                        case "linkeddata":
+                            {
+                                var frm2 = new frmBuildLinks();
+                                frm2.gmeEditor = this;
+                                var option1 = Params[1];
+                                var option2 = Params[2];
+                                var option3 = Params[3];
+
+                                var option4 = "0";
+                                var option5 = "001";
+                                var option6 = "0";
+
+                                // Columns 4 to 6 are optional and default to "0", "001" and "0".
+                                if (Params.Length > 4)
+                                    option4 = Params[4];
+
+                                if (Params.Length > 5)
+                                    option5 = Params[5];
+
+                                if (Params.Length > 6)
+                                    option6 = Params[6];
+
+                                var data = new System.Collections.Hashtable();
+                                data["option1"] = option1;
+                                data["option2"] = option2;
+                                data["option3"] = option3;
+                                data["option4"] = option4;
+                                data["option5"] = option5;
+                                data["option6"] = option6;
+
+                                frm2.PopulateLinkedData(data, true);
+                                break;
+                            }
+                        case "buildnewfield":
+                            {
+                                frmProxy f = new frmProxy();
+                                f.BackColor = System.Drawing.Color.MistyRose;
+                                f.pCaller = this;
+
+                                var data = new System.Collections.Hashtable();
+                                // These defaults only survive for ifNotPresent and AlwayAdd.
+                                // Columns 1 to 3 are always assigned, and columns 4 and 5 are read
+                                // together and silently kept at "0" if column 5 is missing.
+                                data["pattern"] = "0";
+                                data["isEscaped"] = "0";
+                                data["ReplaceIfFound"] = "0";
+                                data["ifNotPresent"] = "0";
+                                data["AlwayAdd"] = "0";
+
+
+                                data["pattern"] = Params[1];
+                                data["isEscaped"] = Params[2];
+                                data["ReplaceIfFound"] = Params[3];
+
+                                if (Params.Length > 4)
+                                {
+                                    try
+                                    {
+                                        data["ifNotPresent"] = Params[4];
+                                        data["AlwayAdd"] = Params[5];
+                                    }
+                                    catch { }
+                                }
+
+                                f.PopulateBuildNewField(data, true);
+
+                                break;
+                            }
+                        case "rdahelper":
+                            {
+                                 frmRDA f = new frmRDA();
+                                  f.pCaller = this;
+                                  f.PopulateRDAHelper(Params[1], true);
+								  break;
+                            }
+                        case "indicator":
+                            {
+                                s = Params[1];
+                                // Columns 2 and 3 are swapped into s3 and s2, so PopulateIndicator
+                                // receives them in column order 1, 2, 3, 4.
+                                s2 = Params[3];
+                                string s3 = Params[2];
+                                var s4 = Params[4];
+                                frm = new frmBatchEdit(this);
+                                frm.SetPanelVisible(frm.PIndicator);
+                                frm.PopulateIndicator(s, s3, s2, s4);
+                                break;
+                            }
+                        case "swap":
+                            {
+                                frm = new frmBatchEdit(this);
+                                var option1 = Params[1];
+                                var option2 = Params[2];
+                                var option3 = Params[3];
+                                var option4 = Params[4];
+                                var option5 = Params[5];
+                                var option6 = Params[6];
+                                var option7 = Params[7];
+
+                                string option8 = "";
+
+                                // Columns 8 and 9 are required integers. Columns 10 to 14 are
+                                // optional, with defaults of 1, an empty string, 0, 0 and 0.
+                                // Column 11 is the string option8, which is passed before the
+                                // integers.
+                                int option9 = Convert.ToInt32(Params[8]);
+                                int option10 = Convert.ToInt32(Params[9]);
+
+                                int option11 = 1;
+                                int option12 = 0;
+                                int option13 = 0;
+                                int option14 = 0;
+
+                                if (Params.Length >= 11)
+                                    option11 = Convert.ToInt32(Params[10]);
+
+                                if (Params.Length >= 12)
+                                    option8 = Params[11];
+
+                                if (Params.Length >= 13)
+                                    option12 = Convert.ToInt32(Params[12]);
+
+                                if (Params.Length >= 14)
+                                    option13 = Convert.ToInt32(Params[13]);
+
+                                if (Params.Length >= 15)
+                                    option14 = Convert.ToInt32(Params[14]);
+                               
+                                frm.SetPanelVisible(frm.P_I_Swap);
+                                frm.PopulateSwapField(option1, option2, option3, option4, option5, option6, option7, option8, option9, option10, option11, option12, option13, true, option14);
+                                break;
+                            }
+                        case "lowercase":
+                            {
+                                if (this.ProcessLowerCase(Params[1], true, true))
+                                    this.pTaskMessage += "Lower Case Successfully Processed\n";
+                                else
+                                    this.pTaskMessage += "Lower Case Could Not Be Completed.\n";
+                                break;
+                            }
+                        case "uppercase":
+                            {
+                                if (this.ProcessUpperCase(Params[1], true, true))
+                                    this.pTaskMessage += "Upper Case Successfully Processed\n";
+                                else
+                                    this.pTaskMessage += "Upper Case Could Not Be Completed.\n";
+                                break;
+                            }
+                        case "initialcase":
+                            {
+                                if (this.ProcessInitialCase(Params[1], true, true))
+                                    this.pTaskMessage += "Initial Case Successfully Processed\n";
+                                else
+                                    this.pTaskMessage += "Initial Case Could Not Be Completed.\n";
+                                break;
+                            }
+                        case "titlecase":
+                           {
+                                if (this.ProcessTitleCase(Params[1], true, true))
+                                    this.pTaskMessage += "Title Case Successfully Processed\n";
+                                else
+                                    this.pTaskMessage += "Title Case Could Not Be Completed.\n";
+                                break;
+                            }
+                        case "initialcharactercase":
+                           {
+                                if (this.ProcessInitialCharacterCase(Params[1], true, true))
+                                    this.pTaskMessage += "Capitalize Initial Character Case Successfully Processed\n";
+                                else
+                                    this.pTaskMessage += "Capitalize Initial Character Case Could Not Be Completed.\n";
+                                break;
+                            }
+                        case "converttodecimal":
+                           {
+                                if (this.ProcessConvertToDecimalDegrees(Params[1], true, true))
+                                    this.pTaskMessage += "Decimal Degree Conversion Successfully Processed\n";
+                                else
+                                    this.pTaskMessage += "Decimal Degree Conversion Could Not Be Completed.\n";
+                                break;
+                            }
+                        case "cleansmartcharacters":
+                            {
+                                if (this.ProcessCleanSmartCharacters(Params[1], true, true))
+                                    this.pTaskMessage += "Clean Smart Characters Successfully Processed\n";
+                                else
+                                    this.pTaskMessage += "Clean Smart Characters Could Not Be Completed.\n";
+                                break;
+                            }
+                        case "removeblanklines":
+                            {
+                                // These messages have no trailing newline, unlike the other cases,
+                                // so following text runs onto the same line.
+                                if (this.ProcessBlankLines(true, false))
+                                    this.pTaskMessage += "Remove Blank Lines Process Succeeded.";
+                                else
+                                    this.pTaskMessage += "Remove Blank Lines Process Failed.";
+                                break;
+                            }
+
+                    }
+                }
+
+                // The special-undo file is only adopted when the whole list ran without an
+                // exception. The catch path instead deletes it when not suppressed, and SetMenus
+                // enables Special Undo only while a non-empty gTempSpecial file exists.
+                this.gTempSpecial = this.tmp_task_special_file;
+            }
+            catch (Exception f)
+            {
+                // Errors in a nested run are not reported here. The outer, non-suppressed run
+                // reports its own errors and deletes the temporary undo file.
+                if (!suppress)
+                {
+                    cglobal.mglobal.RaiseError(f);
+                    try
+                    {
+                        if (File.Exists(this.tmp_task_special_file))
+                            File.Delete(this.tmp_task_special_file);
+                    }
+                    catch { }
+                }
+
+                // The status window is closed here and again after the try block. Both paths close
+                // it when the run is not silent.
+                if (!bSilent)
+                    m.Close();
+            }
+
+            if (!bSilent)
+                m.Close();
+
+            // This is reached after the catch block too, so the entry for this path is removed
+            // whether the run finished or failed.
+            this.tasks_in_process.Remove(lpath);
+            cglobal.mglobal.LogString(logfilehandle, "-1", "", "", "Run Task: End");
+
+            // A top-level run shows its collected messages in a results window rather than a
+            // message box, so long reports are not cut off. Nested runs write the message to
+            // tmplog instead, when a log path is given.
+            if (!suppress)
+            {
+                if (this.TaskStatusMessage.Length > 0)
+                {
+                    this.TaskStatusMessage = "Your Task has completed.  Information about changes from the task are as follows:\n\n" + this.TaskStatusMessage;
+
+                    /*changing this so that it presents as a pop-up. Do not want records to get caught
+                     * up in limits of the dialog boxes */
+                    frmResults f = new frmResults();
+                    f.rEdit.AppendText(TaskStatusMessage);
+                    if (this.logfilehandle != null)
+                    {
+                        f.logfilehandle = this.logfilehandle;
+                        // The results window is given the log file's path by casting the writer's
+                        // base stream. This assumes logfilehandle was opened over a FileStream.
+                        f.log_file_path = ((System.IO.FileStream)logfilehandle.BaseStream).Name;
+                        f.pEncoding = this.pEncoding;
+                        f.pic_log.Visible = true;
+                    }
+
+                    f.Show();
+                }
+                else
+                {
+                    cglobal.mglobal.RaiseMessage("Task has completed.");
+                }
+            }
+            else
+            {
+                if (!string.IsNullOrEmpty(tmplog))
+                {
+                    // The second argument is false, so the file is overwritten rather than
+                    // appended to.
+                    StreamWriter wdr = new StreamWriter(tmplog, false);
+                    wdr.WriteLine(this.TaskStatusMessage);
+                    wdr.Close();
+                }
+            }
+        }
+
+        private void RunConstantData(int pindex)
+        {
+            try
+            {
+                //Changing this as a result of XML errors persisting
+                //in the clipboard.
+                object clipboardObject = Clipboard.GetDataObject();                
+                // The index is one-based: menu item 1 inserts constantfiles[0].
+                Clipboard.SetDataObject(this.constantfiles[pindex - 1]);
+                this.rtxt_Edit.Paste();
+                try
+                {
+                    if (clipboardObject != null)
+                        Clipboard.SetDataObject(clipboardObject);
+                }
+                catch { }
+            }
+            catch { }
+        }
+
+        
+        private void mnuToolsCMacros_Click(object sender, System.EventArgs e)
+        {
+        }
+
+
+        public void mnuToolsOAI_Click(System.Object sender, System.EventArgs e)
+        {
+            frmOAIHarvest oaih = new frmOAIHarvest();
+            oaih.objEdit = this;
+            oaih.Show();
+        }
+
+        private void mnuReportsValidate_Click(object sender, EventArgs e)
+        {
+            frmvalidator f;
+            // The editor contents are saved to a new temporary file and the validator works on
+            // that copy, so unsaved edits are validated without touching the loaded file.
+            string sName = cglobal.mglobal.GenerateTempFile();
+            this.SaveFile(sName, false, false, true);
+
+            f = new frmvalidator();
+            f.CurrentFile = sName;
+            f.gMarcEditor = true;
+            f.MarcEditorLoad();
+            f.Show();
+            
+        }
+
+        private void menuItem1_Click(object sender, EventArgs e)
+        {
+            string s = "";
+            string m = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "meEditor/url_message", "Enter URL to website or batch file.");
+            string t = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "meEditor/url_title", "Process URL(s)");
+            string xslt = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "xslt", "marcxml", "", ref xslt);
+
+            // Falls back to the bundled MARC21slim-to-mnemonic stylesheet when no stylesheet is
+            // configured or the configured file does not exist.
+            if (xslt.Trim() == "" || !System.IO.File.Exists(xslt))
+                xslt = cglobal.mglobal.AppPath() + "xslt\\MARC21slim2Mnemonic.xsl";
+            
+            if (InputBox.ShowInputBox(m, t, out s) == DialogResult.OK)
+            {
+                // Input that is not an existing file path is treated as one URL. An existing file
+                // is read as a list of URLs, one per line, with blank lines skipped. Each result
+                // is appended to the editor, converted from MARCXML first when it uses the slim
+                // namespace.
+                if (!File.Exists(s))
+                {
+                    meedit60.meedit60 ff = new meedit60.meedit60();
+                    ff.PublicProxy = cglobal.PublicProxy;
+                    ff.FileEncoding = pEncoding;
+
+                    s = ff.HarvestfURL(s);
+                    if (IsMARCXML(s))
+                    {
+                        int r = 0;
+                        s = cglobal.mglobal.CreateMARCEngine().ReadMARCXMLStreamtoMnemonic(s, xslt, false, out r, 1);
+                    }
+
+                    this.rtxt_Edit.AppendText(s);
+                }
+                //We have a file to process;
+                else
+                {
+                    StreamReader sr = new StreamReader(s);
+                    string line = "";
+
+                    frmStatus m1 = new frmStatus();
+                    m1.lbCaption.Text = "Starting harvest";
+                    m1.Show();
+                    Application.DoEvents();
+                    while (sr.Peek() > -1)
+                    {
+                        line = sr.ReadLine();
+
+                        if (line.Trim().Length > 0)
+                        {
+                            meedit60.meedit60 ff = new meedit60.meedit60();
+                            ff.PublicProxy = cglobal.PublicProxy;
+                            ff.FileEncoding = pEncoding;
+                            s = ff.HarvestfURL(line);
+
+                            if (IsMARCXML(s))
+                            {
+                                int r = 0;
+                                s = cglobal.mglobal.CreateMARCEngine().ReadMARCXMLStreamtoMnemonic(s, xslt, false, out r, 1);
+                            }
+
+
+                            this.rtxt_Edit.AppendText(s);
+                            m1.lbCaption.Text = "Processed URL: " + line;
+                            Application.DoEvents();
+                        }
+                    }
+
+                    m1.Close();
+
+                    sr.Close();
+                }
+            }
+        }
+
+        private bool IsMARCXML(string s)
+        {
+            // This search is case-sensitive and matches only the MARC21 slim namespace with
+            // "MARC21" in capitals.
+            if (s.IndexOf("http://www.loc.gov/MARC21/slim") > -1)
+                return true;
+
+            return false;
+        }
+
+        #region Interfaces.IHost Members
+
+        public void CloseFile(System.IO.StreamWriter writer)
+        {
+            writer.Close();
+        }
+
+        public string ModFile
+        {
+            get
+            {
+                return this.gModFile;
+            }
+            set
+            {
+                this.gModFile = value;
+            }
+        }
+
+        #endregion
 	}
 }

@@ -12,13 +12,8 @@ using System.Xml.Xsl;
 using System.Runtime.InteropServices;
 using MarcEdit;
 using Microsoft.Win32;
-using MarcEdit.Editor;
-using markedit;
 using Interfaces;
-using marcMergeValidateProfile;
-using marcMergeValidateProfile.Validate;
 using Path = System.IO.Path;
-using mergevalidate_CLR;
 
 namespace MarcEdit
 {

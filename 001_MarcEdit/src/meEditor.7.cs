@@ -4,11 +4,8 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using MarcEdit.MarcEditor.Clipboard;
-using meParseMarkup;
 using Clipboard = System.Windows.Forms.Clipboard;
 
-using MarcEdit.Models;
 
 namespace MarcEdit
 {
@@ -1237,6 +1234,375 @@ namespace MarcEdit
             batchEditor.ck_Reg_Express.Checked = true;
             batchEditor.cmd_Sub_Replace_Click(this, new EventArgs());
             return true;
+        }
+
+        private void swapTitleToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            string sValue = "";
+            InputBox.ShowInputBox("Swap the 245$a (minus non-filing characters) to: e.g. 776$t", "Swap Title Data", out sValue);
+
+            if (sValue.Trim().Length == 0)
+            {
+                cglobal.mglobal.RaiseMessage("Swap data cannot be left blank");
+                return;
+            }
+
+            string sub_field = "";
+            string sub_subfield = "";
+
+            string[] data = sValue.Split(("$".ToCharArray()));
+
+            if (data.Length > 1)
+            {
+                sub_field = data[0];
+                sub_subfield = data[1];
+            }
+            else
+            {
+                cglobal.mglobal.RaiseMessage("Function requires a field/subfield pair.");
+                return;
+            }
+
+            string pTemp = cglobal.mglobal.GenerateTempFile();
+            string pTemp1 = cglobal.mglobal.GenerateTempFile();
+
+            //Save the file
+            SaveFile(pTemp);
+
+            StreamReader r = new StreamReader(pTemp, this.pEncoding, false);
+            StreamWriter w = new StreamWriter(pTemp1, false, this.pEncoding);
+            string n = "";
+            string rec = "";
+            string title_statement = "";
+            int i = 0;
+            bool title_added = false;
+            while (r.Peek() > -1)
+            {
+                n = r.ReadLine();
+                // The last line of the file also closes a record, because no blank line follows
+                // it. That line is never added to rec, so its content is not kept.
+                if (((n.Length == 0) || (r.Peek() == -1)))
+                {
+                    title_added = false;
+                    if (rec.Length > 0)
+                    {
+                        if (title_statement.Length > 0)
+                            title_statement = title_statement[0].ToString().ToUpper() + title_statement.Substring(1);
+
+                        // This handles records with neither marker, meaning no tag after the
+                        // target was found. The new field goes at the end of the record, and the
+                        // record still counts toward the total.
+                        if ((rec.IndexOf("{me_title_subfield}") == -1) & (rec.IndexOf("{me_title}") == -1))
+                        {
+                            rec = rec + "=" + sub_field + "  0" + "\\" + "$" + sub_subfield + title_statement + Environment.NewLine;
+                            i = i + 1;
+                        }
+                        if (rec.IndexOf("{me_title}") > -1)
+                            rec = rec.Replace("{me_title}", "=" + sub_field + "  0" + "\\" + "$" + sub_subfield + title_statement);
+
+                        if (rec.IndexOf("{me_title_subfield}") > -1)
+                            rec = rec.Replace("{me_title_subfield}", "$" + sub_subfield + title_statement);
+                    }
+
+                    w.WriteLine(rec);
+                    rec = "";
+                    title_statement = "";
+                }
+                else
+                {
+                    if (n.StartsWith("=245"))
+                    {
+                        //get the 245$a and the non-filing characters
+                        try
+                        {
+                            // Character 8 of a mnemonic line such as "=245  14$aThe title" is the
+                            // second indicator. With 4 here, Substring(4 + 1) on "aThe title"
+                            // drops the subfield code plus "The ", giving "title".
+                            int iNon_Filing = Convert.ToInt32(n.Substring(7, 1));
+                            if (iNon_Filing > 0)
+                            {
+                                string[] sfields = n.Split("$".ToCharArray());
+                                foreach (string field in sfields)
+                                {
+                                    if (field.StartsWith("a"))
+                                    {
+                                        // If the non-filing count is longer than the subfield
+                                        // text, this throws, and the empty catch leaves
+                                        // title_statement as it was, normally empty.
+                                        title_statement = field.Substring(iNon_Filing + 1);
+                                        break;
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                string[] sfields = n.Split("$".ToCharArray());
+                                foreach (string field in sfields)
+                                {
+                                    if (field.StartsWith("a"))
+                                    {
+                                        title_statement = field.Substring(1);
+                                        break;
+                                    }
+                                }
+                            }
+                        }
+                        catch
+                        {
+                        }
+                    }
+                    else if (n.StartsWith("=" + sub_field))
+                    {
+                        // An existing target field gets a marker at its end. It is later replaced
+                        // by just the new subfield and title, so the subfield is appended to that
+                        // field instead of creating a second field.
+                        n = n + "{me_title_subfield}";
+                        title_added = true;
+                        i = i + 1;
+                    }
+                    else if (cglobal.mglobal.IsNumeric(n.Substring(1, 3), ""))
+                    {
+                        try
+                        {
+                            // Records lacking any target-field line get the new field inserted
+                            // after the first numeric tag greater than the target, so the tag
+                            // order is kept. The title_added flag makes sure only one insertion
+                            // happens per record.
+                            if ((title_added == false) & (Convert.ToInt32(n.Substring(1, 3)) > Convert.ToInt32(sub_field)))
+                            {
+                                n = n + Environment.NewLine + "{me_title}";
+                                title_added = true;
+                                i = i + 1;
+                            }
+                        }
+                        catch
+                        {
+                        }
+                    }
+
+                    rec = rec + n + Environment.NewLine;
+
+                }
+            }
+
+            r.Close();
+            w.Close();
+
+
+            // The editor reloads and the previous modification file is replaced only when at least
+            // one record changed. Both branches below do the same thing.
+            if (i > 0)
+            {
+                // The temporary copy becomes both gTempSpecial and gModFile, so later paging and
+                // saves read from the swapped data and not from Loaded_File.
+                LoadFile(pTemp1, false, false, true);
+                this.gTempSpecial = pTemp1;
+                SetMenus(false);
+                if ((IsPreview == false) || LoadOverride == true)
+                {
+                    if (this.gModFile != "" && File.Exists(this.gModFile))
+                        File.Delete(this.gModFile);
+                    this.gModFile = pTemp1;
+                }
+                else
+                {
+                    if (this.gModFile != "" && File.Exists(this.gModFile))
+                        File.Delete(this.gModFile);
+                    this.gModFile = pTemp1;
+                }
+            }
+            cglobal.mglobal.RaiseMessage(i.ToString() + " records have been processed.");
+        }
+
+        private void findRecordsMissingFieldToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            string sfield = "";
+            DialogResult response = InputBox.ShowInputBox("Find Records Missing Field or Field/Subfield Combination: e.g. 245$h", "Find Records Missing Fields", out sfield);
+            
+            if (sfield.Trim().Length == 0)
+            {
+                cglobal.mglobal.RaiseMessage("Field data cannot be left blank");
+                return;
+            }
+
+            string field = "";
+            string subfield = "";
+
+            string[] data = sfield.Split(("$".ToCharArray()));
+
+            if (data.Length > 1)
+            {
+                field = data[0];
+                subfield = data[1];
+            }
+            else
+            {
+                field = data[0];
+                subfield = "";
+            }
+
+            bool bLimit = false;
+            // The limiter question is asked only when a subfield was given. Without one, bLimit
+            // stays false and every record missing the field is listed.
+            if (sfield.IndexOf("$") > -1)
+            {
+                if (MessageBox.Show("Should this operation limit the results to just records that have a field: " + field + " but are missing a subfield: " + subfield, "Find Missing Field Limiter", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    bLimit = true;
+            }
+
+            string sValue = "";
+            //Get the Current Title Field;
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "title_tag", "245$a", ref sValue);
+
+            string stitlefield = sValue;
+
+            if (stitlefield.IndexOf("$") > -1)
+            {
+                try
+                {
+                    stitlefield = stitlefield.Substring(0, 3);
+                }
+                catch
+                {
+                    stitlefield = "245";
+                }
+            }
+
+            string pTemp = cglobal.mglobal.GenerateTempFile();
+            string pTemp1 = cglobal.mglobal.GenerateTempFile();
+
+            //Save the file
+            SaveFile(pTemp, false, false);
+
+            StreamReader r = new StreamReader(pTemp, this.pEncoding, false);
+            StreamWriter w = new StreamWriter(pTemp1, false, this.pEncoding);
+            string n = "";
+            string rec = "";
+            string titlefield = "";
+            int x = 0;
+            bool sfFound = false;
+            bool bHasSubField = false;
+            bool atLeastOne = false;
+
+
+            frmFindAllResults fr = new frmFindAllResults(this);
+
+            while (r.Peek() > -1)
+            {
+                n = r.ReadLine();
+                // As in the title swap, reaching end of file closes the record being built, and
+                // that final line is not examined.
+                if ((n.Length == 0) || r.Peek() == -1)
+                {
+                    if (rec.Length > 0)
+                    {
+                        if (sfFound == false)
+                        {
+                            if (titlefield.Length == 0)
+                                titlefield = rec;
+
+                            if (bLimit == false)
+                            {
+                                ListViewItem item = new ListViewItem();
+                                ListViewItem.ListViewSubItem sItem = new ListViewItem.ListViewSubItem();
+
+                                item.Text = titlefield;
+                                sItem.Text = "Jump to Record #: " + x.ToString();
+                                sItem.Name = x.ToString();
+                                item.SubItems.Add(sItem);
+                                fr.lstresults.Items.Add(item);
+                                atLeastOne = true;
+                            }
+                        }
+                        else if (sfFound == true && bLimit == true && bHasSubField == false)
+                        {
+                            if (titlefield.Length == 0)
+                                titlefield = rec;
+
+                            ListViewItem item = new ListViewItem();
+                            ListViewItem.ListViewSubItem sItem = new ListViewItem.ListViewSubItem();
+
+                            item.Text = titlefield;
+                            sItem.Text = "Jump to Record #: " + x.ToString();
+                            sItem.Name = x.ToString();
+                            item.SubItems.Add(sItem);
+                            fr.lstresults.Items.Add(item);
+                            atLeastOne = true;
+                        }
+                        rec = "";
+                        sfFound = false;
+                        bHasSubField = false;
+                        titlefield = "";
+                    }
+                }
+                else
+                {
+                    // A leader line starts a new record. x becomes the 1-based record number shown
+                    // in the "Jump to Record" column, and rec is set so a record without a title
+                    // line still has something to list.
+                    if ((n.ToLower().StartsWith("=ldr")) || (n.StartsWith("=000")))
+                    {
+                        rec = n;
+                        x++;
+                    }
+                    // The title tag comes from the settings, cut to its three-digit tag. If the
+                    // setting has no "$", it is used as stored.
+                    if (n.StartsWith("=" + stitlefield))
+                        titlefield = n;
+
+                    // This is a prefix match, so a field value shorter than three digits also
+                    // matches longer tags that begin with it.
+                    if (n.StartsWith("=" + field))
+                    {
+                        if (subfield != "")
+                        {
+                            sfFound = true;
+                            if (n.IndexOf("$" + subfield) > -1)
+                                bHasSubField = true;
+                        }
+                        else
+                        {
+                            sfFound = true;
+                        }
+                    }
+                }
+            }
+
+            r.Close();
+            w.Close();
+
+            fr.lb_result_num.Text = fr.lb_result_num.Text.Replace("{search_string}", field).Replace("{#}", fr.lstresults.Items.Count.ToString());
+            if (atLeastOne == true)
+             fr.Show();
+            else
+                cglobal.mglobal.RaiseMessage("No items found.");
+        }
+
+        private void z3950UpdateHoldingsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Zoom.Net.YazSharp.ConnectionExtended c = new Zoom.Net.YazSharp.ConnectionExtended("zcat.oclc.org", 210);
+                c.Username = "<username>";
+                c.Password = "<password>";
+                c.DatabaseName = "oclc_oluc_holdings";
+                Zoom.Net.IPackage p = c.Package("DatabaseUpdate");
+                p.Options["action"] = "elementUpdate";
+                p.Options["suppliedRecords"] = "ocn729160477";
+                p.Send();
+                MessageBox.Show("Holdings have been set.");
+            }
+            catch (Exception x)
+            {
+                MessageBox.Show(x.ToString());
+            }
+        }
+
+        private void mnuToolsRDAHelpers_Click(object sender, EventArgs e)
+        {
+            frmRDA fR = new frmRDA();
+            fR.pCaller = this;
+            fR.Show();
         }
     }
 }

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Net.NetworkInformation;
 using Zoom.Net.YazSharp;
-using Zoom;
 using FormatHandler;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;

@@ -5,9 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Data;
 using System.Diagnostics;
-using oclc_api;
-using mrecord;
-using cs_dll;
 
 namespace MarcEdit
 {

@@ -11,67 +11,8 @@ using System.Configuration.Install;
 
 using System.Windows.Forms;
 
-using MarcEditForms;
-using meConvertors;
-using StarPreview;
-using cmarcEditor;
-using oai;
-using oaiOptionsForm;
-using oaiTaskSetting;
-using MarcRecordToolExchangeForm;
-using FilterSettingControl;
-using ValidateHeadingControl;
-using MergeRecordCTRL;
-using SplitMarcFileForm;
-using Executable;
-using ExecuteMacro;
-using OCLC_API;
-using TrackingForm;
-using RaiseError;
-using NetTray;
-using SetUpBatchCommands;
-using LMER;
-using LogViewerControl;
-using Z3950;
-using frmNSHCall;
-using ValidateMARCFormat;
-using oclc;
-using z3950User;
-using SplitFineConversion;
-using AlmaKeys;
-using cCalendar;
-using GeoLocate;
-using oai2;
-using OCLCControl;
-using PluginManager;
-using KohaSRUBrowser;
-using frmMarkup;
-using TaskProcessor;
-using TaskMaintenance;
-using cMarcEditAPIPreview;
-using cReindexMARC;
-using LibraryHoldings;
-using OCLCReclamationTool;
-using Oai2NetworkChecker;
-using meTransliterateClass;
-using RDA_Record_Editor;
-using cFieldEdit;
-using alma;
-using OCLC_SRU_Browser;
-using ImportRecordWizard;
-using RepairField;
-using ReplaceMARCForm;
-using MarcEdit.Linking_Data;
 using MarcEdit.Interfaces;
 
-using MarcEdit.SplitFileJSON;
-using AlmaAPIControlForm;
-using OCLC_Broker;
-using MarcEdit.SplitFiles;
-using ILSIntegration;
-using Koha.Interface.Control;
-using MarcEdit.Koha.Interface;
-using Valuehelpers.Forms;
 
 namespace MarcEdit
 {
@@ -86,7 +27,6 @@ namespace MarcEdit
 
         private Hashtable tasks_in_process = new Hashtable();
 
-        private Stack<IUndoCommand> redoStack = new Stack<IUndoCommand>();
 
         private IntPtr pEventMask = IntPtr.Zero;
         public string gLineString = "";

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text.RegularExpressions;
 using Zoom.Net.YazSharp;
-using Zoom;
-using MarcEdit.editor;
 using System.Collections;
 using FormatHandler;
 using System.Drawing;
@@ -82,7 +80,7 @@ namespace MarcEdit
 
                     // Files up to 19660800 bytes with enhanced loading on ("1", the default) are
                     // read whole and offsets are summed from line lengths. Larger files, or the
-                    // setting off, are walked line by line with GetCharpos under the same page
+                    // setting off, are walked line by line with GetActualPosition under the same page
                     // rules.
                     if (new FileInfo(source).Length <= 19660800 && sSetting == "1")
                     {
@@ -187,9 +185,9 @@ namespace MarcEdit
                     {
                         while (sr2.Peek() > -1)
                         {
-                            charpos = GetCharpos(sr2);
+                            charpos = GetActualPosition(sr2);
                             line_output = sr2.ReadLine();
-                            charcount = GetCharpos(sr2);
+                            charcount = GetActualPosition(sr2);
                             if (line_output.Trim().Length == 0 && pp.start_position > -1)
                             {
                                 if (return_value % lpages == 0)
@@ -521,7 +519,7 @@ namespace MarcEdit
                                 fulltext = Encoding.GetEncoding(codepage).GetString(buffer, 0, bytesRead);
                                 objRich.AppendText(fulltext);
                                 objRich.SelectionStart = 1;
-                                LoadStatus(this, new StatusEventArgs("Loading file..." + this.ConvertBytesToMegabytes(fs.Position).ToString("0.00") + " megabytes have been loaded."));
+                                LoadStatus(this, new StatusEventArgs("Loading file..." + ConvertBytesToMegabytes(fs.Position).ToString("0.00") + " megabytes have been loaded."));
 
                                 // index runs 0 to 4, so DoEvents runs on every fifth chunk.
                                 if (index >= 4)

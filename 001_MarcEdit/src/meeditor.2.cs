@@ -7,7 +7,6 @@ using System.Text;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using ICSharpCode.TextEditor;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Reflection;
@@ -20,7 +19,21 @@ namespace MarcEdit
     {
         private void rtxt_Edit_MouseMove(object sender, MouseEventArgs e)
         {
-
+            // SetMenus runs on every move while text is selected, but only once when the selection
+            // is cleared.
+            if (rtxt_Edit.SelectionLength > 0)
+            {
+                this.SetMenus();
+                IsSelected = true;
+            }
+            else
+            {
+                if (IsSelected)
+                {
+                    IsSelected = false;
+                    this.SetMenus();
+                }
+            }
         }
 
         /// <summary>
