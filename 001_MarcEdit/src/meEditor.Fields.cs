@@ -19,8 +19,8 @@ namespace MarcEdit
         // Encoding, mode and edit state; other forms reach the internal ones through their editor.
         internal Encoding pEncoding;
         internal StreamWriter logfilehandle;
-        internal bool IsPreview, LoadOverride, bool_manual_edit;
-        private bool bRunLogging, ptxt_change, pbHasRight2Left, IsSelected, wordMatched, bTask, TripleClickPossible;
+        internal bool IsPreview, LoadOverride, bool_manual_edit, bTask;
+        private bool bRunLogging, ptxt_change, pbHasRight2Left, IsSelected, wordMatched, TripleClickPossible;
         private bool bShowLines, g_bDoHighlight, gboolIsXML, loadSilent, bdecision, pRedo, _showMain;
         private file_types pedit_stream;
         private mglobal.XMLTYPES g_enumXML;
@@ -42,7 +42,7 @@ namespace MarcEdit
         private frmStatus pObjStatus, _pStatus;
         private FindReplace pFindReplace;
         private frmQueryLite objQ;
-        private frmTaskEditor pTEditor;
+        internal frmTaskEditor pTEditor;
         private ArrayList array_Extract;
         private object records_keys;
 
