@@ -356,6 +356,10 @@ namespace MarcEdit
                         return;
                     }
 
+                    g_enumXML = mglobal.XMLTYPES.none;
+                    sfilename = tempfile3;
+                    ReadRichTextStream(rtxt_Edit, tempfile3);
+                    gboolIsXML = true;
                 }
                 else
                 {

@@ -249,6 +249,11 @@ namespace MarcEdit
 		private void mnuFileClose_Click(System.Object sender, System.EventArgs e)
 		{
 			string strTemplateFile = default(string);
+			// The save prompt comes while the pages are still known, so Yes saves the whole file.
+			if (IsChanged(this) == false)
+				return;
+			txt_change = false;
+			bool_manual_edit = false;
 			// Closing reloads the user's normal.mot template when it exists; otherwise the editor
 			// is cleared.
 			strTemplateFile = cglobal.mglobal.UserDataPath() + "template" + mglobal.gslash + "normal.mot";

@@ -509,11 +509,11 @@ namespace MarcEdit
 				string subfield_val = field_input.Substring(4, 1);
 				// The negative lookahead keeps only fields of this tag that lack the word. Find
 				// All then lists the records that are missing it.
-				search_string = "(=" + field_input.Substring(0, 3) + ")(?!.*\\$" + subfield_val + ".*"  + (char)(0x08) + input + "" + (char)(0x08) + ")(.*)";
+				search_string = "(=" + field_input.Substring(0, 3) + ")(?!.*\\$" + subfield_val + ".*"  + "\\b" + input + "" + "\\b" + ")(.*)";
 			}
 			else
 			{
-				search_string = @"(=" + field_input + ")(?!.*" + (char)(0x08) + input + (char)(0x08) + ")(.*)"; 
+				search_string = @"(=" + field_input + ")(?!.*" + "\\b" + input + "\\b" + ")(.*)"; 
 			}
 
             FindReplace _findForm = new FindReplace(this);
