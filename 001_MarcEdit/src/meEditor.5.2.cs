@@ -1124,7 +1124,7 @@ namespace MarcEdit
 
 		/// <summary>
 		/// Scans the record file once to build File_Positions, one entry per page of records, each
-		/// holding the byte offset where the page's first record starts and the offset just past
+		/// holding the line index where the page's first record starts and the line just past
 		/// its closing blank line. It returns the number of records found. When source is text
 		/// rather than a file name, it returns the newline count plus one, so an empty string still
 		/// counts as one. A null source returns 0.
@@ -1187,7 +1187,7 @@ namespace MarcEdit
 								
 								line = values[_i];
                                 
-                                position = curr_pos;
+                                position = _i;
                                 // curr_pos is kept in bytes, so a line's length has to be measured
                                 // in encoded bytes and not in characters. Under a multibyte
                                 // encoding, the title "Café" counts 5 bytes.
@@ -1235,13 +1235,13 @@ namespace MarcEdit
 									// after records 100, 200 and so on.
 									if ((j % lpages) == 0)
 									{
-										anchor.end_position = curr_pos;
+										anchor.end_position = _i + 1;
 										File_Positions.Add(anchor);
 										anchor = new Page_Positions(-1, -1);
 									}
 									else if (_j == values.Length && anchor.start_position > -1)
 									{
-										anchor.end_position = curr_pos;
+										anchor.end_position = _i + 1;
 										File_Positions.Add(anchor);
 										anchor = new Page_Positions(-1, -1);
 									}
@@ -1253,7 +1253,7 @@ namespace MarcEdit
 									// added.
 									if (line.Trim().Length > 0 && _j == values.Length && anchor.start_position > -1)
 									{
-										anchor.end_position = curr_pos;
+										anchor.end_position = _i + 1;
 										File_Positions.Add(anchor);
 										anchor = new Page_Positions(-1, -1);
 									}
@@ -1285,9 +1285,10 @@ namespace MarcEdit
 					}
 					else
 					{
+						long line_no = 0;
 						while (reader.Peek() > -1)
 						{
-							position = curr_pos;
+							position = line_no++;
 							line = reader.ReadLine();
                             curr_pos += read_encoding.GetByteCount(line);
 
@@ -1331,13 +1332,13 @@ namespace MarcEdit
 							{
 								if ((j % lpages) == 0)
 								{
-									anchor.end_position = curr_pos;
+									anchor.end_position = line_no;
 									File_Positions.Add(anchor);
 									anchor = new Page_Positions(-1, -1);
 								}
 								else if (reader.Peek() == -1 && anchor.start_position > -1)
 								{
-									anchor.end_position = curr_pos;
+									anchor.end_position = line_no;
 									File_Positions.Add(anchor);
 									anchor = new Page_Positions(-1, -1);
 								}
@@ -1346,7 +1347,7 @@ namespace MarcEdit
 							{
 								if (line.Trim().Length > 0 && reader.Peek() == -1 && anchor.start_position > -1)
 								{
-									anchor.end_position = curr_pos;
+									anchor.end_position = line_no;
 									File_Positions.Add(anchor);
 									anchor = new Page_Positions(-1, -1);
 								}

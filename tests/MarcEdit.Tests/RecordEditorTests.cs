@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using MarcEdit;
+using Xunit;
+
+namespace MarcEdit.Tests
+{
+    // The editor reads its settings from the user's data folder, which XDG_CONFIG_HOME points at a
+    // folder of these tests' own, so the collection runs apart from the others.
+    [CollectionDefinition("RecordEditor", DisableParallelization = true)]
+    public class RecordEditorCollection { }
+
+    /// <summary>
+    /// The record editor window (meEditor) opening, paging, editing and saving record files.
+    /// </summary>
+    [Collection("RecordEditor")]
+    public class RecordEditorTests : IDisposable
+    {
+        private readonly string root = Path.Combine(Path.GetTempPath(), "editor_" + Guid.NewGuid().ToString("N"));
+        private readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly List<meEditor> editors = new List<meEditor>();
+
+        public RecordEditorTests()
+        {
+            Directory.CreateDirectory(root);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
+            cglobal.mglobal = new mglobal();
+            cglobal.cxmlini = new cxmlini();
+        }
+
+        public void Dispose()
+        {
+            foreach (var e in editors) { e.txt_change = false; e.bool_manual_edit = false; e.Dispose(); }
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldXdg);
+            try { Directory.Delete(root, true); } catch { }
+        }
+
+        private static string Record(int n, string title)
+        {
+            return "=LDR  00000nam  2200000   4500\r\n=001  rec" + n + "\r\n=245  10$a" + title + " " + n + ".\r\n\r\n";
+        }
+
+        private string Mnemonic(string name, int count, string title = "Title")
+        {
+            string path = Path.Combine(root, name);
+            File.WriteAllText(path, string.Concat(Enumerable.Range(1, count).Select(i => Record(i, title))), new UTF8Encoding(false));
+            return path;
+        }
+
+        private string Marc(string name, int count)
+        {
+            string src = Mnemonic(name + ".mrk", count);
+            string dst = Path.Combine(root, name);
+            new mengine60.mengine60().ReadMnemonic(ref src, ref dst, out int err);
+            return dst;
+        }
+
+        private void Settings(string xml)
+        {
+            string dir = Path.Combine(root, "marcedit7", "configs");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "config.xml"), "<appsettings><settings>" + xml + "</settings></appsettings>");
+        }
+
+        private meEditor Open(string file)
+        {
+            var editor = new meEditor(null);
+            editors.Add(editor);
+            editor.Show();
+            editor.LoadFile(file);
+            return editor;
+        }
+
+        private static string[] Lines(meEditor editor)
+        {
+            return editor.rtxt_Edit.Text.Replace("\r\n", "\n").Split('\n').Where(l => l.Length > 0).ToArray();
+        }
+
+        private static void Call(meEditor editor, string method, params object[] args)
+        {
+            var m = typeof(meEditor).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(x => x.Name == method && x.GetParameters().Length == args.Length);
+            m.Invoke(editor, args);
+        }
+
+        // Runs act; each message box it raises is closed and its caption kept.
+        private static List<string> Boxes(Action act)
+        {
+            var captions = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (box == null)
+                    return;
+                captions.Add(box.Text);
+                box.Close();
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Dispose(); }
+            return captions;
+        }
+
+        [Fact]
+        public void OpeningATwoRecordMarcFileShowsItsMnemonicText()
+        {
+            var editor = Open(Marc("two.mrc", 2));
+            Assert.Equal(new[] { "=LDR  00000nam  2200000   4500", "=001  rec1", "=245  10$aTitle 1.", "=LDR  00000nam  2200000   4500", "=001  rec2", "=245  10$aTitle 2." },
+                Lines(editor).Select(l => l.StartsWith("=LDR") ? "=LDR  00000nam  2200000   4500" : l));
+            Assert.False(editor.txt_change);
+        }
+
+        [Fact]
+        public void AnEditedFieldSavedAsMarcReopensTheSame()
+        {
+            var editor = Open(Marc("two.mrc", 2));
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("$aTitle 2.", "$aEdited title.");
+            string saved = Path.Combine(root, "saved.mrc");
+            Call(editor, "SaveAsLogic", saved);
+
+            var reopened = Open(saved);
+            Assert.Equal(Lines(editor).Where(l => !l.StartsWith("=LDR")), Lines(reopened).Where(l => !l.StartsWith("=LDR")));
+            Assert.Contains("=245  10$aEdited title.", Lines(reopened));
+        }
+
+        [Fact]
+        public void AMarcXmlFileOpensAsMnemonicText()
+        {
+            string mrc = Marc("two.mrc", 2), xml = Path.Combine(root, "two.xml");
+            new mengine60.mengine60().ReadMARCXML(ref mrc, ref xml, true, out int err);
+            var editor = Open(xml);
+            Assert.Contains("=245  10$aTitle 1.", Lines(editor));
+            Assert.Contains("=245  10$aTitle 2.", Lines(editor));
+        }
+
+        [Fact]
+        public void AFileLongerThanAPageIsSteppedPageByPage()
+        {
+            Settings("<recordsperpage>2</recordsperpage>");
+            var editor = Open(Mnemonic("five.mrk", 5));
+            Assert.Equal(3, editor.MaxPage);
+            Assert.Equal(new[] { "=001  rec1", "=001  rec2" }, Lines(editor).Where(l => l.StartsWith("=001")));
+
+            Call(editor, "btnNext_Click", editor, EventArgs.Empty);
+            Assert.Equal(new[] { "=001  rec3", "=001  rec4" }, Lines(editor).Where(l => l.StartsWith("=001")));
+            Call(editor, "btnLast_Click", editor, EventArgs.Empty);
+            Assert.Equal(new[] { "=001  rec5" }, Lines(editor).Where(l => l.StartsWith("=001")));
+            Call(editor, "btnFirst_Click", editor, EventArgs.Empty);
+            Assert.Equal(new[] { "=001  rec1", "=001  rec2" }, Lines(editor).Where(l => l.StartsWith("=001")));
+        }
+
+        [Fact]
+        public void AnEditOnOnePageIsKeptWhenThePagedFileIsSaved()
+        {
+            Settings("<recordsperpage>2</recordsperpage>");
+            string file = Mnemonic("five.mrk", 5);
+            var editor = Open(file);
+            Call(editor, "btnNext_Click", editor, EventArgs.Empty);
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("Title 3.", "Changed 3.");
+            Call(editor, "btnNext_Click", editor, EventArgs.Empty);
+            string saved = Path.Combine(root, "saved.mrk");
+            Call(editor, "SaveAsLogic", saved);
+
+            string[] lines = File.ReadAllLines(saved).Where(l => l.StartsWith("=245")).ToArray();
+            Assert.Equal(new[] { "=245  10$aTitle 1.", "=245  10$aTitle 2.", "=245  10$aChanged 3.", "=245  10$aTitle 4.", "=245  10$aTitle 5." }, lines);
+        }
+
+        [Fact]
+        public void ReplaceReachesTheRecordsOfEveryPage()
+        {
+            Settings("<recordsperpage>2</recordsperpage>");
+            var editor = Open(Mnemonic("five.mrk", 5));
+            var find = new FindReplace(editor);
+            find.PopulateReplaceTask("Title", "Heading", 1, "", -1, true);
+
+            string saved = Path.Combine(root, "saved.mrk");
+            Call(editor, "SaveAsLogic", saved);
+            Assert.Equal(5, File.ReadAllLines(saved).Count(l => l.StartsWith("=245  10$aHeading ")));
+            Assert.DoesNotContain(File.ReadAllLines(saved), l => l.Contains("Title"));
+        }
+
+        [Fact]
+        public void AnEmptyMarcFileIsReportedAsInvalidAndLeavesTheEditorEmpty()
+        {
+            string empty = Path.Combine(root, "empty.mrc");
+            File.WriteAllBytes(empty, new byte[0]);
+            var editor = new meEditor(null);
+            editors.Add(editor);
+            editor.Show();
+            Assert.Equal(new[] { "MarcEdit Error" }, Boxes(() => editor.LoadFile(empty)));
+            Assert.Equal("", editor.rtxt_Edit.Text);
+        }
+
+        [Fact]
+        public void AMissingFileIsReportedAndTheOpenDocumentKept()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1));
+            Assert.Equal(new[] { "MarcEdit" }, Boxes(() => editor.LoadFile(Path.Combine(root, "nowhere.mrk"))));
+            Assert.Contains("=001  rec1", Lines(editor));
+        }
+    }
+}
