@@ -88,8 +88,9 @@ namespace MarcEdit.Tests
             m.Invoke(editor, args);
         }
 
-        // Runs act; each message box it raises is closed and its caption kept.
-        private static List<string> Boxes(Action act)
+        // Runs act; each message box it raises is answered with the button answer (closed when
+        // null) and its caption kept.
+        private static List<string> Boxes(Action act, string answer = null)
         {
             var captions = new List<string>();
             var timer = new Timer { Interval = 50 };
@@ -99,7 +100,8 @@ namespace MarcEdit.Tests
                 if (box == null)
                     return;
                 captions.Add(box.Text);
-                box.Close();
+                Button b = box.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == answer);
+                if (b != null) b.PerformClick(); else box.Close();
             };
             timer.Start();
             try { act(); }
@@ -169,6 +171,31 @@ namespace MarcEdit.Tests
 
             string[] lines = File.ReadAllLines(saved).Where(l => l.StartsWith("=245")).ToArray();
             Assert.Equal(new[] { "=245  10$aTitle 1.", "=245  10$aTitle 2.", "=245  10$aChanged 3.", "=245  10$aTitle 4.", "=245  10$aTitle 5." }, lines);
+        }
+
+        [Fact]
+        public void ClosingAnEditedPagedFileSavesEveryPage()
+        {
+            Settings("<recordsperpage>2</recordsperpage>");
+            string file = Mnemonic("five.mrk", 5);
+            var editor = Open(file);
+            Call(editor, "btnNext_Click", editor, EventArgs.Empty);
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("Title 4.", "Changed 4.");
+            Assert.Single(Boxes(() => Call(editor, "mnuFileClose_Click", editor, EventArgs.Empty), "Yes"));
+
+            Assert.Equal(new[] { "=245  10$aTitle 1.", "=245  10$aTitle 2.", "=245  10$aTitle 3.", "=245  10$aChanged 4.", "=245  10$aTitle 5." },
+                File.ReadAllLines(file).Where(l => l.StartsWith("=245")));
+        }
+
+        [Fact]
+        public void AModsFileOpensAsItsConvertedRecords()
+        {
+            Settings("</settings><xslt><translations><mods><tomarc>" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xslt", "MODS2MARC21slim.xsl") +
+                "</tomarc></mods></translations></xslt><settings>");
+            string mods = Path.Combine(root, "mods.xml");
+            File.WriteAllText(mods, "<modsCollection xmlns=\"http://www.loc.gov/mods/v3\"><mods><titleInfo><title>A MODS title</title></titleInfo></mods></modsCollection>");
+            var editor = Open(mods);
+            Assert.Contains(Lines(editor), l => l.StartsWith("=245") && l.Contains("$aA MODS title"));
         }
 
         [Fact]
