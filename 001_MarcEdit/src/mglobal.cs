@@ -1105,8 +1105,8 @@ namespace MarcEdit
         #region UI and app
 
         /// <summary>
-        /// Lets every label grow to its text at the screen's DPI, then applies the program font
-        /// unless bFont is false.
+        /// Lets every fixed-size label grow in height to show its text at the screen's DPI, then
+        /// applies the program font unless bFont is false.
         /// </summary>
         public void SizeLabels(Form f)
         {
@@ -1126,8 +1126,12 @@ namespace MarcEdit
         {
             foreach (Control c in controls)
             {
-                if (c is Label && !(c is LinkLabel && c.Dock != DockStyle.None))
-                    c.AutoSize = c.Dock == DockStyle.None ? true : c.AutoSize;
+                if (c is Label l && !l.AutoSize && l.Dock == DockStyle.None)
+                {
+                    Size need = l.GetPreferredSize(new Size(l.Width, 0));
+                    if (need.Height > l.Height)
+                        l.Height = need.Height;
+                }
                 if (c.HasChildren)
                     SizeLabels(c.Controls);
             }
@@ -1265,24 +1269,25 @@ namespace MarcEdit
             if (item == null)
                 return;
 
+            if (place_holder == null)
+                place_holder = new ToolStripMenuItem();
             if (strip == null)
             {
                 strip = new ContextMenuStrip();
                 ContextMenuStrip s = strip;
-                ToolStripMenuItem[] holder = { place_holder };
-                strip.Closed += (o, a) => Help_Update_Parent(ref holder[0], ref s);
+                ToolStripMenuItem holder = place_holder;
+                strip.Closed += (o, a) => Help_Update_Parent(ref holder, ref s);
             }
             Help_Update_Parent(ref place_holder, ref strip);
 
-            if (place_holder == null)
-                place_holder = new ToolStripMenuItem();
             ToolStrip owner = item.Owner;
             place_holder.Tag = new object[] { item, owner, owner != null ? owner.Items.IndexOf(item) : -1 };
             strip.Items.Add(item);
 
-            Control host = box.Control.Parent ?? box.Control;
-            Point p = host.PointToScreen(new Point(box.Bounds.Left, box.Bounds.Bottom));
-            strip.Show(p);
+            if (box.Owner != null)
+                strip.Show(box.Owner, new Point(box.Bounds.Left, box.Bounds.Bottom));
+            else
+                strip.Show(Cursor.Position);
         }
 
         /// <summary>
