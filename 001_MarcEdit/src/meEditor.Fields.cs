@@ -43,8 +43,8 @@ namespace MarcEdit
         private FindReplace pFindReplace;
         private frmQueryLite objQ;
         internal frmTaskEditor pTEditor;
-        private ArrayList array_Extract;
-        private object records_keys;
+        internal ArrayList array_Extract;
+        private ArrayList records_keys;
 
         [DllImport("user32.dll")]
         private static extern bool LockWindowUpdate(IntPtr hWndLock);
