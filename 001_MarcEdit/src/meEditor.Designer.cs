@@ -211,8 +211,8 @@ namespace MarcEdit
             this.MnuAutomationPowershell = new System.Windows.Forms.ToolStripMenuItem();
             this.viewInAHexEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openRefineToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.openRefineExportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.openRefineImportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.openRefineExport = new System.Windows.Forms.ToolStripMenuItem();
+            this.openRefineImport = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator13 = new System.Windows.Forms.ToolStripSeparator();
             this.mnuToolsEditConstant = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuToolsConstants = new System.Windows.Forms.ToolStripMenuItem();
@@ -1586,22 +1586,22 @@ namespace MarcEdit
             // openRefineToolStripMenuItem
             // 
             this.openRefineToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.openRefineExportToolStripMenuItem,
-            this.openRefineImportToolStripMenuItem});
+            this.openRefineExport,
+            this.openRefineImport});
             this.openRefineToolStripMenuItem.Name = "openRefineToolStripMenuItem";
             this.openRefineToolStripMenuItem.Text = "OpenRefine";
             // 
-            // openRefineExportToolStripMenuItem
+            // openRefineExport
             // 
-            this.openRefineExportToolStripMenuItem.Name = "openRefineExportToolStripMenuItem";
-            this.openRefineExportToolStripMenuItem.Text = "Export...";
-            this.openRefineExportToolStripMenuItem.Click += new System.EventHandler(this.openRefineExport_Click);
+            this.openRefineExport.Name = "openRefineExport";
+            this.openRefineExport.Text = "Export...";
+            this.openRefineExport.Click += new System.EventHandler(this.openRefineExport_Click);
             // 
-            // openRefineImportToolStripMenuItem
+            // openRefineImport
             // 
-            this.openRefineImportToolStripMenuItem.Name = "openRefineImportToolStripMenuItem";
-            this.openRefineImportToolStripMenuItem.Text = "Import...";
-            this.openRefineImportToolStripMenuItem.Click += new System.EventHandler(this.openRefineImport_Click);
+            this.openRefineImport.Name = "openRefineImport";
+            this.openRefineImport.Text = "Import...";
+            this.openRefineImport.Click += new System.EventHandler(this.openRefineImport_Click);
             // 
             // toolStripSeparator13
             // 
@@ -2839,8 +2839,8 @@ namespace MarcEdit
         private System.Windows.Forms.ToolStripMenuItem MnuAutomationPowershell;
         private System.Windows.Forms.ToolStripMenuItem viewInAHexEditorToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem openRefineToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem openRefineExportToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem openRefineImportToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem openRefineExport;
+        private System.Windows.Forms.ToolStripMenuItem openRefineImport;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator13;
         private System.Windows.Forms.ToolStripMenuItem mnuToolsEditConstant;
         private System.Windows.Forms.ToolStripMenuItem mnuToolsConstants;
