@@ -213,11 +213,12 @@ namespace MarcEdit
         {
         }
 
-        private void mnutoolmanageAutomate_Click(object sender, System.EventArgs e)
+        private void mnutoolmanageAutomate_Click(object sender, EventArgs e)
         {
-            frmTaskManager f = new frmTaskManager();
-            f.ShowDialog();
-            SetTaskData();
+            frmTaskManager tm = new frmTaskManager();
+            tm.ShowDialog();
+            Thread t = new Thread(new ThreadStart(this.SetTaskData));
+            t.Start();
         }
 
         /// <summary>

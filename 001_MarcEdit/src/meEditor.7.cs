@@ -429,12 +429,11 @@ namespace MarcEdit
         /// The task manager dialog is modal. Task data is then reloaded on a background thread so
         /// the form stays responsive.
         /// </summary>
-        private void mnutoolmanageAutomate_Click(object sender, EventArgs e)
+        private void mnutoolmanageAutomate_Click(object sender, System.EventArgs e)
         {
-            frmTaskManager tm = new frmTaskManager();
-            tm.ShowDialog();
-            Thread t = new Thread(new ThreadStart(this.SetTaskData));
-            t.Start();
+            frmTaskManager f = new frmTaskManager();
+            f.ShowDialog();
+            SetTaskData();
         }
 
         /// <summary>
