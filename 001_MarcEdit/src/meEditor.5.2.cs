@@ -249,6 +249,11 @@ namespace MarcEdit
 		private void mnuFileClose_Click(System.Object sender, System.EventArgs e)
 		{
 			string strTemplateFile = default(string);
+			// The save prompt comes while the pages are still known, so Yes saves the whole file.
+			if (IsChanged(this) == false)
+				return;
+			txt_change = false;
+			bool_manual_edit = false;
 			// Closing reloads the user's normal.mot template when it exists; otherwise the editor
 			// is cleared.
 			strTemplateFile = cglobal.mglobal.UserDataPath() + "template" + mglobal.gslash + "normal.mot";
@@ -1119,7 +1124,7 @@ namespace MarcEdit
 
 		/// <summary>
 		/// Scans the record file once to build File_Positions, one entry per page of records, each
-		/// holding the byte offset where the page's first record starts and the offset just past
+		/// holding the line index where the page's first record starts and the line just past
 		/// its closing blank line. It returns the number of records found. When source is text
 		/// rather than a file name, it returns the newline count plus one, so an empty string still
 		/// counts as one. A null source returns 0.
@@ -1182,7 +1187,7 @@ namespace MarcEdit
 								
 								line = values[_i];
                                 
-                                position = curr_pos;
+                                position = _i;
                                 // curr_pos is kept in bytes, so a line's length has to be measured
                                 // in encoded bytes and not in characters. Under a multibyte
                                 // encoding, the title "Café" counts 5 bytes.
@@ -1230,13 +1235,13 @@ namespace MarcEdit
 									// after records 100, 200 and so on.
 									if ((j % lpages) == 0)
 									{
-										anchor.end_position = curr_pos;
+										anchor.end_position = _i + 1;
 										File_Positions.Add(anchor);
 										anchor = new Page_Positions(-1, -1);
 									}
 									else if (_j == values.Length && anchor.start_position > -1)
 									{
-										anchor.end_position = curr_pos;
+										anchor.end_position = _i + 1;
 										File_Positions.Add(anchor);
 										anchor = new Page_Positions(-1, -1);
 									}
@@ -1248,7 +1253,7 @@ namespace MarcEdit
 									// added.
 									if (line.Trim().Length > 0 && _j == values.Length && anchor.start_position > -1)
 									{
-										anchor.end_position = curr_pos;
+										anchor.end_position = _i + 1;
 										File_Positions.Add(anchor);
 										anchor = new Page_Positions(-1, -1);
 									}
@@ -1280,9 +1285,10 @@ namespace MarcEdit
 					}
 					else
 					{
+						long line_no = 0;
 						while (reader.Peek() > -1)
 						{
-							position = curr_pos;
+							position = line_no++;
 							line = reader.ReadLine();
                             curr_pos += read_encoding.GetByteCount(line);
 
@@ -1326,13 +1332,13 @@ namespace MarcEdit
 							{
 								if ((j % lpages) == 0)
 								{
-									anchor.end_position = curr_pos;
+									anchor.end_position = line_no;
 									File_Positions.Add(anchor);
 									anchor = new Page_Positions(-1, -1);
 								}
 								else if (reader.Peek() == -1 && anchor.start_position > -1)
 								{
-									anchor.end_position = curr_pos;
+									anchor.end_position = line_no;
 									File_Positions.Add(anchor);
 									anchor = new Page_Positions(-1, -1);
 								}
@@ -1341,7 +1347,7 @@ namespace MarcEdit
 							{
 								if (line.Trim().Length > 0 && reader.Peek() == -1 && anchor.start_position > -1)
 								{
-									anchor.end_position = curr_pos;
+									anchor.end_position = line_no;
 									File_Positions.Add(anchor);
 									anchor = new Page_Positions(-1, -1);
 								}
@@ -1392,85 +1398,5 @@ namespace MarcEdit
 			}
 		}
 
-
-		private void btnFirst_Click(object sender, EventArgs e)
-		{
-
-			// CheckChanges may save, but txt_change is restored after the reload, so the unsaved
-			// flag survives the page switch.
-			bool changed = txt_change;
-			CheckChanges();
-			string current_file = this.Loaded_File;
-			// The sorted or modified temp copy, when present, takes precedence over the loaded
-			// file.
-			if (gModFile != "" && System.IO.File.Exists(gModFile))
-			{
-				current_file = gModFile;
-			}
-			
-            CurrentPage = 0;
-            // Pages already visited are cached in Page_Table by page number. Otherwise the file is
-            // reloaded.
-            if (this.Page_Table[CurrentPage.ToString()] != null)
-            {
-                this.txt_change = false;
-                LoadPage((string)this.Page_Table[CurrentPage.ToString()]);
-                this.txt_change = changed; 
-            }
-			else
-			{
-            	this.txt_change = false;
-            	this.LoadFile(current_file, false, false);
-            	this.txt_change = changed;
-			}
-            
-		}
-
-		private void btnLast_Click(object sender, EventArgs e)
-		{
-
-			bool changed = txt_change;
-			CheckChanges();
-			string current_file = this.Loaded_File;
-			if (gModFile != "" && System.IO.File.Exists(gModFile))
-			{
-				current_file = gModFile;
-			}
-			// Values parked in the pback_ fields are restored before the last page is computed.
-			// Each is restored only when the live value is 0, and the backup is cleared afterward.
-			if (CurrentPage == 0 && pback_currentpage != 0)
-			{
-				CurrentPage = pback_currentpage;
-				pback_currentpage = 0;
-			}
-
-			if (MaxPage == 0 && pback_maxpage != 0)
-			{
-				MaxPage = pback_maxpage;
-				pback_maxpage = 0;
-			}
-
-			if (TotalRecords == 0 && pback_totalrecords != 0)
-			{
-				TotalRecords = pback_totalrecords;
-				pback_totalrecords = 0;
-			}
-
-			CurrentPage = (MaxPage - 1);
-
-            if (this.Page_Table[CurrentPage.ToString()] != null)
-            {
-            	this.txt_change = false;
-             	this.LoadPage((string)this.Page_Table[CurrentPage.ToString()]);
-             	this.txt_change = changed;
-            }
-            else
-            {
-            	this.txt_change = false;
-            	this.LoadFile(current_file, false, false);
-            	this.txt_change = changed;
-            }
-
-		}
 	}
 }
