@@ -133,8 +133,10 @@ namespace OaiProvider
             if (token != null)
             {
                 // The token carries the request it continues: prefix, set, from, until and offset.
+                if (prefix != null || set != null || from != null || until != null)
+                    throw new OaiException("badArgument", "resumptionToken is an exclusive argument.");
                 string[] parts = token.Split('!');
-                if (parts.Length != 5 || !int.TryParse(parts[4], out offset) || prefix != null)
+                if (parts.Length != 5 || !int.TryParse(parts[4], out offset))
                     throw new OaiException("badResumptionToken", "The resumptionToken is not valid: " + token);
                 prefix = parts[0]; set = parts[1]; from = parts[2]; until = parts[3];
             }
