@@ -115,8 +115,9 @@ namespace MarcEdit
                         case "m":
                             gItems = ActionItems.ER;
                             if (gfield == "008") txtcType.Enabled = false; //Can't modify the leader type field...
-                            i += 5;
+                            i += 4;
                             txtcAudn.Text = sLine.Substring(i, 1);
+                            txtcForm.Text = sLine.Substring(i + 1, 1);
                             i += 4;
                             txtcFile.Text = sLine.Substring(i, 1);
                             i += 2;
@@ -677,25 +678,25 @@ namespace MarcEdit
 
         /// <summary>
         /// Concatenates the panel's codes into the 18 positions of a 006, with position 0 the type.
-        /// The length comes out as 18 only when each box holds exactly its own width (one
-        /// character, two for projection). Each "\\" literal is a single backslash, the fill
-        /// character written for unused positions.
+        /// Each box is first padded to its own width (one character, two for projection) with
+        /// fill characters. Each "\\" literal is a single backslash, the fill character written
+        /// for unused positions.
         /// </summary>
         private string Build006()
         {
             //Formats string correct for 006 field
             string sOutput;
-            for (int i = 0; i > Controls.Count; i++)
+            for (int i = 0; i < Controls.Count; i++)
             {
                 if (Controls[i] is Panel)
                 {
                     Panel p = (Panel)Controls[i];
-                    for (int j = 0; j > p.Controls.Count; j++)
+                    for (int j = 0; j < p.Controls.Count; j++)
                     {
                         if (p.Controls[j] is TextBox)
                         {
                             TextBox txt = (TextBox)p.Controls[j];
-                            if (txt.Text.Length > txt.MaxLength)
+                            if (txt.Text.Length < txt.MaxLength)
                             {
                                 txt.Text = txt.Text.PadRight(txt.MaxLength, '\\');
                             }
@@ -752,5 +753,102 @@ namespace MarcEdit
             }
             return sOutput;
         }
+
+		private string Build008()
+		{
+			string sfield;
+			// Unlike Build006, this loop also pads the form-level boxes for date, country,
+			// language, MRec and Srce, which sit outside the panels.
+			for (int i =0; i<this.Controls.Count; i++)
+			{
+				if (this.Controls[i] is TextBox)
+				{
+					TextBox tb = (TextBox)this.Controls[i];
+					if (tb.Text.Length < tb.MaxLength)
+					{
+						tb.Text = tb.Text.PadRight(tb.MaxLength, '\\');
+					}
+				}
+				else if (this.Controls[i] is Panel)
+				{
+					Panel p = (Panel)this.Controls[i];
+					for (int j =0; j<p.Controls.Count; j++)
+					{
+						if (p.Controls[j] is TextBox)
+						{
+							TextBox pt = (TextBox)p.Controls[j];
+							if (pt.Text.Length < pt.MaxLength)
+							{
+								pt.Text = pt.Text.PadRight(pt.MaxLength, '\\');
+							}
+						}
+					}
+
+				}
+
+			}
+							
+			// The common prefix is 12 characters: DtSt 1, Dates1 4, Dates2 4 and Ctry 3. It must
+			// be exactly this long so the material block starts at data offset 18.
+			sfield = txtDtSt.Text + txtDates1.Text + txtDates2.Text + txtCtry.Text;
+
+			switch (gItems)
+			{
+				// Each material block here is 17 characters, with no type code, because an 008
+				// takes its type from the leader. The result is 12 + 17 + 5 = 34 characters.
+				case frm008.ActionItems.Book:
+					sfield = sfield + txtbIlls1.Text + txtbIlls2.Text + txtbIlls3.Text + txtbIlls4.Text + txtbAudn.Text + txtbForm.Text + txtbCont1.Text + txtbCont2.Text + txtbCont3.Text + txtbCont4.Text + txtbGPub.Text + txtbConf.Text + txtbFest.Text + txtbIndx.Text + "\\" + txtbLitF.Text + txtbBiog.Text;
+				break;
+				case frm008.ActionItems.ER:
+					sfield = sfield + "\\\\\\\\" + txtcAudn.Text + txtcForm.Text + "\\\\" + txtcFile.Text + "\\" + txtcGPub.Text + "\\\\\\\\\\\\";
+				break;
+				case frm008.ActionItems.Map:
+					sfield = sfield + txtmRelf1.Text + txtmRelf2.Text + txtmRelf3.Text + txtmRelf4.Text + txtmProj.Text + "\\" + txtmCrTp.Text + "\\\\" + txtmGPub.Text + txtmForm.Text + "\\" + txtmIndx.Text + "\\" + txtmSpFm1.Text + txtmSpFm2.Text;
+				break;
+				case frm008.ActionItems.Mixed:
+					sfield = sfield + "\\\\\\\\\\" + txtmmForm.Text + "\\\\\\\\\\\\\\\\\\\\\\";
+				break;
+				case frm008.ActionItems.Score:
+					sfield = sfield + txtscComp1.Text + txtscComp2.Text + txtscFMus.Text + txtscPart.Text + txtscAudn.Text + txtscForm.Text + txtscAccM1.Text + txtscAccM2.Text + txtscAccM3.Text + txtscAccM4.Text + txtscAccM5.Text + txtscAccM6.Text + txtscLTxt1.Text + txtscLTxt2.Text + "\\" + txtscTrAr.Text + "\\";
+				break;
+				case frm008.ActionItems.Serial:
+					sfield = sfield + txtslFreq.Text + txtslRegl.Text + txtslISSN.Text + txtslSrTp.Text + txtslOrig.Text + txtslForm.Text + txtslEntW.Text + txtslCont1.Text + txtslCont2.Text + txtslCont3.Text + txtslGPub.Text + txtslConf.Text + "\\\\\\" + txtslAlph.Text + txtslS_L.Text;
+				break;
+				case frm008.ActionItems.Sound:
+					sfield = sfield + txtsdComp1.Text + txtsdComp2.Text + txtsdFMus.Text + txtsdPart.Text + txtsdAudn.Text + txtsdForm.Text + txtsdAccM1.Text + txtsdAccM2.Text + txtsdAccM3.Text + txtsdAccM4.Text + txtsdAccM5.Text + txtsdAccM6.Text + txtsdLTxt1.Text + txtsdLTxt2.Text + "\\" + txtsdTrAr.Text + "\\";
+				break;
+				case frm008.ActionItems.Visual:
+					sfield = sfield + txtvmTime1.Text + txtvmTime2.Text + txtvmTime3.Text + "\\" + txtvmAudn.Text + "\\\\\\\\\\" + txtvmGPub.Text + txtvmForm.Text + "\\\\\\" + txtvmTMat.Text + txtvmTech.Text;
+				break;
+			}
+
+			// Lang (3), MRec (1) and Srce (1) close the field and match offsets 35-39 read in
+			// LoadData.
+			sfield = sfield + txtLang.Text + txtMRec.Text + txtSrce.Text;
+			
+			return sfield;
+		}
+
+		private void linkLabel1_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		{
+			GetOCLCType("form");
+		}
+
+		/// <summary>
+		/// Edit (0) asks LoadData to choose the panel from the existing data. Every other value
+		/// forces that material's panel.
+		/// </summary>
+		public enum ActionItems
+		{
+			Edit = 0, 
+			Book,
+			Serial,
+			Map,
+			Sound, 
+			Score, 
+			ER,
+			Visual,
+			Mixed
+		}
     }
 }

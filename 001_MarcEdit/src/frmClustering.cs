@@ -195,8 +195,8 @@ namespace MarcEdit
                     
                 }
 
-                // GetManifestResourceStream returns null for an unknown resource name.
-                // assemblyBytes then stays null, and Assembly.Load throws into the catch below.
+                // GetManifestResourceStream returns null for an unknown resource name; the index
+                // class itself is built into the program (cluster_api.clsqlite).
                 using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(fileName))
                 {
                     if (stream != null)
@@ -206,7 +206,7 @@ namespace MarcEdit
                     }
                 }
 
-                var oIndex1 = System.Reflection.Assembly.Load(assemblyBytes).GetType("cluster_api.clsqlite");
+                var oIndex1 = typeof(cluster_api.clsqlite);
                 var o = Activator.CreateInstance(oIndex1);
 
                 bool RunSuccessful = false;
@@ -374,7 +374,7 @@ namespace MarcEdit
             }
 
 
-            var oIndex1 = System.Reflection.Assembly.Load(assemblyBytes).GetType("cluster_api.clsqlite");
+            var oIndex1 = typeof(cluster_api.clsqlite);
             var o = Activator.CreateInstance(oIndex1);
 
             bool RunSuccessful = false;

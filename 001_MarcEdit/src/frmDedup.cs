@@ -781,7 +781,7 @@ namespace MarcEdit
                 //Perform the Dedup
                 //  The true in the switch dictates normal mode - that is the edited file is updated and the output 
                 //  file is displayed on the screen
-                cglobal.mglobal.UpdateEditor((System.Windows.Forms.Form)pCaller, temp_file1, response, (meEditor.ActiveType)meEditor.ActiveType.Current, true, false);
+                cglobal.mglobal.UpdateEditor((System.Windows.Forms.Form)pCaller, temp_file1, response, 1, true, false);
 
                 //Display a popup message indicating the number of records processed
                 System.Windows.Forms.MessageBox.Show(cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages/general", "items_processed", "{record_number} items were processed.").Replace("{record_number}", itotal.ToString()));

@@ -365,8 +365,7 @@ namespace MarcEdit
 						System.IO.File.Delete(pCaller.gModFile);
 					}
 					pCaller.gModFile = strResult;
-					// In preview mode the preview is refreshed from the modified file as well.
-					pCaller.LoadPreview(false, false, gFiles.FILELOC.Modified);
+					// In preview mode LoadFile above has already refreshed the preview from this file.
 					
 				}
 

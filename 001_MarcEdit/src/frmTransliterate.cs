@@ -169,7 +169,7 @@ namespace MarcEdit
 				{
 					// The file is saved in the editor's encoding and read back with that same
 					// encoding. The output is UTF-8 without a byte order mark.
-					gEditor.SaveFile(sourceFile, Output_binary: false, Output_UTF8: false);
+					gEditor.SaveFile(sourceFile, false, false);
 					textReader = new StreamReader(sourceFile, gEditor.pEncoding, detectEncodingFromByteOrderMarks: false);
 					textWriter = new StreamWriter(destFile, append: false, new UTF8Encoding(encoderShouldEmitUTF8Identifier: false));
 				}
