@@ -12,7 +12,7 @@ namespace MarcEdit
 {
     public class frmExpressionStore : Form
     {
-        const string REGEX_URL = "https://regexstore.example/software/regex_store.php";
+        internal static string REGEX_URL = "http://127.0.0.1:8099/software/regex_store.php";
 
         /// <summary>
         /// list_expressions, name_expressions and keyword_expressions are parallel: index i is the

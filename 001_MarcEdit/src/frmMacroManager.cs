@@ -353,8 +353,8 @@ namespace MarcEdit
 				{
 					// A failure to delete the file is swallowed so the row is still removed from
 					// the index.
-					if (File.Exists(lstMacros.Items[lstMacros.SelectedIndices[0]].Text))
-						File.Delete (lstMacros.Items[lstMacros.SelectedIndices[0]].Text);
+					if (File.Exists(lstMacros.Items[lstMacros.SelectedIndices[0]].SubItems[1].Text))
+						File.Delete (lstMacros.Items[lstMacros.SelectedIndices[0]].SubItems[1].Text);
 				}
 				catch
 				{}

@@ -708,6 +708,7 @@ namespace MarcEdit
 
         private void mnuFileIndividual_Record_Click(object sender, EventArgs e)
         {
+            new frmIndividual_Editor().Show();
 
         }
 
