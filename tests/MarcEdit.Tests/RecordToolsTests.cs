@@ -1,0 +1,477 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using MarcEdit;
+using Xunit;
+
+namespace MarcEdit.Tests
+{
+    /// <summary>
+    /// The record tools the editor opens (006/008 editor, field count, dedup, custom sort,
+    /// transliteration, control numbers, macros, CDS/ISIS, Cutter, clustering, expression store),
+    /// each driven through its own form on small records made here.
+    /// </summary>
+    public class RecordToolsTests : IDisposable
+    {
+        private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "rectools-" + Guid.NewGuid().ToString("N"));
+
+        public RecordToolsTests()
+        {
+            if (cglobal.mglobal == null) cglobal.mglobal = new mglobal();
+            if (cglobal.cxmlini == null) cglobal.cxmlini = new cxmlini();
+            Directory.CreateDirectory(dir);
+            Directory.CreateDirectory(cglobal.mglobal.ConfigDataPath());
+            if (!File.Exists(cglobal.mglobal.XMLPath()))
+                File.WriteAllText(cglobal.mglobal.XMLPath(), "<?xml version=\"1.0\"?><appsettings><settings></settings></appsettings>");
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        // ---- reaching the forms' own members ----
+
+        private static object Get(object o, string name)
+        {
+            for (Type t = o is Type ? (Type)o : o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null) return f.GetValue(o is Type ? null : o);
+                PropertyInfo p = t.GetProperty(name, All);
+                if (p != null) return p.GetValue(o is Type ? null : o);
+            }
+            throw new MissingMemberException(name);
+        }
+
+        private static T Get<T>(object o, string name) => (T)Get(o, name);
+
+        private static void Set(object o, string name, object value)
+        {
+            for (Type t = o is Type ? (Type)o : o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null) { f.SetValue(o is Type ? null : o, value); return; }
+                PropertyInfo p = t.GetProperty(name, All);
+                if (p != null) { p.SetValue(o is Type ? null : o, value); return; }
+            }
+            throw new MissingMemberException(name);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethods(All).First(x => x.Name == name && x.GetParameters().Length == args.Length);
+            try { return m.Invoke(o, args); }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        // Runs a handler of the form, as a click on its control does.
+        private static void Run(object form, string handler)
+        {
+            MethodInfo m = form.GetType().GetMethods(All).First(x => x.Name == handler && x.GetParameters().Length == 2);
+            Type eType = m.GetParameters()[1].ParameterType;
+            object e = eType == typeof(EventArgs) ? EventArgs.Empty : null;
+            try { m.Invoke(form, new[] { form, e }); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        private static RichTextBox EditBox(meEditor editor) => Get<RichTextBox>(editor, "rtxt_Edit");
+
+        private static meEditor Editor(string text)
+        {
+            var editor = new meEditor();
+            EditBox(editor).Text = text;
+            return editor;
+        }
+
+        private static string EditorText(meEditor editor) => EditBox(editor).Text.Replace("\r\n", "\n");
+
+        // Runs act; every modal window that opens meanwhile is handed to the next answer, or,
+        // with none left, dismissed with its OK (or first) button.
+        private static void WithDialogs(Action act, params Action<Form>[] answers)
+        {
+            var queue = new Queue<Action<Form>>(answers);
+            var seen = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !seen.Contains(f));
+                if (dialog == null) return;
+                seen.Add(dialog);
+                if (queue.Count > 0) queue.Dequeue()(dialog);
+                else Dismiss(dialog);
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Dispose(); }
+        }
+
+        private static IEnumerable<Control> Controls(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+
+        private static void Dismiss(Form dialog)
+        {
+            var buttons = Controls(dialog).OfType<Button>().ToList();
+            Button b = buttons.FirstOrDefault(x => x.Text.Replace("&", "") == "OK") ?? buttons.FirstOrDefault(x => x.Text.Replace("&", "") == "Yes") ?? buttons.FirstOrDefault();
+            if (b != null) b.PerformClick(); else dialog.Close();
+        }
+
+        // Answers a file dialog with a path, typed into its file name box.
+        private static Action<Form> FileAnswer(string path) => dialog =>
+        {
+            ComboBox name = Controls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.Visible);
+            name.Text = path;
+            Controls(dialog).OfType<Button>().First(b => new[] { "Save", "Open" }.Contains(b.Text.Replace("&", ""))).PerformClick();
+        };
+
+        private static Action<Form> TextAnswer(string text) => dialog =>
+        {
+            Controls(dialog).OfType<TextBox>().First().Text = text;
+            Dismiss(dialog);
+        };
+
+        private string MakeFile(string name, string text, Encoding enc = null)
+        {
+            string path = Path.Combine(dir, name);
+            File.WriteAllText(path, text, enc ?? new UTF8Encoding(false));
+            return path;
+        }
+
+        private static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        private const string Ldr = "=LDR  00000nam  2200000   4500";
+        private static string F(int n) => new string('\\', n);
+
+        // ---- 006/008 editor ----
+
+        [Fact]
+        public void Frm008_BookFieldBuiltFromBoxesIsWrittenBack()
+        {
+            // 008 of a book: entered 240101, single date 2020, New York, no illustrations, index.
+            string book = F(4) + F(1) + F(1) + F(4) + "0" + "0" + "0" + "1" + F(1) + "0" + F(1);
+            string line = "=008  240101s2020" + F(4) + "nyu" + book + "eng" + F(1) + "d";
+            meEditor editor = Editor(Ldr + "\n" + line + "\n=245  10$aTitle");
+
+            var frm = new frm008 { objEditor = editor, gfield = "008", gIndex = 1 };
+            frm.LoadData(line, frm008.ActionItems.Edit, Ldr.Substring(6));
+            Assert.Equal("1", Get<TextBox>(frm, "txtbIndx").Text);
+            Get<TextBox>(frm, "txtbIlls1").Text = "a";
+            Get<TextBox>(frm, "txtbLitF").Text = "";      // an emptied box is written as fill
+            Get<TextBox>(frm, "txtbCont1").Text = "b";
+            Run(frm, "cmd_Ok_Click");
+
+            string expected = "=008  240101s2020" + F(4) + "nyu" + "a" + F(3) + F(1) + F(1) + "b" + F(3) + "0001" + F(1) + F(1) + F(1) + "eng" + F(1) + "d";
+            Assert.Equal(expected, EditorText(editor).Split('\n')[1]);
+        }
+
+        [Fact]
+        public void Frm008_ScoreField006KeepsPartsAndTranspositionAndPadsEmptyBoxes()
+        {
+            string line = "=006  c" + "mu" + "p" + "d" + F(1) + "a" + F(6) + "n" + F(1) + F(1) + "b" + F(1);
+            meEditor editor = Editor(Ldr + "\n" + line);
+            var frm = new frm008 { objEditor = editor, gfield = "006", gIndex = 1 };
+            frm.LoadData(line, frm008.ActionItems.Edit, Ldr.Substring(6));
+            Assert.Equal("d", Get<TextBox>(frm, "txtscPart").Text);
+            Assert.Equal("b", Get<TextBox>(frm, "txtscTrAr").Text);
+            Get<TextBox>(frm, "txtscForm").Text = "";
+            Run(frm, "cmd_Ok_Click");
+            Assert.Equal(line.Substring(0, 12) + F(1) + line.Substring(13), EditorText(editor).Split('\n')[1]);
+        }
+
+        [Fact]
+        public void Frm008_ComputerFileReadAtThePositionsItIsWritten()
+        {
+            // Computer file 008: audience j (22), form o (23), file type d (26), gov pub f (28).
+            string er = F(4) + "j" + "o" + F(2) + "d" + F(1) + "f" + F(6);
+            string line = "=008  240101s2020" + F(4) + "xx" + F(1) + er + "eng" + F(1) + "d";
+            meEditor editor = Editor("=LDR  00000nmm  2200000   4500\n" + line);
+            var frm = new frm008 { objEditor = editor, gfield = "008", gIndex = 1 };
+            frm.LoadData(line, frm008.ActionItems.Edit, "00000nmm  2200000   4500");
+            Assert.Equal("j", Get<TextBox>(frm, "txtcAudn").Text);
+            Assert.Equal("d", Get<TextBox>(frm, "txtcFile").Text);
+            Run(frm, "cmd_Ok_Click");
+            Assert.Equal(line, EditorText(editor).Split('\n')[1]);
+        }
+
+        // ---- field count report ----
+
+        [Fact]
+        public void FieldCount_TabReportListsTagsSubfieldsAndRecords()
+        {
+            meEditor editor = Editor(Ldr + "\n=245  10$aOne$bsub\n=650  \\0$aA\n\n" + Ldr + "\n=245  10$aTwo\n=650  \\0$aB\n=650  \\0$aC\n");
+            var frm = new Field_Count(editor);
+            ListBox counts = Get<ListBox>(frm, "lst_count");
+            counts.Items.Add("Field 000: 2 occurrences.  Found in 2 records.");
+            counts.Items.Add("Field 245: 2 occurrences.  Found in 2 records.");
+            counts.Items.Add("Field 650: 3 occurrences.  Found in 2 records.");
+            Get<RadioButton>(frm, "opt_tab").Checked = true;
+            string report = Path.Combine(dir, "report.txt");
+
+            WithDialogs(() => Run(frm, "button1_Click"), FileAnswer(report));
+
+            string[] lines = File.ReadAllLines(report);
+            Assert.Equal("Field\tSubfield\tIn Records\tTotal", lines[0]);
+            Assert.Contains("245\t\t2\t2", lines);
+            Assert.Contains("\t$b\t\t1", lines);
+            Assert.Contains("650\t\t2\t3", lines);
+            Assert.Contains("\t$a\t\t3", lines);
+        }
+
+        // ---- dedup ----
+
+        [Fact]
+        public void Dedup_FileKeepsLastOfRecordsSharingAnIsbn()
+        {
+            string src = MakeFile("in.mrk",
+                Ldr + "\n=001  1\n=020  \\\\$a0306406152\n\n" +
+                Ldr + "\n=001  2\n=020  \\\\$a0000000000\n\n" +
+                Ldr + "\n=001  3\n=020  \\\\$a0306406152 (pbk.)\n\n");
+            string output = Path.Combine(dir, "out.mrk");
+            string dups = Path.Combine(dir, "dups.mrk");
+            var frm = new frmDedup();
+            Get<ComboBox>(frm, "cmb_files").Items.Add(src);
+            Get<TextBox>(frm, "txt_dup_save").Text = output;
+            Get<TextBox>(frm, "txtField").Text = "020";
+            Get<TextBox>(frm, "txt_dedup").Text = "last";
+            Get<TextBox>(frm, "txt_Save").Text = dups;
+            Get<RadioButton>(frm, "ck_remove").Checked = true;
+
+            WithDialogs(() => Run(frm, "cmdOK_Click"));
+
+            string kept = File.ReadAllText(output);
+            Assert.Contains("=001  2", kept);
+            Assert.Contains("=001  3", kept);
+            Assert.DoesNotContain("=001  1", kept);
+            Assert.Contains("=001  1", File.ReadAllText(dups));
+        }
+
+        // ---- custom field sort ----
+
+        [Fact]
+        public void CustomSort_SortsFieldsAndLeavesExcludedInPlace()
+        {
+            meEditor editor = Editor(Ldr + "\n=650  \\0$aZ\n=245  10$aTitle\n=500  \\\\$aNote\n=100  1\\$aName\n");
+            var frm = new frmSort { pCaller = editor };
+            Get<ListBox>(frm, "lst_exclude").Items.Add("500");
+            Run(frm, "cmd_OK_Click");
+            string[] tags = EditorText(editor).Split('\n').Where(l => l.StartsWith("=")).Select(l => l.Substring(1, 3)).ToArray();
+            Assert.Equal(new[] { "LDR", "100", "245", "500", "650" }.Where(t => t != "500"), tags.Where(t => t != "500"));
+            Assert.Equal(3, Array.IndexOf(tags, "500"));
+        }
+
+        // ---- transliteration ----
+
+        private static string Transliterate(string text, frmTransliterate.Transliterate_Type type)
+        {
+            using (var frm = new frmTransliterate())
+            {
+                Set(frm, "gTranType", type);
+                frm.Show();
+                Get<RichTextBox>(frm, "txtSource").Text = text;
+                WithDialogs(() => Run(frm, "button1_Click"));
+                return Get<RichTextBox>(frm, "txtDest").Text.Replace("\r\n", "\n");
+            }
+        }
+
+        [Fact]
+        public void Transliterate_RussianToRomanizedAndBack()
+        {
+            const string cyrillic = "\u0412\u043E\u0439\u043D\u0430 \u0438 \u043C\u0438\u0440 /$c\u041B\u0435\u0432 \u0422\u043E\u043B\u0441\u0442\u043E\u0439.";
+            const string latin = "Vo\u012Dna i mir /$cLev Tolsto\u012D.";
+            string romanized = Transliterate("=245  10$a" + cyrillic + "\n\n", frmTransliterate.Transliterate_Type.russian2latin);
+            Assert.Contains("=245  10$6880-01$a" + cyrillic, romanized);
+            Assert.Contains("=880  10$6245-01$a" + latin, romanized);
+
+            string back = Transliterate("=245  10$a" + latin + "\n\n", frmTransliterate.Transliterate_Type.latin2russion);
+            Assert.Contains("$a" + cyrillic, back);
+        }
+
+        [Fact]
+        public void Transliterate_AlaLcRules()
+        {
+            var ru = new meTransliterate.clsRussian();
+            Assert.Equal("Shchedrin, F\u00EBdor T\u0361sarevich", ru.Russian2Transliterated("\u0429\u0435\u0434\u0440\u0438\u043D, \u0424\u0451\u0434\u043E\u0440 \u0426\u0430\u0440\u0435\u0432\u0438\u0447"));
+            Assert.Equal("Ob\u02BAi\u0361asnenie", ru.Russian2Transliterated("\u041E\u0431\u044A\u044F\u0441\u043D\u0435\u043D\u0438\u0435"));
+            Assert.Equal("Ukra\u00EFna", new meTransliterate.clsUkrainian().Ukrainian2Transliterated("\u0423\u043A\u0440\u0430\u0457\u043D\u0430"));
+            Assert.Equal("\u0429\u0430", new meTransliterate.clsBulgarian().Transliterated2Bulgarian("Shta"));
+            Assert.Equal("Ljubljana", new meTransliterate.clsSerbian().Serbian2Transliterated("\u0409\u0443\u0431\u0459\u0430\u043D\u0430"));
+            Assert.Equal("Hell\u0113nik\u0113 D\u0113mokratia", new meTransliterate.clsGreek().Greek2Transliterated("\u1F19\u03BB\u03BB\u03B7\u03BD\u03B9\u03BA\u03AE \u0394\u03B7\u03BC\u03BF\u03BA\u03C1\u03B1\u03C4\u03AF\u03B1"));
+            Assert.Equal("\u03BB\u03BF\u03B3\u03BF\u03C2", new meTransliterate.clsGreek().Transliterated2Greek("logos"));
+        }
+
+        // ---- control numbers ----
+
+        [Fact]
+        public void ControlNumbers_GeneratedInto001OfThreeRecords()
+        {
+            meEditor editor = Editor(Ldr + "\n=245  10$aOne\n\n" + Ldr + "\n=245  10$aTwo\n\n" + Ldr + "\n=245  10$aThree\n\n");
+            var frm = new frmControlNumb { pCaller = editor };
+            Get<CheckBox>(frm, "ckgenerate").Checked = true;
+            Get<TextBox>(frm, "txt_field_subfield").Text = "001";
+            Get<TextBox>(frm, "txt_prefix").Text = "ocm";
+            Get<TextBox>(frm, "txt_digit").Text = "41";
+            Get<TextBox>(frm, "txt_length").Text = "6";
+            Run(frm, "button1_Click");
+
+            string text = EditorText(editor);
+            Assert.Contains("=001  ocm000041\n=245  10$aOne", text);
+            Assert.Contains("=001  ocm000042\n=245  10$aTwo", text);
+            Assert.Contains("=001  ocm000043\n=245  10$aThree", text);
+        }
+
+        // ---- macros ----
+
+        [Fact]
+        public void Macros_CreatedListedAndDeleted()
+        {
+            string macros = cglobal.mglobal.UserDataPath() + "macros" + mglobal.gslash;
+            Directory.CreateDirectory(macros);
+            File.WriteAllText(macros + "template.txt", "' macro\n");
+            File.Delete(macros + "_macros.txt");
+            var editor = new meEditor();
+            var frm = new frmMacroManager();
+            Set(frm, "objEditor", editor);
+            frm.Show();
+            ListView list = Get<ListView>(frm, "lstMacros");
+
+            WithDialogs(() => Run(frm, "lnkNew_LinkClicked"), TextAnswer("Add 590"));
+            Assert.Equal("Add 590", list.Items[0].Text);
+            string file = list.Items[0].SubItems[1].Text;
+            Assert.True(File.Exists(file));
+            Assert.Contains("Add 590\t" + file, File.ReadAllText(macros + "_macros.txt"));
+
+            list.Items[0].Selected = true;
+            WithDialogs(() => Run(frm, "lnkDelete_LinkClicked"));
+            Assert.Empty(list.Items);
+            Assert.False(File.Exists(file));
+            frm.Close();
+        }
+
+        // ---- CDS/ISIS ----
+
+        [Fact]
+        public void CdsIsis_RecordConvertedToMarc()
+        {
+            // An ISIS export: directory and data wrapped onto two lines, '^' as subfield marker.
+            string data = "10^aCDS title^bsub";
+            string field = data + "\u001e";
+            string dirEntry = "245" + field.Length.ToString("0000") + "00000";
+            int baseAddr = 24 + dirEntry.Length + 1;
+            int len = baseAddr + field.Length + 1;
+            string leader = len.ToString("00000") + "nam  22" + baseAddr.ToString("00000") + "   4500";
+            string record = leader + dirEntry + "\u001e" + field + "\u001d";
+            string src = MakeFile("isis.iso", record.Substring(0, 30) + "\r\n" + record.Substring(30), Encoding.GetEncoding(1252));
+            string output = Path.Combine(dir, "isis.mrc");
+
+            var frm = new frmSpecial_Formats();
+            Get<TextBox>(frm, "txt_input").Text = src;
+            Get<TextBox>(frm, "txt_output").Text = output;
+            Get<TextBox>(frm, "txt_Subfield").Text = "^";
+            Get<RadioButton>(frm, "rd_simple").Checked = true;
+            WithDialogs(() => Run(frm, "cmd_Ok_Click"));
+
+            Assert.Equal(record.Replace('^', '\u001f'), File.ReadAllText(output, Encoding.GetEncoding(1252)));
+            string mrk = Path.Combine(dir, "isis.mrk");
+            int n;
+            new mengine60.mengine60().ReadMarc(ref output, ref mrk, out n);
+            Assert.Contains("=245  10$aCDS title$bsub", File.ReadAllText(mrk));
+        }
+
+        // ---- Cutter numbers ----
+
+        [Fact]
+        public void Cutter_ComputedForKnownNames()
+        {
+            var frm = new frmCatalogCalculator();
+            Get<TextBox>(frm, "txt_Find").Text = "Smith";
+            Run(frm, "lnkFind_LinkClicked");
+            Assert.Equal("S6584", Get<TextBox>(frm, "txt_Results").Text);
+            Get<TextBox>(frm, "txt_Find").Text = "Schneider";
+            Run(frm, "lnkFind_LinkClicked");
+            Assert.StartsWith("S3", Get<TextBox>(frm, "txt_Results").Text);
+        }
+
+        // ---- clustering ----
+
+        [Fact]
+        public void Cluster_TwoHeadingsGroupedAndEditedTogether()
+        {
+            meEditor editor = Editor(Ldr + "\n=100  1\\$aSmith, John.\n=245  10$aOne\n\n" + Ldr + "\n=100  1\\$aSmith, Jon.\n=245  10$aTwo\n\n" + Ldr + "\n=100  1\\$aAdams, Ann.\n=245  10$aThree\n");
+            var frm = new frmClustering();
+            Set(frm, "pCaller", editor);
+            frm.Show();
+            Get<RadioButton>(frm, "rdControlData").Checked = true;
+            WithDialogs(() => Run(frm, "cmdImport_Click"));
+            WithDialogs(() => Run(frm, "cmdGenerateCluster_Click"));
+
+            TreeView tree = Get<TreeView>(frm, "tree_cluster");
+            Assert.Single(tree.Nodes);
+            TreeNode group = tree.Nodes[0];
+            group.Checked = true;   // opens the group and checks both headings
+            Assert.Equal(new[] { "1: $aSmith, John.", "1: $aSmith, Jon." }, group.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(s => s));
+
+            Get<TextBox>(frm, "txtEditValue").Text = "$aSmith, John,$d1900-";
+            WithDialogs(() => Run(frm, "lnkAddCriteria_LinkClicked"));
+            WithDialogs(() => Run(frm, "lnkEditCluster_LinkClicked"));
+
+            string text = EditorText(editor);
+            Assert.Equal(2, text.Split('\n').Count(l => l == "=100  1\\$aSmith, John,$d1900-"));
+            Assert.Contains("=100  1\\$aAdams, Ann.", text);
+        }
+
+        // ---- expression store ----
+
+        [Fact]
+        public void ExpressionStore_SharedExpressionSavedAndLoadedBack()
+        {
+            int port = FreePort();
+            string storeFile = Path.Combine(dir, "store.json");
+            var server = new RegexStore.RegexStoreServer(port, storeFile);
+            server.Start();
+            Type form = typeof(frmExpressionStore);
+            object oldUrl = Get(form, "REGEX_URL");
+            Set(form, "REGEX_URL", server.Url);
+            try
+            {
+                var frm = new frmExpressionStore();
+                WithDialogs(() => Call(frm, "frmExpressionStore_Load", frm, EventArgs.Empty));
+                Get<TextBox>(frm, "txt_ExpressionName").Text = "ISBN-13";
+                Get<TextBox>(frm, "txt_ExpressionDescription").Text = "thirteen digit ISBN";
+                Get<TextBox>(frm, "txt_Expression").Text = @"97[89]\d{10}";
+                Get<CheckBox>(frm, "ck_share").Checked = true;
+                WithDialogs(() => Run(frm, "saveExpressionToolStripMenuItem_Click"));
+                Assert.Contains("thirteen digit ISBN", File.ReadAllText(storeFile));
+
+                var other = new frmExpressionStore();
+                Get<CheckBox>(other, "ck_Public").Checked = true;
+                Get<CheckBox>(other, "ck_Metadata").Checked = true;
+                Get<TextBox>(other, "txt_Search").Text = "isbn";
+                WithDialogs(() => Run(other, "pictureBox3_Click"));
+                ListBox results = Get<ListBox>(other, "lst_Results");
+                Assert.Equal(new[] { "0: ISBN-13" }, results.Items.Cast<object>().Select(o => o.ToString()));
+                results.SelectedIndex = 0;
+                Run(other, "lst_Results_DoubleClick");
+                Assert.Equal(@"97[89]\d{10}", Get<TextBox>(other, "txt_Expression").Text);
+            }
+            finally
+            {
+                Set(form, "REGEX_URL", oldUrl);
+                server.Stop();
+            }
+        }
+    }
+}
