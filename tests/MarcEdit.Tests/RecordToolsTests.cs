@@ -391,6 +391,35 @@ namespace MarcEdit.Tests
             Assert.Contains("=245  10$aCDS title$bsub", File.ReadAllText(mrk));
         }
 
+        [Fact]
+        public void CdsIsis_AdvancedOptionsChangeTagsAndAddIndicators()
+        {
+            string field = "^aCDS title\u001e";
+            string dirEntry = "200" + field.Length.ToString("0000") + "00000";
+            int baseAddr = 24 + dirEntry.Length + 1;
+            string leader = (baseAddr + field.Length + 1).ToString("00000") + "nam  22" + baseAddr.ToString("00000") + "   4500";
+            string src = MakeFile("adv.iso", leader + dirEntry + "\u001e" + field + "\u001d", Encoding.GetEncoding(1252));
+            string output = Path.Combine(dir, "adv.mrc");
+
+            var frm = new frmSpecial_Formats();
+            Get<TextBox>(frm, "txt_input").Text = src;
+            Get<TextBox>(frm, "txt_output").Text = output;
+            Get<TextBox>(frm, "txt_Subfield").Text = "^";
+            Get<RadioButton>(frm, "rd_advanced").Checked = true;
+            WithDialogs(() => Run(frm, "rd_advanced_Click"), options =>
+            {
+                Get<CheckBox>(options, "ck_indicators").Checked = true;
+                Get<TextBox>(options, "txt_fields").Text = "200 245";
+                Dismiss(options);
+            });
+            WithDialogs(() => Run(frm, "cmd_Ok_Click"));
+
+            string mrk = Path.Combine(dir, "adv.mrk");
+            int n;
+            new mengine60.mengine60().ReadMarc(ref output, ref mrk, out n);
+            Assert.Contains("=245  \\\\$aCDS title", File.ReadAllText(mrk));
+        }
+
         // ---- Cutter numbers ----
 
         [Fact]
