@@ -1323,6 +1323,7 @@ namespace MarcEdit
         
         private void mnuToolsCMacros_Click(object sender, System.EventArgs e)
         {
+            new frmMacroManager { objEditor = this }.ShowDialog();
         }
 
 

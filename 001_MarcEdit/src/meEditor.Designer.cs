@@ -1872,6 +1872,7 @@ namespace MarcEdit
             this.macro10});
             this.mnuToolsCMacros.Name = "mnuToolsCMacros";
             this.mnuToolsCMacros.Text = "Macros";
+            this.mnuToolsCMacros.Click += new System.EventHandler(this.mnuToolsCMacros_Click);
             // 
             // macro1
             // 
