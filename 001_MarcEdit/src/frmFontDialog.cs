@@ -91,7 +91,7 @@ namespace MarcEdit
             try
             {
                 // If the text cannot make a font, the name is looked up among locally installed
-                // fonts; myFont then keeps its previous value.
+                // fonts; when that fails too, myFont keeps its previous value.
                 myFont = new Font(lst_lang_font.Text, (float)(Convert.ToDouble(cmb_global_font_size.Text)));
             }
             catch
@@ -101,7 +101,7 @@ namespace MarcEdit
                 {
                     try
                     {
-                        this.Font = new Font(tFont.Item2, (float)(Convert.ToDouble(cmb_global_font_size.Text)));
+                        myFont = new Font(tFont.Item2, (float)(Convert.ToDouble(cmb_global_font_size.Text)));
                     } 
                     catch { }
                 }

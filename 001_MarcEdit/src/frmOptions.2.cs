@@ -5,10 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using GenRecord;
-using MarcEdit.Integration;
 using Microsoft.Win32;
-using MNGlobal = GenRecord.MNGlobal;
 using Timer = System.Timers.Timer;
 
 #endregion

@@ -502,10 +502,14 @@ namespace MarcEdit
             // The profile dialog reports back through pCaller, setting WatchName and Watchfile on
             // this form.
             f.pCaller = this;
+            WatchName = "";
+            Watchfile = "";
             f.ShowDialog();
 
             // List items are "name<TAB>profile path". SaveWatchers persists them in exactly that
-            // form.
+            // form. A dialog closed without saving leaves both empty and adds nothing.
+            if (string.IsNullOrEmpty(Watchfile))
+                return;
             lstWatcherProfile.Items.Add(WatchName + "\t" + Watchfile);
             SaveWatchers();
         }
@@ -548,6 +552,8 @@ namespace MarcEdit
                     f.LoadProfile(b);
                 }
 
+                WatchName = "";
+                Watchfile = "";
                 f.ShowDialog();
                 // The entry is replaced only when the dialog left both a name and a file.
                 if (!(string.IsNullOrEmpty(Watchfile)) && !(string.IsNullOrEmpty(WatchName)))

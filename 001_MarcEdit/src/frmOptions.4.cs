@@ -1,18 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using cxml;
-using cGlobals;
-using cUtilityClass;
-using FileAssociation_Components;
-using languagelibrary;
-using MarcEditCommunicator;
-using CopyTagMag;
-using CopyFieldMag;
-using ShellOptions;
-using Validation;
-using OCLCUtilities;
-using MessageIP;
 
 
 
@@ -333,13 +321,13 @@ namespace MarcEdit
             // A failure while deleting is ignored, so some keys may stay behind.
             try
             {
-                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "name");
-                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "hostname");
-                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "username");
-                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "password");
-                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "ignore_ssl");
-                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "z3950");
-                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "z3950_id");
+                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "name");
+                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "hostname");
+                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "username");
+                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "password");
+                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "ignore_ssl");
+                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "z3950");
+                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "z3950_id");
             }
             catch
             {
@@ -408,50 +396,50 @@ namespace MarcEdit
 
                 if (sprofile.ToLower() == "default")
                 {
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_enabled", "1");
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_hostname", this.txt_ils_hostname.Text);
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_username", this.txt_ils_username.Text);
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_password", this.txt_ils_password.Text);
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_name", this.lst_ils.SelectedItem.ToString());
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_enabled", "1");
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_hostname", this.txt_ils_hostname.Text);
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_username", this.txt_ils_username.Text);
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_password", cglobal.mglobal.Encrypt(this.txt_ils_password.Text, "ENCRYPTION_KEY_PLACEHOLDER"));
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_name", this.lst_ils.SelectedItem.ToString());
                     if (ck_ignore_ssl.Checked == true)
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_ignore_ssl","1");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_ignore_ssl","1");
                     else
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_ignore_ssl", "0");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_ignore_ssl", "0");
                     if (this.ck_ils_z3950.Checked == true)
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_z3950","1");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950","1");
                     else
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_z3950", "0");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950", "0");
 
                 }
                 else
                 {
                     // The "ils_enabled" flag is global, not per profile, so saving any enabled
                     // profile turns it on for all of them.
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_enabled", "1");
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "hostname", this.txt_ils_hostname.Text);
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "username", this.txt_ils_username.Text);
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "password", this.txt_ils_password.Text);
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "name", this.lst_ils.SelectedItem.ToString());
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_enabled", "1");
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "hostname", this.txt_ils_hostname.Text);
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "username", this.txt_ils_username.Text);
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "password", cglobal.mglobal.Encrypt(this.txt_ils_password.Text, "ENCRYPTION_KEY_PLACEHOLDER"));
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "name", this.lst_ils.SelectedItem.ToString());
                     if (ck_ignore_ssl.Checked == true)
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "ignore_ssl", "1");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "ignore_ssl", "1");
                     else
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "ignore_ssl", "0");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "ignore_ssl", "0");
                     if (this.ck_ils_z3950.Checked == true)
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "z3950", "1");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "z3950", "1");
                     else
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_" + sprofile + "z3950", "0");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + sprofile + "z3950", "0");
                 }
             }
             else
             {
                 // When disabled, only the bare default keys are cleared, whatever the value of
                 // sprofile. The named keys of other profiles are kept.
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_enabled", "0");
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_hostname", "");
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_username", "");
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_password", "");
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_name", "");
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "ils_z3950", "");
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_enabled", "0");
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_hostname", "");
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_username", "");
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_password", "");
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_name", "");
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950", "");
             }
         }
 
@@ -471,7 +459,7 @@ namespace MarcEdit
             // read after ShowDialog returns.
             if (!String.IsNullOrEmpty((string) cross_form_data))
             {
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", key_string + "z3950_id", ((string)cross_form_data));
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", key_string + "z3950_id", ((string)cross_form_data));
                 lnk_ils_z3950_edit.Visible = true;
                 lnk_ils_delete.Visible = true;
                 Application.DoEvents();

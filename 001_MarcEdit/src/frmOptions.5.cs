@@ -2,14 +2,10 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using cswaitcursor;
 using System.IO;
 using System.Text;
 using Microsoft.Win32;
 using System.Threading;
-using MarcEdit.ArguementPrivilege;
-using MarcEditRDASettings;
-using MarcEdit.Configuration;
 using ICSharpCode.SharpZipLib.Zip;
 using Font = System.Drawing.Font;
 using CheckBox = System.Windows.Forms.CheckBox;
@@ -26,16 +22,16 @@ namespace MarcEdit
 	{
 		private void frmOptions_Load(object sender, System.EventArgs e)
 		{
-			this.cglobal.mglobal.SizeLabels(this);
+			cglobal.mglobal.SizeLabels(this);
 			string settings = "";
 			// GetSettings writes into the ref string, and the same variables are reused for every
 			// key, so each read overwrites the previous value.
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "touch_friendly", "0", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "touch_friendly", "0", ref settings);
 			if (settings == "1")
 			{
 				this.ck_touch_friendly.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "autosave", "-1", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "autosave", "-1", ref settings);
 			if (settings == "-1")
 			{
 				this.ckAutosave.Checked = false;
@@ -46,62 +42,21 @@ namespace MarcEdit
 			}
 			// Outside Windows, the catalogue-search checkbox is made visible. Elsewhere its
 			// visibility is left as designed.
-			if (!this.cglobal.IsWindows)
+			if (!cglobal.IsWindows)
 			{
 				this.ck_allow_z3950.Visible = true;
 			}
-			// File associations live under the registry's classes root, so they can only be shown
-			// on Windows for an administrator. Otherwise the three boxes are disabled and stay
-			// unticked.
-			if (!this.cglobal.mglobal.IsUserAdministrator() || !this.cglobal.IsWindows)
-			{
-				this.ck_mrc.Enabled = false;
-				this.ck_mrk_editor.Enabled = false;
-				this.ck_mrk8_editor.Enabled = false;
-			}
-			else
-			{
-				try
-				{
-					RegistryKey rk = Registry.ClassesRoot;
-					// An association counts as present when the extension key exists at all,
-					// whatever it points to.
-					RegistryKey mrc = rk.OpenSubKey(".mrc");
-					if (mrc != null)
-					{
-						this.ck_mrc.Checked = true;
-						mrc.Close();
-					}
-					RegistryKey mrk = rk.OpenSubKey(".mrk");
-					if (mrk != null)
-					{
-						this.ck_mrk_editor.Checked = true;
-						mrk.Close();
-					}
-					RegistryKey mrk8 = rk.OpenSubKey(".mrk8");
-					if (mrk8 != null)
-					{
-						this.ck_mrk8_editor.Checked = true;
-						mrk8.Close();
-					}
-					// This is cleared after the boxes are ticked, because ticking them can mark
-					// the associations as changed.
-					this.b_assoc_changed = false;
-				}
-				catch (Exception ex)
-				{
-					this.cglobal.mglobal.RaiseError(ex);
-				}
-			}
+			// File associations are read from the registry hive the install writes them to.
+			this.ReadPrimaryFileAssociations();
 
 			// The start-window tools are loaded before the other settings so that a missing
 			// configuration falls back to the default set.
 			this.LoadStartWindowValues();
 
 			string value = "";
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "network_folder_timeout", "300", ref value);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "network_folder_timeout", "300", ref value);
 			this.txtNetworkTimeout.Text = value;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "office_version", "32", ref value);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "office_version", "32", ref value);
 			// Any value other than "32" is treated as 64-bit. The two boxes are always opposites.
 			if (value == "32")
 			{
@@ -113,7 +68,7 @@ namespace MarcEdit
 				this.ck_32bit.Checked = false;
 				this.ck64_bit.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "logging_editor", "false", ref value);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "logging_editor", "false", ref value);
 			// Logging stays off unless the stored value is "false" in any case, so any other text
 			// turns it on. The path is loaded in both branches so it is visible even while the
 			// field is disabled.
@@ -123,29 +78,29 @@ namespace MarcEdit
 				this.label37.Enabled = false;
 				this.txt_logging.Enabled = false;
 				this.cmdLogging.Enabled = false;
-				this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "logging_editor_path", this.cglobal.mglobal.LogDataPath(), ref value);
+				cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "logging_editor_path", cglobal.mglobal.LogDataPath(), ref value);
 				this.txt_logging.Text = value;
 			}
 			else
 			{
 				this.ckLogging.Checked = true;
-				this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "logging_editor_path", this.cglobal.mglobal.LogDataPath(), ref value);
+				cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "logging_editor_path", cglobal.mglobal.LogDataPath(), ref value);
 				this.label37.Enabled = true;
 				this.txt_logging.Enabled = true;
 				this.txt_logging.Text = value;
 				this.cmdLogging.Enabled = true;
 			}
 
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "sorting", "f880sort", "1", ref value);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "sorting", "f880sort", "1", ref value);
 			// Non-numeric stored values are forced to "1" so Convert.ToInt32 cannot throw. Any
 			// non-zero number ticks the box, so "2" counts as on.
-			if (!this.cglobal.mglobal.IsNumeric(value, ""))
+			if (!cglobal.mglobal.IsNumeric(value, ""))
 			{
 				value = "1";
 			}
 			this.ckSort880.Checked = Convert.ToBoolean(Convert.ToInt32(value));
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "sorting", "f880sortinfile", "1", ref value);
-			if (!this.cglobal.mglobal.IsNumeric(value, ""))
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "sorting", "f880sortinfile", "1", ref value);
+			if (!cglobal.mglobal.IsNumeric(value, ""))
 			{
 				value = "1";
 			}
@@ -154,7 +109,7 @@ namespace MarcEdit
 			{
 				// The default drive is the root of the system folder, for example "C:\". If
 				// working it out throws, the field is left empty.
-				this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "marctools_drive", Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System)), ref value);
+				cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "marctools_drive", Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System)), ref value);
 			}
 			catch
 			{
@@ -162,10 +117,10 @@ namespace MarcEdit
 			}
 			this.txtMARCToolsDrive.Text = value;
 
-            this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "network", "task_folder", this.cglobal.mglobal.TaskDataPath(true), ref value);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "network", "task_folder", cglobal.mglobal.TaskDataPath(true), ref value);
 			this.txt_network_file_path.Text = value;
 
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "marceditor_enhanced_loading", "1", ref value);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "marceditor_enhanced_loading", "1", ref value);
 			if (value == "1")
 			{
 				this.ck_enhanced_editor_loading.Checked = true;
@@ -174,30 +129,30 @@ namespace MarcEdit
 			{
 				this.ck_enhanced_editor_loading.Checked = false;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "oclcapi", "searchkey", "", ref value);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "searchkey", "", ref value);
 			// The web-service keys are stored encrypted and are decrypted with the shared key
 			// before they are shown.
-			this.txtOCLCSearchKey.Text = this.cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "oclcapi", "metadatakey", "", ref value);
-			this.txtOCLCMetadataKey.Text = this.cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "oclcapi", "secretkey", "", ref value);
-			this.txtOCLCSecretKey.Text = this.cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER"); 
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "oclcapi", "principalID", "", ref value);
-			this.txtOCLCprincipalID.Text = this.cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "oclcapi", "principalIDNS", "", ref value);
-			this.txtOCLCprincipalIDNS.Text = this.cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
+			this.txtOCLCSearchKey.Text = cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "metadatakey", "", ref value);
+			this.txtOCLCMetadataKey.Text = cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "secretkey", "", ref value);
+			this.txtOCLCSecretKey.Text = cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER"); 
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "principalID", "", ref value);
+			this.txtOCLCprincipalID.Text = cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "principalIDNS", "", ref value);
+			this.txtOCLCprincipalIDNS.Text = cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
 
 
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "oclcapi", "instcode", "", ref value);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "instcode", "", ref value);
 			this.txt_InstCode.Text = value;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "oclcapi", "holdingscode", "", ref value);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "holdingscode", "", ref value);
 			this.txt_HoldingCode.Text = value;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "oclcapi", "schema", "Library Of Congress", ref value);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "schema", "Library Of Congress", ref value);
 			this.cmb_schema.Text = value;
 
 			// This switch and the following ones read into settings again, not value, so both
 			// variables carry stale contents between reads.
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "allow_z3950", "0", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "allow_z3950", "0", ref settings);
 			if (settings == "0")
 			{
 				this.ck_allow_z3950.Checked = false;
@@ -206,7 +161,7 @@ namespace MarcEdit
 			{
 				this.ck_allow_z3950.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "rda_templates", "0", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "rda_templates", "0", ref settings);
 			if (settings == "0")
 			{
 				this.ckRDATemplates.Checked = false;
@@ -215,7 +170,7 @@ namespace MarcEdit
 			{
 				this.ckRDATemplates.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "marc21_format", "1", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "marc21_format", "1", ref settings);
 			if (settings == "1")
 			{
 				this.ck_marc21.Checked = true;
@@ -226,9 +181,9 @@ namespace MarcEdit
 			}
 
 
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_default_profile", "default", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", "default", ref settings);
 			this.current_ils_profile = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_profiles", "default", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_profiles", "default", ref settings);
 			this.lstILSProfiles.Items.Clear();
 
 			// The profile list is stored as one semicolon-separated value, so "default;work;home"
@@ -253,17 +208,18 @@ namespace MarcEdit
 
 			//ILS Options
 			this.LoadILSOptions(this.current_ils_profile);
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "marceditoralwayssaveutf8", "0", ref settings);
+			this.lb_selected_profile.Text = this.current_ils_profile;
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "marceditoralwayssaveutf8", "0", ref settings);
 			if (settings == "1")
 			{
 				this.cksaveutf8.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "marceditoralwayssavemarc8", "0", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "marceditoralwayssavemarc8", "0", ref settings);
 			if (settings == "1")
 			{
 				this.ckCompileMarc8.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "detectproxy", "0", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "detectproxy", "0", ref settings);
 			if (settings == "0")
 			{
 				this.ckDetectProxy.Checked = false;
@@ -272,7 +228,7 @@ namespace MarcEdit
 			{
 				this.ckDetectProxy.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "marcxml_sax", "1", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "marcxml_sax", "1", ref settings);
 			if (settings == "1")
 			{
 				this.ck_marcxml_sax.Checked = true;
@@ -281,7 +237,7 @@ namespace MarcEdit
 			{
 				this.ck_marcxml_sax.Checked = false;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "intellisense", "0", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "intellisense", "0", ref settings);
 			if (settings == "1")
 			{
 				this.ck_intellisense.Checked = true;
@@ -290,7 +246,7 @@ namespace MarcEdit
 			{
 				this.ck_intellisense.Checked = false;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "MARCValidator", "Update_Rules", "true", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "MARCValidator", "Update_Rules", "true", ref settings);
 			if (settings.ToLower() == "true")
 			{
 				this.ck_Update_Validator.Checked = true;
@@ -302,7 +258,7 @@ namespace MarcEdit
 
 			// Any stored value other than "kd" selects the C normalisation box. The two boxes are
 			// always set as opposites.
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "utfnotation", "kd", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "utfnotation", "kd", ref settings);
 			
 			if (settings == "kd")
 			{
@@ -314,7 +270,7 @@ namespace MarcEdit
 				this.ckKD.Checked = false;
 				this.ckC.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "defaultencoding", "marc8", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "defaultencoding", "marc8", ref settings);
 			this.cmd_encoding.Text = settings;
 			int ct;
 			for (ct = 0; ct < this.cmd_encoding.Items.Count; ct++)
@@ -329,7 +285,7 @@ namespace MarcEdit
 			}
 			//Font Settings
 
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "font_size", "10", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "font_size", "10", ref settings);
 			// FindString matches by prefix, so "1" can select "10". A numeric value that is not in
 			// the list is typed in, and anything else falls back to the second list entry.
 			int findout = this.cmb_global_font_size.FindString(settings);
@@ -338,7 +294,7 @@ namespace MarcEdit
 			{
 				this.cmb_global_font_size.SelectedIndex = findout;
 			}
-			else if (this.cglobal.mglobal.IsNumeric(settings, "."))
+			else if (cglobal.mglobal.IsNumeric(settings, "."))
 			{
 				this.cmb_global_font_size.Text = settings;
 			}
@@ -348,19 +304,19 @@ namespace MarcEdit
 			}
 
 
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "update_username", "", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "update_username", "", ref settings);
 			if (settings.Trim().Length > 0)
 			{
 				this.txt_install_username.Text = settings;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "update_password", "", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "update_password", "", ref settings);
 			// Only non-empty values overwrite the fields. A blank stored password is never passed
 			// to Decrypt.
 			if (settings.Trim().Length > 0)
 			{
-				this.txt_password_install.Text = this.cglobal.mglobal.Decrypt(settings, "ENCRYPTION_KEY_PLACEHOLDER");
+				this.txt_password_install.Text = cglobal.mglobal.Decrypt(settings, "ENCRYPTION_KEY_PLACEHOLDER");
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "update_domain", "", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "update_domain", "", ref settings);
 			if (settings.Trim().Length > 0)
 			{
 				this.txt_install_domain.Text = settings;
@@ -368,7 +324,7 @@ namespace MarcEdit
 
 			// A marker file in the program folder overrides the stored auto-update setting and
 			// locks the checkbox off.
-			if (File.Exists(this.cglobal.mglobal.AppPath() + "noautoupdate.txt"))
+			if (File.Exists(cglobal.mglobal.AppPath() + "noautoupdate.txt"))
 			{
 				this.ckUpdates.Checked = false;
 				this.ckUpdates.Enabled = false;
@@ -376,7 +332,7 @@ namespace MarcEdit
 			}
 			else
 			{
-				this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "autoupdate", "1", ref settings);
+				cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "autoupdate", "1", ref settings);
 				if (settings == "1")
 				{
 					this.ckUpdates.Checked = true;
@@ -386,13 +342,13 @@ namespace MarcEdit
 					this.ckUpdates.Checked = false;
 				}
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "recordsperpage", "100", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "recordsperpage", "100", ref settings);
 			this.txt_pages.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "editor_encoding", "UTF8", ref settings); 
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "editor_encoding", "UTF8", ref settings); 
 			this.cmb_encoding.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "mono_path", "", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "mono_path", "", ref settings);
 			this.txt_mono.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "xslt_engine", "msxml", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "xslt_engine", "msxml", ref settings);
 			string XSLTEngine = settings.ToLower();
 			if (XSLTEngine == "saxon")
 			{
@@ -402,7 +358,7 @@ namespace MarcEdit
 			{
 				this.rd_MSXML.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "new_window", "0", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "new_window", "0", ref settings);
 			if (settings == "1")
 			{
 				this.ck_nwindow.Checked = true;
@@ -411,7 +367,7 @@ namespace MarcEdit
 			{
 				this.ck_nwindow.Checked = false;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "TempPath", System.IO.Path.GetTempPath(), ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "TempPath", System.IO.Path.GetTempPath(), ref settings);
 			string value2 = settings;
 			char directorySeparatorChar = System.IO.Path.DirectorySeparatorChar;
 
@@ -425,12 +381,12 @@ namespace MarcEdit
 			}
 
 			this.txt_Temp.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "use_append", "no", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "use_append", "no", ref settings);
 			if (settings.ToLower() == "yes")
 			{
 				this.ck_append.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "rss", "use_rss", "yes", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "rss", "use_rss", "yes", ref settings);
 			if (settings.ToLower() == "yes")
 			{
 				this.ck_rss.Checked = true;
@@ -439,23 +395,23 @@ namespace MarcEdit
 			{
 				this.ck_rss.Checked = false;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "isbn_tag", "020$a", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "isbn_tag", "020$a", ref settings);
 			this.txt_field_isbn.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "control_tag", "001", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "control_tag", "001", ref settings);
 			this.txt_ControlNumber.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "call_tag", "090$a", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "call_tag", "090$a", ref settings);
 			this.txt_Call.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "title_tag", "245$a", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "title_tag", "245$a", ref settings);
 			this.txt_title.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "author_tag", "1xx$a", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "author_tag", "1xx$a", ref settings);
 			this.txt_Author.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "winsock", "host", "", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "winsock", "host", "", ref settings);
 			this.txt_export_host.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "winsock", "port", "", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "winsock", "port", "", ref settings);
 			this.txt_export_port.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "winsock", "timeout", "30", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "winsock", "timeout", "30", ref settings);
 			this.txt_export_timeout.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "winsock", "receipt", "0", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "winsock", "receipt", "0", ref settings);
 			if (settings == "0")
 			{
 				this.ck_export_output.Checked = false;
@@ -464,12 +420,12 @@ namespace MarcEdit
 			{
 				this.ck_export_output.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "font", "name", "Arial Unicode MS", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "font", "name", "Arial Unicode MS", ref settings);
 			try
 			{
 				// When the stored font is not installed, the system default family is shown
 				// instead. If the check itself throws, the stored name is kept.
-				if (!this.cglobal.mglobal.IsFontInstalled(settings))
+				if (!cglobal.mglobal.IsFontInstalled(settings))
 				{
 					settings = System.Drawing.SystemFonts.DefaultFont.FontFamily.Name;
 				}
@@ -480,9 +436,9 @@ namespace MarcEdit
 			// lst_font_props holds two entries, the font name followed by the size. Their position
 			// is what identifies them.
 			this.lst_font_props.Items.Add(settings);
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "font", "size", "10", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "font", "size", "10", ref settings);
 			this.lst_font_props.Items.Add(settings);
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "diacritics", "1", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "diacritics", "1", ref settings);
 			if (settings == "1")
 			{
 				this.ck_Diacritics.Checked = true;
@@ -492,7 +448,7 @@ namespace MarcEdit
 				this.ck_Diacritics.Checked = false;
 			}
 			
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "usePreview", "no", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "usePreview", "no", ref settings);
 			if (settings.ToLower() == "yes")
 			{
 				this.ckUsePreview.Checked = true;
@@ -516,11 +472,11 @@ namespace MarcEdit
 			}
 			
 			// The default preview size is 1024000, written out as text.
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "usePreviewSize", 1024000.ToString(), ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "usePreviewSize", 1024000.ToString(), ref settings);
 			this.txtPSize.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "template", "", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "template", "", ref settings);
 			this.txt_editor_template.Text = settings;
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "font_name", "Arial Unicode MS", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "font_name", "Arial Unicode MS", ref settings);
 			System.Drawing.Text.InstalledFontCollection InsFont = new System.Drawing.Text.InstalledFontCollection();
 
 			System.Drawing.FontFamily[] fontFamilies = InsFont.Families;
@@ -553,18 +509,18 @@ namespace MarcEdit
 					this.lst_lang_font.SelectedIndex = sysdef;
 				}
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "xslt", "marcxml", "", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "xslt", "marcxml", "", ref settings);
 			// A missing or blank stylesheet path falls back to the bundled MARC21 stylesheet under
 			// the program folder.
 			if (settings.Trim() == "" || !System.IO.File.Exists(settings))
 			{
-				this.txt_engine_xslt.Text = this.cglobal.mglobal.AppPath() + "xslt\\MARC21slim2Mnemonic.xsl";
+				this.txt_engine_xslt.Text = cglobal.mglobal.AppPath() + "xslt\\MARC21slim2Mnemonic.xsl";
 			}
 			else
 			{
 				this.txt_engine_xslt.Text = settings;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "xslt", "namespace", "0", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "xslt", "namespace", "0", ref settings);
 			if (settings == "0")
 			{
 				this.ck_engine_namespace.Checked = false;
@@ -573,10 +529,10 @@ namespace MarcEdit
 			{
 				this.ck_engine_namespace.Checked = true;
 			}
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "language_pack6", "english.xml", ref settings);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "language_pack6", "english.xml", ref settings);
 			// The language index is read as code page 1252. Each line has a display name, a tab,
 			// and a file name, for example "English<tab>english.xml".
-			StreamReader sr = new StreamReader(this.cglobal.mglobal.LangPath6("") + "language_files.txt", Encoding.GetEncoding(1252), false);
+			StreamReader sr = new StreamReader(cglobal.mglobal.LangPath6("") + "language_files.txt", Encoding.GetEncoding(1252), false);
 			this.lang_hash_table = new Hashtable();
 			// Sorting is switched on before the names are added, so list positions do not follow
 			// file order. That is why the selection is searched for by name afterwards.
@@ -622,10 +578,11 @@ namespace MarcEdit
 
 			// The option to copy files locally is shown only when the task folder is on a network
 			// drive.
-			if (this.cglobal.mglobal.IsNetworkDrive(this.txt_network_file_path.Text))
+			if (cglobal.mglobal.IsNetworkDrive(this.txt_network_file_path.Text))
 			{
 				this.lnkCopyLocalFiles.Visible = true;
 			}
+			this.LoadAppliedSettings();
 		}
 
 		private void LoadILSOptions(string profile="")
@@ -634,7 +591,7 @@ namespace MarcEdit
 			// An empty profile name and "default" (any case) both read the unprefixed "ils_" keys.
 			if (profile == "" || profile.ToLower() == "default")
 			{
-				this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_enabled", "0", ref value);
+				cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_enabled", "0", ref value);
 				if (value == "1")
 				{
 					this.ck_ils_enable.Checked = true;
@@ -642,7 +599,7 @@ namespace MarcEdit
 					this.txt_ils_hostname.Enabled = true;
 					this.txt_ils_password.Enabled = true;
 					this.txt_ils_username.Enabled = true;
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_name", "", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_name", "", ref value);
 
 					for (int ct = 0; ct < this.lst_ils.Items.Count; ct++)
 					{
@@ -652,13 +609,13 @@ namespace MarcEdit
 							break;
 						}
 					}
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_hostname", "", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_hostname", "", ref value);
 					this.txt_ils_hostname.Text = value;
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_username", "", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_username", "", ref value);
 					this.txt_ils_username.Text = value;
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_password", "", ref value);
-					this.txt_ils_password.Text = value;
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_ignore_ssl", "-1", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_password", "", ref value);
+					this.txt_ils_password.Text = cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_ignore_ssl", "-1", ref value);
 					if (value == "1")
 					{
 						this.ck_ignore_ssl.Checked = true;
@@ -667,11 +624,11 @@ namespace MarcEdit
 					{
 						this.ck_ignore_ssl.Checked = false;
 					}
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_z3950", "", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950", "", ref value);
 					if (value == "1")
 					{
 						this.ck_ils_z3950.Checked = true;
-						this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_z3950_id", "-1", ref value);
+						cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950_id", "-1", ref value);
 						try
 						{
 							// A non-numeric stored id makes Convert.ToInt32 throw, and the empty
@@ -708,7 +665,7 @@ namespace MarcEdit
 			{
 				// The enabled flag is shared by all profiles: only the connection details are read
 				// from per-profile keys.
-				this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_enabled", "0", ref value);
+				cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_enabled", "0", ref value);
 				if (value == "1")
 				{
 					this.ck_ils_enable.Checked = true;
@@ -719,7 +676,7 @@ namespace MarcEdit
 					// Non-default profiles use keys built as "ils_" + profile + suffix with no
 					// separator, so profile "work" reads "ils_workname", "ils_workhostname" and so
 					// on.
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_" + profile + "name", "", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + profile + "name", "", ref value);
 
 					for (int ct = 0; ct < this.lst_ils.Items.Count; ct++)
 					{
@@ -729,13 +686,13 @@ namespace MarcEdit
 							break;
 						}
 					}
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_" + profile + "hostname", "", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + profile + "hostname", "", ref value);
 					this.txt_ils_hostname.Text = value;
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_" + profile + "username", "", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + profile + "username", "", ref value);
 					this.txt_ils_username.Text = value;
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_" + profile + "password", "", ref value);
-					this.txt_ils_password.Text = value;
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_" + profile + "ignore_ssl", "-1", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + profile + "password", "", ref value);
+					this.txt_ils_password.Text = cglobal.mglobal.Decrypt(value, "ENCRYPTION_KEY_PLACEHOLDER");
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + profile + "ignore_ssl", "-1", ref value);
 					if (value == "1")
 					{
 						this.ck_ignore_ssl.Checked = true;
@@ -744,11 +701,11 @@ namespace MarcEdit
 					{
 						this.ck_ignore_ssl.Checked = false;
 					}
-					this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_" + profile + "z3950", "", ref value);
+					cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + profile + "z3950", "", ref value);
 					if (value == "1")
 					{
 						this.ck_ils_z3950.Checked = true;
-						this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "settings", "ils_" + profile + "z3950_id", "-1", ref value);
+						cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + profile + "z3950_id", "-1", ref value);
 						try
 						{
 							if (Convert.ToInt32(value) >= 0)
@@ -782,10 +739,10 @@ namespace MarcEdit
 			// GetSettings fills each slot by reference, so the four array entries start null and
 			// are checked for null below.
 			string[] values = new string[4];
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "startwindow", "UserDefined1", "", ref values[0]);
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "startwindow", "UserDefined2", "", ref values[1]);
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "startwindow", "UserDefined3", "", ref values[2]);
-			this.cglobal.cxmlini.GetSettings(this.cglobal.mglobal.XMLPath(), "startwindow", "UserDefined4", "", ref values[3]);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "startwindow", "UserDefined1", "", ref values[0]);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "startwindow", "UserDefined2", "", ref values[1]);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "startwindow", "UserDefined3", "", ref values[2]);
+			cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "startwindow", "UserDefined4", "", ref values[3]);
 
 			try
 			{
@@ -825,6 +782,11 @@ namespace MarcEdit
 							this.ckstart_CallNum.Checked = true;
 						else if (t == "batchprocess")
 							this.ckstart_BatchProcess.Checked = true;
+						else if (t == "clustering")
+							this.ckstart_clustering.Checked = true;
+						else if (t == "xmleditor")
+							this.ckstart_xmleditor.Checked = true;
+						SetStartLabel(t, s);
 					}
 				}
 				// Defaults apply only when all four slots are empty or whitespace, so one stored

@@ -4,12 +4,8 @@ using System.IO;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
-using AddOns;
-using ConverterWizard;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Win32;
-using MarcValidation;
-using MarcEngine;
 
 namespace MarcEdit
 {
@@ -159,6 +155,8 @@ namespace MarcEdit
             
             if (ckAtomPub.Checked == true)
             	cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_enable", "true");
+            else
+            	cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_enable", "false");
 
             if (ckEnforceNormalization.Checked == true)
                 cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "forceNormalization", "true");
@@ -249,7 +247,7 @@ namespace MarcEdit
                 // The task file name is the folder text with "_tasks.txt" appended directly.
                 // "D:\net\" gives "D:\net\_tasks.txt", while "D:\net" gives "D:\net_tasks.txt".
                 if (System.IO.File.Exists(txt_network_file_path.Text + "_tasks.txt") == false)
-                    System.IO.File.Create(txt_network_file_path.Text + "_tasks.txt");
+                    System.IO.File.Create(txt_network_file_path.Text + "_tasks.txt").Close();
             }
             catch { }
             
@@ -324,6 +322,7 @@ namespace MarcEdit
             ils_inner_string = ils_inner_string.TrimEnd(";".ToCharArray());
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_profiles", ils_inner_string);
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", current_ils_profile);
+            SaveILSProfile(current_ils_profile);
 			
 			if (ckCompileMarc8.Checked == true)
             	cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "marceditoralwayssavemarc8", "1");
@@ -400,7 +399,7 @@ namespace MarcEdit
             
             
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "update_username", txt_install_username.Text);
-            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "update_password", cglobal.mglobal.Encrypt(txt_password_install.Text, "YOUR_PASSPHRASE_HERE"));
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "update_password", cglobal.mglobal.Encrypt(txt_password_install.Text, "ENCRYPTION_KEY_PLACEHOLDER"));
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "update_domain", txt_install_domain.Text);
 
             // A blank entry falls back to "100" records per page.
