@@ -261,5 +261,59 @@ namespace MarcEdit.Tests
                 Assert.Equal("=245  10$aCaf{E2}", editor.MarcEditor.Text);
             }
         }
+
+        [Fact]
+        public void OkAppliesAndAnswersOK()
+        {
+            DialogResult result = DialogResult.None;
+            using (var f = new frmOptions())
+            {
+                Run(() => result = f.ShowDialog(), d =>
+                {
+                    Get<CheckBox>(d, "ckEnableWatcher").Checked = true;
+                    Get<TextBox>(d, "txt_Author").Text = "100$a";
+                    // Clicked from the dialog's own loop, so the apply's message box is answered.
+                    d.BeginInvoke((Action)(() => Get<Button>(d, "cmd_options_ok").PerformClick()));
+                });
+            }
+            Assert.Equal(DialogResult.OK, result);
+            using (var f = Open())
+                Assert.Equal("100$a", Get<TextBox>(f, "txt_Author").Text);
+        }
+
+        [Fact]
+        public void CancelSavesNothing()
+        {
+            string before;
+            using (var f = Open())
+            {
+                before = Get<TextBox>(f, "txt_Call").Text;
+                Get<TextBox>(f, "txt_Call").Text = "099$a";
+                Get<Button>(f, "cmd_options_cancel").PerformClick();
+            }
+            using (var f = Open())
+                Assert.Equal(before, Get<TextBox>(f, "txt_Call").Text);
+        }
+
+        [Fact]
+        public void SelectedZ3950ServerIsStoredForTheILSProfile()
+        {
+            File.WriteAllText(cglobal.mglobal.MEBatchPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<mebatch_db>\n  <config>\n    <id>6</id>\n  </config>\n" +
+                "  <service id=\"1\">\n    <name>Local test server</name>\n  </service>\n  <service id=\"5\">\n    <name>Koha catalogue</name>\n  </service>\n</mebatch_db>");
+            using (var f = Open())
+            {
+                ClickLink(Get<LinkLabel>(f, "lnkILSIntegration"));
+                Run(() => ClickLink(Get<LinkLabel>(f, "lnkSelectILS")), d =>
+                {
+                    var list = Get<ListBox>(d, "lst_ils");
+                    list.SelectedItem = "Koha catalogue";
+                    Get<Button>(d, "cmdSelect").PerformClick();
+                });
+                Assert.True(Get<LinkLabel>(f, "lnk_ils_z3950_edit").Visible);
+            }
+            string id = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950_id", "", ref id);
+            Assert.Equal("5", id);
+        }
     }
 }
