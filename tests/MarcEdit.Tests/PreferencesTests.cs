@@ -91,7 +91,12 @@ namespace MarcEdit.Tests
                         // The message box draws its text itself; it is kept in a field.
                         messages.Add(string.Join(" ", f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
                             .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f))));
-                        f.Close();
+                        // Questions are answered Yes.
+                        Button yes = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+                        if (yes != null)
+                            yes.PerformClick();
+                        else
+                            f.Close();
                     }
                     else if (dialog != null)
                     {
@@ -314,6 +319,35 @@ namespace MarcEdit.Tests
             string id = "";
             cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950_id", "", ref id);
             Assert.Equal("5", id);
+        }
+
+        [Fact]
+        public void CustomFileAssociationIsRegisteredAndRemoved()
+        {
+            string ext = "zzprefs" + new string(Guid.NewGuid().ToString("N").Where(char.IsLetter).Take(4).ToArray());
+            try
+            {
+                using (var f = Open())
+                {
+                    ClickLink(Get<LinkLabel>(f, "lnkFileAssociations"));
+                    Get<TextBox>(f, "txt_file_assoc").Text = "." + ext;
+                    Get<RadioButton>(f, "rd_file_assoc_breaker").Checked = true;
+                    Run(() => Get<Button>(f, "cmd_file_assoc_save").PerformClick());
+                    Assert.Contains(messages, m => m.Contains("Extension has been saved and activated."));
+                    using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Classes\MarcEdit." + ext + @"\shell\open\command"))
+                        Assert.EndsWith("/b %1", (string)key.GetValue(""));
+                    Assert.Contains(ext, File.ReadAllLines(cglobal.mglobal.ConfigDataPath() + "extensions.txt"));
+
+                    Run(() => Get<Button>(f, "cmd_file_assoc_delete").PerformClick());
+                    Assert.Null(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Classes\." + ext));
+                    Assert.DoesNotContain(ext, File.ReadAllLines(cglobal.mglobal.ConfigDataPath() + "extensions.txt"));
+                }
+            }
+            finally
+            {
+                try { Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Classes\." + ext); } catch { }
+                try { Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Classes\MarcEdit." + ext); } catch { }
+            }
         }
     }
 }
