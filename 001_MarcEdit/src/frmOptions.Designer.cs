@@ -2210,6 +2210,7 @@ namespace MarcEdit
             this.label11.Size = new System.Drawing.Size(200, 20);
             this.label11.TabIndex = 206;
             this.label11.Text = "Selected profile:";
+            this.label11.Enabled = false;
             // 
             // lb_selected_profile
             // 
@@ -2218,6 +2219,7 @@ namespace MarcEdit
             this.lb_selected_profile.Size = new System.Drawing.Size(300, 24);
             this.lb_selected_profile.TabIndex = 207;
             this.lb_selected_profile.Text = "default";
+            this.lb_selected_profile.Enabled = false;
             // 
             // label10
             // 
@@ -2226,6 +2228,7 @@ namespace MarcEdit
             this.label10.Size = new System.Drawing.Size(200, 20);
             this.label10.TabIndex = 208;
             this.label10.Text = "Profiles:";
+            this.label10.Enabled = false;
             // 
             // lstILSProfiles
             // 
@@ -2233,6 +2236,7 @@ namespace MarcEdit
             this.lstILSProfiles.Name = "lstILSProfiles";
             this.lstILSProfiles.Size = new System.Drawing.Size(300, 80);
             this.lstILSProfiles.TabIndex = 209;
+            this.lstILSProfiles.Enabled = false;
             this.lstILSProfiles.IntegralHeight = false;
             this.lstILSProfiles.FormattingEnabled = true;
             this.lstILSProfiles.DoubleClick += new System.EventHandler(this.lstILSProfiles_DoubleClick);
@@ -2244,6 +2248,7 @@ namespace MarcEdit
             this.lnkAddProfile.Size = new System.Drawing.Size(200, 22);
             this.lnkAddProfile.TabIndex = 210;
             this.lnkAddProfile.Text = "Add";
+            this.lnkAddProfile.Enabled = false;
             this.lnkAddProfile.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkAddProfile_LinkClicked_1);
             // 
             // lnkProfileEdit
@@ -2253,6 +2258,7 @@ namespace MarcEdit
             this.lnkProfileEdit.Size = new System.Drawing.Size(200, 22);
             this.lnkProfileEdit.TabIndex = 211;
             this.lnkProfileEdit.Text = "Edit";
+            this.lnkProfileEdit.Enabled = false;
             this.lnkProfileEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkProfileEdit_LinkClicked);
             // 
             // lnkProfileDelete
@@ -2262,6 +2268,7 @@ namespace MarcEdit
             this.lnkProfileDelete.Size = new System.Drawing.Size(200, 22);
             this.lnkProfileDelete.TabIndex = 212;
             this.lnkProfileDelete.Text = "Delete";
+            this.lnkProfileDelete.Enabled = false;
             this.lnkProfileDelete.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkProfileDelete_LinkClicked);
             // 
             // lnkSelectProfile
@@ -2271,6 +2278,7 @@ namespace MarcEdit
             this.lnkSelectProfile.Size = new System.Drawing.Size(200, 22);
             this.lnkSelectProfile.TabIndex = 213;
             this.lnkSelectProfile.Text = "Select";
+            this.lnkSelectProfile.Enabled = false;
             this.lnkSelectProfile.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkSelectProfile_LinkClicked);
             // 
             // tableLayoutPanel1
@@ -2279,6 +2287,7 @@ namespace MarcEdit
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.Size = new System.Drawing.Size(520, 300);
             this.tableLayoutPanel1.TabIndex = 214;
+            this.tableLayoutPanel1.Enabled = false;
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.RowCount = 10;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 140F));
@@ -2421,6 +2430,7 @@ namespace MarcEdit
             this.pictureBox15.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox15.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictureBox15.TabStop = false;
+            this.pictureBox15.Enabled = false;
             // 
             // pictureBox16
             // 
@@ -2432,6 +2442,7 @@ namespace MarcEdit
             this.pictureBox16.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox16.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictureBox16.TabStop = false;
+            this.pictureBox16.Enabled = false;
             // 
             // pictureBox17
             // 
@@ -2443,6 +2454,7 @@ namespace MarcEdit
             this.pictureBox17.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox17.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictureBox17.TabStop = false;
+            this.pictureBox17.Enabled = false;
             // 
             // ckUpdates
             // 

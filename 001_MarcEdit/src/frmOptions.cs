@@ -322,7 +322,7 @@ namespace MarcEdit
             ils_inner_string = ils_inner_string.TrimEnd(";".ToCharArray());
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_profiles", ils_inner_string);
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", current_ils_profile);
-            SaveILSProfile(current_ils_profile);
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_enabled", ck_ils_enable.Checked ? "1" : "0");
 			
 			if (ckCompileMarc8.Checked == true)
             	cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "marceditoralwayssavemarc8", "1");

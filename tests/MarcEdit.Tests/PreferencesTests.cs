@@ -349,5 +349,36 @@ namespace MarcEdit.Tests
                 try { Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Classes\MarcEdit." + ext); } catch { }
             }
         }
+
+        [Fact]
+        public void ILSProfileAddedSelectedAndEnabledReadsBack()
+        {
+            using (var f = Open())
+            {
+                ClickLink(Get<LinkLabel>(f, "lnkILSIntegration"));
+                Get<CheckBox>(f, "ck_ils_enable").Checked = true;
+                Run(() => ClickLink(Get<LinkLabel>(f, "lnkAddProfile")), d =>
+                {
+                    Get<TextBox>(d, "txtProfileName").Text = "Branch";
+                    Get<ComboBox>(d, "cmbILS").Text = "Koha";
+                    Get<TextBox>(d, "txtHostname").Text = "http://127.0.0.1:8080";
+                    Get<TextBox>(d, "txtPassword").Text = "pw-4711";
+                    Get<Button>(d, "cmdSave").PerformClick();
+                });
+                var list = Get<ListBox>(f, "lstILSProfiles");
+                list.SelectedItem = "Branch";
+                ClickLink(Get<LinkLabel>(f, "lnkSelectProfile"));
+                Apply(f);
+            }
+            Assert.DoesNotContain("pw-4711", File.ReadAllText(cglobal.mglobal.IntegrationConfigPath()));
+            using (var f = Open())
+            {
+                Assert.True(Get<CheckBox>(f, "ck_ils_enable").Checked);
+                Assert.Contains("Branch", Get<ListBox>(f, "lstILSProfiles").Items.Cast<string>());
+                Assert.Equal("Branch", Get<Label>(f, "lb_selected_profile").Text);
+                Assert.Equal("http://127.0.0.1:8080", Get<TextBox>(f, "txt_ils_hostname").Text);
+                Assert.Equal("pw-4711", Get<TextBox>(f, "txt_ils_password").Text);
+            }
+        }
     }
 }
