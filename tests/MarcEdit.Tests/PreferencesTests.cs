@@ -12,7 +12,7 @@ namespace MarcEdit.Tests
 {
     /// <summary>
     /// A user data folder of its own with small settings files, and a process named like this
-    /// one without a window, which the apply takes for a running watcher: with the watcher box
+    /// one running /headless, which the apply takes for a running watcher: with the watcher box
     /// ticked it then neither launches nor stops one.
     /// </summary>
     public sealed class PreferencesEnv : IDisposable
@@ -33,10 +33,12 @@ namespace MarcEdit.Tests
 
             string name = Process.GetCurrentProcess().ProcessName;
             string fake = Path.Combine(Root, name);
-            File.Copy("/bin/sleep", fake);
-            watcher = Process.Start(new ProcessStartInfo(fake, "600") { UseShellExecute = false });
+            File.Copy("/bin/sh", fake);
+            watcher = Process.Start(new ProcessStartInfo(fake, "-c \"while :; do sleep 1; done\" /headless") { UseShellExecute = false });
             for (int i = 0; i < 50 && !cglobal.mglobal.IsWatcherRunning(); i++)
                 System.Threading.Thread.Sleep(20);
+            if (!cglobal.mglobal.IsWatcherRunning())
+                throw new InvalidOperationException("The stand-in watcher process did not start.");
         }
 
         public void Dispose()
