@@ -177,6 +177,7 @@ namespace MarcEdit
             this.cmd_encoding = new System.Windows.Forms.ComboBox();
             this.lbCaption19 = new System.Windows.Forms.Label();
             this.ck_Diacritics = new System.Windows.Forms.CheckBox();
+            this.grpNormalization = new System.Windows.Forms.GroupBox();
             this.ckKD = new System.Windows.Forms.RadioButton();
             this.ckC = new System.Windows.Forms.RadioButton();
             this.ckCompileMarc8 = new System.Windows.Forms.CheckBox();
@@ -186,6 +187,7 @@ namespace MarcEdit
             this.txt_engine_xslt = new System.Windows.Forms.TextBox();
             this.lbCaption20 = new System.Windows.Forms.Label();
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
+            this.grpXslt = new System.Windows.Forms.GroupBox();
             this.rd_MSXML = new System.Windows.Forms.RadioButton();
             this.rd_Saxon = new System.Windows.Forms.RadioButton();
             this.ck_marc21 = new System.Windows.Forms.CheckBox();
@@ -1604,222 +1606,238 @@ namespace MarcEdit
             this.ck_Diacritics.Text = "Translate diacritics";
             this.ck_Diacritics.UseVisualStyleBackColor = true;
             // 
+            // grpNormalization
+            // 
+            this.grpNormalization.Location = new System.Drawing.Point(12, 70);
+            this.grpNormalization.Name = "grpNormalization";
+            this.grpNormalization.Size = new System.Drawing.Size(400, 80);
+            this.grpNormalization.TabIndex = 138;
+            this.grpNormalization.Text = "UTF-8 normalization";
+            // 
             // ckKD
             // 
-            this.ckKD.Location = new System.Drawing.Point(12, 70);
+            this.ckKD.Location = new System.Drawing.Point(10, 20);
             this.ckKD.Name = "ckKD";
             this.ckKD.Size = new System.Drawing.Size(300, 22);
-            this.ckKD.TabIndex = 138;
+            this.ckKD.TabIndex = 139;
             this.ckKD.Text = "Normalize to KD";
             this.ckKD.UseVisualStyleBackColor = true;
             // 
             // ckC
             // 
-            this.ckC.Location = new System.Drawing.Point(12, 98);
+            this.ckC.Location = new System.Drawing.Point(10, 48);
             this.ckC.Name = "ckC";
             this.ckC.Size = new System.Drawing.Size(300, 22);
-            this.ckC.TabIndex = 139;
+            this.ckC.TabIndex = 140;
             this.ckC.Text = "Normalize to C";
             this.ckC.UseVisualStyleBackColor = true;
             // 
             // ckCompileMarc8
             // 
-            this.ckCompileMarc8.Location = new System.Drawing.Point(12, 126);
+            this.ckCompileMarc8.Location = new System.Drawing.Point(12, 156);
             this.ckCompileMarc8.Name = "ckCompileMarc8";
             this.ckCompileMarc8.Size = new System.Drawing.Size(400, 22);
-            this.ckCompileMarc8.TabIndex = 140;
+            this.ckCompileMarc8.TabIndex = 141;
             this.ckCompileMarc8.Text = "Always save MARC-8";
             this.ckCompileMarc8.UseVisualStyleBackColor = true;
             this.ckCompileMarc8.CheckedChanged += new System.EventHandler(this.ckCompileMarc8_CheckedChanged);
             // 
             // cksaveutf8
             // 
-            this.cksaveutf8.Location = new System.Drawing.Point(12, 154);
+            this.cksaveutf8.Location = new System.Drawing.Point(12, 184);
             this.cksaveutf8.Name = "cksaveutf8";
             this.cksaveutf8.Size = new System.Drawing.Size(400, 22);
-            this.cksaveutf8.TabIndex = 141;
+            this.cksaveutf8.TabIndex = 142;
             this.cksaveutf8.Text = "Always save UTF-8";
             this.cksaveutf8.UseVisualStyleBackColor = true;
             this.cksaveutf8.CheckedChanged += new System.EventHandler(this.cksaveutf8_CheckedChanged);
             // 
             // ck_marcxml_sax
             // 
-            this.ck_marcxml_sax.Location = new System.Drawing.Point(12, 182);
+            this.ck_marcxml_sax.Location = new System.Drawing.Point(12, 212);
             this.ck_marcxml_sax.Name = "ck_marcxml_sax";
             this.ck_marcxml_sax.Size = new System.Drawing.Size(400, 22);
-            this.ck_marcxml_sax.TabIndex = 142;
+            this.ck_marcxml_sax.TabIndex = 143;
             this.ck_marcxml_sax.Text = "Stream MARCXML (SAX)";
             this.ck_marcxml_sax.UseVisualStyleBackColor = true;
             // 
             // ck_engine_namespace
             // 
-            this.ck_engine_namespace.Location = new System.Drawing.Point(12, 210);
+            this.ck_engine_namespace.Location = new System.Drawing.Point(12, 240);
             this.ck_engine_namespace.Name = "ck_engine_namespace";
             this.ck_engine_namespace.Size = new System.Drawing.Size(400, 22);
-            this.ck_engine_namespace.TabIndex = 143;
+            this.ck_engine_namespace.TabIndex = 144;
             this.ck_engine_namespace.Text = "Write the MARC namespace";
             this.ck_engine_namespace.UseVisualStyleBackColor = true;
             // 
             // lbCaption20
             // 
-            this.lbCaption20.Location = new System.Drawing.Point(12, 241);
+            this.lbCaption20.Location = new System.Drawing.Point(12, 271);
             this.lbCaption20.Name = "lbCaption20";
             this.lbCaption20.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption20.TabIndex = 144;
+            this.lbCaption20.TabIndex = 145;
             this.lbCaption20.Text = "MARCXML stylesheet:";
             // 
             // txt_engine_xslt
             // 
-            this.txt_engine_xslt.Location = new System.Drawing.Point(222, 238);
+            this.txt_engine_xslt.Location = new System.Drawing.Point(222, 268);
             this.txt_engine_xslt.Name = "txt_engine_xslt";
             this.txt_engine_xslt.Size = new System.Drawing.Size(300, 24);
-            this.txt_engine_xslt.TabIndex = 145;
+            this.txt_engine_xslt.TabIndex = 146;
             // 
             // pictureBox2
             // 
-            this.pictureBox2.Location = new System.Drawing.Point(12, 268);
+            this.pictureBox2.Location = new System.Drawing.Point(12, 298);
             this.pictureBox2.Name = "pictureBox2";
             this.pictureBox2.Size = new System.Drawing.Size(24, 24);
-            this.pictureBox2.TabIndex = 146;
+            this.pictureBox2.TabIndex = 147;
             this.pictureBox2.Image = global::MarcEdit.Properties.Resources.open_32_t;
             this.pictureBox2.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox2.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictureBox2.TabStop = false;
             this.pictureBox2.Click += new System.EventHandler(this.pictureBox2_Click);
             // 
+            // grpXslt
+            // 
+            this.grpXslt.Location = new System.Drawing.Point(12, 328);
+            this.grpXslt.Name = "grpXslt";
+            this.grpXslt.Size = new System.Drawing.Size(400, 80);
+            this.grpXslt.TabIndex = 148;
+            this.grpXslt.Text = "XSLT engine";
+            // 
             // rd_MSXML
             // 
-            this.rd_MSXML.Location = new System.Drawing.Point(12, 298);
+            this.rd_MSXML.Location = new System.Drawing.Point(10, 20);
             this.rd_MSXML.Name = "rd_MSXML";
             this.rd_MSXML.Size = new System.Drawing.Size(300, 22);
-            this.rd_MSXML.TabIndex = 147;
+            this.rd_MSXML.TabIndex = 149;
             this.rd_MSXML.Text = "Built-in XSLT";
             this.rd_MSXML.UseVisualStyleBackColor = true;
             // 
             // rd_Saxon
             // 
-            this.rd_Saxon.Location = new System.Drawing.Point(12, 326);
+            this.rd_Saxon.Location = new System.Drawing.Point(10, 48);
             this.rd_Saxon.Name = "rd_Saxon";
             this.rd_Saxon.Size = new System.Drawing.Size(300, 22);
-            this.rd_Saxon.TabIndex = 148;
+            this.rd_Saxon.TabIndex = 150;
             this.rd_Saxon.Text = "Saxon XSLT";
             this.rd_Saxon.UseVisualStyleBackColor = true;
             // 
             // ck_marc21
             // 
-            this.ck_marc21.Location = new System.Drawing.Point(12, 354);
+            this.ck_marc21.Location = new System.Drawing.Point(12, 414);
             this.ck_marc21.Name = "ck_marc21";
             this.ck_marc21.Size = new System.Drawing.Size(400, 22);
-            this.ck_marc21.TabIndex = 149;
+            this.ck_marc21.TabIndex = 151;
             this.ck_marc21.Text = "MARC21 records";
             this.ck_marc21.UseVisualStyleBackColor = true;
             this.ck_marc21.CheckedChanged += new System.EventHandler(this.ck_marc21_CheckedChanged);
             // 
             // ck880Special
             // 
-            this.ck880Special.Location = new System.Drawing.Point(12, 382);
+            this.ck880Special.Location = new System.Drawing.Point(12, 442);
             this.ck880Special.Name = "ck880Special";
             this.ck880Special.Size = new System.Drawing.Size(400, 22);
-            this.ck880Special.TabIndex = 150;
+            this.ck880Special.TabIndex = 152;
             this.ck880Special.Text = "880 special rules";
             this.ck880Special.UseVisualStyleBackColor = true;
             // 
             // ckSort880
             // 
-            this.ckSort880.Location = new System.Drawing.Point(12, 410);
+            this.ckSort880.Location = new System.Drawing.Point(12, 470);
             this.ckSort880.Name = "ckSort880";
             this.ckSort880.Size = new System.Drawing.Size(400, 22);
-            this.ckSort880.TabIndex = 151;
+            this.ckSort880.TabIndex = 153;
             this.ckSort880.Text = "Sort 880 fields";
             this.ckSort880.UseVisualStyleBackColor = true;
             // 
             // ck880Infile
             // 
-            this.ck880Infile.Location = new System.Drawing.Point(12, 438);
+            this.ck880Infile.Location = new System.Drawing.Point(12, 498);
             this.ck880Infile.Name = "ck880Infile";
             this.ck880Infile.Size = new System.Drawing.Size(400, 22);
-            this.ck880Infile.TabIndex = 152;
+            this.ck880Infile.TabIndex = 154;
             this.ck880Infile.Text = "Sort 880 fields in files";
             this.ck880Infile.UseVisualStyleBackColor = true;
             // 
             // ckEnforceNormalization
             // 
-            this.ckEnforceNormalization.Location = new System.Drawing.Point(12, 466);
+            this.ckEnforceNormalization.Location = new System.Drawing.Point(12, 526);
             this.ckEnforceNormalization.Name = "ckEnforceNormalization";
             this.ckEnforceNormalization.Size = new System.Drawing.Size(400, 22);
-            this.ckEnforceNormalization.TabIndex = 153;
+            this.ckEnforceNormalization.TabIndex = 155;
             this.ckEnforceNormalization.Text = "Enforce normalization";
             this.ckEnforceNormalization.UseVisualStyleBackColor = true;
             // 
             // ckEngineReplaceSmartCharacters
             // 
-            this.ckEngineReplaceSmartCharacters.Location = new System.Drawing.Point(12, 494);
+            this.ckEngineReplaceSmartCharacters.Location = new System.Drawing.Point(12, 554);
             this.ckEngineReplaceSmartCharacters.Name = "ckEngineReplaceSmartCharacters";
             this.ckEngineReplaceSmartCharacters.Size = new System.Drawing.Size(400, 22);
-            this.ckEngineReplaceSmartCharacters.TabIndex = 154;
+            this.ckEngineReplaceSmartCharacters.TabIndex = 156;
             this.ckEngineReplaceSmartCharacters.Text = "Replace smart characters";
             this.ckEngineReplaceSmartCharacters.UseVisualStyleBackColor = true;
             // 
             // ckFixBadMnemonics
             // 
-            this.ckFixBadMnemonics.Location = new System.Drawing.Point(12, 522);
+            this.ckFixBadMnemonics.Location = new System.Drawing.Point(12, 582);
             this.ckFixBadMnemonics.Name = "ckFixBadMnemonics";
             this.ckFixBadMnemonics.Size = new System.Drawing.Size(400, 22);
-            this.ckFixBadMnemonics.TabIndex = 155;
+            this.ckFixBadMnemonics.TabIndex = 157;
             this.ckFixBadMnemonics.Text = "Fix bad mnemonics";
             this.ckFixBadMnemonics.UseVisualStyleBackColor = true;
             // 
             // lbCaption21
             // 
-            this.lbCaption21.Location = new System.Drawing.Point(12, 553);
+            this.lbCaption21.Location = new System.Drawing.Point(12, 613);
             this.lbCaption21.Name = "lbCaption21";
             this.lbCaption21.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption21.TabIndex = 156;
+            this.lbCaption21.TabIndex = 158;
             this.lbCaption21.Text = "Transliteration fields:";
             // 
             // txtTransLitFInclude
             // 
-            this.txtTransLitFInclude.Location = new System.Drawing.Point(222, 550);
+            this.txtTransLitFInclude.Location = new System.Drawing.Point(222, 610);
             this.txtTransLitFInclude.Name = "txtTransLitFInclude";
             this.txtTransLitFInclude.Size = new System.Drawing.Size(300, 24);
-            this.txtTransLitFInclude.TabIndex = 157;
+            this.txtTransLitFInclude.TabIndex = 159;
             // 
             // lbCaption22
             // 
-            this.lbCaption22.Location = new System.Drawing.Point(12, 583);
+            this.lbCaption22.Location = new System.Drawing.Point(12, 643);
             this.lbCaption22.Name = "lbCaption22";
             this.lbCaption22.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption22.TabIndex = 158;
+            this.lbCaption22.TabIndex = 160;
             this.lbCaption22.Text = "Excluded subfields:";
             // 
             // txtTransLitExcludeSubs
             // 
-            this.txtTransLitExcludeSubs.Location = new System.Drawing.Point(222, 580);
+            this.txtTransLitExcludeSubs.Location = new System.Drawing.Point(222, 640);
             this.txtTransLitExcludeSubs.Name = "txtTransLitExcludeSubs";
             this.txtTransLitExcludeSubs.Size = new System.Drawing.Size(300, 24);
-            this.txtTransLitExcludeSubs.TabIndex = 159;
+            this.txtTransLitExcludeSubs.TabIndex = 161;
             // 
             // lbCaption23
             // 
-            this.lbCaption23.Location = new System.Drawing.Point(12, 613);
+            this.lbCaption23.Location = new System.Drawing.Point(12, 673);
             this.lbCaption23.Name = "lbCaption23";
             this.lbCaption23.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption23.TabIndex = 160;
+            this.lbCaption23.TabIndex = 162;
             this.lbCaption23.Text = "Excluded subfields by tag:";
             // 
             // txtTransLitExcludeSubsByTag
             // 
-            this.txtTransLitExcludeSubsByTag.Location = new System.Drawing.Point(222, 610);
+            this.txtTransLitExcludeSubsByTag.Location = new System.Drawing.Point(222, 670);
             this.txtTransLitExcludeSubsByTag.Name = "txtTransLitExcludeSubsByTag";
             this.txtTransLitExcludeSubsByTag.Size = new System.Drawing.Size(300, 24);
-            this.txtTransLitExcludeSubsByTag.TabIndex = 161;
+            this.txtTransLitExcludeSubsByTag.TabIndex = 163;
             // 
             // ckDetectProxy
             // 
             this.ckDetectProxy.Location = new System.Drawing.Point(12, 12);
             this.ckDetectProxy.Name = "ckDetectProxy";
             this.ckDetectProxy.Size = new System.Drawing.Size(400, 22);
-            this.ckDetectProxy.TabIndex = 162;
+            this.ckDetectProxy.TabIndex = 164;
             this.ckDetectProxy.Text = "Detect proxy";
             this.ckDetectProxy.UseVisualStyleBackColor = true;
             // 
@@ -1828,7 +1846,7 @@ namespace MarcEdit
             this.ck_allow_z3950.Location = new System.Drawing.Point(12, 40);
             this.ck_allow_z3950.Name = "ck_allow_z3950";
             this.ck_allow_z3950.Size = new System.Drawing.Size(400, 22);
-            this.ck_allow_z3950.TabIndex = 163;
+            this.ck_allow_z3950.TabIndex = 165;
             this.ck_allow_z3950.Text = "Allow Z39.50";
             this.ck_allow_z3950.UseVisualStyleBackColor = true;
             this.ck_allow_z3950.Visible = false;
@@ -1838,7 +1856,7 @@ namespace MarcEdit
             this.lbCaption24.Location = new System.Drawing.Point(12, 71);
             this.lbCaption24.Name = "lbCaption24";
             this.lbCaption24.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption24.TabIndex = 164;
+            this.lbCaption24.TabIndex = 166;
             this.lbCaption24.Text = "Mono path:";
             // 
             // txt_mono
@@ -1846,14 +1864,14 @@ namespace MarcEdit
             this.txt_mono.Location = new System.Drawing.Point(222, 68);
             this.txt_mono.Name = "txt_mono";
             this.txt_mono.Size = new System.Drawing.Size(300, 24);
-            this.txt_mono.TabIndex = 165;
+            this.txt_mono.TabIndex = 167;
             // 
             // ckSetEnvironmentVariable
             // 
             this.ckSetEnvironmentVariable.Location = new System.Drawing.Point(12, 98);
             this.ckSetEnvironmentVariable.Name = "ckSetEnvironmentVariable";
             this.ckSetEnvironmentVariable.Size = new System.Drawing.Size(400, 22);
-            this.ckSetEnvironmentVariable.TabIndex = 166;
+            this.ckSetEnvironmentVariable.TabIndex = 168;
             this.ckSetEnvironmentVariable.Text = "Set MARCEDIT_PATH";
             this.ckSetEnvironmentVariable.UseVisualStyleBackColor = true;
             // 
@@ -1862,7 +1880,7 @@ namespace MarcEdit
             this.lbCaption25.Location = new System.Drawing.Point(12, 129);
             this.lbCaption25.Name = "lbCaption25";
             this.lbCaption25.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption25.TabIndex = 167;
+            this.lbCaption25.TabIndex = 169;
             this.lbCaption25.Text = "Network folder timeout:";
             // 
             // txtNetworkTimeout
@@ -1870,14 +1888,14 @@ namespace MarcEdit
             this.txtNetworkTimeout.Location = new System.Drawing.Point(222, 126);
             this.txtNetworkTimeout.Name = "txtNetworkTimeout";
             this.txtNetworkTimeout.Size = new System.Drawing.Size(300, 24);
-            this.txtNetworkTimeout.TabIndex = 168;
+            this.txtNetworkTimeout.TabIndex = 170;
             // 
             // ck_mrc
             // 
             this.ck_mrc.Location = new System.Drawing.Point(12, 12);
             this.ck_mrc.Name = "ck_mrc";
             this.ck_mrc.Size = new System.Drawing.Size(400, 22);
-            this.ck_mrc.TabIndex = 169;
+            this.ck_mrc.TabIndex = 171;
             this.ck_mrc.Text = ".mrc files";
             this.ck_mrc.UseVisualStyleBackColor = true;
             this.ck_mrc.CheckedChanged += new System.EventHandler(this.ck_mrc_CheckedChanged);
@@ -1887,7 +1905,7 @@ namespace MarcEdit
             this.ck_mrk_editor.Location = new System.Drawing.Point(12, 40);
             this.ck_mrk_editor.Name = "ck_mrk_editor";
             this.ck_mrk_editor.Size = new System.Drawing.Size(400, 22);
-            this.ck_mrk_editor.TabIndex = 170;
+            this.ck_mrk_editor.TabIndex = 172;
             this.ck_mrk_editor.Text = ".mrk files";
             this.ck_mrk_editor.UseVisualStyleBackColor = true;
             this.ck_mrk_editor.CheckedChanged += new System.EventHandler(this.ck_mrk_editor_CheckedChanged);
@@ -1897,7 +1915,7 @@ namespace MarcEdit
             this.ck_mrk8_editor.Location = new System.Drawing.Point(12, 68);
             this.ck_mrk8_editor.Name = "ck_mrk8_editor";
             this.ck_mrk8_editor.Size = new System.Drawing.Size(400, 22);
-            this.ck_mrk8_editor.TabIndex = 171;
+            this.ck_mrk8_editor.TabIndex = 173;
             this.ck_mrk8_editor.Text = ".mrk8 files";
             this.ck_mrk8_editor.UseVisualStyleBackColor = true;
             this.ck_mrk8_editor.CheckedChanged += new System.EventHandler(this.ck_mrk8_editor_CheckedChanged);
@@ -1907,7 +1925,7 @@ namespace MarcEdit
             this.cmdResetAssociations.Location = new System.Drawing.Point(12, 96);
             this.cmdResetAssociations.Name = "cmdResetAssociations";
             this.cmdResetAssociations.Size = new System.Drawing.Size(140, 28);
-            this.cmdResetAssociations.TabIndex = 172;
+            this.cmdResetAssociations.TabIndex = 174;
             this.cmdResetAssociations.Text = "Reset Associations";
             this.cmdResetAssociations.UseVisualStyleBackColor = true;
             this.cmdResetAssociations.Click += new System.EventHandler(this.cmdResetAssociations_Click);
@@ -1917,7 +1935,7 @@ namespace MarcEdit
             this.pictureBox11.Location = new System.Drawing.Point(12, 130);
             this.pictureBox11.Name = "pictureBox11";
             this.pictureBox11.Size = new System.Drawing.Size(24, 24);
-            this.pictureBox11.TabIndex = 173;
+            this.pictureBox11.TabIndex = 175;
             this.pictureBox11.Image = global::MarcEdit.Properties.Resources.blank;
             this.pictureBox11.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox11.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -1930,7 +1948,7 @@ namespace MarcEdit
             this.lbCaption26.Location = new System.Drawing.Point(12, 163);
             this.lbCaption26.Name = "lbCaption26";
             this.lbCaption26.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption26.TabIndex = 174;
+            this.lbCaption26.TabIndex = 176;
             this.lbCaption26.Text = "Extension:";
             // 
             // txt_file_assoc
@@ -1938,14 +1956,14 @@ namespace MarcEdit
             this.txt_file_assoc.Location = new System.Drawing.Point(222, 160);
             this.txt_file_assoc.Name = "txt_file_assoc";
             this.txt_file_assoc.Size = new System.Drawing.Size(300, 24);
-            this.txt_file_assoc.TabIndex = 175;
+            this.txt_file_assoc.TabIndex = 177;
             // 
             // rd_file_assoc_breaker
             // 
             this.rd_file_assoc_breaker.Location = new System.Drawing.Point(12, 190);
             this.rd_file_assoc_breaker.Name = "rd_file_assoc_breaker";
             this.rd_file_assoc_breaker.Size = new System.Drawing.Size(300, 22);
-            this.rd_file_assoc_breaker.TabIndex = 176;
+            this.rd_file_assoc_breaker.TabIndex = 178;
             this.rd_file_assoc_breaker.Text = "MarcBreaker";
             this.rd_file_assoc_breaker.UseVisualStyleBackColor = true;
             // 
@@ -1954,7 +1972,7 @@ namespace MarcEdit
             this.rd_file_assoc_maker.Location = new System.Drawing.Point(12, 218);
             this.rd_file_assoc_maker.Name = "rd_file_assoc_maker";
             this.rd_file_assoc_maker.Size = new System.Drawing.Size(300, 22);
-            this.rd_file_assoc_maker.TabIndex = 177;
+            this.rd_file_assoc_maker.TabIndex = 179;
             this.rd_file_assoc_maker.Text = "MarcMaker";
             this.rd_file_assoc_maker.UseVisualStyleBackColor = true;
             // 
@@ -1963,7 +1981,7 @@ namespace MarcEdit
             this.rd_file_assoc_editor.Location = new System.Drawing.Point(12, 246);
             this.rd_file_assoc_editor.Name = "rd_file_assoc_editor";
             this.rd_file_assoc_editor.Size = new System.Drawing.Size(300, 22);
-            this.rd_file_assoc_editor.TabIndex = 178;
+            this.rd_file_assoc_editor.TabIndex = 180;
             this.rd_file_assoc_editor.Text = "MarcEditor";
             this.rd_file_assoc_editor.UseVisualStyleBackColor = true;
             this.rd_file_assoc_editor.Checked = true;
@@ -1973,7 +1991,7 @@ namespace MarcEdit
             this.cmd_file_assoc_save.Location = new System.Drawing.Point(12, 274);
             this.cmd_file_assoc_save.Name = "cmd_file_assoc_save";
             this.cmd_file_assoc_save.Size = new System.Drawing.Size(140, 28);
-            this.cmd_file_assoc_save.TabIndex = 179;
+            this.cmd_file_assoc_save.TabIndex = 181;
             this.cmd_file_assoc_save.Text = "Save";
             this.cmd_file_assoc_save.UseVisualStyleBackColor = true;
             this.cmd_file_assoc_save.Click += new System.EventHandler(this.cmd_file_assoc_save_Click);
@@ -1983,7 +2001,7 @@ namespace MarcEdit
             this.cmd_file_assoc_delete.Location = new System.Drawing.Point(12, 308);
             this.cmd_file_assoc_delete.Name = "cmd_file_assoc_delete";
             this.cmd_file_assoc_delete.Size = new System.Drawing.Size(140, 28);
-            this.cmd_file_assoc_delete.TabIndex = 180;
+            this.cmd_file_assoc_delete.TabIndex = 182;
             this.cmd_file_assoc_delete.Text = "Delete";
             this.cmd_file_assoc_delete.UseVisualStyleBackColor = true;
             this.cmd_file_assoc_delete.Click += new System.EventHandler(this.cmd_file_assoc_delete_Click);
@@ -1993,7 +2011,7 @@ namespace MarcEdit
             this.cmd_file_assoc_view.Location = new System.Drawing.Point(12, 342);
             this.cmd_file_assoc_view.Name = "cmd_file_assoc_view";
             this.cmd_file_assoc_view.Size = new System.Drawing.Size(140, 28);
-            this.cmd_file_assoc_view.TabIndex = 181;
+            this.cmd_file_assoc_view.TabIndex = 183;
             this.cmd_file_assoc_view.Text = "View";
             this.cmd_file_assoc_view.UseVisualStyleBackColor = true;
             this.cmd_file_assoc_view.Click += new System.EventHandler(this.cmd_file_assoc_view_Click);
@@ -2003,7 +2021,7 @@ namespace MarcEdit
             this.lbCaption27.Location = new System.Drawing.Point(12, 15);
             this.lbCaption27.Name = "lbCaption27";
             this.lbCaption27.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption27.TabIndex = 182;
+            this.lbCaption27.TabIndex = 184;
             this.lbCaption27.Text = "Search API key:";
             // 
             // txtOCLCSearchKey
@@ -2011,7 +2029,7 @@ namespace MarcEdit
             this.txtOCLCSearchKey.Location = new System.Drawing.Point(222, 12);
             this.txtOCLCSearchKey.Name = "txtOCLCSearchKey";
             this.txtOCLCSearchKey.Size = new System.Drawing.Size(300, 24);
-            this.txtOCLCSearchKey.TabIndex = 183;
+            this.txtOCLCSearchKey.TabIndex = 185;
             this.txtOCLCSearchKey.PasswordChar = '*';
             // 
             // lbCaption28
@@ -2019,7 +2037,7 @@ namespace MarcEdit
             this.lbCaption28.Location = new System.Drawing.Point(12, 45);
             this.lbCaption28.Name = "lbCaption28";
             this.lbCaption28.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption28.TabIndex = 184;
+            this.lbCaption28.TabIndex = 186;
             this.lbCaption28.Text = "Metadata API key:";
             // 
             // txtOCLCMetadataKey
@@ -2027,7 +2045,7 @@ namespace MarcEdit
             this.txtOCLCMetadataKey.Location = new System.Drawing.Point(222, 42);
             this.txtOCLCMetadataKey.Name = "txtOCLCMetadataKey";
             this.txtOCLCMetadataKey.Size = new System.Drawing.Size(300, 24);
-            this.txtOCLCMetadataKey.TabIndex = 185;
+            this.txtOCLCMetadataKey.TabIndex = 187;
             this.txtOCLCMetadataKey.PasswordChar = '*';
             // 
             // lbCaption29
@@ -2035,7 +2053,7 @@ namespace MarcEdit
             this.lbCaption29.Location = new System.Drawing.Point(12, 75);
             this.lbCaption29.Name = "lbCaption29";
             this.lbCaption29.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption29.TabIndex = 186;
+            this.lbCaption29.TabIndex = 188;
             this.lbCaption29.Text = "Secret key:";
             // 
             // txtOCLCSecretKey
@@ -2043,7 +2061,7 @@ namespace MarcEdit
             this.txtOCLCSecretKey.Location = new System.Drawing.Point(222, 72);
             this.txtOCLCSecretKey.Name = "txtOCLCSecretKey";
             this.txtOCLCSecretKey.Size = new System.Drawing.Size(300, 24);
-            this.txtOCLCSecretKey.TabIndex = 187;
+            this.txtOCLCSecretKey.TabIndex = 189;
             this.txtOCLCSecretKey.PasswordChar = '*';
             // 
             // lbCaption30
@@ -2051,7 +2069,7 @@ namespace MarcEdit
             this.lbCaption30.Location = new System.Drawing.Point(12, 105);
             this.lbCaption30.Name = "lbCaption30";
             this.lbCaption30.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption30.TabIndex = 188;
+            this.lbCaption30.TabIndex = 190;
             this.lbCaption30.Text = "Principal ID:";
             // 
             // txtOCLCprincipalID
@@ -2059,7 +2077,7 @@ namespace MarcEdit
             this.txtOCLCprincipalID.Location = new System.Drawing.Point(222, 102);
             this.txtOCLCprincipalID.Name = "txtOCLCprincipalID";
             this.txtOCLCprincipalID.Size = new System.Drawing.Size(300, 24);
-            this.txtOCLCprincipalID.TabIndex = 189;
+            this.txtOCLCprincipalID.TabIndex = 191;
             this.txtOCLCprincipalID.PasswordChar = '*';
             // 
             // lbCaption31
@@ -2067,7 +2085,7 @@ namespace MarcEdit
             this.lbCaption31.Location = new System.Drawing.Point(12, 135);
             this.lbCaption31.Name = "lbCaption31";
             this.lbCaption31.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption31.TabIndex = 190;
+            this.lbCaption31.TabIndex = 192;
             this.lbCaption31.Text = "Principal IDNS:";
             // 
             // txtOCLCprincipalIDNS
@@ -2075,7 +2093,7 @@ namespace MarcEdit
             this.txtOCLCprincipalIDNS.Location = new System.Drawing.Point(222, 132);
             this.txtOCLCprincipalIDNS.Name = "txtOCLCprincipalIDNS";
             this.txtOCLCprincipalIDNS.Size = new System.Drawing.Size(300, 24);
-            this.txtOCLCprincipalIDNS.TabIndex = 191;
+            this.txtOCLCprincipalIDNS.TabIndex = 193;
             this.txtOCLCprincipalIDNS.PasswordChar = '*';
             // 
             // ckshow
@@ -2083,7 +2101,7 @@ namespace MarcEdit
             this.ckshow.Location = new System.Drawing.Point(12, 162);
             this.ckshow.Name = "ckshow";
             this.ckshow.Size = new System.Drawing.Size(400, 22);
-            this.ckshow.TabIndex = 192;
+            this.ckshow.TabIndex = 194;
             this.ckshow.Text = "Show keys";
             this.ckshow.UseVisualStyleBackColor = true;
             this.ckshow.CheckedChanged += new System.EventHandler(this.ckshow_CheckedChanged);
@@ -2093,7 +2111,7 @@ namespace MarcEdit
             this.lbCaption32.Location = new System.Drawing.Point(12, 193);
             this.lbCaption32.Name = "lbCaption32";
             this.lbCaption32.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption32.TabIndex = 193;
+            this.lbCaption32.TabIndex = 195;
             this.lbCaption32.Text = "Institution code:";
             // 
             // txt_InstCode
@@ -2101,14 +2119,14 @@ namespace MarcEdit
             this.txt_InstCode.Location = new System.Drawing.Point(222, 190);
             this.txt_InstCode.Name = "txt_InstCode";
             this.txt_InstCode.Size = new System.Drawing.Size(300, 24);
-            this.txt_InstCode.TabIndex = 194;
+            this.txt_InstCode.TabIndex = 196;
             // 
             // lbCaption33
             // 
             this.lbCaption33.Location = new System.Drawing.Point(12, 223);
             this.lbCaption33.Name = "lbCaption33";
             this.lbCaption33.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption33.TabIndex = 195;
+            this.lbCaption33.TabIndex = 197;
             this.lbCaption33.Text = "Holding code:";
             // 
             // txt_HoldingCode
@@ -2116,14 +2134,14 @@ namespace MarcEdit
             this.txt_HoldingCode.Location = new System.Drawing.Point(222, 220);
             this.txt_HoldingCode.Name = "txt_HoldingCode";
             this.txt_HoldingCode.Size = new System.Drawing.Size(300, 24);
-            this.txt_HoldingCode.TabIndex = 196;
+            this.txt_HoldingCode.TabIndex = 198;
             // 
             // lnkGetCodes
             // 
             this.lnkGetCodes.Location = new System.Drawing.Point(12, 250);
             this.lnkGetCodes.Name = "lnkGetCodes";
             this.lnkGetCodes.Size = new System.Drawing.Size(200, 22);
-            this.lnkGetCodes.TabIndex = 197;
+            this.lnkGetCodes.TabIndex = 199;
             this.lnkGetCodes.Text = "Get codes";
             this.lnkGetCodes.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkGetCodes_LinkClicked);
             // 
@@ -2132,7 +2150,7 @@ namespace MarcEdit
             this.lbCaption34.Location = new System.Drawing.Point(12, 281);
             this.lbCaption34.Name = "lbCaption34";
             this.lbCaption34.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption34.TabIndex = 198;
+            this.lbCaption34.TabIndex = 200;
             this.lbCaption34.Text = "Classification schema:";
             // 
             // cmb_schema
@@ -2140,7 +2158,7 @@ namespace MarcEdit
             this.cmb_schema.Location = new System.Drawing.Point(222, 278);
             this.cmb_schema.Name = "cmb_schema";
             this.cmb_schema.Size = new System.Drawing.Size(300, 24);
-            this.cmb_schema.TabIndex = 199;
+            this.cmb_schema.TabIndex = 201;
             this.cmb_schema.Items.AddRange(new object[] {
             "Library Of Congress",
             "Dewey Decimal"});
@@ -2150,7 +2168,7 @@ namespace MarcEdit
             this.cmdValidateKeys.Location = new System.Drawing.Point(12, 308);
             this.cmdValidateKeys.Name = "cmdValidateKeys";
             this.cmdValidateKeys.Size = new System.Drawing.Size(140, 28);
-            this.cmdValidateKeys.TabIndex = 200;
+            this.cmdValidateKeys.TabIndex = 202;
             this.cmdValidateKeys.Text = "Validate Keys";
             this.cmdValidateKeys.UseVisualStyleBackColor = true;
             this.cmdValidateKeys.Click += new System.EventHandler(this.cmdValidateKeys_Click);
@@ -2160,7 +2178,7 @@ namespace MarcEdit
             this.linkLabel1.Location = new System.Drawing.Point(12, 342);
             this.linkLabel1.Name = "linkLabel1";
             this.linkLabel1.Size = new System.Drawing.Size(200, 22);
-            this.linkLabel1.TabIndex = 201;
+            this.linkLabel1.TabIndex = 203;
             this.linkLabel1.Text = "Get keys";
             this.linkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
             // 
@@ -2169,7 +2187,7 @@ namespace MarcEdit
             this.pictureBox12.Location = new System.Drawing.Point(12, 370);
             this.pictureBox12.Name = "pictureBox12";
             this.pictureBox12.Size = new System.Drawing.Size(24, 24);
-            this.pictureBox12.TabIndex = 202;
+            this.pictureBox12.TabIndex = 204;
             this.pictureBox12.Image = global::MarcEdit.Properties.Resources.circle_help;
             this.pictureBox12.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox12.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -2181,7 +2199,7 @@ namespace MarcEdit
             this.lbCaption35.Location = new System.Drawing.Point(12, 403);
             this.lbCaption35.Name = "lbCaption35";
             this.lbCaption35.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption35.TabIndex = 203;
+            this.lbCaption35.TabIndex = 205;
             this.lbCaption35.Text = "Profiles:";
             // 
             // lstOCLCProfileBox
@@ -2189,7 +2207,7 @@ namespace MarcEdit
             this.lstOCLCProfileBox.Location = new System.Drawing.Point(222, 400);
             this.lstOCLCProfileBox.Name = "lstOCLCProfileBox";
             this.lstOCLCProfileBox.Size = new System.Drawing.Size(300, 44);
-            this.lstOCLCProfileBox.TabIndex = 204;
+            this.lstOCLCProfileBox.TabIndex = 206;
             this.lstOCLCProfileBox.IntegralHeight = false;
             this.lstOCLCProfileBox.FormattingEnabled = true;
             // 
@@ -2198,7 +2216,7 @@ namespace MarcEdit
             this.ck_ils_enable.Location = new System.Drawing.Point(12, 12);
             this.ck_ils_enable.Name = "ck_ils_enable";
             this.ck_ils_enable.Size = new System.Drawing.Size(400, 22);
-            this.ck_ils_enable.TabIndex = 205;
+            this.ck_ils_enable.TabIndex = 207;
             this.ck_ils_enable.Text = "Enable ILS integration";
             this.ck_ils_enable.UseVisualStyleBackColor = true;
             this.ck_ils_enable.CheckedChanged += new System.EventHandler(this.ck_ils_enable_CheckedChanged);
@@ -2208,7 +2226,7 @@ namespace MarcEdit
             this.label11.Location = new System.Drawing.Point(12, 43);
             this.label11.Name = "label11";
             this.label11.Size = new System.Drawing.Size(200, 20);
-            this.label11.TabIndex = 206;
+            this.label11.TabIndex = 208;
             this.label11.Text = "Selected profile:";
             this.label11.Enabled = false;
             // 
@@ -2217,7 +2235,7 @@ namespace MarcEdit
             this.lb_selected_profile.Location = new System.Drawing.Point(222, 40);
             this.lb_selected_profile.Name = "lb_selected_profile";
             this.lb_selected_profile.Size = new System.Drawing.Size(300, 24);
-            this.lb_selected_profile.TabIndex = 207;
+            this.lb_selected_profile.TabIndex = 209;
             this.lb_selected_profile.Text = "default";
             this.lb_selected_profile.Enabled = false;
             // 
@@ -2226,7 +2244,7 @@ namespace MarcEdit
             this.label10.Location = new System.Drawing.Point(12, 73);
             this.label10.Name = "label10";
             this.label10.Size = new System.Drawing.Size(200, 20);
-            this.label10.TabIndex = 208;
+            this.label10.TabIndex = 210;
             this.label10.Text = "Profiles:";
             this.label10.Enabled = false;
             // 
@@ -2235,7 +2253,7 @@ namespace MarcEdit
             this.lstILSProfiles.Location = new System.Drawing.Point(222, 70);
             this.lstILSProfiles.Name = "lstILSProfiles";
             this.lstILSProfiles.Size = new System.Drawing.Size(300, 80);
-            this.lstILSProfiles.TabIndex = 209;
+            this.lstILSProfiles.TabIndex = 211;
             this.lstILSProfiles.Enabled = false;
             this.lstILSProfiles.IntegralHeight = false;
             this.lstILSProfiles.FormattingEnabled = true;
@@ -2246,7 +2264,7 @@ namespace MarcEdit
             this.lnkAddProfile.Location = new System.Drawing.Point(12, 156);
             this.lnkAddProfile.Name = "lnkAddProfile";
             this.lnkAddProfile.Size = new System.Drawing.Size(200, 22);
-            this.lnkAddProfile.TabIndex = 210;
+            this.lnkAddProfile.TabIndex = 212;
             this.lnkAddProfile.Text = "Add";
             this.lnkAddProfile.Enabled = false;
             this.lnkAddProfile.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkAddProfile_LinkClicked_1);
@@ -2256,7 +2274,7 @@ namespace MarcEdit
             this.lnkProfileEdit.Location = new System.Drawing.Point(12, 184);
             this.lnkProfileEdit.Name = "lnkProfileEdit";
             this.lnkProfileEdit.Size = new System.Drawing.Size(200, 22);
-            this.lnkProfileEdit.TabIndex = 211;
+            this.lnkProfileEdit.TabIndex = 213;
             this.lnkProfileEdit.Text = "Edit";
             this.lnkProfileEdit.Enabled = false;
             this.lnkProfileEdit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkProfileEdit_LinkClicked);
@@ -2266,7 +2284,7 @@ namespace MarcEdit
             this.lnkProfileDelete.Location = new System.Drawing.Point(12, 212);
             this.lnkProfileDelete.Name = "lnkProfileDelete";
             this.lnkProfileDelete.Size = new System.Drawing.Size(200, 22);
-            this.lnkProfileDelete.TabIndex = 212;
+            this.lnkProfileDelete.TabIndex = 214;
             this.lnkProfileDelete.Text = "Delete";
             this.lnkProfileDelete.Enabled = false;
             this.lnkProfileDelete.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkProfileDelete_LinkClicked);
@@ -2276,7 +2294,7 @@ namespace MarcEdit
             this.lnkSelectProfile.Location = new System.Drawing.Point(12, 240);
             this.lnkSelectProfile.Name = "lnkSelectProfile";
             this.lnkSelectProfile.Size = new System.Drawing.Size(200, 22);
-            this.lnkSelectProfile.TabIndex = 213;
+            this.lnkSelectProfile.TabIndex = 215;
             this.lnkSelectProfile.Text = "Select";
             this.lnkSelectProfile.Enabled = false;
             this.lnkSelectProfile.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkSelectProfile_LinkClicked);
@@ -2286,7 +2304,7 @@ namespace MarcEdit
             this.tableLayoutPanel1.Location = new System.Drawing.Point(12, 268);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.Size = new System.Drawing.Size(520, 300);
-            this.tableLayoutPanel1.TabIndex = 214;
+            this.tableLayoutPanel1.TabIndex = 216;
             this.tableLayoutPanel1.Enabled = false;
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.RowCount = 10;
@@ -2298,7 +2316,7 @@ namespace MarcEdit
             this.lbCaption36.Location = new System.Drawing.Point(3, 3);
             this.lbCaption36.Name = "lbCaption36";
             this.lbCaption36.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption36.TabIndex = 215;
+            this.lbCaption36.TabIndex = 217;
             this.lbCaption36.Text = "ILS:";
             // 
             // lst_ils
@@ -2306,7 +2324,7 @@ namespace MarcEdit
             this.lst_ils.Location = new System.Drawing.Point(0, 0);
             this.lst_ils.Name = "lst_ils";
             this.lst_ils.Size = new System.Drawing.Size(360, 44);
-            this.lst_ils.TabIndex = 216;
+            this.lst_ils.TabIndex = 218;
             this.lst_ils.IntegralHeight = false;
             this.lst_ils.FormattingEnabled = true;
             this.lst_ils.Items.AddRange(new object[] {
@@ -2319,7 +2337,7 @@ namespace MarcEdit
             this.lbCaption37.Location = new System.Drawing.Point(3, 3);
             this.lbCaption37.Name = "lbCaption37";
             this.lbCaption37.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption37.TabIndex = 217;
+            this.lbCaption37.TabIndex = 219;
             this.lbCaption37.Text = "Host:";
             // 
             // txt_ils_hostname
@@ -2327,7 +2345,7 @@ namespace MarcEdit
             this.txt_ils_hostname.Location = new System.Drawing.Point(0, 0);
             this.txt_ils_hostname.Name = "txt_ils_hostname";
             this.txt_ils_hostname.Size = new System.Drawing.Size(360, 24);
-            this.txt_ils_hostname.TabIndex = 218;
+            this.txt_ils_hostname.TabIndex = 220;
             this.txt_ils_hostname.Leave += new System.EventHandler(this.txt_ils_hostname_Leave);
             // 
             // cmd_ils_database
@@ -2335,7 +2353,7 @@ namespace MarcEdit
             this.cmd_ils_database.Location = new System.Drawing.Point(0, 0);
             this.cmd_ils_database.Name = "cmd_ils_database";
             this.cmd_ils_database.Size = new System.Drawing.Size(360, 24);
-            this.cmd_ils_database.TabIndex = 219;
+            this.cmd_ils_database.TabIndex = 221;
             this.cmd_ils_database.Text = "Database";
             this.cmd_ils_database.UseVisualStyleBackColor = true;
             this.cmd_ils_database.Visible = false;
@@ -2346,7 +2364,7 @@ namespace MarcEdit
             this.lbCaption38.Location = new System.Drawing.Point(3, 3);
             this.lbCaption38.Name = "lbCaption38";
             this.lbCaption38.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption38.TabIndex = 220;
+            this.lbCaption38.TabIndex = 222;
             this.lbCaption38.Text = "User:";
             // 
             // txt_ils_username
@@ -2354,14 +2372,14 @@ namespace MarcEdit
             this.txt_ils_username.Location = new System.Drawing.Point(0, 0);
             this.txt_ils_username.Name = "txt_ils_username";
             this.txt_ils_username.Size = new System.Drawing.Size(360, 24);
-            this.txt_ils_username.TabIndex = 221;
+            this.txt_ils_username.TabIndex = 223;
             // 
             // lbCaption39
             // 
             this.lbCaption39.Location = new System.Drawing.Point(3, 3);
             this.lbCaption39.Name = "lbCaption39";
             this.lbCaption39.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption39.TabIndex = 222;
+            this.lbCaption39.TabIndex = 224;
             this.lbCaption39.Text = "Password:";
             // 
             // txt_ils_password
@@ -2369,7 +2387,7 @@ namespace MarcEdit
             this.txt_ils_password.Location = new System.Drawing.Point(0, 0);
             this.txt_ils_password.Name = "txt_ils_password";
             this.txt_ils_password.Size = new System.Drawing.Size(360, 24);
-            this.txt_ils_password.TabIndex = 223;
+            this.txt_ils_password.TabIndex = 225;
             this.txt_ils_password.PasswordChar = '*';
             // 
             // ck_ignore_ssl
@@ -2377,7 +2395,7 @@ namespace MarcEdit
             this.ck_ignore_ssl.Location = new System.Drawing.Point(0, 0);
             this.ck_ignore_ssl.Name = "ck_ignore_ssl";
             this.ck_ignore_ssl.Size = new System.Drawing.Size(360, 24);
-            this.ck_ignore_ssl.TabIndex = 224;
+            this.ck_ignore_ssl.TabIndex = 226;
             this.ck_ignore_ssl.Text = "Ignore SSL errors";
             this.ck_ignore_ssl.UseVisualStyleBackColor = true;
             // 
@@ -2386,7 +2404,7 @@ namespace MarcEdit
             this.ck_ils_z3950.Location = new System.Drawing.Point(0, 0);
             this.ck_ils_z3950.Name = "ck_ils_z3950";
             this.ck_ils_z3950.Size = new System.Drawing.Size(360, 24);
-            this.ck_ils_z3950.TabIndex = 225;
+            this.ck_ils_z3950.TabIndex = 227;
             this.ck_ils_z3950.Text = "Z39.50 profile";
             this.ck_ils_z3950.UseVisualStyleBackColor = true;
             this.ck_ils_z3950.Click += new System.EventHandler(this.ck_ils_z3950_Click);
@@ -2396,7 +2414,7 @@ namespace MarcEdit
             this.lnkSelectILS.Location = new System.Drawing.Point(0, 0);
             this.lnkSelectILS.Name = "lnkSelectILS";
             this.lnkSelectILS.Size = new System.Drawing.Size(360, 24);
-            this.lnkSelectILS.TabIndex = 226;
+            this.lnkSelectILS.TabIndex = 228;
             this.lnkSelectILS.Text = "Select Z39.50 server";
             this.lnkSelectILS.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkSelectILS_LinkClicked);
             // 
@@ -2405,7 +2423,7 @@ namespace MarcEdit
             this.lnk_ils_z3950_edit.Location = new System.Drawing.Point(0, 0);
             this.lnk_ils_z3950_edit.Name = "lnk_ils_z3950_edit";
             this.lnk_ils_z3950_edit.Size = new System.Drawing.Size(360, 24);
-            this.lnk_ils_z3950_edit.TabIndex = 227;
+            this.lnk_ils_z3950_edit.TabIndex = 229;
             this.lnk_ils_z3950_edit.Text = "Edit";
             this.lnk_ils_z3950_edit.Visible = false;
             this.lnk_ils_z3950_edit.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnk_ils_z3950_edit_LinkClicked);
@@ -2415,7 +2433,7 @@ namespace MarcEdit
             this.lnk_ils_delete.Location = new System.Drawing.Point(0, 0);
             this.lnk_ils_delete.Name = "lnk_ils_delete";
             this.lnk_ils_delete.Size = new System.Drawing.Size(360, 24);
-            this.lnk_ils_delete.TabIndex = 228;
+            this.lnk_ils_delete.TabIndex = 230;
             this.lnk_ils_delete.Text = "Delete";
             this.lnk_ils_delete.Visible = false;
             this.lnk_ils_delete.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnk_ils_delete_LinkClicked);
@@ -2425,7 +2443,7 @@ namespace MarcEdit
             this.pictureBox15.Location = new System.Drawing.Point(12, 574);
             this.pictureBox15.Name = "pictureBox15";
             this.pictureBox15.Size = new System.Drawing.Size(24, 24);
-            this.pictureBox15.TabIndex = 229;
+            this.pictureBox15.TabIndex = 231;
             this.pictureBox15.Image = global::MarcEdit.Properties.Resources.blank;
             this.pictureBox15.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox15.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -2437,7 +2455,7 @@ namespace MarcEdit
             this.pictureBox16.Location = new System.Drawing.Point(12, 604);
             this.pictureBox16.Name = "pictureBox16";
             this.pictureBox16.Size = new System.Drawing.Size(24, 24);
-            this.pictureBox16.TabIndex = 230;
+            this.pictureBox16.TabIndex = 232;
             this.pictureBox16.Image = global::MarcEdit.Properties.Resources.blank;
             this.pictureBox16.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox16.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -2449,7 +2467,7 @@ namespace MarcEdit
             this.pictureBox17.Location = new System.Drawing.Point(12, 634);
             this.pictureBox17.Name = "pictureBox17";
             this.pictureBox17.Size = new System.Drawing.Size(24, 24);
-            this.pictureBox17.TabIndex = 231;
+            this.pictureBox17.TabIndex = 233;
             this.pictureBox17.Image = global::MarcEdit.Properties.Resources.blank;
             this.pictureBox17.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox17.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -2461,7 +2479,7 @@ namespace MarcEdit
             this.ckUpdates.Location = new System.Drawing.Point(12, 12);
             this.ckUpdates.Name = "ckUpdates";
             this.ckUpdates.Size = new System.Drawing.Size(400, 22);
-            this.ckUpdates.TabIndex = 232;
+            this.ckUpdates.TabIndex = 234;
             this.ckUpdates.Text = "Check for updates";
             this.ckUpdates.UseVisualStyleBackColor = true;
             // 
@@ -2470,7 +2488,7 @@ namespace MarcEdit
             this.labelAutoUpdateDisabled.Location = new System.Drawing.Point(12, 40);
             this.labelAutoUpdateDisabled.Name = "labelAutoUpdateDisabled";
             this.labelAutoUpdateDisabled.Size = new System.Drawing.Size(450, 22);
-            this.labelAutoUpdateDisabled.TabIndex = 233;
+            this.labelAutoUpdateDisabled.TabIndex = 235;
             this.labelAutoUpdateDisabled.Text = "Automatic updates are turned off for this install.";
             this.labelAutoUpdateDisabled.Visible = false;
             // 
@@ -2479,7 +2497,7 @@ namespace MarcEdit
             this.ck_Update_Validator.Location = new System.Drawing.Point(12, 68);
             this.ck_Update_Validator.Name = "ck_Update_Validator";
             this.ck_Update_Validator.Size = new System.Drawing.Size(400, 22);
-            this.ck_Update_Validator.TabIndex = 234;
+            this.ck_Update_Validator.TabIndex = 236;
             this.ck_Update_Validator.Text = "Update validator rules";
             this.ck_Update_Validator.UseVisualStyleBackColor = true;
             // 
@@ -2488,7 +2506,7 @@ namespace MarcEdit
             this.lbCaption40.Location = new System.Drawing.Point(12, 99);
             this.lbCaption40.Name = "lbCaption40";
             this.lbCaption40.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption40.TabIndex = 235;
+            this.lbCaption40.TabIndex = 237;
             this.lbCaption40.Text = "User name:";
             // 
             // txt_install_username
@@ -2496,14 +2514,14 @@ namespace MarcEdit
             this.txt_install_username.Location = new System.Drawing.Point(222, 96);
             this.txt_install_username.Name = "txt_install_username";
             this.txt_install_username.Size = new System.Drawing.Size(300, 24);
-            this.txt_install_username.TabIndex = 236;
+            this.txt_install_username.TabIndex = 238;
             // 
             // lbCaption41
             // 
             this.lbCaption41.Location = new System.Drawing.Point(12, 129);
             this.lbCaption41.Name = "lbCaption41";
             this.lbCaption41.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption41.TabIndex = 237;
+            this.lbCaption41.TabIndex = 239;
             this.lbCaption41.Text = "Password:";
             // 
             // txt_password_install
@@ -2511,7 +2529,7 @@ namespace MarcEdit
             this.txt_password_install.Location = new System.Drawing.Point(222, 126);
             this.txt_password_install.Name = "txt_password_install";
             this.txt_password_install.Size = new System.Drawing.Size(300, 24);
-            this.txt_password_install.TabIndex = 238;
+            this.txt_password_install.TabIndex = 240;
             this.txt_password_install.PasswordChar = '*';
             // 
             // lbCaption42
@@ -2519,7 +2537,7 @@ namespace MarcEdit
             this.lbCaption42.Location = new System.Drawing.Point(12, 159);
             this.lbCaption42.Name = "lbCaption42";
             this.lbCaption42.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption42.TabIndex = 239;
+            this.lbCaption42.TabIndex = 241;
             this.lbCaption42.Text = "Domain:";
             // 
             // txt_install_domain
@@ -2527,14 +2545,14 @@ namespace MarcEdit
             this.txt_install_domain.Location = new System.Drawing.Point(222, 156);
             this.txt_install_domain.Name = "txt_install_domain";
             this.txt_install_domain.Size = new System.Drawing.Size(300, 24);
-            this.txt_install_domain.TabIndex = 240;
+            this.txt_install_domain.TabIndex = 242;
             // 
             // lbCaption43
             // 
             this.lbCaption43.Location = new System.Drawing.Point(12, 15);
             this.lbCaption43.Name = "lbCaption43";
             this.lbCaption43.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption43.TabIndex = 241;
+            this.lbCaption43.TabIndex = 243;
             this.lbCaption43.Text = "Temp folder:";
             // 
             // txt_Temp
@@ -2542,14 +2560,14 @@ namespace MarcEdit
             this.txt_Temp.Location = new System.Drawing.Point(222, 12);
             this.txt_Temp.Name = "txt_Temp";
             this.txt_Temp.Size = new System.Drawing.Size(300, 24);
-            this.txt_Temp.TabIndex = 242;
+            this.txt_Temp.TabIndex = 244;
             // 
             // cmdTmpPath
             // 
             this.cmdTmpPath.Location = new System.Drawing.Point(12, 42);
             this.cmdTmpPath.Name = "cmdTmpPath";
             this.cmdTmpPath.Size = new System.Drawing.Size(140, 28);
-            this.cmdTmpPath.TabIndex = 243;
+            this.cmdTmpPath.TabIndex = 245;
             this.cmdTmpPath.Text = "Select";
             this.cmdTmpPath.UseVisualStyleBackColor = true;
             this.cmdTmpPath.Click += new System.EventHandler(this.cmdTmpPath_Click);
@@ -2559,7 +2577,7 @@ namespace MarcEdit
             this.lbCaption44.Location = new System.Drawing.Point(12, 79);
             this.lbCaption44.Name = "lbCaption44";
             this.lbCaption44.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption44.TabIndex = 244;
+            this.lbCaption44.TabIndex = 246;
             this.lbCaption44.Text = "MARCTools drive:";
             // 
             // txtMARCToolsDrive
@@ -2567,14 +2585,14 @@ namespace MarcEdit
             this.txtMARCToolsDrive.Location = new System.Drawing.Point(222, 76);
             this.txtMARCToolsDrive.Name = "txtMARCToolsDrive";
             this.txtMARCToolsDrive.Size = new System.Drawing.Size(300, 24);
-            this.txtMARCToolsDrive.TabIndex = 245;
+            this.txtMARCToolsDrive.TabIndex = 247;
             // 
             // cmdMARCToolsDrive
             // 
             this.cmdMARCToolsDrive.Location = new System.Drawing.Point(12, 106);
             this.cmdMARCToolsDrive.Name = "cmdMARCToolsDrive";
             this.cmdMARCToolsDrive.Size = new System.Drawing.Size(140, 28);
-            this.cmdMARCToolsDrive.TabIndex = 246;
+            this.cmdMARCToolsDrive.TabIndex = 248;
             this.cmdMARCToolsDrive.Text = "Select";
             this.cmdMARCToolsDrive.UseVisualStyleBackColor = true;
             this.cmdMARCToolsDrive.Click += new System.EventHandler(this.cmdMARCToolsDrive_Click);
@@ -2584,7 +2602,7 @@ namespace MarcEdit
             this.lbCaption45.Location = new System.Drawing.Point(12, 143);
             this.lbCaption45.Name = "lbCaption45";
             this.lbCaption45.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption45.TabIndex = 247;
+            this.lbCaption45.TabIndex = 249;
             this.lbCaption45.Text = "Task folder:";
             // 
             // txt_network_file_path
@@ -2592,14 +2610,14 @@ namespace MarcEdit
             this.txt_network_file_path.Location = new System.Drawing.Point(222, 140);
             this.txt_network_file_path.Name = "txt_network_file_path";
             this.txt_network_file_path.Size = new System.Drawing.Size(300, 24);
-            this.txt_network_file_path.TabIndex = 248;
+            this.txt_network_file_path.TabIndex = 250;
             // 
             // btn_task_network
             // 
             this.btn_task_network.Location = new System.Drawing.Point(12, 170);
             this.btn_task_network.Name = "btn_task_network";
             this.btn_task_network.Size = new System.Drawing.Size(140, 28);
-            this.btn_task_network.TabIndex = 249;
+            this.btn_task_network.TabIndex = 251;
             this.btn_task_network.Text = "Select";
             this.btn_task_network.UseVisualStyleBackColor = true;
             this.btn_task_network.Click += new System.EventHandler(this.btn_task_network_Click);
@@ -2609,7 +2627,7 @@ namespace MarcEdit
             this.pictureBox4.Location = new System.Drawing.Point(12, 204);
             this.pictureBox4.Name = "pictureBox4";
             this.pictureBox4.Size = new System.Drawing.Size(24, 24);
-            this.pictureBox4.TabIndex = 250;
+            this.pictureBox4.TabIndex = 252;
             this.pictureBox4.Image = global::MarcEdit.Properties.Resources.blank;
             this.pictureBox4.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBox4.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -2621,7 +2639,7 @@ namespace MarcEdit
             this.lnkCopyLocalFiles.Location = new System.Drawing.Point(12, 234);
             this.lnkCopyLocalFiles.Name = "lnkCopyLocalFiles";
             this.lnkCopyLocalFiles.Size = new System.Drawing.Size(200, 22);
-            this.lnkCopyLocalFiles.TabIndex = 251;
+            this.lnkCopyLocalFiles.TabIndex = 253;
             this.lnkCopyLocalFiles.Text = "Copy local tasks";
             this.lnkCopyLocalFiles.Visible = false;
             this.lnkCopyLocalFiles.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkCopyLocalFiles_LinkClicked);
@@ -2631,7 +2649,7 @@ namespace MarcEdit
             this.ckEnableWatcher.Location = new System.Drawing.Point(12, 12);
             this.ckEnableWatcher.Name = "ckEnableWatcher";
             this.ckEnableWatcher.Size = new System.Drawing.Size(400, 22);
-            this.ckEnableWatcher.TabIndex = 252;
+            this.ckEnableWatcher.TabIndex = 254;
             this.ckEnableWatcher.Text = "Enable the watcher";
             this.ckEnableWatcher.UseVisualStyleBackColor = true;
             // 
@@ -2640,7 +2658,7 @@ namespace MarcEdit
             this.lbCaption46.Location = new System.Drawing.Point(12, 43);
             this.lbCaption46.Name = "lbCaption46";
             this.lbCaption46.Size = new System.Drawing.Size(200, 20);
-            this.lbCaption46.TabIndex = 253;
+            this.lbCaption46.TabIndex = 255;
             this.lbCaption46.Text = "Profiles:";
             // 
             // lstWatcherProfile
@@ -2648,7 +2666,7 @@ namespace MarcEdit
             this.lstWatcherProfile.Location = new System.Drawing.Point(222, 40);
             this.lstWatcherProfile.Name = "lstWatcherProfile";
             this.lstWatcherProfile.Size = new System.Drawing.Size(300, 80);
-            this.lstWatcherProfile.TabIndex = 254;
+            this.lstWatcherProfile.TabIndex = 256;
             this.lstWatcherProfile.IntegralHeight = false;
             this.lstWatcherProfile.FormattingEnabled = true;
             // 
@@ -2657,7 +2675,7 @@ namespace MarcEdit
             this.lnkAddWatcher.Location = new System.Drawing.Point(12, 126);
             this.lnkAddWatcher.Name = "lnkAddWatcher";
             this.lnkAddWatcher.Size = new System.Drawing.Size(200, 22);
-            this.lnkAddWatcher.TabIndex = 255;
+            this.lnkAddWatcher.TabIndex = 257;
             this.lnkAddWatcher.Text = "Add";
             this.lnkAddWatcher.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkAddWatcher_LinkClicked);
             // 
@@ -2666,7 +2684,7 @@ namespace MarcEdit
             this.lnkEditWatcher.Location = new System.Drawing.Point(12, 154);
             this.lnkEditWatcher.Name = "lnkEditWatcher";
             this.lnkEditWatcher.Size = new System.Drawing.Size(200, 22);
-            this.lnkEditWatcher.TabIndex = 256;
+            this.lnkEditWatcher.TabIndex = 258;
             this.lnkEditWatcher.Text = "Edit";
             this.lnkEditWatcher.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkEditWatcher_LinkClicked);
             // 
@@ -2675,7 +2693,7 @@ namespace MarcEdit
             this.lnkDeleteWatcher.Location = new System.Drawing.Point(12, 182);
             this.lnkDeleteWatcher.Name = "lnkDeleteWatcher";
             this.lnkDeleteWatcher.Size = new System.Drawing.Size(200, 22);
-            this.lnkDeleteWatcher.TabIndex = 257;
+            this.lnkDeleteWatcher.TabIndex = 259;
             this.lnkDeleteWatcher.Text = "Delete";
             this.lnkDeleteWatcher.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkDeleteWatcher_LinkClicked);
             // 
@@ -2684,7 +2702,7 @@ namespace MarcEdit
             this.rdContinuousMonitor.Location = new System.Drawing.Point(12, 210);
             this.rdContinuousMonitor.Name = "rdContinuousMonitor";
             this.rdContinuousMonitor.Size = new System.Drawing.Size(300, 22);
-            this.rdContinuousMonitor.TabIndex = 258;
+            this.rdContinuousMonitor.TabIndex = 260;
             this.rdContinuousMonitor.Text = "Continuous";
             this.rdContinuousMonitor.UseVisualStyleBackColor = true;
             this.rdContinuousMonitor.Checked = true;
@@ -2695,7 +2713,7 @@ namespace MarcEdit
             this.rdScheduleMonitor.Location = new System.Drawing.Point(12, 238);
             this.rdScheduleMonitor.Name = "rdScheduleMonitor";
             this.rdScheduleMonitor.Size = new System.Drawing.Size(300, 22);
-            this.rdScheduleMonitor.TabIndex = 259;
+            this.rdScheduleMonitor.TabIndex = 261;
             this.rdScheduleMonitor.Text = "Scheduled at:";
             this.rdScheduleMonitor.UseVisualStyleBackColor = true;
             this.rdScheduleMonitor.CheckedChanged += new System.EventHandler(this.rdScheduleMonitor_CheckedChanged);
@@ -2705,7 +2723,7 @@ namespace MarcEdit
             this.timepicker.Location = new System.Drawing.Point(222, 266);
             this.timepicker.Name = "timepicker";
             this.timepicker.Size = new System.Drawing.Size(300, 24);
-            this.timepicker.TabIndex = 260;
+            this.timepicker.TabIndex = 262;
             this.timepicker.Format = System.Windows.Forms.DateTimePickerFormat.Time;
             this.timepicker.ShowUpDown = true;
             this.timepicker.Enabled = false;
@@ -2715,7 +2733,7 @@ namespace MarcEdit
             this.cmd_options_ok.Location = new System.Drawing.Point(560, 570);
             this.cmd_options_ok.Name = "cmd_options_ok";
             this.cmd_options_ok.Size = new System.Drawing.Size(100, 30);
-            this.cmd_options_ok.TabIndex = 261;
+            this.cmd_options_ok.TabIndex = 263;
             this.cmd_options_ok.Text = "OK";
             this.cmd_options_ok.UseVisualStyleBackColor = true;
             this.cmd_options_ok.Click += new System.EventHandler(this.cmd_options_ok_Click);
@@ -2725,7 +2743,7 @@ namespace MarcEdit
             this.cmd_options_apply.Location = new System.Drawing.Point(670, 570);
             this.cmd_options_apply.Name = "cmd_options_apply";
             this.cmd_options_apply.Size = new System.Drawing.Size(100, 30);
-            this.cmd_options_apply.TabIndex = 262;
+            this.cmd_options_apply.TabIndex = 264;
             this.cmd_options_apply.Text = "Apply";
             this.cmd_options_apply.UseVisualStyleBackColor = true;
             this.cmd_options_apply.Click += new System.EventHandler(this.cmd_options_apply_Click);
@@ -2735,7 +2753,7 @@ namespace MarcEdit
             this.cmd_options_cancel.Location = new System.Drawing.Point(780, 570);
             this.cmd_options_cancel.Name = "cmd_options_cancel";
             this.cmd_options_cancel.Size = new System.Drawing.Size(100, 30);
-            this.cmd_options_cancel.TabIndex = 263;
+            this.cmd_options_cancel.TabIndex = 265;
             this.cmd_options_cancel.Text = "Cancel";
             this.cmd_options_cancel.UseVisualStyleBackColor = true;
             this.cmd_options_cancel.Click += new System.EventHandler(this.cmd_options_cancel_Click);
@@ -2934,8 +2952,7 @@ namespace MarcEdit
             this.PMARCEngine.Controls.Add(this.lbCaption19);
             this.PMARCEngine.Controls.Add(this.cmd_encoding);
             this.PMARCEngine.Controls.Add(this.ck_Diacritics);
-            this.PMARCEngine.Controls.Add(this.ckKD);
-            this.PMARCEngine.Controls.Add(this.ckC);
+            this.PMARCEngine.Controls.Add(this.grpNormalization);
             this.PMARCEngine.Controls.Add(this.ckCompileMarc8);
             this.PMARCEngine.Controls.Add(this.cksaveutf8);
             this.PMARCEngine.Controls.Add(this.ck_marcxml_sax);
@@ -2943,8 +2960,7 @@ namespace MarcEdit
             this.PMARCEngine.Controls.Add(this.lbCaption20);
             this.PMARCEngine.Controls.Add(this.txt_engine_xslt);
             this.PMARCEngine.Controls.Add(this.pictureBox2);
-            this.PMARCEngine.Controls.Add(this.rd_MSXML);
-            this.PMARCEngine.Controls.Add(this.rd_Saxon);
+            this.PMARCEngine.Controls.Add(this.grpXslt);
             this.PMARCEngine.Controls.Add(this.ck_marc21);
             this.PMARCEngine.Controls.Add(this.ck880Special);
             this.PMARCEngine.Controls.Add(this.ckSort880);
@@ -3111,6 +3127,10 @@ namespace MarcEdit
             this.PWatcherSettings.Controls.Add(this.rdContinuousMonitor);
             this.PWatcherSettings.Controls.Add(this.rdScheduleMonitor);
             this.PWatcherSettings.Controls.Add(this.timepicker);
+            this.grpNormalization.Controls.Add(this.ckKD);
+            this.grpNormalization.Controls.Add(this.ckC);
+            this.grpXslt.Controls.Add(this.rd_MSXML);
+            this.grpXslt.Controls.Add(this.rd_Saxon);
             this.tableLayoutPanel1.Controls.Add(this.lbCaption36, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.lst_ils, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.lbCaption37, 0, 1);
@@ -3305,6 +3325,7 @@ namespace MarcEdit
         private System.Windows.Forms.ComboBox cmd_encoding;
         private System.Windows.Forms.Label lbCaption19;
         private System.Windows.Forms.CheckBox ck_Diacritics;
+        private System.Windows.Forms.GroupBox grpNormalization;
         private System.Windows.Forms.RadioButton ckKD;
         private System.Windows.Forms.RadioButton ckC;
         private System.Windows.Forms.CheckBox ckCompileMarc8;
@@ -3314,6 +3335,7 @@ namespace MarcEdit
         private System.Windows.Forms.TextBox txt_engine_xslt;
         private System.Windows.Forms.Label lbCaption20;
         private System.Windows.Forms.PictureBox pictureBox2;
+        private System.Windows.Forms.GroupBox grpXslt;
         private System.Windows.Forms.RadioButton rd_MSXML;
         private System.Windows.Forms.RadioButton rd_Saxon;
         private System.Windows.Forms.CheckBox ck_marc21;

@@ -141,6 +141,7 @@ namespace MarcEdit.Tests
                 Get<TextBox>(f, "txt_title").Text = "246$a";
                 ClickLink(Get<LinkLabel>(f, "lnkMarcEngine"));
                 Get<CheckBox>(f, "ckFixBadMnemonics").Checked = true;
+                Get<RadioButton>(f, "rd_Saxon").Checked = true;
                 ClickLink(Get<LinkLabel>(f, "lnkOCLCAPI"));
                 Get<TextBox>(f, "txtOCLCSearchKey").Text = "wskey-123";
                 Apply(f);
@@ -155,6 +156,8 @@ namespace MarcEdit.Tests
                 Assert.Equal("250", Get<TextBox>(f, "txt_pages").Text);
                 Assert.Equal("246$a", Get<TextBox>(f, "txt_title").Text);
                 Assert.True(Get<CheckBox>(f, "ckFixBadMnemonics").Checked);
+                Assert.True(Get<RadioButton>(f, "rd_Saxon").Checked);
+                Assert.True(Get<RadioButton>(f, "ckKD").Checked);
                 Assert.Equal("wskey-123", Get<TextBox>(f, "txtOCLCSearchKey").Text);
             }
         }
