@@ -4,13 +4,14 @@ using System.Windows.Forms;
 namespace MarcEdit
 {
     /// <summary>
-    /// AtomPub publishing settings: the control field whose value identifies each record
-    /// (settings/atompub_controlfield, read by the editor's publish button).
+    /// AtomPub publishing settings the editor's publish button and atom_pub read: the collection
+    /// URL, the user and password for it, and the field identifying each record
+    /// (settings/atompub_url, atompub_username, atompub_password, atompub_controlfield).
     /// </summary>
     public class frmAtomPubSettings : Form
     {
-        private Label label1;
-        private TextBox txtControlField;
+        private Label label1, lbUrl, lbUser, lbPassword;
+        private TextBox txtControlField, txtUrl, txtUser, txtPassword;
         private Button cmdOK;
         private Button cmdCancel;
 
@@ -24,6 +25,12 @@ namespace MarcEdit
             string value = "";
             cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_controlfield", "001", ref value);
             txtControlField.Text = value;
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", "", ref value);
+            txtUrl.Text = value;
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_username", "", ref value);
+            txtUser.Text = value;
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_password", "", ref value);
+            txtPassword.Text = value;
         }
 
         private void cmdOK_Click(object sender, EventArgs e)
@@ -34,6 +41,9 @@ namespace MarcEdit
                 return;
             }
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_controlfield", txtControlField.Text.Trim());
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", txtUrl.Text.Trim());
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_username", txtUser.Text);
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_password", txtPassword.Text);
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
@@ -45,36 +55,49 @@ namespace MarcEdit
 
         private void InitializeComponent()
         {
+            this.lbUrl = new Label();
+            this.txtUrl = new TextBox();
+            this.lbUser = new Label();
+            this.txtUser = new TextBox();
+            this.lbPassword = new Label();
+            this.txtPassword = new TextBox();
             this.label1 = new Label();
             this.txtControlField = new TextBox();
             this.cmdOK = new Button();
             this.cmdCancel = new Button();
             this.SuspendLayout();
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(12, 15);
-            this.label1.Name = "label1";
-            this.label1.Text = "Record identifier field:";
-            this.txtControlField.Location = new System.Drawing.Point(180, 12);
-            this.txtControlField.Name = "txtControlField";
-            this.txtControlField.Size = new System.Drawing.Size(100, 24);
-            this.txtControlField.TabIndex = 0;
-            this.cmdOK.Location = new System.Drawing.Point(100, 52);
+            Label[] labels = { lbUrl, lbUser, lbPassword, label1 };
+            string[] captions = { "Collection URL:", "User name:", "Password:", "Record identifier field:" };
+            TextBox[] boxes = { txtUrl, txtUser, txtPassword, txtControlField };
+            string[] names = { "txtUrl", "txtUser", "txtPassword", "txtControlField" };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                labels[i].AutoSize = true;
+                labels[i].Location = new System.Drawing.Point(12, 15 + i * 32);
+                labels[i].Text = captions[i];
+                boxes[i].Location = new System.Drawing.Point(180, 12 + i * 32);
+                boxes[i].Name = names[i];
+                boxes[i].Size = new System.Drawing.Size(300, 24);
+                boxes[i].TabIndex = i;
+                this.Controls.Add(labels[i]);
+                this.Controls.Add(boxes[i]);
+            }
+            this.txtPassword.PasswordChar = '*';
+            this.cmdOK.Location = new System.Drawing.Point(284, 146);
             this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Size = new System.Drawing.Size(90, 30);
-            this.cmdOK.TabIndex = 1;
+            this.cmdOK.Size = new System.Drawing.Size(95, 30);
+            this.cmdOK.TabIndex = 4;
             this.cmdOK.Text = "OK";
             this.cmdOK.Click += new EventHandler(this.cmdOK_Click);
-            this.cmdCancel.Location = new System.Drawing.Point(196, 52);
+            this.cmdCancel.Location = new System.Drawing.Point(385, 146);
             this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Size = new System.Drawing.Size(90, 30);
-            this.cmdCancel.TabIndex = 2;
+            this.cmdCancel.Size = new System.Drawing.Size(95, 30);
+            this.cmdCancel.TabIndex = 5;
             this.cmdCancel.Text = "Cancel";
             this.cmdCancel.Click += new EventHandler(this.cmdCancel_Click);
             this.AcceptButton = this.cmdOK;
             this.CancelButton = this.cmdCancel;
-            this.ClientSize = new System.Drawing.Size(300, 94);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.txtControlField);
+            this.ClientSize = new System.Drawing.Size(494, 188);
             this.Controls.Add(this.cmdOK);
             this.Controls.Add(this.cmdCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

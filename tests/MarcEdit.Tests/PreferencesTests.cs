@@ -385,5 +385,31 @@ namespace MarcEdit.Tests
                 Assert.Equal("pw-4711", Get<TextBox>(f, "txt_ils_password").Text);
             }
         }
+
+        [Fact]
+        public void AtomPubSwitchedOnWithItsCollectionAndOffAgain()
+        {
+            using (var f = Open())
+            {
+                ClickLink(Get<LinkLabel>(f, "lnkMarcEditor"));
+                Run(() => Click(Get<CheckBox>(f, "ckAtomPub")), d =>
+                {
+                    Get<TextBox>(d, "txtUrl").Text = "http://127.0.0.1:8081/collection";
+                    Get<Button>(d, "cmdOK").PerformClick();
+                });
+                Apply(f);
+            }
+            string url = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", "", ref url);
+            Assert.Equal("http://127.0.0.1:8081/collection", url);
+            using (var f = Open())
+            {
+                Assert.True(Get<CheckBox>(f, "ckAtomPub").Checked);
+                Get<CheckBox>(f, "ckAtomPub").Checked = false;
+                Apply(f);
+            }
+            using (var f = Open())
+                Assert.False(Get<CheckBox>(f, "ckAtomPub").Checked);
+        }
     }
 }
