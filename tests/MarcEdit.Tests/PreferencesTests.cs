@@ -411,5 +411,58 @@ namespace MarcEdit.Tests
             using (var f = Open())
                 Assert.False(Get<CheckBox>(f, "ckAtomPub").Checked);
         }
+
+        // The WorldCat stand-in (stubs/WorldCatService), found above the test folder.
+        private static string WorldCatService()
+        {
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string exe = Path.Combine(dir.FullName, "stubs", "WorldCatService", "bin", "Debug", "net48", "WorldCatService.exe");
+                if (File.Exists(exe))
+                    return exe;
+            }
+            throw new FileNotFoundException("WorldCatService.exe");
+        }
+
+        [Fact]
+        public void OCLCKeysValidatedAgainstTheWorldCatService()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            string records = Path.Combine(env.Root, "worldcat.xml");
+            File.WriteAllText(records, "<collection xmlns=\"http://www.loc.gov/MARC21/slim\"><record><leader>00000nam a2200000 a 4500</leader>" +
+                "<controlfield tag=\"001\">823520553</controlfield><datafield tag=\"245\" ind1=\"1\" ind2=\"0\"><subfield code=\"a\">Building digital libraries</subfield></datafield></record></collection>");
+            var psi = new ProcessStartInfo("mono", "\"" + WorldCatService() + "\" " + port + " \"" + records + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process server = Process.Start(psi))
+            {
+                try
+                {
+                    server.StandardOutput.ReadLine();
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "oclcapi", "service_host", "http://127.0.0.1:" + port);
+                    using (var f = Open())
+                    {
+                        ClickLink(Get<LinkLabel>(f, "lnkOCLCAPI"));
+                        Get<TextBox>(f, "txtOCLCSearchKey").Text = "searchkey";
+                        Get<TextBox>(f, "txtOCLCMetadataKey").Text = "wskey";
+                        Get<TextBox>(f, "txtOCLCSecretKey").Text = "secret";
+                        Get<TextBox>(f, "txtOCLCprincipalID").Text = "principal";
+                        Get<TextBox>(f, "txtOCLCprincipalIDNS").Text = "urn:oclc:wms:da";
+                        Get<TextBox>(f, "txt_InstCode").Text = "128807";
+                        Run(() => Get<Button>(f, "cmdValidateKeys").PerformClick());
+                    }
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+            Assert.Contains(messages, m => m.Contains("Your OCLC Search API Key was validated."));
+            Assert.Contains(messages, m => m.Contains("Your OCLC Metadata API Key was validated."));
+            string validated = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "IsValidate", "", ref validated);
+            Assert.Equal("1", validated);
+        }
     }
 }
