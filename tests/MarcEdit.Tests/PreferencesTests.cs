@@ -220,7 +220,7 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
-        public void WatcherProfileIsSavedAndReloaded()
+        public void WatcherProfileIsSavedReloadedAndDeleted()
         {
             using (var f = Open())
             {
@@ -250,6 +250,12 @@ namespace MarcEdit.Tests
                 });
                 Assert.Equal("Inbox", name);
                 Assert.Equal(new object[] { "MARCXML" }, steps);
+
+                string profile = ((string)list.Items[0]).Split('\t')[1];
+                Assert.True(File.Exists(profile));
+                ClickLink(Get<LinkLabel>(f, "lnkDeleteWatcher"));
+                Assert.False(File.Exists(profile));
+                Assert.Empty(list.Items);
             }
         }
 
