@@ -752,9 +752,9 @@ namespace MarcEdit
 					if (s != null && s.Trim().Length > 0)
 					{
 						valueset = true;
-						// Only the text before the first tab names the tool; the match is
-						// case-insensitive, and unknown names are ignored but still count as a
-						// stored value.
+						// Only the text before the first tab names the tool (the text after it
+						// is the tile's caption); the match is case-insensitive, and unknown names
+						// are ignored but still count as a stored value.
 						string t = s.Split("\t".ToCharArray())[0].ToLower();
 						if (t == "delimiter")
 							this.ckstart_delimited.Checked = true;
