@@ -258,7 +258,7 @@ namespace MarcEdit
 
         private void picstart_OpenRefine_Click(object sender, EventArgs e)
         {
-            if (ckstart_OpenRefine.Checked == true)
+            if (ckstart_OpenRefine.Checked == false)
             {
                 if (this.Validate_Start_Option())
                     ckstart_OpenRefine.Checked = true;
