@@ -236,6 +236,21 @@ namespace MarcEdit
         }
 
         /// <summary>
+        /// The clustering tile is held to the four-tile limit like the others.
+        /// </summary>
+        private void ckstart_clustering_CheckedChanged(object sender, EventArgs e)
+        {
+            if (ckstart_clustering.Checked)
+            {
+                if (!Validate_Start_Option())
+                {
+                    cglobal.mglobal.RaiseMessage("Only four items can be selected.  Unselect on of the options, then reselect");
+                    ckstart_clustering.Checked = false;
+                }
+            }
+        }
+
+        /// <summary>
         /// Fills the watcher list from _watchers.txt, the file SaveWatchers writes.
         /// </summary>
         private void LoadWatchers()

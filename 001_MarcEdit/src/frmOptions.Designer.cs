@@ -873,6 +873,7 @@ namespace MarcEdit
             this.ckstart_clustering.Size = new System.Drawing.Size(18, 18);
             this.ckstart_clustering.TabIndex = 55;
             this.ckstart_clustering.UseVisualStyleBackColor = true;
+            this.ckstart_clustering.CheckedChanged += new System.EventHandler(this.ckstart_clustering_CheckedChanged);
             // 
             // txtstart_Clustering
             // 

@@ -194,6 +194,8 @@ namespace MarcEdit.Tests
                 Assert.All(boxes, n => Assert.True(Get<CheckBox>(f, n).Checked));
                 Run(() => Get<CheckBox>(f, "ckstart_Join").Checked = true);
                 Assert.False(Get<CheckBox>(f, "ckstart_Join").Checked);
+                Run(() => Get<CheckBox>(f, "ckstart_clustering").Checked = true);
+                Assert.False(Get<CheckBox>(f, "ckstart_clustering").Checked);
                 Assert.Contains(messages, m => m.Contains("Only four items can be selected."));
             }
         }
