@@ -53,6 +53,8 @@ public partial class frmBuildLinks : Form
     /// MessageBox pumps messages.
     /// </summary>
     bool bShowDialog = false;
+    delegate void SetLabelCallback(Label c, string text);
+    delegate void SetTextCallback(TextBox c, string text);
 
 
     public frmBuildLinks()
@@ -484,7 +486,7 @@ public partial class frmBuildLinks : Form
 
         string sSource = txtSource.Text;
         string sSave = txtSave.Text;
-        string tmpDest = sSave;
+        string tmpDest = cglobal.mglobal.GenerateTempFile("");
         bool isMarc = false;
         StreamWriter log = null;
 

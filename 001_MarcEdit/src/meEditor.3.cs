@@ -5,11 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using ICSharpCode.TextEditor.Util;
-using mIP;
-using mtemplates;
-using OSkit.Windows;
-using TwinTextBoxSpace;
 using static MarcEdit.RichTextExtensions;
 using Application = System.Windows.Forms.Application;
 using ImageFormat = System.Drawing.Imaging.ImageFormat;
@@ -361,6 +356,10 @@ namespace MarcEdit
                         return;
                     }
 
+                    g_enumXML = mglobal.XMLTYPES.none;
+                    sfilename = tempfile3;
+                    ReadRichTextStream(rtxt_Edit, tempfile3);
+                    gboolIsXML = true;
                 }
                 else
                 {

@@ -12,13 +12,8 @@ using System.Xml.Xsl;
 using System.Runtime.InteropServices;
 using MarcEdit;
 using Microsoft.Win32;
-using MarcEdit.Editor;
-using markedit;
 using Interfaces;
-using marcMergeValidateProfile;
-using marcMergeValidateProfile.Validate;
 using Path = System.IO.Path;
-using mergevalidate_CLR;
 
 namespace MarcEdit
 {
@@ -604,7 +599,7 @@ namespace MarcEdit
                             // The query form gets the ILS key prefix, so it can read this
                             // profile's settings.
                             objQ.ils_profile = sPrefix;
-                            objQ.LoadDefault(System.Convert.ToInt32(sValue));
+                            objQ.LoadILSSystem(System.Convert.ToInt32(sValue));
                             objQ.objEdit = this;
                             objQ.rdEditSettings.Visible = false;
 
