@@ -26,6 +26,8 @@ namespace MarcEdit
 		private System.Windows.Forms.Label lbAuthor;
 		private System.Windows.Forms.Label lb_modified;
 		private System.Windows.Forms.TextBox lbThanks;
+		internal System.Windows.Forms.Panel PAboutMarcEdit;
+		internal System.Windows.Forms.Panel PAbout;
 		private System.ComponentModel.Container components = null;
 
 		public frmAbout()
@@ -89,6 +91,8 @@ namespace MarcEdit
 			this.pictureBox2 = new System.Windows.Forms.PictureBox();
 			this.lb_modified = new System.Windows.Forms.Label();
 			this.lbThanks = new System.Windows.Forms.TextBox();
+			this.PAboutMarcEdit = new System.Windows.Forms.Panel();
+			this.PAbout = new System.Windows.Forms.Panel();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
 			this.SuspendLayout();
@@ -214,16 +218,30 @@ namespace MarcEdit
 			this.BackColor = System.Drawing.Color.White;
 			this.ClientSize = new System.Drawing.Size(306, 392);
 			this.Controls.Add(this.lbThanks);
-			this.Controls.Add(this.lb_modified);
+			this.PAboutMarcEdit.Controls.Add(this.lb_modified);
 			this.Controls.Add(this.pictureBox2);
 			this.Controls.Add(this.cmdClose);
 			this.Controls.Add(this.lbInfo);
-			this.Controls.Add(this.txt_Info);
-			this.Controls.Add(this.lbMod);
-			this.Controls.Add(this.lbMailto);
-			this.Controls.Add(this.lbAuthor);
-			this.Controls.Add(this.lbVersion);
-			this.Controls.Add(this.pictureBox1);
+			this.PAboutMarcEdit.Controls.Add(this.txt_Info);
+			this.PAboutMarcEdit.Controls.Add(this.lbMod);
+			this.PAbout.Controls.Add(this.lbMailto);
+			this.PAbout.Controls.Add(this.lbAuthor);
+			this.PAboutMarcEdit.Controls.Add(this.lbVersion);
+			this.PAboutMarcEdit.Controls.Add(this.pictureBox1);
+			// 
+			// PAboutMarcEdit (the program) and PAbout (the author) share the top of the window;
+			// the caller brings one to the front.
+			// 
+			this.PAboutMarcEdit.BackColor = System.Drawing.Color.White;
+			this.PAboutMarcEdit.Location = new System.Drawing.Point(0, 0);
+			this.PAboutMarcEdit.Name = "PAboutMarcEdit";
+			this.PAboutMarcEdit.Size = new System.Drawing.Size(306, 264);
+			this.PAbout.BackColor = System.Drawing.Color.White;
+			this.PAbout.Location = new System.Drawing.Point(0, 0);
+			this.PAbout.Name = "PAbout";
+			this.PAbout.Size = new System.Drawing.Size(306, 264);
+			this.Controls.Add(this.PAbout);
+			this.Controls.Add(this.PAboutMarcEdit);
 			this.Font = new System.Drawing.Font("Arial Unicode MS", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -44,8 +44,8 @@ namespace MarcEdit
                 // This index is kept so the Activated handler can reselect the row when the window
                 // gets focus again.
                 oldSelection = lstresults.SelectedIndices[0];
-                int totalRecords = objEditor.TotalRecords;
-                int maxPage = objEditor.MaxPage;
+                int totalRecords = (int)objEditor.TotalRecords;
+                int maxPage = (int)objEditor.MaxPage;
                 string rtemp = "";
                 cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "recordsperpage", "100", ref rtemp);
 

@@ -14,8 +14,6 @@ using System.Windows.Forms;
 using System.Media;
 using System.Reflection;
 
-using MarcEditPlugin;
-using ICSharpCode.TextEditor.Document;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

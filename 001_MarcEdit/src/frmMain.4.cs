@@ -13,9 +13,7 @@ using System.Reflection;
 using System.Xml;
 using System.Collections;
 using System.Runtime;
-using ICSharpCode.TextEditor.Document;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.TextEditor.Actions;
 
 namespace MarcEdit {
     public partial class frmMain : Form

@@ -10,7 +10,6 @@ using System.Diagnostics;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using System.Collections;
-using Zoom.Net;
 using ICSharpCode.SharpZipLib;
 using System.Linq;
 

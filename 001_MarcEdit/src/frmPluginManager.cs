@@ -61,33 +61,33 @@ namespace MarcEdit
 							{
 								break;
 							}
-							global::cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
+							cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
 							return;
 						case ">=":
 							if (version >= value)
 							{
 								break;
 							}
-							global::cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
+							cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
 							return;
 						case ">":
 							if (version > value)
 							{
 								break;
 							}
-							global::cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
+							cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
 							return;
 						case "<":
 							if (version < value)
 							{
 								break;
 							}
-							global::cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
+							cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
 							return;
 						case "=":
 							if (!(version == value))
 							{
-								global::cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
+								cglobal.mglobal.RaiseError("You're MarcEdit version does not support this version of the plugin");
 								return;
 							}
 							break;
@@ -103,13 +103,13 @@ namespace MarcEdit
 						}
 						else
 						{
-							global::cglobal.mglobal.RaiseError("The plugin page address is not a valid web address.");
+							cglobal.mglobal.RaiseError("The plugin page address is not a valid web address.");
 						}
 					}
 					else
 					{
-						global::cglobal.mglobal.DownloadPluginFile(text2);
-						global::cglobal.mglobal.RaiseMessage("This plugin will be installed when MarcEdit restarts.");
+						cglobal.mglobal.DownloadPluginFile(text2);
+						cglobal.mglobal.RaiseMessage("This plugin will be installed when MarcEdit restarts.");
 					}
 				}
 			}
@@ -117,14 +117,14 @@ namespace MarcEdit
 
 		private void frmPluginManager_Load(object sender, System.EventArgs e)
 		{
-			global::cglobal.mglobal.SizeLabels(this, false);
+			cglobal.mglobal.SizeLabels(this, false);
 			LoadAvailablePlugins();
 			LoadInstalledPlugins();
 		}
 
 		private void LoadAvailablePlugins()
 		{
-			string[] array = global::cglobal.mglobal.GetAvailablePlugins().Split("\n".ToCharArray());
+			string[] array = cglobal.mglobal.GetAvailablePlugins().Split("\n".ToCharArray());
 			for (int i = 0; i < array.Length; i++)
 			{
 				string text = array[i];
@@ -158,9 +158,9 @@ namespace MarcEdit
 		{
 			System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
 			lstInstalled.Items.Clear();
-			if (File.Exists(global::cglobal.mglobal.UserDataPath() + "plugins" + global::MarcEdit.mglobal.gslash + "_remove.txt"))
+			if (File.Exists(cglobal.mglobal.UserDataPath() + "plugins" + global::MarcEdit.mglobal.gslash + "_remove.txt"))
 			{
-				System.IO.StreamReader streamReader = new System.IO.StreamReader(global::cglobal.mglobal.UserDataPath() + "plugins" + global::MarcEdit.mglobal.gslash + "_remove.txt");
+				System.IO.StreamReader streamReader = new System.IO.StreamReader(cglobal.mglobal.UserDataPath() + "plugins" + global::MarcEdit.mglobal.gslash + "_remove.txt");
 				while (streamReader.Peek() > -1)
 				{
 					string text = streamReader.ReadLine();
@@ -175,7 +175,7 @@ namespace MarcEdit
 				}
 				streamReader.Close();
 			}
-			string path = global::cglobal.mglobal.UserDataPath() + "plugins" + System.IO.Path.DirectorySeparatorChar;
+			string path = cglobal.mglobal.UserDataPath() + "plugins" + System.IO.Path.DirectorySeparatorChar;
 			try
 			{
 				if (!Directory.Exists(path))
@@ -336,7 +336,7 @@ namespace MarcEdit
 
 		private void cmdRemove_Click(object sender, System.EventArgs e)
 		{
-			System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(global::cglobal.mglobal.UserDataPath() + "plugins" + global::MarcEdit.mglobal.gslash + "_remove.txt");
+			System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(cglobal.mglobal.UserDataPath() + "plugins" + global::MarcEdit.mglobal.gslash + "_remove.txt");
 			foreach (ListViewItem item in lstInstalled.Items)
 			{
 				if (item.Checked)

@@ -43,7 +43,7 @@ namespace MarcEdit
         private FindReplace pFindReplace;
         private frmQueryLite objQ;
         internal frmTaskEditor pTEditor;
-        private ArrayList array_Extract;
+        internal ArrayList array_Extract;
         private object records_keys;
 
         [DllImport("user32.dll")]
