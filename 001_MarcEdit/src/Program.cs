@@ -4,15 +4,19 @@ using System.Windows.Forms;
 namespace MarcEdit
 {
     /// <summary>
-    /// The program's start.
+    /// The program's start. Run (Program.Run.cs) does the work; it joins the build with the
+    /// program core.
     /// </summary>
-    static class Program
+    static partial class Program
     {
         [STAThread]
         static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Run(args);
         }
+
+        static partial void Run(string[] args);
     }
 }

@@ -422,15 +422,18 @@ namespace MarcEdit {
           if (MessageBox.Show("The following plugins have been updated: " + s + ".\nWould you like to update these plugins?",
             "Plugin Updates Available", MessageBoxButtons.YesNo) == DialogResult.Yes) {
             foreach (string p in ht.Values) {
-              if (p.IndexOf("updates.example") > -1) {
+              // Only absolute http or https addresses go further. Links on the plugin host are
+              // downloaded directly; any other address is only opened in the browser.
+              Uri pluginUri;
+              if (!Uri.TryCreate(p.Trim(), UriKind.Absolute, out pluginUri) ||
+                  (pluginUri.Scheme != Uri.UriSchemeHttp && pluginUri.Scheme != Uri.UriSchemeHttps)) {
+                continue;
+              }
+              if (IsPluginHost(pluginUri)) {
                 cglobal.mglobal.DownloadPluginFile(p);
               }
               else {
-                Uri pluginUri;
-                if (Uri.TryCreate(p.Trim(), UriKind.Absolute, out pluginUri) &&
-                    (pluginUri.Scheme == Uri.UriSchemeHttp || pluginUri.Scheme == Uri.UriSchemeHttps)) {
-                  Process.Start(pluginUri.AbsoluteUri);
-                }
+                Process.Start(pluginUri.AbsoluteUri);
               }
             }
             cglobal.mglobal.RaiseMessage("These plugins will be updated when MarcEdit restarts.");
@@ -438,6 +441,18 @@ namespace MarcEdit {
         }
       }
       catch { }
+    }
+
+    /// <summary>
+    /// True for the plugin host or any subdomain of it, compared without regard to case. The
+    /// leading dot in the suffix test stops a host such as "evilupdates.example" from matching,
+    /// because the match must begin at a label boundary.
+    /// </summary>
+    private static bool IsPluginHost(Uri uri) {
+      const string plugin_host = "updates.example";
+      string host = uri.Host;
+      return String.Equals(host, plugin_host, StringComparison.OrdinalIgnoreCase) ||
+             host.EndsWith("." + plugin_host, StringComparison.OrdinalIgnoreCase);
     }
 
     private void CleanRecoveryFiles() {

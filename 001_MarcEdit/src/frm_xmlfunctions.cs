@@ -44,7 +44,7 @@ namespace MarcEdit
 
         /// <summary>
         /// The function list file, named under configs in the settings; a list not named yet is
-        /// xml_function_list.txt.
+        /// function_list.dat.
         /// </summary>
         internal string ListPath()
         {
@@ -52,7 +52,7 @@ namespace MarcEdit
             cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "configs", "xml_function_list", "", ref sPath);
             if (sPath.Trim().Length == 0)
             {
-                sPath = "xml_function_list.txt";
+                sPath = "function_list.dat";
                 cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "configs", "xml_function_list", sPath);
             }
             return cglobal.mglobal.ConfigDataPath() + sPath;

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace MarcEdit
+{
+    static partial class Program
+    {
+        /// <summary>
+        /// /headless runs the watcher; a file argument opens the file in a record editor;
+        /// otherwise the main window.
+        /// </summary>
+        static partial void Run(string[] args)
+        {
+            PrepareRun();
+
+            if (Array.Exists(args, a => a.Equals("/headless", StringComparison.OrdinalIgnoreCase)))
+            {
+                // The watcher: this program with no window (mglobal.IsWatcherRunning looks for it).
+                cglobal.IsHeadless = true;
+                Application.Run(new clsWatcher());
+                return;
+            }
+
+            Form first = FirstWindow(args);
+            if (first is frmMain)
+                Application.Run(first);
+            else
+                Application.Run(); // the record editor ends the run when its last window closes
+        }
+
+        /// <summary>
+        /// What the program's code expects before its first window: the globals, the platform,
+        /// the user data folders and settings (copied from what ships with the program), the
+        /// start-up checks and, on a first run, the start-up wizard.
+        /// </summary>
+        internal static void PrepareRun()
+        {
+            // cxmlini makes its own mglobal, so mglobal comes first and touches no cglobal.
+            cglobal.mglobal = new mglobal();
+            cglobal.cxmlini = new cxmlini();
+            cglobal.IsWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+
+            clsMigrations migrations = new clsMigrations();
+            migrations.PrepUserDataForRun();
+            if (!File.Exists(cglobal.mglobal.XMLPath()) && File.Exists(cglobal.mglobal.ShadowConfigsDataPath() + "config.xml"))
+            {
+                // A user data folder made before the shipped settings were copied.
+                cglobal.mglobal.CopyFolder(cglobal.mglobal.ShadowConfigsDataPath(), cglobal.mglobal.ConfigDataPath(), false);
+                cglobal.mglobal.FixFilePaths(cglobal.mglobal.XMLPath());
+            }
+            migrations.IsConfigFileValidXML();
+            migrations.BackupConfigFile();
+            migrations.MigrateIntegrations();
+            migrations.IsLinkedDataProfileValid();
+            migrations.IsMarcXMLXSLTValid();
+            migrations.CheckOnlineSettingsFile();
+
+            string language = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "language_pack6", cglobal.US_ENGLISH, ref language);
+            cglobal.Lang_Path = language;
+            cglobal.gLanguage = language;
+            cglobal.LoadLanguage6(language);
+
+            string theme = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "visual_theme", "0", ref theme);
+            if (theme != "0")
+                cglobal.LoadTheme(theme);
+            cglobal.LoadPrivateFonts();
+
+            migrations.IsFirstRun();
+        }
+
+        /// <summary>
+        /// A file argument opens that file in a record editor, with no main window; otherwise
+        /// the main window.
+        /// </summary>
+        internal static Form FirstWindow(string[] args)
+        {
+            foreach (string a in args)
+            {
+                if (File.Exists(a))
+                {
+                    meEditor editor = new meEditor(null);
+                    editor.Show();
+                    editor.LoadFile(Path.GetFullPath(a));
+                    return editor;
+                }
+            }
+            cglobal.gfrmMain = null; // makes the main window
+            return cglobal.gfrmMain;
+        }
+    }
+}
