@@ -69,6 +69,49 @@ namespace MarcEdit
             cglobal.LoadPrivateFonts();
 
             migrations.IsFirstRun();
+            LoadPlugins();
+        }
+
+        /// <summary>
+        /// The plug-ins in the plugins folder go into mglobal.domains, which fills the main
+        /// window's and the editor's plug-in menus; those the plug-in manager marked for removal
+        /// (plugins/_remove.txt, "name TAB path") are deleted first.
+        /// </summary>
+        internal static void LoadPlugins()
+        {
+            string path = cglobal.mglobal.UserDataPath() + "plugins" + Path.DirectorySeparatorChar;
+            if (!Directory.Exists(path))
+                return;
+            if (File.Exists(path + "_remove.txt"))
+            {
+                foreach (string line in File.ReadAllLines(path + "_remove.txt"))
+                {
+                    string[] parts = line.Split('\t');
+                    if (parts.Length > 1)
+                        cglobal.mglobal.DeleteFile(parts[1], true);
+                }
+                cglobal.mglobal.DeleteFile(path + "_remove.txt", true);
+            }
+            foreach (string file in Directory.GetFiles(path, "*.dll"))
+            {
+                try
+                {
+                    System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(file);
+                    mglobal.plugin_funct plugin = new mglobal.plugin_funct();
+                    System.Reflection.AssemblyTitleAttribute title = (System.Reflection.AssemblyTitleAttribute)Attribute.GetCustomAttribute(assembly, typeof(System.Reflection.AssemblyTitleAttribute));
+                    plugin.name = title != null && title.Title.Length > 0 ? title.Title : assembly.GetName().Name;
+                    plugin.obj_name = assembly.GetName().Name;
+                    plugin.version = assembly.GetName().Version.ToString(3);
+                    plugin.path = file;
+                    plugin.assembly = assembly;
+                    if (!mglobal.domains.ContainsKey(plugin.obj_name))
+                        mglobal.domains.Add(plugin.obj_name, plugin);
+                }
+                catch (Exception err)
+                {
+                    cglobal.mglobal.LogError("Plugin " + file + ": " + err.Message);
+                }
+            }
         }
 
         /// <summary>

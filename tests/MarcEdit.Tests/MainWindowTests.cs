@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MarcEdit;
+using Xunit;
+
+namespace MarcEdit.Tests
+{
+    /// <summary>
+    /// A user data folder of its own (XDG_CONFIG_HOME), prepared by the program's own start
+    /// (Program.PrepareRun): the shipped settings copied in and the first-run wizard shown.
+    /// </summary>
+    public sealed class MainWindowEnv : IDisposable
+    {
+        internal readonly string Root = Path.Combine(Path.GetTempPath(), "mainwin-" + Guid.NewGuid().ToString("N"));
+        internal readonly List<string> FirstRun;
+
+        public MainWindowEnv()
+        {
+            Directory.CreateDirectory(Root);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Root);
+            FirstRun = MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), new List<string>());
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Root, true); } catch { }
+        }
+    }
+
+    [CollectionDefinition("MainWindow", DisableParallelization = true)]
+    public class MainWindowCollection : ICollectionFixture<MainWindowEnv> { }
+
+    [Collection("MainWindow")]
+    public class MainWindowTests
+    {
+        internal static readonly Type ProgramType = typeof(frmMain).Assembly.GetType("MarcEdit.Program");
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly MainWindowEnv env;
+        private readonly List<string> messages = new List<string>();
+
+        public MainWindowTests(MainWindowEnv env)
+        {
+            this.env = env;
+            cglobal.cxmlini.DeleteConfigNode(cglobal.mglobal.XMLPath(), "startwindow");
+        }
+
+        internal static object Call(Type t, object o, string name, params object[] args)
+        {
+            return t.GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        private static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, All).GetValue(o);
+        }
+
+        /// <summary>
+        /// Runs act and gives back the windows it opened (type names), closing each; message
+        /// boxes are answered and their text kept; answer(form) may fill a modal window first.
+        /// </summary>
+        internal static List<string> Opened(Action act, List<string> messages, Func<Form, bool> answer = null)
+        {
+            var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var opened = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!f.Modal || !f.Visible || before.Contains(f))
+                        continue;
+                    before.Add(f);
+                    if (f.GetType().Name.Contains("MessageBox"))
+                        messages.Add(string.Join(" ", f.GetType().GetFields(All).Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f))));
+                    else
+                        opened.Add(f.GetType().Name);
+                    if (answer == null || !answer(f))
+                        f.Close();
+                }
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Dispose(); }
+            Application.DoEvents();
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f)).ToArray())
+            {
+                opened.Add(f.GetType().Name);
+                f.Close();
+            }
+            return opened;
+        }
+
+        private frmMain Open()
+        {
+            frmMain main = null;
+            Opened(() => { main = new frmMain(); main.Show(); Application.DoEvents(); }, messages);
+            Call(typeof(frmMain), main, "LoadForm");
+            return main;
+        }
+
+        private static string[] Tiles(frmMain main)
+        {
+            return Enumerable.Range(1, 4).Select(i => Get<LinkLabel>(main, "lnkUserDefined" + i)).Where(l => l.Visible).Select(l => l.Tag + ":" + l.Text).ToArray();
+        }
+
+        [Fact]
+        public void Start_ShowsTheFirstRunWizardOnce_AndTheWindowOpensWithTheFourDefaultTiles()
+        {
+            Assert.Contains("frmWizardStart", env.FirstRun);
+            string firstrun = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "default", "firstrun", "", ref firstrun);
+            Assert.Equal("false", firstrun);
+            Assert.True(File.Exists(cglobal.mglobal.ConfigDataPath() + "mebatchlist_db.xml"));
+
+            using (frmMain main = Open())
+                Assert.Equal(new[] { "Delimiter:Export Tab Delimited Text", "Explorer:MARC SQL Explorer", "Harvester:Harvest OAI Records", "Z3950:Z39.50/SRU Client" }, Tiles(main));
+        }
+
+        [Fact]
+        public void TileSetInTheSettings_Shows()
+        {
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "startwindow", "UserDefined1", "clustering\tCluster My Records");
+            using (frmMain main = Open())
+                Assert.Equal(new[] { "clustering:Cluster My Records" }, Tiles(main));
+        }
+    }
+}
