@@ -62,9 +62,9 @@ namespace MarcEdit.Tests
         /// Runs act and gives back the windows it opened (type names), closing each; message
         /// boxes are answered and their text kept; answer(form) may fill a modal window first.
         /// </summary>
-        internal static List<string> Opened(Action act, List<string> messages, Func<Form, bool> answer = null)
+        internal static List<string> Opened(Action act, List<string> messages, Func<Form, bool> answer = null, Form keep = null)
         {
-            var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var before = new HashSet<Form>(Application.OpenForms.Cast<Form>()) { keep };
             var opened = new List<string>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -96,8 +96,8 @@ namespace MarcEdit.Tests
 
         private frmMain Open()
         {
-            frmMain main = null;
-            Opened(() => { main = new frmMain(); main.Show(); Application.DoEvents(); }, messages);
+            frmMain main = new frmMain();
+            Opened(() => { main.Show(); Application.DoEvents(); }, messages, null, main);
             Call(typeof(frmMain), main, "LoadForm");
             return main;
         }
@@ -126,6 +126,53 @@ namespace MarcEdit.Tests
             cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "startwindow", "UserDefined1", "clustering\tCluster My Records");
             using (frmMain main = Open())
                 Assert.Equal(new[] { "clustering:Cluster My Records" }, Tiles(main));
+        }
+
+        [Fact]
+        public void EachTileAndMenuItemOpensItsScreen()
+        {
+            // Items handing a web page or folder to the desktop's opener, starting outside
+            // programs, reaching outside hosts or ending the program are left out here.
+            var screens = new Dictionary<string, string>
+            {
+                ["exportSettingsToolStripMenuItem1"] = "frmExportSettings", ["importSettingsToolStripMenuItem1"] = "DialogForm",
+                ["exportIntegrationSettingsToolStripMenuItem"] = "frmIntegrationSettingsExport", ["importIntegrationSettingsToolStripMenuItem"] = "DialogForm",
+                ["restoreConfigurationDataFromBackupToolStripMenuItem"] = "frmRestoreBackup", ["advancedLogManagementToolStripMenuItem"] = "frmLogManager",
+                ["selectTasksToRelinkToolStripMenuItem"] = "DialogForm", ["mnuToolsPreferences"] = "frmOptions",
+                ["mnuToolsDelete"] = "frmSelectMARCRecords", ["mnuToolsExtract"] = "frmSelectMARCRecords", ["mnuToolsTabbed"] = "frmUtilities",
+                ["mnuToolsJoin"] = "frmUtilities", ["mnuToolsSplit"] = "frmUtilities", ["mnutoolsmerge"] = "frmUtilities",
+                ["mnuToolsBatch"] = "frmBatchProcessRecords", ["muntoolsMarcCompare"] = "frmRobertCompare", ["mnuToolsDedup"] = "frmDedup",
+                ["toolClusterData"] = "frmClustering", ["openInHexEditorToolStripMenuItem"] = "HexView", ["mnuGenerateCallnumber"] = "oclc_agree",
+                ["toolStripMenuItem3"] = "frm_FASTHeadings", ["toolStripMenuItem5"] = "frmRDA", ["mnuToolsValidateHeadings"] = "frmValidateHeadings",
+                ["mnuToolOpenRefineExport"] = "frmOpenRefine", ["mnuToolOpenRefineImport"] = "frmOpenRefine",
+                ["mnuToolCharacterConversionConversionTools"] = "frmCharacterConversions", ["characterDetectionToolStripMenuItem"] = "frmCharacterDetection",
+                ["mnuToolsUnimarcTools"] = "frmUnimarc", ["updateWorldCatRecordHoldingsToolStripMenuItem"] = "frmOCLCUpdateHoldings",
+                ["uploadBibliographRecordsToWorldCatToolStripMenuItem"] = "frmOCLCUpload2WorldCat", ["oCLCRecordDownloaderToolStripMenuItem"] = "frmOCLCBulkDownload",
+                ["fieldCountReportToolStripMenuItem"] = "DialogForm", ["materialTypeReportToolStripMenuItem"] = "DialogForm",
+                ["fileCharacterizationReportToolStripMenuItem"] = "frmFileCharacterizations", ["validateHeadingsToolStripMenuItem"] = "frmValidateHeadings",
+                ["mnuToolsExpressionStore"] = "frmExpressionStore", ["mnutoolsVirtualKeyboard"] = "frmVirtualKeyboard", ["mnuToolsXMLEditor"] = "frmXMLEditor",
+                ["mnuAddinZ39_50"] = "frmQueryLite", ["mnuAddinValidator"] = "frmvalidator", ["mnuAddinURL"] = "frmVURL",
+                ["mnuaddincdsisis"] = "frmSpecial_Formats", ["createBatchJobToolStripMenuItem"] = "frmHarvestBatch",
+                ["runBatchHarvestToolStripMenuItem"] = "DialogForm", ["editXMLRulesFileToolStripMenuItem"] = "frm_rules_file",
+                ["mnuAddinPluginManager"] = "frmPluginManager", ["systemInfoToolStripMenuItem"] = "frmResults",
+                ["troubleshootingWizardToolStripMenuItem"] = "frmTroubleShootingWizard", ["mnuHelpAbout"] = "frmAbout",
+                ["aboutTheAuthorToolStripMenuItem"] = "frmAbout", ["mARCToolsToolStripMenuItem"] = "frmTools",
+                ["marcEditorToolStripMenuItem"] = "meEditor", ["preferencesToolStripMenuItem"] = "frmOptions",
+                ["pictUserDefined4"] = "frmQueryLite", ["pictEditor"] = "meEditor",
+                ["pictTools"] = "frmTools", ["cmdResearchBox"] = "frmMarcNext", ["linux_box_rda"] = "frmRDA",
+            };
+            using (frmMain main = Open())
+            {
+                foreach (var screen in screens)
+                {
+                    object c = main.GetType().GetField(screen.Key, All).GetValue(main);
+                    Action click = c is ToolStripMenuItem m ? (Action)m.PerformClick
+                        : () => typeof(Control).GetMethod("OnClick", All).Invoke(c, new object[] { EventArgs.Empty });
+                    List<string> opened = Opened(click, messages, null, main);
+                    Assert.True(opened.Contains(screen.Value), screen.Key + " opened " + string.Join(",", opened));
+                }
+            }
+            Assert.Contains(messages, m => m.Contains("agreed to the OCLC Terms"));
         }
     }
 }
