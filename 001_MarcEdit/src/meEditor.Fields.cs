@@ -44,7 +44,7 @@ namespace MarcEdit
         private frmQueryLite objQ;
         internal frmTaskEditor pTEditor;
         internal ArrayList array_Extract;
-        private ArrayList records_keys;
+        private object records_keys;
 
         [DllImport("user32.dll")]
         private static extern bool LockWindowUpdate(IntPtr hWndLock);
