@@ -329,8 +329,11 @@ namespace MarcEdit.Tests
                 });
                 Assert.True(Get<LinkLabel>(f, "lnk_ils_z3950_edit").Visible);
             }
-            string id = "";
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950_id", "", ref id);
+            // The id goes under the selected profile's key ("ils_z3950_id" for the default
+            // profile); an earlier test of this class may have selected another profile.
+            string profile = "", id = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", "default", ref profile);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + (profile == "default" ? "" : profile) + "z3950_id", "", ref id);
             Assert.Equal("5", id);
         }
 

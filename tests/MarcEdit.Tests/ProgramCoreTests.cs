@@ -217,8 +217,9 @@ namespace MarcEdit.Tests
             Assert.True(File.Exists(cglobal.mglobal.UserDataPath() + "template" + mglobal.gslash + "normal.mot"));
 
             string s = "";
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "default", "firstrun", "true", ref s);
-            Assert.Equal("false", s);
+            // The shipped settings start with the first-run flag set, so the wizard runs next.
+            Assert.True(cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "default", "firstrun", "", ref s));
+            Assert.Equal("true", s);
             cglobal.cxmlini.BatchGetSettings(cglobal.mglobal.MEBatchPath(), "service[@id='1']", "host", "", ref s);
             Assert.Equal("127.0.0.1", s);
         }
