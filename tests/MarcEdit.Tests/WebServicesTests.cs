@@ -37,6 +37,9 @@ namespace MarcEdit.Tests
 
         public void Dispose()
         {
+            // The result windows the screens open would otherwise stay open for later classes.
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                f.Close();
             if (server != null && !server.HasExited) { server.Kill(); server.WaitForExit(); }
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldXdg);
             try { Directory.Delete(root, true); } catch { }
