@@ -18,6 +18,7 @@ namespace MarcEdit.Tests
     public sealed class PreferencesEnv : IDisposable
     {
         internal readonly string Root = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
+        private readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private readonly Process watcher;
 
         public PreferencesEnv()
@@ -44,6 +45,7 @@ namespace MarcEdit.Tests
         public void Dispose()
         {
             try { watcher.Kill(); } catch { }
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldXdg);
             try { Directory.Delete(Root, true); } catch { }
         }
     }
