@@ -121,8 +121,10 @@ namespace MarcEdit.Tests
             f.Show();
             C<TextBox>(f, "txt_Records").Text = F("numbers.txt");
             C<RadioButton>(f, add ? "rdAddHolding" : "rdDeleteHoldings").Checked = true;
+            // Only the result windows this run opens; an earlier test class may have left others.
+            var before = Application.OpenForms.OfType<frmResults>().ToList();
             string[] msgs = WithMessages(() => Click(f, "cmdProcess_Click"));
-            return msgs.Concat(Application.OpenForms.OfType<frmResults>().Select(r => r.rEdit.Text)).ToArray();
+            return msgs.Concat(Application.OpenForms.OfType<frmResults>().Where(r => !before.Contains(r)).Select(r => r.rEdit.Text)).ToArray();
         }
 
         [Fact]

@@ -93,12 +93,14 @@ namespace MarcEdit.Tests
                 f.pEncoding = Encoding.UTF8;
                 f.pic_log.Visible = true;
                 f.Show();
+                // Result windows an earlier test class left open are not this one's log.
+                var before = Application.OpenForms.OfType<frmResults>().ToList();
 
                 // A click on the log icon, as the mouse gives it.
                 typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(f.pic_log, new object[] { EventArgs.Empty });
 
-                var log = Application.OpenForms.OfType<frmResults>().Single(x => x != f);
+                var log = Application.OpenForms.OfType<frmResults>().Single(x => !before.Contains(x));
                 Assert.Equal("Run Task: Start" + Environment.NewLine, log.rEdit.Text);
                 log.Close();
             }
