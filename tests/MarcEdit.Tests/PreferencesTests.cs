@@ -18,6 +18,7 @@ namespace MarcEdit.Tests
     public sealed class PreferencesEnv : IDisposable
     {
         internal readonly string Root = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
+        private readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private readonly Process watcher;
 
         public PreferencesEnv()
@@ -44,6 +45,7 @@ namespace MarcEdit.Tests
         public void Dispose()
         {
             try { watcher.Kill(); } catch { }
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldXdg);
             try { Directory.Delete(Root, true); } catch { }
         }
     }
@@ -329,8 +331,11 @@ namespace MarcEdit.Tests
                 });
                 Assert.True(Get<LinkLabel>(f, "lnk_ils_z3950_edit").Visible);
             }
-            string id = "";
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950_id", "", ref id);
+            // The id goes under the selected profile's key ("ils_z3950_id" for the default
+            // profile); an earlier test of this class may have selected another profile.
+            string profile = "", id = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", "default", ref profile);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_" + (profile == "default" ? "" : profile) + "z3950_id", "", ref id);
             Assert.Equal("5", id);
         }
 

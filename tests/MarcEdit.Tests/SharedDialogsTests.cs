@@ -93,6 +93,7 @@ namespace MarcEdit.Tests
                 f.pEncoding = Encoding.UTF8;
                 f.pic_log.Visible = true;
                 f.Show();
+                // Result windows an earlier test class left open are not this one's log.
                 var before = Application.OpenForms.OfType<frmResults>().ToList();
 
                 // A click on the log icon, as the mouse gives it.
