@@ -33,9 +33,6 @@ namespace MarcEdit.Tests
 
         public OclcTests()
         {
-            // Windows other test classes left open would be read as this test's reports.
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                f.Close();
             string configs = Path.Combine(root, "marcedit7", "configs");
             Directory.CreateDirectory(configs);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
