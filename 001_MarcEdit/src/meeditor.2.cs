@@ -112,9 +112,10 @@ namespace MarcEdit
         {
             try
             {
-                // This pairs with the increment in meEditor_Load and is what the last-editor check
-                // below relies on.
+                // These pair with the increments in meEditor_Load; the last-editor check below and
+                // the main window's closing check rely on them.
                 cglobal.gEditors = cglobal.gEditors - 1;
+                cglobal.pEditorInstances -= 1;
                 this.rtxt_Edit.Text = "";
 
                 if (this.WindowState == FormWindowState.Maximized)
@@ -455,9 +456,9 @@ namespace MarcEdit
                 this.timer_autosave.Enabled = true;
                 if (System.IO.Directory.Exists(cglobal.mglobal.AutoSavePath()) == true)
                 {
-                    // The recovery prompt appears only when pEditorInstances is 0 and the autosave
-                    // folder holds at least one file.
-                    if (cglobal.pEditorInstances == 0)
+                    // The recovery prompt appears only when this is the one open editor and the
+                    // autosave folder holds at least one file.
+                    if (cglobal.pEditorInstances == 1)
                     {
                         if (System.IO.Directory.GetFiles(cglobal.mglobal.AutoSavePath()).GetLength(0) > 0)
                         {

@@ -353,7 +353,9 @@ namespace MarcEdit
 
         public string GenerateTempFile(string sExt)
         {
-            string sfile = GetTempPath() + Guid.NewGuid().ToString("N") + (sExt ?? "");
+            // The name ends in .tmp before any extension given (x.tmp, x.tmp.mrk), by which the
+            // editor knows its temp copies.
+            string sfile = GetTempPath() + Guid.NewGuid().ToString("N") + ".tmp" + (sExt ?? "");
             File.Create(sfile).Close();
             cglobal.TmpColl.AddFile(sfile, false);
             return sfile;

@@ -110,12 +110,32 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void ClosingAnEditorLowersTheOpenEditorCount()
+        {
+            int before = cglobal.pEditorInstances;
+            var editor = Open(Mnemonic("one.mrk", 1));
+            Assert.Equal(before + 1, cglobal.pEditorInstances);
+            editor.Close();
+            Assert.Equal(before, cglobal.pEditorInstances);
+        }
+
+        [Fact]
         public void OpeningATwoRecordMarcFileShowsItsMnemonicText()
         {
             var editor = Open(Marc("two.mrc", 2));
             Assert.Equal(new[] { "=LDR  00000nam  2200000   4500", "=001  rec1", "=245  10$aTitle 1.", "=LDR  00000nam  2200000   4500", "=001  rec2", "=245  10$aTitle 2." },
                 Lines(editor).Select(l => l.StartsWith("=LDR") ? "=LDR  00000nam  2200000   4500" : l));
             Assert.False(editor.txt_change);
+        }
+
+        [Fact]
+        public void SavingAnOpenedMarcFileWritesTheEditBackIntoIt()
+        {
+            string file = Marc("two.mrc", 2);
+            var editor = Open(file);
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("$aTitle 2.", "$aEdited title.");
+            Boxes(() => Call(editor, "mnuFileSave_Click", editor, EventArgs.Empty), "Yes");
+            Assert.Contains("=245  10$aEdited title.", Lines(Open(file)));
         }
 
         [Fact]
