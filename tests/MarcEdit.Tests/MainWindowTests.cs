@@ -66,14 +66,27 @@ namespace MarcEdit.Tests
         {
             var before = new HashSet<Form>(Application.OpenForms.Cast<Form>()) { keep };
             var opened = new List<string>();
+            var tried = new Dictionary<Form, int>();
+            int ticks = 0;
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
+                ticks++;
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if (!f.Modal || !f.Visible || before.Contains(f))
                         continue;
-                    before.Add(f);
+                    // A file dialog that is still up after an answer (it may have shown a
+                    // message of its own) is answered again.
+                    if (f.GetType().Name == "DialogForm" && tried.ContainsKey(f))
+                    {
+                        if (ticks - tried[f] > 10 && answer != null) { tried[f] = ticks; answer(f); }
+                        continue;
+                    }
+                    if (f.GetType().Name == "DialogForm")
+                        tried[f] = ticks;
+                    else
+                        before.Add(f);
                     if (f.GetType().Name.Contains("MessageBox"))
                         messages.Add(string.Join(" ", f.GetType().GetFields(All).Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f))));
                     else
@@ -173,6 +186,99 @@ namespace MarcEdit.Tests
                 }
             }
             Assert.Contains(messages, m => m.Contains("agreed to the OCLC Terms"));
+        }
+
+        // Fills the file dialog the program shows (Mono's) with the path and accepts it.
+        private static bool FileDialog(Form f, string path, string savePath = null)
+        {
+            if (f.GetType().Name != "DialogForm")
+                return false;
+            var controls = new List<Control>();
+            Action<Control> walk = null;
+            walk = c => { foreach (Control x in c.Controls) { controls.Add(x); walk(x); } };
+            walk(f);
+            Button accept = controls.OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save"));
+            controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = accept.Text.Contains("Save") ? savePath ?? path : path;
+            f.BeginInvoke((Action)accept.PerformClick);
+            return true;
+        }
+
+        private static string MadeMarcFile()
+        {
+            string mrk = Path.GetTempFileName(), mrc = Path.ChangeExtension(mrk, ".mrc");
+            File.WriteAllText(mrk, "=LDR  00000nam  2200000   4500\n=001  1\n=245  10$aA title$bsub\n=650  \\0$aTopic\n\n=LDR  00000nam  2200000   4500\n=001  2\n=245  10$aOther title\n\n");
+            int err;
+            cglobal.mglobal.CreateMARCEngine().ReadMnemonic(ref mrk, ref mrc, out err);
+            return mrc;
+        }
+
+        [Fact]
+        public void FieldCountReport_CountsTheFieldsAndSubfieldsOfAFile()
+        {
+            string mrc = MadeMarcFile(), report = Path.ChangeExtension(Path.GetTempFileName(), ".txt");
+            using (frmMain main = Open())
+                Opened(() => Get<ToolStripMenuItem>(main, "fieldCountReportToolStripMenuItem").PerformClick(), messages, f => FileDialog(f, mrc, report), main);
+            string[] lines = File.ReadAllLines(report);
+            Assert.Contains("245\t\t2", lines);
+            Assert.Contains("650\t\t1", lines);
+            Assert.Equal(2, lines.SkipWhile(l => l != "245\t\t2").Skip(1).TakeWhile(l => l.StartsWith("\t")).Count());
+            Assert.Contains(messages, m => m.Contains("Your report has been generated"));
+        }
+
+        [Fact]
+        public void SettingsExportedAndImportedBack()
+        {
+            string export = Path.ChangeExtension(Path.GetTempFileName(), ".export");
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "recordsperpage", "250");
+            using (frmMain main = Open())
+            {
+                Opened(() => Get<ToolStripMenuItem>(main, "exportSettingsToolStripMenuItem1").PerformClick(), messages, f =>
+                {
+                    if (!(f is frmExportSettings x)) return false;
+                    x.GetType().GetField("pSaveFile", All).SetValue(x, export);
+                    x.BeginInvoke((Action)Get<Button>(x, "cmdExport").PerformClick);
+                    return true;
+                }, main);
+                Assert.True(File.Exists(export));
+
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "recordsperpage", "10");
+                Opened(() => Get<ToolStripMenuItem>(main, "importSettingsToolStripMenuItem1").PerformClick(), messages, f => FileDialog(f, export), main);
+            }
+            string value = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "recordsperpage", "", ref value);
+            Assert.Equal("250", value);
+        }
+
+        [Fact]
+        public void ContextHelpSearch_FindsAMenuItem()
+        {
+            using (frmMain main = Open())
+            {
+                var hash = Get<System.Collections.Hashtable>(main, "pContext_Hash");
+                for (int i = 0; i < 100 && hash.Count == 0; i++)
+                    System.Threading.Thread.Sleep(20);
+                var box = Get<ToolStripComboBox>(main, "mnuContextHelp");
+                box.Text = "Field Count Report";
+                Call(typeof(frmMain), main, "mnuContextHelp_KeyDown", box, new KeyEventArgs(Keys.Enter));
+                ToolStripItem found = Get<ContextMenuStrip>(main, "tmp_strip").Items.Cast<ToolStripItem>().Single();
+                Assert.Same(Get<ToolStripMenuItem>(main, "fieldCountReportToolStripMenuItem"), found);
+            }
+        }
+
+        [Fact]
+        public void StartWithAFileArgument_OpensTheRecordEditorOnIt()
+        {
+            string mrc = MadeMarcFile();
+            object first = null;
+            string text = null;
+            Opened(() =>
+            {
+                first = Call(ProgramType, null, "FirstWindow", (object)new[] { mrc });
+                Application.DoEvents();
+                text = Get<RichTextBox>(first, "rtxt_Edit").Text;
+            }, messages);
+            Assert.IsType<meEditor>(first);
+            Assert.Contains("=245  10$aOther title", text);
         }
     }
 }
