@@ -21,6 +21,8 @@ namespace MarcEdit.Tests
         public MainWindowEnv()
         {
             Directory.CreateDirectory(Root);
+            // Mono's file dialog opens on the desktop folder when the program names none.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Root);
             FirstRun = MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), new List<string>());
         }
