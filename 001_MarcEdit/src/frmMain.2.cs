@@ -960,7 +960,10 @@ namespace MarcEdit
             try
             {
                 string current_ver = MarcEdit.Properties.Settings.Default["Version"].ToString();
-                string URL = "https://software-site.example/software/update7.php?version=" + current_ver;
+                // The update server is read from settings/update_url when set there.
+                string URL = "";
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "update_url", "https://software-site.example/software/update7.php", ref URL);
+                URL += "?version=" + current_ver;
                 clsHttpConnect http = new clsHttpConnect();
 
                 // .Result blocks the calling thread until the download finishes.

@@ -282,5 +282,37 @@ namespace MarcEdit.Tests
             Assert.IsType<meEditor>(first);
             Assert.Contains("=245  10$aOther title", text);
         }
+
+        [Fact]
+        public void UpdateCheck_AsksTheUpdateServer_AndOffersANewerVersion()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string answer = Path.GetTempFileName();
+            File.WriteAllText(answer, "99.0.0\nUpdated: 2020-01-01\nNew features");
+            var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                "\"" + typeof(UpdateServer.Program).Assembly.Location + "\" " + port + " \"" + answer + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                server.StandardOutput.ReadLine();
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "update_url", "http://127.0.0.1:" + port + "/software/update7.php");
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "autoupdate_delayed", "0");
+                using (frmMain main = Open())
+                {
+                    object[] args = { false, null, false };
+                    Opened(() => Call(typeof(frmMain), main, "readUpdate", args), messages, null, main);
+                    Assert.Equal("99.0.0", args[1]);
+                    Assert.True(Get<PictureBox>(main, "pictUpdate").Visible);
+                }
+                Assert.Contains(messages, m => m.Contains("A MarcEdit Update is Available"));
+            }
+            finally
+            {
+                server.Kill();
+                cglobal.cxmlini.DeleteConfigNodeAdvanced(cglobal.mglobal.XMLPath(), "settings", "settings/update_url");
+            }
+        }
     }
 }
