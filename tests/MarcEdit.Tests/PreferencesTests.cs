@@ -12,7 +12,7 @@ namespace MarcEdit.Tests
 {
     /// <summary>
     /// A user data folder of its own with small settings files, and a process named like this
-    /// one without a window, which the apply takes for a running watcher: with the watcher box
+    /// one running /headless, which the apply takes for a running watcher: with the watcher box
     /// ticked it then neither launches nor stops one.
     /// </summary>
     public sealed class PreferencesEnv : IDisposable
@@ -33,10 +33,12 @@ namespace MarcEdit.Tests
 
             string name = Process.GetCurrentProcess().ProcessName;
             string fake = Path.Combine(Root, name);
-            File.Copy("/bin/sleep", fake);
-            watcher = Process.Start(new ProcessStartInfo(fake, "600") { UseShellExecute = false });
+            File.Copy("/bin/sh", fake);
+            watcher = Process.Start(new ProcessStartInfo(fake, "-c \"while :; do sleep 1; done\" /headless") { UseShellExecute = false });
             for (int i = 0; i < 50 && !cglobal.mglobal.IsWatcherRunning(); i++)
                 System.Threading.Thread.Sleep(20);
+            if (!cglobal.mglobal.IsWatcherRunning())
+                throw new InvalidOperationException("The stand-in watcher process did not start.");
         }
 
         public void Dispose()
@@ -91,7 +93,12 @@ namespace MarcEdit.Tests
                         // The message box draws its text itself; it is kept in a field.
                         messages.Add(string.Join(" ", f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
                             .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f))));
-                        f.Close();
+                        // Questions are answered Yes.
+                        Button yes = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+                        if (yes != null)
+                            yes.PerformClick();
+                        else
+                            f.Close();
                     }
                     else if (dialog != null)
                     {
@@ -134,6 +141,7 @@ namespace MarcEdit.Tests
                 Get<TextBox>(f, "txt_title").Text = "246$a";
                 ClickLink(Get<LinkLabel>(f, "lnkMarcEngine"));
                 Get<CheckBox>(f, "ckFixBadMnemonics").Checked = true;
+                Get<RadioButton>(f, "rd_Saxon").Checked = true;
                 ClickLink(Get<LinkLabel>(f, "lnkOCLCAPI"));
                 Get<TextBox>(f, "txtOCLCSearchKey").Text = "wskey-123";
                 Apply(f);
@@ -148,6 +156,8 @@ namespace MarcEdit.Tests
                 Assert.Equal("250", Get<TextBox>(f, "txt_pages").Text);
                 Assert.Equal("246$a", Get<TextBox>(f, "txt_title").Text);
                 Assert.True(Get<CheckBox>(f, "ckFixBadMnemonics").Checked);
+                Assert.True(Get<RadioButton>(f, "rd_Saxon").Checked);
+                Assert.True(Get<RadioButton>(f, "ckKD").Checked);
                 Assert.Equal("wskey-123", Get<TextBox>(f, "txtOCLCSearchKey").Text);
             }
         }
@@ -184,6 +194,8 @@ namespace MarcEdit.Tests
                 Assert.All(boxes, n => Assert.True(Get<CheckBox>(f, n).Checked));
                 Run(() => Get<CheckBox>(f, "ckstart_Join").Checked = true);
                 Assert.False(Get<CheckBox>(f, "ckstart_Join").Checked);
+                Run(() => Get<CheckBox>(f, "ckstart_clustering").Checked = true);
+                Assert.False(Get<CheckBox>(f, "ckstart_clustering").Checked);
                 Assert.Contains(messages, m => m.Contains("Only four items can be selected."));
             }
         }
@@ -210,7 +222,7 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
-        public void WatcherProfileIsSavedAndReloaded()
+        public void WatcherProfileIsSavedReloadedAndDeleted()
         {
             using (var f = Open())
             {
@@ -240,6 +252,12 @@ namespace MarcEdit.Tests
                 });
                 Assert.Equal("Inbox", name);
                 Assert.Equal(new object[] { "MARCXML" }, steps);
+
+                string profile = ((string)list.Items[0]).Split('\t')[1];
+                Assert.True(File.Exists(profile));
+                ClickLink(Get<LinkLabel>(f, "lnkDeleteWatcher"));
+                Assert.False(File.Exists(profile));
+                Assert.Empty(list.Items);
             }
         }
 
@@ -260,6 +278,199 @@ namespace MarcEdit.Tests
                 Get<Button>(f, "cmd_Insert").PerformClick();
                 Assert.Equal("=245  10$aCaf{E2}", editor.MarcEditor.Text);
             }
+        }
+
+        [Fact]
+        public void OkAppliesAndAnswersOK()
+        {
+            DialogResult result = DialogResult.None;
+            using (var f = new frmOptions())
+            {
+                Run(() => result = f.ShowDialog(), d =>
+                {
+                    Get<CheckBox>(d, "ckEnableWatcher").Checked = true;
+                    Get<TextBox>(d, "txt_Author").Text = "100$a";
+                    // Clicked from the dialog's own loop, so the apply's message box is answered.
+                    d.BeginInvoke((Action)(() => Get<Button>(d, "cmd_options_ok").PerformClick()));
+                });
+            }
+            Assert.Equal(DialogResult.OK, result);
+            using (var f = Open())
+                Assert.Equal("100$a", Get<TextBox>(f, "txt_Author").Text);
+        }
+
+        [Fact]
+        public void CancelSavesNothing()
+        {
+            string before;
+            using (var f = Open())
+            {
+                before = Get<TextBox>(f, "txt_Call").Text;
+                Get<TextBox>(f, "txt_Call").Text = "099$a";
+                Get<Button>(f, "cmd_options_cancel").PerformClick();
+            }
+            using (var f = Open())
+                Assert.Equal(before, Get<TextBox>(f, "txt_Call").Text);
+        }
+
+        [Fact]
+        public void SelectedZ3950ServerIsStoredForTheILSProfile()
+        {
+            File.WriteAllText(cglobal.mglobal.MEBatchPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<mebatch_db>\n  <config>\n    <id>6</id>\n  </config>\n" +
+                "  <service id=\"1\">\n    <name>Local test server</name>\n  </service>\n  <service id=\"5\">\n    <name>Koha catalogue</name>\n  </service>\n</mebatch_db>");
+            using (var f = Open())
+            {
+                ClickLink(Get<LinkLabel>(f, "lnkILSIntegration"));
+                Run(() => ClickLink(Get<LinkLabel>(f, "lnkSelectILS")), d =>
+                {
+                    var list = Get<ListBox>(d, "lst_ils");
+                    list.SelectedItem = "Koha catalogue";
+                    Get<Button>(d, "cmdSelect").PerformClick();
+                });
+                Assert.True(Get<LinkLabel>(f, "lnk_ils_z3950_edit").Visible);
+            }
+            string id = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950_id", "", ref id);
+            Assert.Equal("5", id);
+        }
+
+        [Fact]
+        public void CustomFileAssociationIsRegisteredAndRemoved()
+        {
+            string ext = "zzprefs" + new string(Guid.NewGuid().ToString("N").Where(char.IsLetter).Take(4).ToArray());
+            try
+            {
+                using (var f = Open())
+                {
+                    ClickLink(Get<LinkLabel>(f, "lnkFileAssociations"));
+                    Get<TextBox>(f, "txt_file_assoc").Text = "." + ext;
+                    Get<RadioButton>(f, "rd_file_assoc_breaker").Checked = true;
+                    Run(() => Get<Button>(f, "cmd_file_assoc_save").PerformClick());
+                    Assert.Contains(messages, m => m.Contains("Extension has been saved and activated."));
+                    using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Classes\MarcEdit." + ext + @"\shell\open\command"))
+                        Assert.EndsWith("/b %1", (string)key.GetValue(""));
+                    Assert.Contains(ext, File.ReadAllLines(cglobal.mglobal.ConfigDataPath() + "extensions.txt"));
+
+                    Run(() => Get<Button>(f, "cmd_file_assoc_delete").PerformClick());
+                    Assert.Null(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Classes\." + ext));
+                    Assert.DoesNotContain(ext, File.ReadAllLines(cglobal.mglobal.ConfigDataPath() + "extensions.txt"));
+                }
+            }
+            finally
+            {
+                try { Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Classes\." + ext); } catch { }
+                try { Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Classes\MarcEdit." + ext); } catch { }
+            }
+        }
+
+        [Fact]
+        public void ILSProfileAddedSelectedAndEnabledReadsBack()
+        {
+            using (var f = Open())
+            {
+                ClickLink(Get<LinkLabel>(f, "lnkILSIntegration"));
+                Get<CheckBox>(f, "ck_ils_enable").Checked = true;
+                Run(() => ClickLink(Get<LinkLabel>(f, "lnkAddProfile")), d =>
+                {
+                    Get<TextBox>(d, "txtProfileName").Text = "Branch";
+                    Get<ComboBox>(d, "cmbILS").Text = "Koha";
+                    Get<TextBox>(d, "txtHostname").Text = "http://127.0.0.1:8080";
+                    Get<TextBox>(d, "txtPassword").Text = "pw-4711";
+                    Get<Button>(d, "cmdSave").PerformClick();
+                });
+                var list = Get<ListBox>(f, "lstILSProfiles");
+                list.SelectedItem = "Branch";
+                ClickLink(Get<LinkLabel>(f, "lnkSelectProfile"));
+                Apply(f);
+            }
+            Assert.DoesNotContain("pw-4711", File.ReadAllText(cglobal.mglobal.IntegrationConfigPath()));
+            using (var f = Open())
+            {
+                Assert.True(Get<CheckBox>(f, "ck_ils_enable").Checked);
+                Assert.Contains("Branch", Get<ListBox>(f, "lstILSProfiles").Items.Cast<string>());
+                Assert.Equal("Branch", Get<Label>(f, "lb_selected_profile").Text);
+                Assert.Equal("http://127.0.0.1:8080", Get<TextBox>(f, "txt_ils_hostname").Text);
+                Assert.Equal("pw-4711", Get<TextBox>(f, "txt_ils_password").Text);
+            }
+        }
+
+        [Fact]
+        public void AtomPubSwitchedOnWithItsCollectionAndOffAgain()
+        {
+            using (var f = Open())
+            {
+                ClickLink(Get<LinkLabel>(f, "lnkMarcEditor"));
+                Run(() => Click(Get<CheckBox>(f, "ckAtomPub")), d =>
+                {
+                    Get<TextBox>(d, "txtUrl").Text = "http://127.0.0.1:8081/collection";
+                    Get<Button>(d, "cmdOK").PerformClick();
+                });
+                Apply(f);
+            }
+            string url = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "atompub_url", "", ref url);
+            Assert.Equal("http://127.0.0.1:8081/collection", url);
+            using (var f = Open())
+            {
+                Assert.True(Get<CheckBox>(f, "ckAtomPub").Checked);
+                Get<CheckBox>(f, "ckAtomPub").Checked = false;
+                Apply(f);
+            }
+            using (var f = Open())
+                Assert.False(Get<CheckBox>(f, "ckAtomPub").Checked);
+        }
+
+        // The WorldCat stand-in (stubs/WorldCatService), found above the test folder.
+        private static string WorldCatService()
+        {
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string exe = Path.Combine(dir.FullName, "stubs", "WorldCatService", "bin", "Debug", "net48", "WorldCatService.exe");
+                if (File.Exists(exe))
+                    return exe;
+            }
+            throw new FileNotFoundException("WorldCatService.exe");
+        }
+
+        [Fact]
+        public void OCLCKeysValidatedAgainstTheWorldCatService()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            string records = Path.Combine(env.Root, "worldcat.xml");
+            File.WriteAllText(records, "<collection xmlns=\"http://www.loc.gov/MARC21/slim\"><record><leader>00000nam a2200000 a 4500</leader>" +
+                "<controlfield tag=\"001\">823520553</controlfield><datafield tag=\"245\" ind1=\"1\" ind2=\"0\"><subfield code=\"a\">Building digital libraries</subfield></datafield></record></collection>");
+            var psi = new ProcessStartInfo("mono", "\"" + WorldCatService() + "\" " + port + " \"" + records + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process server = Process.Start(psi))
+            {
+                try
+                {
+                    server.StandardOutput.ReadLine();
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "oclcapi", "service_host", "http://127.0.0.1:" + port);
+                    using (var f = Open())
+                    {
+                        ClickLink(Get<LinkLabel>(f, "lnkOCLCAPI"));
+                        Get<TextBox>(f, "txtOCLCSearchKey").Text = "searchkey";
+                        Get<TextBox>(f, "txtOCLCMetadataKey").Text = "wskey";
+                        Get<TextBox>(f, "txtOCLCSecretKey").Text = "secret";
+                        Get<TextBox>(f, "txtOCLCprincipalID").Text = "principal";
+                        Get<TextBox>(f, "txtOCLCprincipalIDNS").Text = "urn:oclc:wms:da";
+                        Get<TextBox>(f, "txt_InstCode").Text = "128807";
+                        Run(() => Get<Button>(f, "cmdValidateKeys").PerformClick());
+                    }
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+            Assert.Contains(messages, m => m.Contains("Your OCLC Search API Key was validated."));
+            Assert.Contains(messages, m => m.Contains("Your OCLC Metadata API Key was validated."));
+            string validated = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "IsValidate", "", ref validated);
+            Assert.Equal("1", validated);
         }
     }
 }
