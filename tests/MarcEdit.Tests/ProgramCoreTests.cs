@@ -218,7 +218,7 @@ namespace MarcEdit.Tests
 
             string s = "";
             cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "default", "firstrun", "true", ref s);
-            Assert.Equal("false", s);
+            Assert.Equal("true", s); // the start (Program.PrepareRun) shows the first-run wizard, then sets it false
             cglobal.cxmlini.BatchGetSettings(cglobal.mglobal.MEBatchPath(), "service[@id='1']", "host", "", ref s);
             Assert.Equal("127.0.0.1", s);
         }
