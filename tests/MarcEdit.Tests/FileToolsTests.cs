@@ -254,6 +254,33 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void Batch_RunsASavedTaskOverEachFileOfAFolder()
+        {
+            string tasks = cglobal.mglobal.TaskDataPath(false);
+            Directory.CreateDirectory(tasks);
+            File.WriteAllText(tasks + "add590.txt", "ADD\t590\t\\\\$aLocal.\t0\t\r\n");
+            File.WriteAllText(tasks + "_tasks.txt", "Add a note\tadd590.txt\r\n");
+            Directory.CreateDirectory(F("batch"));
+            File.WriteAllText(F("batch/a.mrk"), "=LDR  00000nam  2200000 a 4500\r\n=001  id1\r\n=245  10$aFirst\r\n\r\n");
+            File.WriteAllText(F("batch/b.mrk"), "=LDR  00000nam  2200000 a 4500\r\n=001  id2\r\n=245  10$aSecond\r\n\r\n");
+            var f = new frmBatchProcessRecords();
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txt_BSource").Text = F("batch");
+                C<TextBox>(f, "txt_BFile").Text = ".mrk";
+                C<CheckBox>(f, "ck_bTask").Checked = true;
+                Assert.Equal("Add a note", C<ComboBox>(f, "cmb_Functions").Text);
+                C<Button>(f, "cmdBProcess").PerformClick();
+                foreach (var (name, id) in new[] { ("a.mrk", "id1"), ("b.mrk", "id2") })
+                {
+                    string made = File.ReadAllText(F("batch/processed_files/" + name));
+                    Assert.Contains("=001  " + id, made);
+                    Assert.Contains("=590  \\\\$aLocal.", made);
+                }
+            });
+        }
+
+        [Fact]
         public void CharacterConversion_Marc8ToUtf8KeepsTheDiacritic()
         {
             // MARC-8 0xE2 is the combining acute, written before the letter it sits on.
