@@ -47,6 +47,11 @@ namespace MarcEdit
         /// AddSubjects re-sorts it by count.
         /// </summary>
         private Dictionary<string, int> subject_count = new Dictionary<string, int>();
+        /// <summary>
+        /// The port of the Z39.50 server the Library of Congress route asks on this machine
+        /// (yaz-ztest, database Default; see the README).
+        /// </summary>
+        internal static int LC_Z3950_PORT = 9999;
 
         public frmGenerateLCSH()
         {
@@ -406,8 +411,8 @@ namespace MarcEdit
             {
                 // One Z39.50 connection is reused for all call numbers. Options request UTF-8 and
                 // MARC21 and a result count of 4.
-                Zoom.Net.YazSharp.Connection _bnf_connection = new Zoom.Net.YazSharp.Connection("lx2.loc.gov", 210);
-                _bnf_connection.DatabaseName = "LCDB";
+                Zoom.Net.YazSharp.Connection _bnf_connection = new Zoom.Net.YazSharp.Connection("127.0.0.1", LC_Z3950_PORT);
+                _bnf_connection.DatabaseName = "Default";
                 _bnf_connection.Options["charset"] = ("UTF-8");
                 _bnf_connection.Options["preferredRecordSyntax"] = ("marc21");
                 _bnf_connection.Options["count"] = "4";

@@ -203,6 +203,34 @@ namespace MarcEdit.Tests
             Assert.DoesNotContain("Rome", lines);
         }
         [Fact]
+        public void SubjectHeadingsFromZ3950AreAddedAndNoneWhereNothingIsFound()
+        {
+            // yaz-ztest answers call number "3" with its first three records, the third carrying
+            // three 650s, and "0" with none.
+            File.WriteAllText(F("in.mrk"), "=LDR  00000nam a2200000 a 4500\n=050  00$a3\n=245  10$aProgramming\n\n" +
+                "=LDR  00000nam a2200000 a 4500\n=050  00$a0\n=245  10$aNothing\n\n");
+            int oldPort = frmGenerateLCSH.LC_Z3950_PORT;
+            var f = new frmGenerateLCSH();
+            using (var z = new YazZtestServer())
+            {
+                frmGenerateLCSH.LC_Z3950_PORT = z.Port;
+                try
+                {
+                    f.Show();
+                    C<TextBox>(f, "txt_Source").Text = F("in.mrk");
+                    C<TextBox>(f, "txtDest").Text = F("out.mrk");
+                    WithMessages(() => Click(f, "button1_Click"));
+                }
+                finally { frmGenerateLCSH.LC_Z3950_PORT = oldPort; }
+            }
+            string[] recs = File.ReadAllText(F("out.mrk")).Split(new[] { "=LDR" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Contains("=650  \\0$aRadioisotope scanning$xData processing$xCongresses.", recs[0]);
+            Assert.Contains("=650  \\0$aScintillation cameras$xCongresses.", recs[0]);
+            Assert.DoesNotContain("=650", recs[1]);
+            Assert.EndsWith("A total of 3 subject have been inserted.", C<Label>(f, "lbStatus").Text);
+        }
+
+        [Fact]
         public void SearchedRecordIsAddedToTheEditor()
         {
             var ed = new meEditor();
