@@ -21,7 +21,7 @@ namespace MarcEdit
         private static string Prefix()
         {
             string profile = "";
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "ils_default_profile", "default", ref profile);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", "default", ref profile);
             return profile == "default" ? "ils_" : "ils_" + profile;
         }
 
@@ -29,16 +29,16 @@ namespace MarcEdit
         {
             string value = "";
             this.Text = _ils_profile + " Processing Settings";
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", Prefix() + "control_field", "999", ref value);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", Prefix() + "control_field", "999", ref value);
             txtField.Text = value;
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", Prefix() + "control_field_subfield", "d", ref value);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", Prefix() + "control_field_subfield", "d", ref value);
             txtSubfield.Text = value;
         }
 
         private void cmdSave_Click(object sender, EventArgs e)
         {
-            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", Prefix() + "control_field", txtField.Text.Trim());
-            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", Prefix() + "control_field_subfield", txtSubfield.Text.Trim());
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", Prefix() + "control_field", txtField.Text.Trim());
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", Prefix() + "control_field_subfield", txtSubfield.Text.Trim());
             Close();
         }
 

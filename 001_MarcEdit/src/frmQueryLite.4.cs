@@ -846,8 +846,8 @@ namespace MarcEdit
         }
 
         /// <summary>
-        /// Builds and authorizes a holdings client from the program settings, where the options
-        /// window saves the profile's plain-text credentials. Every key is
+        /// Builds and authorizes a holdings client from the integrations file, where the options
+        /// window saves the profile's credentials (password encrypted). Every key is
         /// ils_prefix followed by the setting name, e.g. prefix "x_" reads "x_hostname". Returns
         /// null after raising an error when authorization fails, and callers then stop.
         /// </summary>
@@ -859,11 +859,11 @@ namespace MarcEdit
             string ignore = "-1";
             string use_proxy = "-1";
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "hostname", "", ref host);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "username", "", ref username);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "password", "", ref password);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "ignore_ssl", "-1", ref ignore);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", ils_prefix + "use_proxy", "-1", ref use_proxy);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "hostname", "", ref host);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "username", "", ref username);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "password", "", ref password);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "ignore_ssl", "-1", ref ignore);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", ils_prefix + "use_proxy", "-1", ref use_proxy);
 
             alma_api.Bib_Actions __objAlma = new alma_api.Bib_Actions();
             __objAlma.Host = host;
@@ -879,7 +879,7 @@ namespace MarcEdit
             if (use_proxy == "1")
                 __objAlma.UseSystemProxy = true;
 
-            if (!__objAlma.Authorize(__objAlma.Host, password))
+            if (!__objAlma.Authorize(__objAlma.Host, cglobal.mglobal.Decrypt(password, "ENCRYPTION_KEY_PLACEHOLDER")))
             {
                 cglobal.mglobal.RaiseError("Unable to authorize via provided username/password info." + "\n" + "Error Message: " + __objAlma.Error_Message);
                 return null;

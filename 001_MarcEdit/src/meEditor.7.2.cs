@@ -25,7 +25,7 @@ namespace MarcEdit
             string sName = "";
             string sPrefix = "";
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "ils_default_profile", "default", ref sValue);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", "default", ref sValue);
             //Determine if profile should be set to default or not
             if (sValue == "default")
             {
@@ -38,12 +38,12 @@ namespace MarcEdit
                 sPrefix = "ils_" + sValue;
             }
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "name", "", ref sName);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "name", "", ref sName);
 
             if (sName.ToLower() == "koha")
             {
                 //Verify Control Number Fields exists
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "control_field", "", ref sValue);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "control_field", "", ref sValue);
 
                 // The first time a Koha profile runs, a control field must be stored. Both the Yes
                 // path and the custom entry save a field and a subfield before the upload.
@@ -68,8 +68,8 @@ namespace MarcEdit
                                 // "999$d" splits into "999" and "d". Any further "$" parts are
                                 // ignored, and an empty subfield after "$" is saved as empty.
                                 string[] sHoldData = sValue.Split("$".ToCharArray());
-                                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "control_field", sHoldData[0]);
-                                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "control_field_subfield", sHoldData[1]);
+                                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "control_field", sHoldData[0]);
+                                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "control_field_subfield", sHoldData[1]);
                             }
                         }
                         else
@@ -80,8 +80,8 @@ namespace MarcEdit
                     }
                     else
                     {
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "control_field", "999");
-                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "control_field_subfield", "d");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "control_field", "999");
+                        cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "control_field_subfield", "d");
                     }
                 }
             }
@@ -90,9 +90,9 @@ namespace MarcEdit
             // below.
             string _field = "";
             string _subfield = "";
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "control_field", "999", ref _field);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "control_field", "999", ref _field);
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "control_field_subfield", "d", ref _subfield);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "control_field_subfield", "d", ref _subfield);
 
             // This status form is shown only by the Alma and Koha cases. The local case uses its
             // own form.
@@ -155,7 +155,7 @@ namespace MarcEdit
                                 string ConnectionString = "";
                                 // The host setting is re-read and set on the API object before
                                 // every record.
-                                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "hostname", "", ref ConnectionString);
+                                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "hostname", "", ref ConnectionString);
                                 t.GetProperty("Database_Host").SetValue(apiObject, ConnectionString, null);
 
                                 t.InvokeMember("UpdateRecord",
@@ -237,12 +237,12 @@ namespace MarcEdit
                     string _lname = "";
                     string _lpassword = "";                    
 
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "hostname", "", ref _Instance);
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "username", "", ref _lname);
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "password", "", ref _lpassword);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "hostname", "", ref _Instance);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "username", "", ref _lname);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "password", "", ref _lpassword);
                     // SSL errors are ignored only when the setting is exactly "1". The default
                     // "-1" and any other value keep checking on.
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "ignore_ssl", "-1", ref _Level);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "ignore_ssl", "-1", ref _Level);
 
                     bool _OverWriteData = false;
 
@@ -261,7 +261,7 @@ namespace MarcEdit
                     }
 
                     //Authorize User
-                    if (!(o.Authorize(o.Host, _lpassword)))
+                    if (!(o.Authorize(o.Host, cglobal.mglobal.Decrypt(_lpassword, "ENCRYPTION_KEY_PLACEHOLDER"))))
                     {
                         cglobal.mglobal.RaiseError("Unable to authorize via provided username/password info.\nError Message: " + o.Error_Message);
                         f.Close();
@@ -438,10 +438,10 @@ namespace MarcEdit
                     _lname = "";
                     _lpassword = "";
 
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "hostname", "", ref _Instance);
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "username", "", ref _lname);
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "password", "", ref _lpassword);
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "ignore_ssl", "-1", ref _Level);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "hostname", "", ref _Instance);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "username", "", ref _lname);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "password", "", ref _lpassword);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "ignore_ssl", "-1", ref _Level);
 
                     bool _overwriteitem = false;
                     // This answer is passed to every Koha update in the run. New records ignore
@@ -465,7 +465,7 @@ namespace MarcEdit
                     }
 
                     //Authorize User
-                    if (!(o2.Authorize(_lname, _lpassword)))
+                    if (!(o2.Authorize(_lname, cglobal.mglobal.Decrypt(_lpassword, "ENCRYPTION_KEY_PLACEHOLDER"))))
                     {
                         cglobal.mglobal.RaiseError("Unable to authorize via provided username/password info.\nError Message: " + o2.Error_Message);
                         f.Close();
@@ -561,7 +561,7 @@ namespace MarcEdit
             string sName = "";
             string sPrefix = "";
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "ils_default_profile", "default", ref sValue);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", "default", ref sValue);
 
             if (sValue == "default")
             {
@@ -572,7 +572,7 @@ namespace MarcEdit
                 sPrefix = "ils_" + sValue;
             }
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "name", "", ref sName);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "name", "", ref sName);
 
             switch (sName.ToLower())
             {
@@ -580,7 +580,7 @@ namespace MarcEdit
                     frmSearchILSGeneric frm = new frmSearchILSGeneric();
                     frm.SearchObject = null;
                     string _l = "";
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "hostname", "", ref _l);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "hostname", "", ref _l);
                     frm.HostName = _l;
                     frm.TypeOfObject = "local";
                     frm.pCaller = this;
@@ -590,7 +590,7 @@ namespace MarcEdit
                 case "alma":
                     // "-1" means no Z39.50 database is set. A non-numeric value throws and is
                     // caught below, giving the same message.
-                    cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", sPrefix + "z3950_id", "-1", ref sValue);
+                    cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", sPrefix + "z3950_id", "-1", ref sValue);
                     try
                     {
                         if (System.Convert.ToInt32(sValue) > -1)
