@@ -230,8 +230,8 @@ namespace MarcEdit.Tests
             using (var ils = new IlsServices.Server(port, "alma-key", "u", "p"))
             {
                 // The profile's credentials, where the options window saves them.
-                File.WriteAllText(cglobal.mglobal.XMLPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><appsettings><settings><ils_hostname>" +
-                    ils.BaseUrl + "</ils_hostname><ils_username>u</ils_username><ils_password>alma-key</ils_password></settings></appsettings>");
+                File.WriteAllText(cglobal.mglobal.IntegrationConfigPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><appsettings><integrations><ils_hostname>" + ils.BaseUrl +
+                    "</ils_hostname><ils_username>u</ils_username><ils_password>" + cglobal.mglobal.Encrypt("alma-key", "ENCRYPTION_KEY_PLACEHOLDER") + "</ils_password></integrations></appsettings>");
                 frmQueryLite f = Open(1);
                 meEditor editor = new meEditor();
                 f.objEdit = editor;
@@ -430,9 +430,9 @@ namespace MarcEdit.Tests
 
         private void Settings(string name, string user, string password)
         {
-            File.WriteAllText(cglobal.mglobal.XMLPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><appsettings><settings><ils_name>" + name +
-                "</ils_name><ils_hostname>" + ils.BaseUrl + "</ils_hostname><ils_username>" + user + "</ils_username><ils_password>" + password +
-                "</ils_password><ils_z3950_id>2</ils_z3950_id><ils_control_field>999</ils_control_field><ils_control_field_subfield>d</ils_control_field_subfield></settings></appsettings>");
+            File.WriteAllText(cglobal.mglobal.IntegrationConfigPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><appsettings><integrations><ils_name>" + name +
+                "</ils_name><ils_hostname>" + ils.BaseUrl + "</ils_hostname><ils_username>" + user + "</ils_username><ils_password>" + cglobal.mglobal.Encrypt(password, "ENCRYPTION_KEY_PLACEHOLDER") +
+                "</ils_password><ils_z3950_id>2</ils_z3950_id><ils_control_field>999</ils_control_field><ils_control_field_subfield>d</ils_control_field_subfield></integrations></appsettings>");
         }
 
         private static meEditor Editor(string text)
@@ -461,6 +461,26 @@ namespace MarcEdit.Tests
             Assert.Contains("STACKS", ils.AlmaHoldings["5001"]["22"]);
             Assert.DoesNotContain("ALMA_BIB_NUMBER", ils.AlmaHoldings["5001"]["22"]);
             Assert.Contains("Records Processed: 3", messages);
+        }
+
+        [Fact]
+        public void AlmaProfileSavedByTheProfileWizard_ReachesTheUpdate()
+        {
+            File.WriteAllText(cglobal.mglobal.IntegrationConfigPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><appsettings><integrations></integrations></appsettings>");
+            using (var wizard = new frmILSProfileWizard())
+            {
+                wizard.Show();
+                Func<string, Control> get = n => (Control)typeof(frmILSProfileWizard).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
+                get("txtProfileName").Text = "default";
+                get("cmbILS").Text = "Alma";
+                get("txtHostname").Text = ils.BaseUrl;
+                get("txtPassword").Text = "alma-key";
+                ((Button)get("cmdSave")).PerformClick();
+            }
+            ils.AlmaBibs["5001"] = "<record/>";
+            meEditor editor = Editor("=LDR  00000nam  2200000 a 4500\n=001  5001\n=245  10$aAn edited book\n\n");
+            Call(editor, "updateCreateToolStripMenuItem_Click");
+            Assert.Contains("An edited book", ils.AlmaBibs["5001"]);
         }
 
         [Fact]
