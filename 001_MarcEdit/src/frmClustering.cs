@@ -850,7 +850,7 @@ namespace MarcEdit
                 {
                     if (IsDelimited == false)
                         objMarcUp.ClusterExtract(pSourceFile, outputFile, extraction_list, ref iCount);
-                    else ExtractTabDelimited(pSourceFile, extraction_list);
+                    else File.Copy(ExtractTabDelimited(pSourceFile, extraction_list.SelectMany(ids => ids.Split(',')).ToList()), outputFile, true);
 
                     cglobal.mglobal.RaiseMessage(iCount.ToString() + " records have been extracted.");
                 }
@@ -902,6 +902,7 @@ namespace MarcEdit
                     if (!String.IsNullOrEmpty(wholeLine))
                         sWriter.WriteLine(wholeLine);
                     output.Clear();
+                    lineCount++;
                     continue;
                 }
                 // Leader and 008 lines come from the conversion and are not data columns.

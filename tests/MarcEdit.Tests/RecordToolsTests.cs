@@ -462,6 +462,29 @@ namespace MarcEdit.Tests
             Assert.Contains("=100  1\\$aAdams, Ann.", text);
         }
 
+        [Fact]
+        public void Cluster_TabDelimitedRecordsOfCheckedHeadingsAreExtracted()
+        {
+            string src = MakeFile("names.txt", "Smith, John.\tOne\nSmith, Jon.\tTwo\nAdams, Ann.\tThree\nSmith, John.\tFour\n", Encoding.GetEncoding(1252));
+            string output = Path.Combine(dir, "picked.txt");
+            var frm = new frmClustering();
+            frm.Show();
+            Get<TextBox>(frm, "txtSource").Text = src;
+            Get<RadioButton>(frm, "rdCustom").Checked = true;   // as picking a .txt source sets it
+            Get<TextBox>(frm, "txtFields").Text = "0,1";
+            WithDialogs(() => Run(frm, "cmdImport_Click"));
+            Get<ComboBox>(frm, "cmbClusterField").Text = "0";
+            Get<CheckBox>(frm, "ckExtractRecords").Checked = true;
+            WithDialogs(() => Run(frm, "cmdGenerateCluster_Click"));
+
+            TreeNode group = Get<TreeView>(frm, "tree_cluster").Nodes.Cast<TreeNode>().Single();
+            group.Expand();
+            foreach (TreeNode heading in group.Nodes) heading.Checked = true;
+            WithDialogs(() => Run(frm, "lnkEditCluster_LinkClicked"), FileAnswer(output));
+
+            Assert.Equal(new[] { "Smith, John.\tOne", "Smith, Jon.\tTwo", "Smith, John.\tFour" }, File.ReadAllLines(output, Encoding.GetEncoding(1252)));
+        }
+
         // ---- expression store ----
 
         [Fact]
