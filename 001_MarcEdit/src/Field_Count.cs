@@ -452,7 +452,7 @@ namespace MarcEdit
 			{
 				// Stores the folder of the chosen file, which is the text before the last path
 				// separator.
-				cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "open", strFilename.Substring(0, strFilename.LastIndexOf(mglobal.gslash)));
+				cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "save", strFilename.Substring(0, strFilename.LastIndexOf(mglobal.gslash)));
 			}
 			else
 			{

@@ -231,6 +231,23 @@ namespace MarcEdit.Tests
             Assert.Contains("\t$a\t\t3", lines);
         }
 
+        [Fact]
+        public void FieldCount_ReportFolderIsRememberedWhereItIsReadFrom()
+        {
+            var frm = new Field_Count(Editor(Ldr + "\n=245  10$aOne\n"));
+            Get<ListBox>(frm, "lst_count").Items.Add("Field 000: 1 occurrences.  Found in 1 records.");
+            Get<ListBox>(frm, "lst_count").Items.Add("Field 245: 1 occurrences.  Found in 1 records.");
+            Get<RadioButton>(frm, "opt_tab").Checked = true;
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "save", Path.GetTempPath());
+            string folder = Directory.CreateDirectory(Path.Combine(dir, "reports")).FullName;
+
+            WithDialogs(() => Run(frm, "button1_Click"), FileAnswer(Path.Combine(folder, "count.txt")));
+
+            string remembered = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "save", "", ref remembered);
+            Assert.Equal(folder, remembered);
+        }
+
         // ---- dedup ----
 
         [Fact]
