@@ -231,6 +231,23 @@ namespace MarcEdit.Tests
             Assert.Contains("\t$a\t\t3", lines);
         }
 
+        [Fact]
+        public void FieldCount_ReportFolderIsRememberedWhereItIsReadFrom()
+        {
+            var frm = new Field_Count(Editor(Ldr + "\n=245  10$aOne\n"));
+            Get<ListBox>(frm, "lst_count").Items.Add("Field 000: 1 occurrences.  Found in 1 records.");
+            Get<ListBox>(frm, "lst_count").Items.Add("Field 245: 1 occurrences.  Found in 1 records.");
+            Get<RadioButton>(frm, "opt_tab").Checked = true;
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "save", Path.GetTempPath());
+            string folder = Directory.CreateDirectory(Path.Combine(dir, "reports")).FullName;
+
+            WithDialogs(() => Run(frm, "button1_Click"), FileAnswer(Path.Combine(folder, "count.txt")));
+
+            string remembered = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "save", "", ref remembered);
+            Assert.Equal(folder, remembered);
+        }
+
         // ---- dedup ----
 
         [Fact]
@@ -460,6 +477,29 @@ namespace MarcEdit.Tests
             string text = EditorText(editor);
             Assert.Equal(2, text.Split('\n').Count(l => l == "=100  1\\$aSmith, John,$d1900-"));
             Assert.Contains("=100  1\\$aAdams, Ann.", text);
+        }
+
+        [Fact]
+        public void Cluster_TabDelimitedRecordsOfCheckedHeadingsAreExtracted()
+        {
+            string src = MakeFile("names.txt", "Smith, John.\tOne\nSmith, Jon.\tTwo\nAdams, Ann.\tThree\nSmith, John.\tFour\n", Encoding.GetEncoding(1252));
+            string output = Path.Combine(dir, "picked.txt");
+            var frm = new frmClustering();
+            frm.Show();
+            Get<TextBox>(frm, "txtSource").Text = src;
+            Get<RadioButton>(frm, "rdCustom").Checked = true;   // as picking a .txt source sets it
+            Get<TextBox>(frm, "txtFields").Text = "0,1";
+            WithDialogs(() => Run(frm, "cmdImport_Click"));
+            Get<ComboBox>(frm, "cmbClusterField").Text = "0";
+            Get<CheckBox>(frm, "ckExtractRecords").Checked = true;
+            WithDialogs(() => Run(frm, "cmdGenerateCluster_Click"));
+
+            TreeNode group = Get<TreeView>(frm, "tree_cluster").Nodes.Cast<TreeNode>().Single();
+            group.Expand();
+            foreach (TreeNode heading in group.Nodes) heading.Checked = true;
+            WithDialogs(() => Run(frm, "lnkEditCluster_LinkClicked"), FileAnswer(output));
+
+            Assert.Equal(new[] { "Smith, John.\tOne", "Smith, Jon.\tTwo", "Smith, John.\tFour" }, File.ReadAllLines(output, Encoding.GetEncoding(1252)));
         }
 
         // ---- expression store ----
