@@ -840,10 +840,10 @@ namespace MarcEdit
             }
             else
             {
-                // Entry nodes hold comma-separated record ids in Tag. Every checked node in the
-                // tree contributes its Tag text.
+                // Entry nodes hold comma-separated record ids in Tag; a group node's Tag is its
+                // entry count, so only checked entries contribute.
                 extraction_list = tree_cluster.Nodes.Descendants()
-                    .Where(n => n.Checked)
+                    .Where(n => n.Checked && n.Parent != null)
                     .Select(n => n.Tag.ToString()).ToList();
 
                 if (extraction_list != null && extraction_list.Count > 0)

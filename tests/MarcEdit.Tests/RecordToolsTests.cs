@@ -495,8 +495,7 @@ namespace MarcEdit.Tests
             WithDialogs(() => Run(frm, "cmdGenerateCluster_Click"));
 
             TreeNode group = Get<TreeView>(frm, "tree_cluster").Nodes.Cast<TreeNode>().Single();
-            group.Expand();
-            foreach (TreeNode heading in group.Nodes) heading.Checked = true;
+            group.Checked = true;   // checks its headings too
             WithDialogs(() => Run(frm, "lnkEditCluster_LinkClicked"), FileAnswer(output));
 
             Assert.Equal(new[] { "Smith, John.\tOne", "Smith, Jon.\tTwo", "Smith, John.\tFour" }, File.ReadAllLines(output, Encoding.GetEncoding(1252)));
