@@ -454,7 +454,10 @@ namespace MarcEdit
             try
             {
                 clsHttpConnect connection = new clsHttpConnect();
-                _ = connection.GetUrlString("https://lanvolix.net", "MarcEdit 7.2", null).Result;
+                // The connection is tried on the update server that settings/update_url names, when set.
+                string probe = "";
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "update_url", "https://lanvolix.net", ref probe);
+                _ = connection.GetUrlString(probe, "MarcEdit 7.2", null).Result;
             }
             catch
             {

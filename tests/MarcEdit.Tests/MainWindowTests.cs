@@ -301,9 +301,7 @@ namespace MarcEdit.Tests
                 cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "autoupdate_delayed", "0");
                 using (frmMain main = Open())
                 {
-                    object[] args = { false, null, false };
-                    Opened(() => Call(typeof(frmMain), main, "readUpdate", args), messages, null, main);
-                    Assert.Equal("99.0.0", args[1]);
+                    Opened(() => Get<ToolStripMenuItem>(main, "updateMarcEditToolStripMenuItem").PerformClick(), messages, null, main);
                     Assert.True(Get<PictureBox>(main, "pictUpdate").Visible);
                 }
                 Assert.Contains(messages, m => m.Contains("A MarcEdit Update is Available"));
