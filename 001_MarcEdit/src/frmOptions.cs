@@ -275,9 +275,9 @@ namespace MarcEdit
 			else
 				cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "rda_templates", "1");
 			
-            // "0" is stored only when the box is visible and unchecked. A hidden box always stores
-            // "1".
-            if (ck_allow_z3950.Visible == true && ck_allow_z3950.Checked == false)
+            // "0" is stored only where the box is offered (outside Windows, as the load shows it)
+            // and unchecked; elsewhere "1". Visible reads false whenever its panel is not showing.
+            if (!cglobal.IsWindows && ck_allow_z3950.Checked == false)
 				cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "allow_z3950", "0");
 			else
 				cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "allow_z3950", "1");

@@ -146,6 +146,7 @@ namespace MarcEdit.Tests
                 Get<RadioButton>(f, "rd_Saxon").Checked = true;
                 ClickLink(Get<LinkLabel>(f, "lnkOCLCAPI"));
                 Get<TextBox>(f, "txtOCLCSearchKey").Text = "wskey-123";
+                Get<CheckBox>(f, "ck_allow_z3950").Checked = false;   // its panel not showing
                 Apply(f);
             }
             Assert.Contains(messages, m => m.Contains("Settings have been saved."));
@@ -161,6 +162,7 @@ namespace MarcEdit.Tests
                 Assert.True(Get<RadioButton>(f, "rd_Saxon").Checked);
                 Assert.True(Get<RadioButton>(f, "ckKD").Checked);
                 Assert.Equal("wskey-123", Get<TextBox>(f, "txtOCLCSearchKey").Text);
+                Assert.False(Get<CheckBox>(f, "ck_allow_z3950").Checked);
             }
         }
 
