@@ -446,7 +446,7 @@ namespace MarcEdit
                                         }
                                         else
                                         {
-                                            sread = sread + sControlNumb;
+                                            sread = sread + System.Environment.NewLine + sControlNumb;
                                             b_found = true;
                                         }
                                     }
@@ -590,6 +590,7 @@ namespace MarcEdit
                     // gives "0007". A length of 0 gives an empty format, which leaves the number
                     // unpadded.
                     stext = txt_prefix.Text + ival.ToString("".PadLeft(Convert.ToInt32(txt_length.Text), '0'));
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "digit", (ival + 1).ToString());
                 }
                 else
                 {

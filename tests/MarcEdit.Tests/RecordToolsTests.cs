@@ -350,6 +350,37 @@ namespace MarcEdit.Tests
             Assert.Contains("=001  ocm000043\n=245  10$aThree", text);
         }
 
+        [Fact]
+        public void ControlNumbers_InlinePasteAdvancesTheSavedCounter()
+        {
+            meEditor editor = Editor("=001  ");
+            var frm = new frmControlNumb { objEdit = editor, b_inline = true };
+            Get<TextBox>(frm, "txt_prefix").Text = "ocm";
+            Get<TextBox>(frm, "txt_digit").Text = "7";
+            Get<TextBox>(frm, "txt_length").Text = "4";
+            Run(frm, "button1_Click");
+
+            string digit = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "digit", "0", ref digit);
+            Assert.Equal("8", digit);
+        }
+
+        [Fact]
+        public void ControlNumbers_RepeatAddsANew001BelowAnExistingOne()
+        {
+            meEditor editor = Editor(Ldr + "\n=001  old1\n=245  10$aOne\n\n");
+            var frm = new frmControlNumb { pCaller = editor };
+            Get<CheckBox>(frm, "ckgenerate").Checked = true;
+            Get<CheckBox>(frm, "ck_repeat").Checked = true;
+            Get<TextBox>(frm, "txt_field_subfield").Text = "001";
+            Get<TextBox>(frm, "txt_prefix").Text = "ocm";
+            Get<TextBox>(frm, "txt_digit").Text = "41";
+            Get<TextBox>(frm, "txt_length").Text = "6";
+            Run(frm, "button1_Click");
+
+            Assert.Contains("=001  old1\n=001  ocm000041\n=245  10$aOne", EditorText(editor));
+        }
+
         // ---- macros ----
 
         [Fact]
