@@ -162,7 +162,7 @@ namespace MarcEdit
                             strFiledata = strIn.Substring(7);
                             AddForm(strTag, ind1, ind2, strFiledata);
                         }
-                        else if (Convert.ToInt32(strIn.Substring(0, 3)) > 10)
+                        else if (Convert.ToInt32(strIn.Substring(0, 3)) >= 10)
                         {
                             strTag = strIn.Substring(0, 3);
                             ind1 = strIn.Substring(5, 1);
@@ -173,7 +173,7 @@ namespace MarcEdit
                         }
                         else
                         {
-                            // Numeric tags up to 10 are read as control fields: the data starts at
+                            // Numeric tags below 10 are read as control fields: the data starts at
                             // offset 5 and the indicators stay empty, which disables their boxes
                             // in AddForm.
                             strTag = strIn.Substring(0, 3);
@@ -968,8 +968,9 @@ namespace MarcEdit
 		{
 			MenuItem select = (MenuItem)sender;
 			ContextMenu cm = select.GetContextMenu();
-
-			int pos = FindIndex(cm.SourceControl.Handle);
+			// From the main menu there is no context menu, so the row holding the focus is deleted.
+			Control src = cm != null ? cm.SourceControl : this.ActiveControl;
+			int pos = src == null ? -1 : FindIndex(src.Handle);
 			DeleteField(pos);
 		} //private void mnuDelete_Click
 

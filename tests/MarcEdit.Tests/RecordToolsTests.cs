@@ -381,6 +381,37 @@ namespace MarcEdit.Tests
             Assert.Contains("=001  old1\n=001  ocm000041\n=245  10$aOne", EditorText(editor));
         }
 
+        // ---- single-record editor ----
+
+        [Fact]
+        public void IndividualEditor_010KeepsItsIndicatorsThroughOpenAndSave()
+        {
+            string src = MakeFile("one.mrk", Ldr + "\n=001  12\n=010  \\\\$a  2001012345\n=245  10$aOne\n");
+            string output = Path.Combine(dir, "out.mrk");
+            var frm = new frmIndividual_Editor();
+            Call(frm, "LoadFile", src);
+            WithDialogs(() => Run(frm, "menuItem7_Click"), FileAnswer(output));
+
+            string saved = File.ReadAllText(output);
+            Assert.Contains("=001  12\n", saved.Replace("\r\n", "\n"));
+            Assert.Contains("=010  \\\\$a  2001012345\n", saved.Replace("\r\n", "\n"));
+        }
+
+        [Fact]
+        public void IndividualEditor_DeleteFromTheMainMenuRemovesTheCurrentRow()
+        {
+            string src = MakeFile("one.mrk", Ldr + "\n=245  10$aOne\n=500  \\\\$aNote\n");
+            var frm = new frmIndividual_Editor();
+            Call(frm, "LoadFile", src);
+            var fields = Get<System.Collections.IList>(frm, "fields");
+            Func<string[]> tags = () => fields.Cast<object>().Select(r => Get<TextBox>(r, "txt_field").Text).ToArray();
+            frm.ActiveControl = Get<TextBox>(fields[Array.IndexOf(tags(), "500")], "txt_data");
+            Call(frm, "mnuDelete_Click", Get<MenuItem>(frm, "mnuDelete"), EventArgs.Empty);
+
+            Assert.Contains("245", tags());
+            Assert.DoesNotContain("500", tags());
+        }
+
         // ---- macros ----
 
         [Fact]
