@@ -93,10 +93,6 @@ namespace MarcEdit
             //Set the control field array
             pcontrol_fields = txtControlfields.Text;
 
-            // A db_index of 1 is never checked, so every record counts as unique. pcontrol_fields
-            // is still refreshed from the text box first, even on this early return.
-            if (db_index == 1) return Tuple.Create(false, 0);
-
             // THIS ISN'T PART OF THE TASK BROKER...
             // THIS Just provides an alternative way of ensuring all retrieved records are unique.
             if (cglobal.mglobal.IsMARCString(line))

@@ -265,6 +265,29 @@ namespace MarcEdit.Tests
             Assert.False(Get<LinkLabel>(f, "lnkDownload").Enabled);
             f.Close();
         }
+
+        [Fact]
+        public void BatchSearch_WithDedup_DropsTheSecondDatabasesCopiesOfTheFirstsRecords()
+        {
+            WriteDatabases(1);
+            string db = cglobal.mglobal.MEBatchPath();
+            cglobal.cxmlini.BatchSaveSettings(db, "config", "current_id", "1;2");
+            cglobal.cxmlini.BatchSaveSettings(db, "config", "batch_download", "1");
+            // Service 2 becomes a second Z39.50 database serving the same records as service 1.
+            foreach (string[] v in new[] { new[] { "name", "yaz copy" }, new[] { "type", "z39.50" }, new[] { "host", server.Host }, new[] { "port", server.Port.ToString() }, new[] { "database", "Default" }, new[] { "syntax", "USMARC" }, new[] { "structure", "" } })
+                cglobal.cxmlini.BatchSaveSettings(db, "service[@id='2']", v[0], v[1]);
+            frmQueryLite f = new frmQueryLite();
+            f.Show();
+            string terms = Path.Combine(home, "terms.txt");
+            File.WriteAllText(terms, "computer\n");
+            f.objEdit = new meEditor();
+            Get<CheckBox>(f, "ck_batch").Checked = true;
+            Search(f, terms);
+            Assert.Contains("23 records found in database yaz copy", Get<TextBox>(f, "txtBatchResults").Text);
+            // yaz-ztest's 23 hits hold 22 distinct keys; the copies from the second database all go.
+            Assert.Equal(22, Get<List<string>>(f, "_recordlist").Count);
+            f.Close();
+        }
     }
 }
 
