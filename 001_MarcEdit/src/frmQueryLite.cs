@@ -167,6 +167,8 @@ namespace MarcEdit
                     lstAttributes.SelectedIndex = 0;
                 }
             }
+            // The second term's index starts on Title too, so a second term can be searched unpicked.
+            lstAttributes2.SelectedIndex = 0;
 
 
             //'Some patching

@@ -288,6 +288,16 @@ namespace MarcEdit.Tests
             Assert.Equal(22, Get<List<string>>(f, "_recordlist").Count);
             f.Close();
         }
+
+        [Fact]
+        public void SecondTerm_EnteredWithoutPickingItsIndex_IsSearched()
+        {
+            frmQueryLite f = Open(1);
+            Get<TextBox>(f, "txtKeyword2").Text = "computer";
+            Search(f, "computer");
+            Assert.NotEmpty(Get<ListView>(f, "SlstResults").Items);
+            f.Close();
+        }
     }
 }
 
