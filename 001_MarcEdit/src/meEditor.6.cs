@@ -1139,13 +1139,13 @@ namespace MarcEdit
                     reqPage++;
                 }
 
-                // CurrentPage is zero-based, hence reqPage - 1. After a page change, pToCount
-                // becomes an offset within the page: 250 becomes 250 % 100 - 1 = 49.
+                // CurrentPage is zero-based, hence reqPage - 1. pToCount then becomes the
+                // zero-based offset within the page: 250 becomes (250 - 1) % 100 = 49.
                 if ((int)reqPage - 1 != (int)CurrentPage)
                 {
                     JumpToPage(reqPage);
-                    pToCount = (pToCount % Convert.ToInt32(pRecordCount)) - 1;
                  }
+                pToCount = (pToCount - 1) % Convert.ToInt32(pRecordCount);
 
                 // Headers are recognized as "=LDR" or "=000", because the RTL loader renames LDR
                 // to 000.

@@ -109,6 +109,25 @@ namespace MarcEdit.Tests
             return captions;
         }
 
+        // Runs act, typing text into each one-line prompt it raises and pressing OK.
+        private static void Typed(Action act, string text)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (box == null)
+                    return;
+                TextBox t = box.Controls.OfType<TextBox>().FirstOrDefault();
+                if (t != null) t.Text = text;
+                Button b = box.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == "OK");
+                if (b != null) b.PerformClick(); else box.Close();
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Dispose(); }
+        }
+
         [Fact]
         public void ClosingAnEditorLowersTheOpenEditorCount()
         {
@@ -249,6 +268,62 @@ namespace MarcEdit.Tests
         {
             var editor = Open(Mnemonic("one.mrk", 1));
             Assert.Equal(new[] { "MarcEdit" }, Boxes(() => editor.LoadFile(Path.Combine(root, "nowhere.mrk"))));
+            Assert.Contains("=001  rec1", Lines(editor));
+        }
+        [Fact]
+        public void TheClipboardIsSwitchedBetweenMarc8AndUtf8FromTheEditMenu()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1));
+            Clipboard.SetDataObject("Caf{acute}e");
+            Call(editor, "mnuEditConverttoUTF8_Click", editor, EventArgs.Empty);
+            // Mono's clipboard gives "?" for non-ASCII text asked for as System.String, so the
+            // result is read as Unicode text and the MARC-8 way is fed ASCII only.
+            Assert.Equal("Caf\u00e9", Clipboard.GetText(TextDataFormat.UnicodeText).Normalize());
+
+            Clipboard.SetDataObject("{x} $5");
+            Call(editor, "mnuEditConvertoMarc8_Click", editor, EventArgs.Empty);
+            Assert.Equal("{lcub}x{rcub} $5", Clipboard.GetText(TextDataFormat.UnicodeText));
+        }
+
+        [Fact]
+        public void ANewRecordComesFromTheShippedDefaultTemplate()
+        {
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "template"), dir = Path.Combine(root, "marcedit7", "template");
+            Directory.CreateDirectory(dir);
+            foreach (string f in Directory.GetFiles(shipped))
+                File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+            var editor = Open(Mnemonic("one.mrk", 1));
+            Call(editor, "mnuFileNewDefault_Click", editor, EventArgs.Empty);
+            Assert.Equal(File.ReadAllLines(Path.Combine(shipped, "normal.mot")).Where(l => l.Length > 0), Lines(editor));
+            Assert.Equal("", editor.Loaded_File);
+        }
+
+        [Fact]
+        public void GoToRecordPutsTheCaretOnThatRecord()
+        {
+            var editor = Open(Mnemonic("three.mrk", 3));
+            Typed(() => Call(editor, "mnuEditJumpTo_Click", editor, EventArgs.Empty), "2");
+            string after = editor.rtxt_Edit.Text.Substring(editor.rtxt_Edit.SelectionStart);
+            Assert.StartsWith("=001  rec2", after.Substring(after.IndexOf("=001")));
+        }
+
+        [Fact]
+        public void UndoTakesBackTheLastEdit()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1));
+            string before = editor.rtxt_Edit.Text;
+            editor.rtxt_Edit.SelectionStart = editor.rtxt_Edit.TextLength;
+            editor.rtxt_Edit.SelectedText = "=500  \\\\$aA note.";
+            Call(editor, "mnuEditUndo_Click", editor, EventArgs.Empty);
+            Assert.Equal(before, editor.rtxt_Edit.Text);
+        }
+
+        [Fact]
+        public void UpperCaseFromTheEditMenuChangesTheNamedSubfield()
+        {
+            var editor = Open(Mnemonic("two.mrk", 2));
+            Typed(() => Call(editor, "upperCaseToolStripMenuItem_Click", editor, EventArgs.Empty), "245$a");
+            Assert.Equal(new[] { "=245  10$aTITLE 1.", "=245  10$aTITLE 2." }, Lines(editor).Where(l => l.StartsWith("=245")));
             Assert.Contains("=001  rec1", Lines(editor));
         }
     }
