@@ -326,5 +326,19 @@ namespace MarcEdit.Tests
             Assert.Equal(new[] { "=245  10$aTITLE 1.", "=245  10$aTITLE 2." }, Lines(editor).Where(l => l.StartsWith("=245")));
             Assert.Contains("=001  rec1", Lines(editor));
         }
+        [Fact]
+        public void TheValidateReportChecksTheUnsavedEditorText()
+        {
+            var editor = Open(Mnemonic("two.mrk", 2));
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("=245  10$aTitle 2.", "=500  \\\\$aA note.");
+            Call(editor, "mnuReportsValidate_Click", editor, EventArgs.Empty);
+            var report = Application.OpenForms.OfType<frmvalidator>().Last();
+            report.Controls.OfType<Button>().First(b => b.Text == "Validate").PerformClick();
+            string text = report.txtResults.Text;
+            report.Close();
+            Assert.StartsWith("2 record(s) checked.", text);
+            Assert.Contains("Record 2 (rec2): no 245", text);
+            Assert.DoesNotContain("Record 1", text);
+        }
     }
 }
