@@ -916,7 +916,9 @@ namespace MarcEdit
 			{
 				MenuItem selected = (MenuItem)sender;
 				ContextMenu cm = selected.GetContextMenu();
-				pos = FindIndex(cm.SourceControl.Handle);
+				// From the main menu there is no context menu: the row holding the focus is used.
+				Control src = cm != null ? cm.SourceControl : this.ActiveControl;
+				pos = src == null ? -1 : FindIndex(src.Handle);
 			}
 			else if(sender.GetType() == typeof(PictureBox))
 			{
@@ -941,7 +943,9 @@ namespace MarcEdit
 			{
 				MenuItem selected = (MenuItem)sender;
 				ContextMenu cm = selected.GetContextMenu();
-				pos = FindIndex(cm.SourceControl.Handle);
+				// From the main menu there is no context menu: the row holding the focus is used.
+				Control src = cm != null ? cm.SourceControl : this.ActiveControl;
+				pos = src == null ? -1 : FindIndex(src.Handle);
 			}
 			else if(sender.GetType() == typeof(PictureBox))
 			{

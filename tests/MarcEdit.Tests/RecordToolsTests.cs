@@ -410,6 +410,12 @@ namespace MarcEdit.Tests
 
             Assert.Contains("245", tags());
             Assert.DoesNotContain("500", tags());
+
+            frm.ActiveControl = Get<TextBox>(fields[Array.IndexOf(tags(), "245")], "txt_data");
+            int before = tags().Length;
+            Call(frm, "mnuInsertbelow_Click", Get<MenuItem>(frm, "mnuInsertbelow"), EventArgs.Empty);
+            Call(frm, "mnuAbove_Click", Get<MenuItem>(frm, "mnuAbove"), EventArgs.Empty);
+            Assert.Equal(before + 2, tags().Length);
         }
 
         // ---- macros ----
