@@ -322,8 +322,8 @@ namespace MarcEdit
         {
             try
             {
-                string id = "";
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950_id", "",ref id);
+                string id = "", refpath = "ils_" + (current_ils_profile != "default" ? current_ils_profile : "");
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", refpath + "z3950_id", "",ref id);
                 
                 System.Xml.XmlDocument i_doc = new System.Xml.XmlDocument();
                 i_doc.Load(cglobal.mglobal.MEBatchPath());
@@ -332,8 +332,8 @@ namespace MarcEdit
                 i_doc.DocumentElement.SelectSingleNode("/mebatch_db").RemoveChild(remnode);
                 i_doc.Save(cglobal.mglobal.MEBatchPath());
 
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950", "");
-                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_z3950_id", "-1");
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", refpath + "z3950", "");
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", refpath + "z3950_id", "-1");
                 ck_ils_z3950.Checked = false;
                 lnk_ils_delete.Visible = false;
                 lnk_ils_z3950_edit.Visible = false;

@@ -342,6 +342,46 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void Z3950ServerDeletedForANamedILSProfile()
+        {
+            File.WriteAllText(cglobal.mglobal.MEBatchPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<mebatch_db>\n  <config>\n    <id>6</id>\n  </config>\n" +
+                "  <service id=\"1\">\n    <name>Local test server</name>\n  </service>\n  <service id=\"5\">\n    <name>Koha catalogue</name>\n  </service>\n</mebatch_db>");
+            string path = cglobal.mglobal.IntegrationConfigPath(), oldProfile = "", oldProfiles = "";
+            cglobal.cxmlini.GetSettings(path, "integrations", "ils_default_profile", "default", ref oldProfile);
+            cglobal.cxmlini.GetSettings(path, "integrations", "ils_profiles", "default", ref oldProfiles);
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_profiles", "default;Annex");
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_default_profile", "Annex");
+            try
+            {
+                using (var f = Open())
+                {
+                    ClickLink(Get<LinkLabel>(f, "lnkILSIntegration"));
+                    Run(() => ClickLink(Get<LinkLabel>(f, "lnkSelectILS")), d =>
+                    {
+                        Get<ListBox>(d, "lst_ils").SelectedItem = "Koha catalogue";
+                        Get<Button>(d, "cmdSelect").PerformClick();
+                    });
+                    string selected = "";
+                    cglobal.cxmlini.GetSettings(path, "integrations", "ils_Annexz3950_id", "", ref selected);
+                    Assert.Equal("5", selected);
+                    Run(() => ClickLink(Get<LinkLabel>(f, "lnk_ils_delete")));
+                }
+                var doc = new System.Xml.XmlDocument();
+                doc.Load(cglobal.mglobal.MEBatchPath());
+                Assert.Null(doc.SelectSingleNode("/mebatch_db/service[@id='5']"));
+                Assert.NotNull(doc.SelectSingleNode("/mebatch_db/service[@id='1']"));
+                string id = "";
+                cglobal.cxmlini.GetSettings(path, "integrations", "ils_Annexz3950_id", "", ref id);
+                Assert.Equal("-1", id);
+            }
+            finally
+            {
+                cglobal.cxmlini.SaveSettings(path, "integrations", "ils_default_profile", oldProfile);
+                cglobal.cxmlini.SaveSettings(path, "integrations", "ils_profiles", oldProfiles);
+            }
+        }
+
+        [Fact]
         public void CustomFileAssociationIsRegisteredAndRemoved()
         {
             string ext = "zzprefs" + new string(Guid.NewGuid().ToString("N").Where(char.IsLetter).Take(4).ToArray());
