@@ -295,7 +295,7 @@ namespace MarcEdit
                 string default_profile = "default";
                 cglobal.cxmlini.GetSettings(integration_path, "integrations", "ils_default_profile", "default", ref default_profile);
 
-                if (default_profile != "default")
+                if (default_profile.ToLower() != "default")
                 {
                     // The key is built from the profile name, e.g. profile "p1" reads
                     // "ils_p1name". ils_enabled is reused to hold that name, which becomes the

@@ -382,6 +382,35 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void EditorReadsAProfileSavedAsDefaultInAnyCaseFromThePlainKeys()
+        {
+            // Preferences treat "Default" like "default" (SaveILSProfile writes the plain
+            // ils_ keys) and store the profile name as typed in ils_default_profile.
+            string path = cglobal.mglobal.IntegrationConfigPath();
+            string[] keys = { "ils_enabled", "ils_default_profile", "ils_name" };
+            var old = new string[keys.Length];
+            for (int i = 0; i < keys.Length; i++)
+                cglobal.cxmlini.GetSettings(path, "integrations", keys[i], "", ref old[i]);
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_enabled", "1");
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_default_profile", "Default");
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_name", "Annex Koha");
+            try
+            {
+                using (var editor = new meEditor(null))
+                {
+                    editor.Show();
+                    Application.DoEvents();
+                    Assert.Equal("Annex Koha", Get<ToolStripMenuItem>(editor, "mnu_ILS").Text);
+                }
+            }
+            finally
+            {
+                for (int i = 0; i < keys.Length; i++)
+                    cglobal.cxmlini.SaveSettings(path, "integrations", keys[i], old[i]);
+            }
+        }
+
+        [Fact]
         public void CustomFileAssociationIsRegisteredAndRemoved()
         {
             string ext = "zzprefs" + new string(Guid.NewGuid().ToString("N").Where(char.IsLetter).Take(4).ToArray());
