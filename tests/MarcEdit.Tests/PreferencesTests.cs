@@ -342,6 +342,75 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void Z3950ServerDeletedForANamedILSProfile()
+        {
+            File.WriteAllText(cglobal.mglobal.MEBatchPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<mebatch_db>\n  <config>\n    <id>6</id>\n  </config>\n" +
+                "  <service id=\"1\">\n    <name>Local test server</name>\n  </service>\n  <service id=\"5\">\n    <name>Koha catalogue</name>\n  </service>\n</mebatch_db>");
+            string path = cglobal.mglobal.IntegrationConfigPath(), oldProfile = "", oldProfiles = "";
+            cglobal.cxmlini.GetSettings(path, "integrations", "ils_default_profile", "default", ref oldProfile);
+            cglobal.cxmlini.GetSettings(path, "integrations", "ils_profiles", "default", ref oldProfiles);
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_profiles", "default;Annex");
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_default_profile", "Annex");
+            try
+            {
+                using (var f = Open())
+                {
+                    ClickLink(Get<LinkLabel>(f, "lnkILSIntegration"));
+                    Run(() => ClickLink(Get<LinkLabel>(f, "lnkSelectILS")), d =>
+                    {
+                        Get<ListBox>(d, "lst_ils").SelectedItem = "Koha catalogue";
+                        Get<Button>(d, "cmdSelect").PerformClick();
+                    });
+                    string selected = "";
+                    cglobal.cxmlini.GetSettings(path, "integrations", "ils_Annexz3950_id", "", ref selected);
+                    Assert.Equal("5", selected);
+                    Run(() => ClickLink(Get<LinkLabel>(f, "lnk_ils_delete")));
+                }
+                var doc = new System.Xml.XmlDocument();
+                doc.Load(cglobal.mglobal.MEBatchPath());
+                Assert.Null(doc.SelectSingleNode("/mebatch_db/service[@id='5']"));
+                Assert.NotNull(doc.SelectSingleNode("/mebatch_db/service[@id='1']"));
+                string id = "";
+                cglobal.cxmlini.GetSettings(path, "integrations", "ils_Annexz3950_id", "", ref id);
+                Assert.Equal("-1", id);
+            }
+            finally
+            {
+                cglobal.cxmlini.SaveSettings(path, "integrations", "ils_default_profile", oldProfile);
+                cglobal.cxmlini.SaveSettings(path, "integrations", "ils_profiles", oldProfiles);
+            }
+        }
+
+        [Fact]
+        public void EditorReadsAProfileSavedAsDefaultInAnyCaseFromThePlainKeys()
+        {
+            // Preferences treat "Default" like "default" (SaveILSProfile writes the plain
+            // ils_ keys) and store the profile name as typed in ils_default_profile.
+            string path = cglobal.mglobal.IntegrationConfigPath();
+            string[] keys = { "ils_enabled", "ils_default_profile", "ils_name" };
+            var old = new string[keys.Length];
+            for (int i = 0; i < keys.Length; i++)
+                cglobal.cxmlini.GetSettings(path, "integrations", keys[i], "", ref old[i]);
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_enabled", "1");
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_default_profile", "Default");
+            cglobal.cxmlini.SaveSettings(path, "integrations", "ils_name", "Annex Koha");
+            try
+            {
+                using (var editor = new meEditor(null))
+                {
+                    editor.Show();
+                    Application.DoEvents();
+                    Assert.Equal("Annex Koha", Get<ToolStripMenuItem>(editor, "mnu_ILS").Text);
+                }
+            }
+            finally
+            {
+                for (int i = 0; i < keys.Length; i++)
+                    cglobal.cxmlini.SaveSettings(path, "integrations", keys[i], old[i]);
+            }
+        }
+
+        [Fact]
         public void CustomFileAssociationIsRegisteredAndRemoved()
         {
             string ext = "zzprefs" + new string(Guid.NewGuid().ToString("N").Where(char.IsLetter).Take(4).ToArray());
