@@ -27,7 +27,7 @@ namespace MarcEdit
 
             cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", "default", ref sValue);
             //Determine if profile should be set to default or not
-            if (sValue == "default")
+            if (sValue.ToLower() == "default")
             {
                 // Profile keys are "ils_" plus the profile name. With profile "2", the name key is
                 // "ils_2name". The default profile uses plain "ils_name".
@@ -563,7 +563,7 @@ namespace MarcEdit
 
             cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_default_profile", "default", ref sValue);
 
-            if (sValue == "default")
+            if (sValue.ToLower() == "default")
             {
                 sPrefix = "ils_";
             }
