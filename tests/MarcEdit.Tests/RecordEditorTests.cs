@@ -340,5 +340,73 @@ namespace MarcEdit.Tests
             Assert.Contains("Record 2 (rec2): no 245", text);
             Assert.DoesNotContain("Record 1", text);
         }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void Call(frmAutoSave form, string method, params object[] args)
+        {
+            typeof(frmAutoSave).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
+        [Fact]
+        public void AnAutosavedEditIsOfferedForRecoveryAndCanBeOpenedOrDeleted()
+        {
+            Settings("<autosave>1</autosave>");
+            var editor = Open(Mnemonic("two.mrk", 2));
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("$aTitle 2.", "$aUnsaved edit.");
+            Call(editor, "timer_autosave_Tick", editor, EventArgs.Empty);
+            string folder = cglobal.mglobal.AutoSavePath();
+            WaitFor(() => Directory.Exists(folder) && Directory.GetFiles(folder, "*.asf").Any(f => new FileInfo(f).Length > 0));
+            string saved = Directory.GetFiles(folder, "*.asf").Single();
+            WaitFor(() => { try { return File.ReadAllText(saved).Contains("$aUnsaved edit."); } catch (IOException) { return false; } });
+
+            // A crash leaves the file behind; a clean close deletes it, so it is put back.
+            byte[] kept = File.ReadAllBytes(saved);
+            editor.txt_change = false; editor.bool_manual_edit = false;
+            editor.Close();
+            File.WriteAllBytes(saved, kept);
+
+            var next = new meEditor(null);
+            editors.Add(next);
+            var captions = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (box is frmAutoSave recover)
+                {
+                    captions.Add(box.Text);
+                    var list = Field<ListView>(recover, "lstFiles");
+                    if (list.Items.Count == 1 && (string)list.Items[0].Tag == saved) list.Items[0].Selected = true;
+                    Call(recover, "cmdOpen_Click", recover, EventArgs.Empty);
+                }
+                else if (box != null)
+                {
+                    captions.Add(box.Text);
+                    box.Controls.OfType<Button>().First(x => x.Text.Replace("&", "") == "Yes").PerformClick();
+                }
+            };
+            timer.Start();
+            try { next.Show(); } finally { timer.Dispose(); }
+            Assert.Equal("Autosave files", captions.First());
+            Assert.Contains("=245  10$aUnsaved edit.", Lines(next));
+
+            var again = new frmAutoSave { pCaller = next };
+            again.Show();
+            var files = Field<ListView>(again, "lstFiles");
+            files.Items[0].Selected = true;
+            Call(again, "cmdDelete_Click", again, EventArgs.Empty);
+            again.Close();
+            Assert.False(File.Exists(saved));
+        }
     }
 }
