@@ -408,5 +408,23 @@ namespace MarcEdit.Tests
             again.Close();
             Assert.False(File.Exists(saved));
         }
+
+        [Fact]
+        public void AConstantStringSavedFromItsDialogIsInsertedFromTheConstantMenu()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1));
+            Call(editor, "mnuToolsEditConstant_Click", editor, EventArgs.Empty);
+            var dialog = Application.OpenForms.OfType<frmConstantData>().Last();
+            dialog.txtData.Text = "=590  \\\\$aLocal note.";
+            dialog.cmbShortcut.Text = "ctrl+f1";
+            dialog.cmdAdd_Click(dialog, EventArgs.Empty);
+            dialog.cmdSave_Click(dialog, EventArgs.Empty);
+            Assert.Contains("=590  \\\\$aLocal note.\tctrl+f1", File.ReadAllText(cglobal.mglobal.TaskDataPath(false) + "_constant.txt"));
+
+            editor.rtxt_Edit.SelectionStart = editor.rtxt_Edit.TextLength;
+            editor.rtxt_Edit.SelectionLength = 0;
+            Call(editor, "mnuConstant1_Click", editor, EventArgs.Empty);
+            Assert.Contains("=590  \\\\$aLocal note.", editor.rtxt_Edit.Text);
+        }
     }
 }
