@@ -375,6 +375,9 @@ namespace MarcEdit.Tests
             editor.Close();
             File.WriteAllBytes(saved, kept);
 
+            // Recovery is offered only to the sole open editor; earlier tests' editors are disposed
+            // without closing and leave the count raised.
+            cglobal.pEditorInstances = 0;
             var next = new meEditor(null);
             editors.Add(next);
             var captions = new List<string>();
