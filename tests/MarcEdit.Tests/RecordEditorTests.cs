@@ -429,5 +429,70 @@ namespace MarcEdit.Tests
             Call(editor, "mnuConstant1_Click", editor, EventArgs.Empty);
             Assert.Contains("=590  \\\\$aLocal note.", editor.rtxt_Edit.Text);
         }
+
+        // The machine's printer is the CUPS PDF queue that .ci/run sets up; it writes each job to
+        // ~/PDF, where the printed text is read back and the file removed.
+        private static string Printed(Action print)
+        {
+            string dir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            Directory.CreateDirectory(dir);
+            foreach (string old in Directory.GetFiles(dir, "*.pdf")) File.Delete(old);
+            Boxes(print, "OK");
+            for (int i = 0; i < 300; i++)
+            {
+                var made = Directory.GetFiles(dir, "*.pdf");
+                if (made.Length > 0)
+                {
+                    System.Threading.Thread.Sleep(500);
+                    var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + made[0] + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+                    string text = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                    File.Delete(made[0]);
+                    return text;
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return "";
+        }
+
+        [Fact]
+        public void FilePrintAndPrintRecordsSendTheRecordsToThePrinter()
+        {
+            var editor = Open(Mnemonic("two.mrk", 2));
+            Assert.Contains("Title 2.", Printed(() => Call(editor, "mnuFilePrint_Click", editor, EventArgs.Empty)));
+            Assert.Contains("Title 2.", Printed(() => Call(editor, "toolStripMenuItem34_Click", editor, EventArgs.Empty)));
+        }
+
+        [Fact]
+        public void APluginFromThePluginsFolderAddsAndRemovesItsToolbarButton()
+        {
+            // A plug-in as one is shipped: a dll whose form takes the editor as its IHost.
+            string dir = Path.Combine(root, "marcedit7", "plugins");
+            Directory.CreateDirectory(dir);
+            var options = new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", "System.Drawing.dll", "System.Windows.Forms.dll", typeof(meEditor).Assembly.Location },
+                Path.Combine(dir, "TestPlugin.dll"));
+            var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(options, @"
+                public class PluginForm : System.Windows.Forms.Form {
+                    public PluginForm(MarcEdit.Interfaces.IHost host) {
+                        var b = host.AddButton(""Plug-in"");
+                        b.Click += (s, e) => { host.MarcEditor.Text += ""=500  \\\\$aFrom the plug-in.""; host.RemoveButton(b); };
+                    }
+                }");
+            Assert.False(built.Errors.HasErrors);
+            Program.LoadPlugins();
+            try
+            {
+                var editor = Open(Mnemonic("one.mrk", 1));
+                var menu = Field<ToolStripMenuItem>(editor, "pluginsToolStripMenuItem");
+                menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "TestPlugin").PerformClick();
+                var tbar = Field<ToolStrip>(editor, "tbar1");
+                var button = tbar.Items.OfType<ToolStripButton>().Single(b => b.Name == "Plug-in");
+                button.PerformClick();
+                Assert.Contains("=500  \\\\$aFrom the plug-in.", editor.rtxt_Edit.Text);
+                Assert.DoesNotContain(button, tbar.Items.OfType<ToolStripButton>());
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "PluginForm").ToList()) f.Close();
+            }
+            finally { mglobal.domains.Remove("TestPlugin"); }
+        }
     }
 }
