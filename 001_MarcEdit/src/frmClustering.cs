@@ -850,7 +850,11 @@ namespace MarcEdit
                 {
                     if (IsDelimited == false)
                         objMarcUp.ClusterExtract(pSourceFile, outputFile, extraction_list, ref iCount);
-                    else File.Copy(ExtractTabDelimited(pSourceFile, extraction_list.SelectMany(ids => ids.Split(',')).ToList()), outputFile, true);
+                    else
+                    {
+                        File.Copy(ExtractTabDelimited(pSourceFile, extraction_list.SelectMany(ids => ids.Split(',')).ToList()), outputFile, true);
+                        iCount = File.ReadAllLines(outputFile).Length;
+                    }
 
                     cglobal.mglobal.RaiseMessage(iCount.ToString() + " records have been extracted.");
                 }

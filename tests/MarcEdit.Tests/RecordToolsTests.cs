@@ -564,9 +564,12 @@ namespace MarcEdit.Tests
 
             TreeNode group = Get<TreeView>(frm, "tree_cluster").Nodes.Cast<TreeNode>().Single();
             group.Checked = true;   // checks its headings too
-            WithDialogs(() => Run(frm, "lnkEditCluster_LinkClicked"), FileAnswer(output));
+            string message = null;
+            WithDialogs(() => Run(frm, "lnkEditCluster_LinkClicked"), FileAnswer(output),
+                d => { message = (string)d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d); Dismiss(d); });
 
             Assert.Equal(new[] { "Smith, John.\tOne", "Smith, Jon.\tTwo", "Smith, John.\tFour" }, File.ReadAllLines(output, Encoding.GetEncoding(1252)));
+            Assert.Equal("3 records have been extracted.", message);
         }
 
         // ---- expression store ----
