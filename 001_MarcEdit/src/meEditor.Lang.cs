@@ -834,9 +834,9 @@ namespace MarcEdit
                 loadbar.lbCaption.Text = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "meEditor/save_window", "Saving file....Please wait.");
                 loadbar.Show();
                 Application.DoEvents();
-                // For .mrc and .xml targets the editor content first goes to a temp mnemonic file
+                // For .mrc, .xml and .mrcx targets the editor content first goes to a temp mnemonic file
                 // and is converted below.
-                if (x.ToLower().EndsWith("xml") || x.ToLower().EndsWith("mrc"))
+                if (x.ToLower().EndsWith("xml") || x.ToLower().EndsWith("mrc") || x.ToLower().EndsWith("mrcx"))
                     savepath = cglobal.mglobal.GenerateTempFile("");
                 else
                     savepath = x;
@@ -918,7 +918,7 @@ namespace MarcEdit
 
                     rec.ReadMnemonic(ref savepath, ref new_name, out i);
                 }
-                else if (new_name.ToLower().EndsWith("xml"))
+                else if (new_name.ToLower().EndsWith("xml") || new_name.ToLower().EndsWith("mrcx"))
                 {
                     string Results;
                     string temp_me;

@@ -494,5 +494,19 @@ namespace MarcEdit.Tests
             }
             finally { mglobal.domains.Remove("TestPlugin"); }
         }
+
+        [Fact]
+        public void SavedAsMarcXmlOrMrcxTheEditedRecordsReopen()
+        {
+            foreach (string ext in new[] { "xml", "mrcx" })
+            {
+                var editor = Open(Marc("two.mrc", 2));
+                editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("$aTitle 2.", "$aEdited title.");
+                string saved = Path.Combine(root, "saved." + ext);
+                Call(editor, "SaveAsLogic", saved);
+                Assert.Contains("<subfield code=\"a\">Edited title.</subfield>", File.ReadAllText(saved));
+                Assert.Contains("=245  10$aEdited title.", Lines(Open(saved)));
+            }
+        }
     }
 }
