@@ -431,16 +431,16 @@ namespace MarcEdit.Tests
         }
 
         // The machine's printer is the CUPS PDF queue that .ci/run sets up; it writes each job to
-        // ~/PDF, where the printed text is read back and the file removed.
+        // ~/PDF, where the text of the file this job wrote is read back and the file removed.
         private static string Printed(Action print)
         {
             string dir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             Directory.CreateDirectory(dir);
-            foreach (string old in Directory.GetFiles(dir, "*.pdf")) File.Delete(old);
+            DateTime start = DateTime.Now;
             Boxes(print, "OK");
             for (int i = 0; i < 300; i++)
             {
-                var made = Directory.GetFiles(dir, "*.pdf");
+                var made = Directory.GetFiles(dir, "*.pdf").Where(f => File.GetLastWriteTime(f) >= start).ToArray();
                 if (made.Length > 0)
                 {
                     System.Threading.Thread.Sleep(500);
