@@ -284,6 +284,34 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void DelimitedTextTranslator_StartsTheCompanionProgram_WhichOpensAWindow()
+        {
+            string exe = cglobal.mglobal.AppPath() + "me_tabbed.exe";
+            using (frmMain main = Open())
+                Opened(() => Get<ToolStripMenuItem>(main, "mnuAddinTranslator").PerformClick(), messages, null, main);
+            Func<string, string[]> argv = d => { try { return File.ReadAllText(d + "/cmdline").TrimEnd('\0').Split('\0'); } catch { return new string[0]; } };
+            string proc = null, windows = "";
+            for (int i = 0; i < 150 && !windows.Contains("\"me_tabbed.exe\""); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                proc = Directory.GetDirectories("/proc").FirstOrDefault(d => argv(d).Contains(exe));
+                var x = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xwininfo", "-root -tree") { RedirectStandardOutput = true, UseShellExecute = false });
+                windows = x.StandardOutput.ReadToEnd();
+            }
+            try
+            {
+                Assert.NotNull(proc);
+                Assert.Equal(new[] { exe }, argv(proc).Skip(1));
+                Assert.Contains("\"me_tabbed.exe\"", windows);
+            }
+            finally
+            {
+                if (proc != null)
+                    System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(proc))).Kill();
+            }
+        }
+
+        [Fact]
         public void UpdateCheck_AsksTheUpdateServer_AndOffersANewerVersion()
         {
             var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
