@@ -87,13 +87,13 @@ namespace MarcEdit
             for (int i = 0; i < nodes.Length; i++)
             {
                 string sTemp = "";
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", nodes[i], "", ref sTemp);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", nodes[i], "", ref sTemp);
                 keys[i] = cglobal.mglobal.Decrypt(sTemp, "ENCRYPTION_KEY_PLACEHOLDER");
             }
             string sInst = "", sHolding = "", sSchema = "";
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "instcode", "", ref sInst);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "holdingscode", "", ref sHolding);
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "schema", "LibraryOfCongress", ref sSchema);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "instcode", "", ref sInst);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "holdingscode", "", ref sHolding);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "schema", "LibraryOfCongress", ref sSchema);
 
             oclc_api.oclc_api_metadata oclc = new oclc_api.oclc_api_metadata(keys[0], keys[1], keys[2], keys[3]);
             oclc.WorldCat_Service_URI = "https://worldcat.org/bib/data";

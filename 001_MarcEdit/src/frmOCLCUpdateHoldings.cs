@@ -20,11 +20,11 @@ namespace MarcEdit
             cglobal.mglobal.SizeLabels(this);
             string sValue = "";
             // Restores the last saved institution code. An empty default leaves the field blank.
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "instcode", "", ref sValue);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "instcode", "", ref sValue);
             this.txt_InstCode.Text = sValue;
 
             // Restores the saved scheme, defaulting to Library Of Congress.
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "schema", "Library Of Congress", ref sValue);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "schema", "Library Of Congress", ref sValue);
             this.cmb_schema.Text = sValue;
         }
 
@@ -144,19 +144,19 @@ namespace MarcEdit
                 string metadataKey = "";
                 string sAuth;
 
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "metadatakey", "", ref metadataKey);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "metadatakey", "", ref metadataKey);
                 // The stored values are encrypted in the settings file and are decrypted before
                 // being passed to the API client.
                 sAuth = cglobal.mglobal.Decrypt(metadataKey, "ENCRYPTION_KEY_PLACEHOLDER");
 
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "secretkey", "", ref secretKey);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "secretkey", "", ref secretKey);
                 secretKey = cglobal.mglobal.Decrypt(secretKey, "ENCRYPTION_KEY_PLACEHOLDER");
 
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "principalID", "", ref principalID);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "principalID", "", ref principalID);
                 principalID = cglobal.mglobal.Decrypt(principalID, "ENCRYPTION_KEY_PLACEHOLDER");
 
 
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "principalIDNS", "", ref principalIDNS);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "principalIDNS", "", ref principalIDNS);
                 principalIDNS = cglobal.mglobal.Decrypt(principalIDNS, "ENCRYPTION_KEY_PLACEHOLDER");
 
 

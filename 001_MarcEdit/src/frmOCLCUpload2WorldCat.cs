@@ -73,13 +73,13 @@ namespace MarcEdit
 
             string sTemp = "";
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "instcode", "", ref sTemp);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "instcode", "", ref sTemp);
             this.txt_InstCode.Text = sTemp;
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "holdingscode", "", ref sTemp);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "holdingscode", "", ref sTemp);
             this.txt_HoldingCode.Text = sTemp;
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "schema", "Library Of Congress", ref sTemp);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "schema", "Library Of Congress", ref sTemp);
             this.cmb_schema.Text = sTemp;
 
         }
@@ -160,24 +160,24 @@ namespace MarcEdit
 
                 // Credentials are stored encrypted in the settings file and are read fresh on each
                 // run. A missing setting yields an empty string before decryption.
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "metadatakey", "", ref szWSKey);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "metadatakey", "", ref szWSKey);
           
 
                 szWSKey = cglobal.mglobal.Decrypt(szWSKey, "ENCRYPTION_KEY_PLACEHOLDER");
                
               
 
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "secretkey", "", ref szSecretKey);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "secretkey", "", ref szSecretKey);
               
                 szSecretKey = cglobal.mglobal.Decrypt(szSecretKey, "ENCRYPTION_KEY_PLACEHOLDER");
                
 
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "principalID", "", ref szPrincipalID);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "principalID", "", ref szPrincipalID);
                
                 szPrincipalID = cglobal.mglobal.Decrypt(szPrincipalID, "ENCRYPTION_KEY_PLACEHOLDER");
               
 
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "principalIDNS", "", ref szPrincipalIDNS);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "principalIDNS", "", ref szPrincipalIDNS);
                
                 szPrincipalIDNS = cglobal.mglobal.Decrypt(szPrincipalIDNS, "ENCRYPTION_KEY_PLACEHOLDER");
 
@@ -256,18 +256,18 @@ namespace MarcEdit
 
             // szTEMP is reused for each key. GetSettings overwrites it through ref, so every value
             // decrypted comes from its own key.
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "metadatakey", "", ref szTEMP);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "metadatakey", "", ref szTEMP);
             szWSKey = cglobal.mglobal.Decrypt(szTEMP, "ENCRYPTION_KEY_PLACEHOLDER");
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "secretkey", "", ref szTEMP);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "secretkey", "", ref szTEMP);
             szSecretKey = cglobal.mglobal.Decrypt(szTEMP, "ENCRYPTION_KEY_PLACEHOLDER");
 
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "principalID", "", ref szTEMP);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "principalID", "", ref szTEMP);
             szPrincipalID = cglobal.mglobal.Decrypt(szTEMP, "ENCRYPTION_KEY_PLACEHOLDER");
 
 
-            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", "principalIDNS", "", ref szTEMP);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "principalIDNS", "", ref szTEMP);
             szPrincipalIDNS = cglobal.mglobal.Decrypt(szTEMP, "ENCRYPTION_KEY_PLACEHOLDER");
 
             // Unlike the upload path, credentials are set through properties here, and the URI

@@ -75,7 +75,7 @@ namespace MarcEdit
             for (int i = 0; i < nodes.Length; i++)
             {
                 string sTemp = "";
-                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "oclcapi", nodes[i], "", ref sTemp);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", nodes[i], "", ref sTemp);
                 keys[i] = cglobal.mglobal.Decrypt(sTemp, "ENCRYPTION_KEY_PLACEHOLDER");
             }
             oclc_api.oclc_api_metadata oclc = new oclc_api.oclc_api_metadata(keys[0], keys[1], keys[2], keys[3]);

@@ -1097,7 +1097,7 @@ namespace MarcEdit
         {
             oclc_profile p = new oclc_profile();
             string s = "";
-            cglobal.cxmlini.GetSettings(XMLPath(), "oclcapi", "metadatakey", "", ref s);
+            cglobal.cxmlini.GetSettings(IntegrationConfigPath(), "oclcapi", "metadatakey", "", ref s);
             if (s.Length > 0)
                 p.metadata_key = Decrypt(s, "ENCRYPTION_KEY_PLACEHOLDER");
             return p;

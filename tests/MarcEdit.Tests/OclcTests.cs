@@ -58,7 +58,8 @@ namespace MarcEdit.Tests
             try { Directory.Delete(root, true); } catch { }
         }
 
-        static void Set(string node, string value) => cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "oclcapi", node, value);
+        // Where Preferences save the OCLC keys and codes.
+        static void Set(string node, string value) => cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", node, value);
 
         string F(string name) => Path.Combine(root, name);
 

@@ -524,7 +524,7 @@ namespace MarcEdit.Tests
                 try
                 {
                     server.StandardOutput.ReadLine();
-                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "oclcapi", "service_host", "http://127.0.0.1:" + port);
+                    cglobal.cxmlini.SaveSettings(cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "service_host", "http://127.0.0.1:" + port);
                     using (var f = Open())
                     {
                         ClickLink(Get<LinkLabel>(f, "lnkOCLCAPI"));

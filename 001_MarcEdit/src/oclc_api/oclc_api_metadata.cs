@@ -324,7 +324,7 @@ namespace oclc_api
             try
             {
                 if (MarcEdit.cglobal.cxmlini != null && MarcEdit.cglobal.mglobal != null)
-                    MarcEdit.cglobal.cxmlini.GetSettings(MarcEdit.cglobal.mglobal.XMLPath(), "oclcapi", "service_host", "", ref host);
+                    MarcEdit.cglobal.cxmlini.GetSettings(MarcEdit.cglobal.mglobal.IntegrationConfigPath(), "oclcapi", "service_host", "", ref host);
             }
             catch
             {
