@@ -47,11 +47,6 @@ namespace MarcEdit
         /// AddSubjects re-sorts it by count.
         /// </summary>
         private Dictionary<string, int> subject_count = new Dictionary<string, int>();
-        /// <summary>
-        /// The port of the Z39.50 server the Library of Congress route asks on this machine
-        /// (yaz-ztest, database Default; see the README).
-        /// </summary>
-        internal static int LC_Z3950_PORT = 9999;
 
         public frmGenerateLCSH()
         {
@@ -411,8 +406,13 @@ namespace MarcEdit
             {
                 // One Z39.50 connection is reused for all call numbers. Options request UTF-8 and
                 // MARC21 and a result count of 4.
-                Zoom.Net.YazSharp.Connection _bnf_connection = new Zoom.Net.YazSharp.Connection("127.0.0.1", LC_Z3950_PORT);
-                _bnf_connection.DatabaseName = "Default";
+                // The server is read from settings/lc_z3950_host, lc_z3950_port and lc_z3950_database when set there.
+                string host = "", port = "", database = "";
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "lc_z3950_host", "lx2.loc.gov", ref host);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "lc_z3950_port", "210", ref port);
+                cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "lc_z3950_database", "LCDB", ref database);
+                Zoom.Net.YazSharp.Connection _bnf_connection = new Zoom.Net.YazSharp.Connection(host, Convert.ToInt32(port));
+                _bnf_connection.DatabaseName = database;
                 _bnf_connection.Options["charset"] = ("UTF-8");
                 _bnf_connection.Options["preferredRecordSyntax"] = ("marc21");
                 _bnf_connection.Options["count"] = "4";

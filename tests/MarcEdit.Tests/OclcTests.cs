@@ -210,19 +210,16 @@ namespace MarcEdit.Tests
             // three 650s, and "0" with none.
             File.WriteAllText(F("in.mrk"), "=LDR  00000nam a2200000 a 4500\n=050  00$a3\n=245  10$aProgramming\n\n" +
                 "=LDR  00000nam a2200000 a 4500\n=050  00$a0\n=245  10$aNothing\n\n");
-            int oldPort = frmGenerateLCSH.LC_Z3950_PORT;
             var f = new frmGenerateLCSH();
             using (var z = new YazZtestServer())
             {
-                frmGenerateLCSH.LC_Z3950_PORT = z.Port;
-                try
-                {
-                    f.Show();
-                    C<TextBox>(f, "txt_Source").Text = F("in.mrk");
-                    C<TextBox>(f, "txtDest").Text = F("out.mrk");
-                    WithMessages(() => Click(f, "button1_Click"));
-                }
-                finally { frmGenerateLCSH.LC_Z3950_PORT = oldPort; }
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "lc_z3950_host", z.Host);
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "lc_z3950_port", z.Port.ToString());
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "lc_z3950_database", "Default");
+                f.Show();
+                C<TextBox>(f, "txt_Source").Text = F("in.mrk");
+                C<TextBox>(f, "txtDest").Text = F("out.mrk");
+                WithMessages(() => Click(f, "button1_Click"));
             }
             string[] recs = File.ReadAllText(F("out.mrk")).Split(new[] { "=LDR" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Contains("=650  \\0$aRadioisotope scanning$xData processing$xCongresses.", recs[0]);
