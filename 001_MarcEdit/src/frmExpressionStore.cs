@@ -12,7 +12,17 @@ namespace MarcEdit
 {
     public class frmExpressionStore : Form
     {
-        internal static string REGEX_URL = "http://127.0.0.1:8099/software/regex_store.php";
+        const string REGEX_URL = "https://regexstore.example/software/regex_store.php";
+
+        /// <summary>
+        /// The store's address: settings/regex_store_url when set there, else REGEX_URL.
+        /// </summary>
+        private static string RegexUrl()
+        {
+            string url = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "regex_store_url", REGEX_URL, ref url);
+            return url;
+        }
 
         /// <summary>
         /// list_expressions, name_expressions and keyword_expressions are parallel: index i is the
@@ -352,7 +362,7 @@ namespace MarcEdit
 
               
                 //go out to the Internet
-                string response = cglobal.mglobal.GetURL(REGEX_URL + "?type=all&query=" + Uri.EscapeDataString(s));
+                string response = cglobal.mglobal.GetURL(RegexUrl() + "?type=all&query=" + Uri.EscapeDataString(s));
                 // An empty or whitespace response gives no results rather than a parse error.
                 if(response.Trim().Length > 0)
                 {
@@ -438,7 +448,7 @@ namespace MarcEdit
                 keyword_expressions.Clear();
 
                 //go out to the Internet
-                string response = cglobal.mglobal.GetURL(REGEX_URL + "?type=name&query=" + Uri.EscapeDataString(s));
+                string response = cglobal.mglobal.GetURL(RegexUrl() + "?type=name&query=" + Uri.EscapeDataString(s));
                 if (response.Trim().Length > 0)
                 {
                     var response_json_array = JToken.Parse(response);
@@ -565,7 +575,7 @@ namespace MarcEdit
                     parameters.Add("name", txt_ExpressionName.Text);
                     parameters.Add("description", txt_ExpressionDescription.Text);
                     parameters.Add("expression", txt_Expression.Text);
-                    cglobal.mglobal.PostURL(REGEX_URL, parameters);
+                    cglobal.mglobal.PostURL(RegexUrl(), parameters);
                 }
                 else if (ck_share.Checked == true)
                 {
@@ -580,7 +590,7 @@ namespace MarcEdit
                     es.id = System.Guid.NewGuid().ToString("N");
                     parameters.Add("id", es.id);
                     parameters.Add("create", "true");
-                    cglobal.mglobal.PostURL(REGEX_URL, parameters);
+                    cglobal.mglobal.PostURL(RegexUrl(), parameters);
                 }
                 list_expressions[current_expression] = es;
             }
@@ -600,7 +610,7 @@ namespace MarcEdit
                     es.id = System.Guid.NewGuid().ToString("N");
                     parameters.Add("id", es.id);
                     parameters.Add("create", "true");
-                    cglobal.mglobal.PostURL(REGEX_URL, parameters);
+                    cglobal.mglobal.PostURL(RegexUrl(), parameters);
                 }
                 list_expressions.Add(es);
             }

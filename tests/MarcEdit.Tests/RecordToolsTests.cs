@@ -581,9 +581,7 @@ namespace MarcEdit.Tests
             string storeFile = Path.Combine(dir, "store.json");
             var server = new RegexStore.RegexStoreServer(port, storeFile);
             server.Start();
-            Type form = typeof(frmExpressionStore);
-            object oldUrl = Get(form, "REGEX_URL");
-            Set(form, "REGEX_URL", server.Url);
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "regex_store_url", server.Url);
             try
             {
                 var frm = new frmExpressionStore();
@@ -608,7 +606,7 @@ namespace MarcEdit.Tests
             }
             finally
             {
-                Set(form, "REGEX_URL", oldUrl);
+                cglobal.cxmlini.DeleteSettings(cglobal.mglobal.XMLPath(), "settings", "regex_store_url");
                 server.Stop();
             }
         }
