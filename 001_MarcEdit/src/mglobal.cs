@@ -205,7 +205,10 @@ namespace MarcEdit
 
         public string GetTempPath()
         {
-            return MakePath(UserDataPath() + "temp" + gslash);
+            // The Temp folder Preferences save as settings/TempPath, when set there.
+            string s = "";
+            cglobal.cxmlini.GetSettings(XMLPath(), "settings", "TempPath", UserDataPath() + "temp", ref s);
+            return MakePath(s.TrimEnd(gslash[0]) + gslash);
         }
 
         public string LangPath6(string sfile)
