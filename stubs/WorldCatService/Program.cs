@@ -1,5 +1,6 @@
 // Stands in for OCLC's WorldCat web services (the Metadata API: bib/data, lbd/data, ih/data,
-// bib/holdinglibraries; and the Search API's SRU service) for the program's OCLC screens.
+// bib/holdinglibraries; the Search API's SRU service; and the Classify service, classify2/Classify)
+// for the program's OCLC screens.
 // It keeps, in memory, the records, local data and holdings it is sent and answers reads and
 // searches from them.
 //
