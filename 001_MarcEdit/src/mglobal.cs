@@ -205,7 +205,10 @@ namespace MarcEdit
 
         public string GetTempPath()
         {
-            return MakePath(UserDataPath() + "temp" + gslash);
+            // The Temp folder Preferences save as settings/TempPath, when set there.
+            string s = "";
+            cglobal.cxmlini.GetSettings(XMLPath(), "settings", "TempPath", UserDataPath() + "temp", ref s);
+            return MakePath(s.TrimEnd(gslash[0]) + gslash);
         }
 
         public string LangPath6(string sfile)
@@ -1097,7 +1100,7 @@ namespace MarcEdit
         {
             oclc_profile p = new oclc_profile();
             string s = "";
-            cglobal.cxmlini.GetSettings(XMLPath(), "oclcapi", "metadatakey", "", ref s);
+            cglobal.cxmlini.GetSettings(IntegrationConfigPath(), "oclcapi", "metadatakey", "", ref s);
             if (s.Length > 0)
                 p.metadata_key = Decrypt(s, "ENCRYPTION_KEY_PLACEHOLDER");
             return p;
