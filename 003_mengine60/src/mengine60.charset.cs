@@ -14,6 +14,7 @@ namespace mengine60
     {
         static Regex reHexEntity = new Regex(@"&#x(?<chars>[0-9a-fA-F]+);", RegexOptions.Compiled);
         static Regex reDecEntity = new Regex(@"&#(?<chars>[0-9]+);", RegexOptions.Compiled);
+        static Regex reLeaderUTF8 = new Regex(@"^(=LDR  .{9})a", RegexOptions.Multiline | RegexOptions.Compiled);
 
         byte[] Marc8ToUTF8(byte[] data)
         {
@@ -150,7 +151,8 @@ namespace mengine60
             byte[] o;
             if (lTo == 0) o = UTF8ToMarc8(Encoding.UTF8.GetBytes(s));
             else if (lTo == 1) o = Encoding.UTF8.GetBytes(s);
-            else o = Encoding.GetEncoding(lTo).GetBytes(s);
+            // A code page holds precomposed letters, not combining marks; its records are not UTF-8.
+            else o = Encoding.GetEncoding(lTo).GetBytes(reLeaderUTF8.Replace(s.Normalize(), "${1}\\"));
             string sDest = Path.Combine(pTempPath, Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllBytes(sDest, o);
             return sDest;

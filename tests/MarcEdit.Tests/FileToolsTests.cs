@@ -15,13 +15,13 @@ namespace MarcEdit.Tests
     [CollectionDefinition("FileTools", DisableParallelization = true)]
     public class FileToolsCollection { }
 
-    [Collection("FileTools")]
-    public class FileToolsTests : IDisposable
+    // The folder, settings and helpers these tests and CharacterSetTests share.
+    public abstract class FileToolsBase : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "filetools_" + Guid.NewGuid().ToString("N"));
         readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
-        public FileToolsTests()
+        protected FileToolsBase()
         {
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", F("config"));
@@ -35,10 +35,10 @@ namespace MarcEdit.Tests
             try { Directory.Delete(dir, true); } catch { }
         }
 
-        string F(string name) => Path.Combine(dir, name);
+        protected string F(string name) => Path.Combine(dir, name);
 
         // ISO 2709 built by hand: leader, directory, fields; bytes are Latin-1 characters.
-        static byte[] Record(string leader, params string[] fields)
+        protected static byte[] Record(string leader, params string[] fields)
         {
             var dirs = new StringBuilder(); var data = new StringBuilder();
             foreach (var f in fields)
@@ -53,15 +53,15 @@ namespace MarcEdit.Tests
             return Encoding.GetEncoding(28591).GetBytes(rec);
         }
 
-        const string Ldr = "00000nam  2200000 a 4500";
-        const string LdrUtf8 = "00000nam a2200000 a 4500";
-        static byte[] Rec(string id, string title) => Record(Ldr, "001" + id, "24510\x1F" + "a" + title + " /\x1F" + "cAuthor.");
-        static readonly byte[] Two = Rec("id1", "First").Concat(Rec("id2", "Second")).ToArray();
+        protected const string Ldr = "00000nam  2200000 a 4500";
+        protected const string LdrUtf8 = "00000nam a2200000 a 4500";
+        protected static byte[] Rec(string id, string title) => Record(Ldr, "001" + id, "24510\x1F" + "a" + title + " /\x1F" + "cAuthor.");
+        protected static readonly byte[] Two = Rec("id1", "First").Concat(Rec("id2", "Second")).ToArray();
 
-        static T C<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true).Single();
+        protected static T C<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true).Single();
 
         // Shows the form, runs act, and closes any message box the job raises meanwhile.
-        static void Run(Form f, Action act)
+        protected static void Run(Form f, Action act)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -76,14 +76,18 @@ namespace MarcEdit.Tests
             finally { timer.Dispose(); f.Close(); f.Dispose(); }
         }
 
-        static frmUtilities Utilities(string panel)
+        protected static frmUtilities Utilities(string panel)
         {
             var f = new frmUtilities();
             f.Show();
             f.SetPanelVisible(C<Panel>(f, panel));
             return f;
         }
+    }
 
+    [Collection("FileTools")]
+    public class FileToolsTests : FileToolsBase
+    {
         [Fact]
         public void MarcTools_BreaksAndMakesTwoRecords()
         {
@@ -311,26 +315,6 @@ namespace MarcEdit.Tests
                 C<Button>(f, "cmdM8Convert").PerformClick();
                 string rec = Encoding.UTF8.GetString(File.ReadAllBytes(F("utf8.mrc")));
                 Assert.Contains("Café.", rec.Normalize(NormalizationForm.FormC));
-            });
-        }
-
-        [Fact]
-        public void CharacterConversion_Marc8ToCodePage1252()
-        {
-            File.WriteAllBytes(F("m8.mrc"), Record(Ldr, "001id1", "24510\x1F" + "aCaf\xE2" + "e."));
-            var f = new frmCharacterConversions();
-            Run(f, () =>
-            {
-                C<TextBox>(f, "txtSource").Text = F("m8.mrc");
-                C<TextBox>(f, "txtDest").Text = F("cp.mrc");
-                C<ComboBox>(f, "cmd_encoding").Text = "MARC8";
-                C<ComboBox>(f, "cmbfinal").Text = "1252 (US/Western European)";
-                C<Button>(f, "cmdOK").PerformClick();
-                // The record comes through; the accent itself rides on the engine's normalization
-                // (decomposed by default, and code page 1252 has no combining acute).
-                string rec = Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(F("cp.mrc")));
-                Assert.Contains("\x1Eid1\x1E", rec);
-                Assert.Contains("\x1F" + "aCaf", rec);
             });
         }
 

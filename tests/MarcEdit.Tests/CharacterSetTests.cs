@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MarcEdit.Tests
+{
+    // Character sets through the file tools: MARC-8 to a code page, MARC-8 records to JSON and to
+    // tab-delimited text, and UTF-8 Greek to MARC-8. MARC-8 puts a combining mark (0xE2 acute,
+    // 0xE8 umlaut) before the letter it sits on.
+    [Collection("FileTools")]
+    public class CharacterSetTests : FileToolsBase
+    {
+        static byte[] Marc8(string title) => Record(Ldr, "001id1", "24510\x1F" + "a" + title);
+
+        [Fact]
+        public void CharacterConversion_Marc8ToCodePage1252()
+        {
+            File.WriteAllBytes(F("m8.mrc"), Marc8("M\xE8uller."));
+            var f = new frmCharacterConversions();
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txtSource").Text = F("m8.mrc");
+                C<TextBox>(f, "txtDest").Text = F("cp.mrc");
+                C<ComboBox>(f, "cmd_encoding").Text = "MARC8";
+                C<ComboBox>(f, "cmbfinal").Text = "1252 (US/Western European)";
+                C<Button>(f, "cmdOK").PerformClick();
+                string rec = Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(F("cp.mrc")));
+                Assert.Equal(' ', rec[9]);
+                Assert.Contains("\x1F" + "aM\u00FCller.", rec);
+            });
+        }
+    }
+}
