@@ -42,7 +42,7 @@ namespace MarcEdit
         private static System.Text.NormalizationForm pUTFNormalization = System.Text.NormalizationForm.FormD;
         private static IWebProxy pProxy = null;
         private static bool pAllowZ3950 = true;
-        private static bool pIsMARC21;
+        private static bool pIsMARC21 = true;
 
         internal static int pEditorInstances = 0;
 

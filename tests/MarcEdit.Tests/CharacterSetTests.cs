@@ -32,5 +32,23 @@ namespace MarcEdit.Tests
                 Assert.Contains("\x1F" + "aM\u00FCller.", rec);
             });
         }
+
+        [Fact]
+        public void Batch_Marc8ToJsonMarksTheLeaderUtf8()
+        {
+            Directory.CreateDirectory(F("batch"));
+            File.WriteAllBytes(F("batch/a.mrc"), Marc8("Caf\xE2" + "e."));
+            var f = new frmBatchProcessRecords();
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txt_BSource").Text = F("batch");
+                C<TextBox>(f, "txt_BFile").Text = ".mrc";
+                C<ComboBox>(f, "cmb_Functions").SelectedIndex = 4;
+                C<Button>(f, "cmdBProcess").PerformClick();
+                string json = File.ReadAllText(F("batch/processed_files/a.json"));
+                Assert.Contains("nam a22", json);
+                Assert.Contains("Caf\u00E9.", json.Normalize());
+            });
+        }
     }
 }
