@@ -244,7 +244,7 @@ namespace MarcEdit
             {
                 int lError;
                 sMnemonic = cglobal.mglobal.GenerateTempFile();
-                objMARC.ReadMarc(ref sSource, ref sMnemonic, out lError);
+                objMARC.ReadMarc(ref sSource, ref sMnemonic, out lError, 4);
             }
 
             int lRecords = 0;

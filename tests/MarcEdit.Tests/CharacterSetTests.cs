@@ -50,5 +50,21 @@ namespace MarcEdit.Tests
                 Assert.Contains("Caf\u00E9.", json.Normalize());
             });
         }
+
+        [Fact]
+        public void TabExport_WritesTheCharactersOfAMarc8File()
+        {
+            File.WriteAllBytes(F("m8.mrc"), Marc8("Caf\xE2" + "e."));
+            var f = Utilities("PTabbed");
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txtTSource").Text = F("m8.mrc");
+                C<TextBox>(f, "txtTDest").Text = F("out.txt");
+                C<Button>(f, "cmdTNext").PerformClick();
+                C<ListBox>(f, "lst_args").Items.Add("245$a");
+                C<Button>(f, "cmdTExport").PerformClick();
+                Assert.Equal("Caf\u00E9.", File.ReadAllLines(F("out.txt")).Single().Normalize());
+            });
+        }
     }
 }
