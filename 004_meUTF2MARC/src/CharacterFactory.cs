@@ -374,7 +374,11 @@ namespace meUTF2MARC
 						if (csGreek.Character_Lookup(strUTF8[i],out cOut))
 						{
 							strStart = GetStart_Escape(intoldGDefault,intGDefault);
-							sb.Append(strStart +  cOut);
+							// 0x21 to 0x27 are combining, placed before their letter as in Check_Codes.
+							if (cOut >= (char)0x21 && cOut <= (char)0x27)
+								sb.Insert(sb.Length - 1, cOut);
+							else
+								sb.Append(strStart +  cOut);
 						}
 						else
 						{
@@ -910,6 +914,11 @@ namespace meUTF2MARC
 		/// </summary>
 		internal string Get_NRC(int i)
 		{
+			// A precomposed letter no set holds goes out as its decomposed form where that has codes.
+			string strDecomposed = ((char)i).ToString().Normalize(NormalizationForm.FormD);
+			string strCodes = strDecomposed.Length > 1 ? new CharacterFactory().UTF2MARC8(strDecomposed.ToCharArray()) : "";
+			if (strCodes.Length > 0 && strCodes.IndexOf("&#x") < 0)
+				return strCodes;
 			return "&#x" + i.ToString("x").ToUpper() + ";";
 		}
 

@@ -66,5 +66,25 @@ namespace MarcEdit.Tests
                 Assert.Equal("Caf\u00E9.", File.ReadAllLines(F("out.txt")).Single().Normalize());
             });
         }
+
+        [Fact]
+        public void Utf8ToMarc8_GreekAccentGoesBeforeItsLetter()
+        {
+            // MARC-8 Greek (ESC ( S): 0x22 is the combining acute, 'a' is alpha.
+            string utf8 = Encoding.GetEncoding(28591).GetString(Encoding.UTF8.GetBytes("\u03AC"));
+            File.WriteAllBytes(F("u.mrc"), Record(LdrUtf8, "001id1", "24510\x1F" + "a" + utf8));
+            var f = new frmCharacterConversions();
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txtSource").Text = F("u.mrc");
+                C<TextBox>(f, "txtDest").Text = F("m8.mrc");
+                C<ComboBox>(f, "cmd_encoding").Text = "UTF8";
+                C<ComboBox>(f, "cmbfinal").Text = "MARC8";
+                C<Button>(f, "cmdOK").PerformClick();
+                Assert.Contains("\x1F" + "a\x1B(S\x22" + "a\x1B(B", Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(F("m8.mrc"))));
+            });
+            // Precomposed, as other callers of the factory may hand it.
+            Assert.Equal("\x1B(S\x22" + "a\x1B(B", new meUTF2MARC.CharacterFactory().UTF2MARC8("\u03AC".ToCharArray()));
+        }
     }
 }
