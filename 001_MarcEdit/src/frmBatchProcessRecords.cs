@@ -436,6 +436,7 @@ namespace MarcEdit
             bool bremote = false;
            
             rec_count = 0;
+            glret = 0;
             objMARC.local_TempPath = cglobal.mglobal.GetTempPath();
             // The per-file loops stop as soon as b_CancelEvent is set, so it is cleared before
             // each run.

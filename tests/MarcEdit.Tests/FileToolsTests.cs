@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using MarcEdit;
@@ -61,13 +63,17 @@ namespace MarcEdit.Tests
         protected static T C<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true).Single();
 
         // Shows the form, runs act, and closes any message box the job raises meanwhile.
-        protected static void Run(Form f, Action act)
+        protected static void Run(Form f, Action act, List<string> messages = null)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x != f && x.Modal && x.Visible).ToList())
+                {
+                    // A message box draws its text itself; it is kept in a field.
+                    messages?.Add(string.Join(" ", d.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(d))));
                     d.Close();
+                }
             };
             f.Show();
             Application.DoEvents();
@@ -244,6 +250,7 @@ namespace MarcEdit.Tests
             File.WriteAllBytes(F("batch/b.mrc"), Rec("id2", "Second"));
             File.WriteAllText(F("batch/notes.txt"), "not MARC");
             var f = new frmBatchProcessRecords();
+            var messages = new List<string>();
             Run(f, () =>
             {
                 C<TextBox>(f, "txt_BSource").Text = F("batch");
@@ -254,7 +261,10 @@ namespace MarcEdit.Tests
                 Assert.Equal(new[] { "a.mrk", "b.mrk" }, made);
                 Assert.Contains("=001  id2", File.ReadAllText(F("batch/processed_files/b.mrk")));
                 Assert.StartsWith("Files have been processed", C<Label>(f, "lb_bProccess_status").Text);
-            });
+                // A second run reports its own files, not the sum of both runs.
+                C<Button>(f, "cmdBProcess").PerformClick();
+            }, messages);
+            Assert.Contains("2 files have been generated.", messages.Last());
         }
 
         [Fact]
