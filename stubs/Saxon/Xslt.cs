@@ -74,7 +74,14 @@ namespace Saxon.Api
         public void Run(Serializer destination)
         {
             if (destination.OutputWriter != null)
-                transform.Transform(InitialContextNode.Document, arguments, destination.OutputWriter);
+            {
+                // Written through a stream, the text names the encoding of the stylesheet's
+                // xsl:output, not the writer's (UTF-16 for a StringWriter).
+                MemoryStream output = new MemoryStream();
+                transform.Transform(InitialContextNode.Document, arguments, output);
+                output.Position = 0;
+                destination.OutputWriter.Write(new StreamReader(output, transform.OutputSettings.Encoding).ReadToEnd());
+            }
             else
                 transform.Transform(InitialContextNode.Document, arguments, destination.OutputStream);
         }

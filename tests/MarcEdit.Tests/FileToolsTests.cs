@@ -152,7 +152,12 @@ namespace MarcEdit.Tests
             File.WriteAllText(cglobal.mglobal.XMLPath(), "<appsettings><configs><xml_function_list>xml_functions.txt</xml_function_list></configs></appsettings>");
             File.WriteAllText(F("titles.xsl"), "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\" xmlns:m=\"http://www.loc.gov/MARC21/slim\">" +
                 "<xsl:template match=\"/\"><titles><xsl:for-each select=\"//m:datafield[@tag='245']/m:subfield[@code='a']\"><t><xsl:value-of select=\".\"/></t></xsl:for-each></titles></xsl:template></xsl:stylesheet>");
-            File.WriteAllText(Path.Combine(configs, "xml_functions.txt"), "MARC => Titles\t" + F("titles.xsl") + "\t0\t2\t\t\t1\n");
+            // An XML => MARC function run by SAXON (engine 2); the stylesheet names no encoding.
+            File.WriteAllText(F("book.xsl"), "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"/\">" +
+                "<collection xmlns=\"http://www.loc.gov/MARC21/slim\"><record><leader>00000nam a2200000 a 4500</leader><controlfield tag=\"001\">id1</controlfield>" +
+                "<datafield tag=\"245\" ind1=\"1\" ind2=\"0\"><subfield code=\"a\"><xsl:value-of select=\"book\"/></subfield></datafield></record></collection></xsl:template></xsl:stylesheet>");
+            File.WriteAllText(F("book.xml"), "<book>M\u00FCller</book>");
+            File.WriteAllText(Path.Combine(configs, "xml_functions.txt"), "MARC => Titles\t" + F("titles.xsl") + "\t0\t2\t\t\t1\nBook => MARC\t" + F("book.xsl") + "\t2\t0\t\t\t2\n");
             File.WriteAllBytes(F("in.mrc"), Two);
             var t = new frmTools();
             Run(t, () =>
@@ -163,6 +168,13 @@ namespace MarcEdit.Tests
                 C<Button>(t, "cmdExecute").PerformClick();
                 Assert.StartsWith("2 records", C<Label>(t, "txt_Results").Text);
                 Assert.Contains("<t>First /</t><t>Second /</t>", File.ReadAllText(F("titles.xml")));
+
+                C<ListBox>(t, "lst_XML").SelectedItem = "Book => MARC";
+                C<TextBox>(t, "txtSource").Text = F("book.xml");
+                C<TextBox>(t, "txtDest").Text = F("book.mrc");
+                C<Button>(t, "cmdExecute").PerformClick();
+                Assert.StartsWith("1 records", C<Label>(t, "txt_Results").Text);
+                Assert.Contains("\x1F" + "aM\u00FCller\x1E", File.ReadAllText(F("book.mrc")));
             });
         }
 
