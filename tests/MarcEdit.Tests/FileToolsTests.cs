@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using MarcEdit;
@@ -15,13 +17,13 @@ namespace MarcEdit.Tests
     [CollectionDefinition("FileTools", DisableParallelization = true)]
     public class FileToolsCollection { }
 
-    [Collection("FileTools")]
-    public class FileToolsTests : IDisposable
+    // The folder, settings and helpers these tests and CharacterSetTests share.
+    public abstract class FileToolsBase : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "filetools_" + Guid.NewGuid().ToString("N"));
         readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
-        public FileToolsTests()
+        protected FileToolsBase()
         {
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", F("config"));
@@ -35,10 +37,10 @@ namespace MarcEdit.Tests
             try { Directory.Delete(dir, true); } catch { }
         }
 
-        string F(string name) => Path.Combine(dir, name);
+        protected string F(string name) => Path.Combine(dir, name);
 
         // ISO 2709 built by hand: leader, directory, fields; bytes are Latin-1 characters.
-        static byte[] Record(string leader, params string[] fields)
+        protected static byte[] Record(string leader, params string[] fields)
         {
             var dirs = new StringBuilder(); var data = new StringBuilder();
             foreach (var f in fields)
@@ -53,21 +55,25 @@ namespace MarcEdit.Tests
             return Encoding.GetEncoding(28591).GetBytes(rec);
         }
 
-        const string Ldr = "00000nam  2200000 a 4500";
-        const string LdrUtf8 = "00000nam a2200000 a 4500";
-        static byte[] Rec(string id, string title) => Record(Ldr, "001" + id, "24510\x1F" + "a" + title + " /\x1F" + "cAuthor.");
-        static readonly byte[] Two = Rec("id1", "First").Concat(Rec("id2", "Second")).ToArray();
+        protected const string Ldr = "00000nam  2200000 a 4500";
+        protected const string LdrUtf8 = "00000nam a2200000 a 4500";
+        protected static byte[] Rec(string id, string title) => Record(Ldr, "001" + id, "24510\x1F" + "a" + title + " /\x1F" + "cAuthor.");
+        protected static readonly byte[] Two = Rec("id1", "First").Concat(Rec("id2", "Second")).ToArray();
 
-        static T C<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true).Single();
+        protected static T C<T>(Control f, string name) where T : Control => (T)f.Controls.Find(name, true).Single();
 
         // Shows the form, runs act, and closes any message box the job raises meanwhile.
-        static void Run(Form f, Action act)
+        protected static void Run(Form f, Action act, List<string> messages = null)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x != f && x.Modal && x.Visible).ToList())
+                {
+                    // A message box draws its text itself; it is kept in a field.
+                    messages?.Add(string.Join(" ", d.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(d))));
                     d.Close();
+                }
             };
             f.Show();
             Application.DoEvents();
@@ -76,14 +82,18 @@ namespace MarcEdit.Tests
             finally { timer.Dispose(); f.Close(); f.Dispose(); }
         }
 
-        static frmUtilities Utilities(string panel)
+        protected static frmUtilities Utilities(string panel)
         {
             var f = new frmUtilities();
             f.Show();
             f.SetPanelVisible(C<Panel>(f, panel));
             return f;
         }
+    }
 
+    [Collection("FileTools")]
+    public class FileToolsTests : FileToolsBase
+    {
         [Fact]
         public void MarcTools_BreaksAndMakesTwoRecords()
         {
@@ -142,7 +152,12 @@ namespace MarcEdit.Tests
             File.WriteAllText(cglobal.mglobal.XMLPath(), "<appsettings><configs><xml_function_list>xml_functions.txt</xml_function_list></configs></appsettings>");
             File.WriteAllText(F("titles.xsl"), "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\" xmlns:m=\"http://www.loc.gov/MARC21/slim\">" +
                 "<xsl:template match=\"/\"><titles><xsl:for-each select=\"//m:datafield[@tag='245']/m:subfield[@code='a']\"><t><xsl:value-of select=\".\"/></t></xsl:for-each></titles></xsl:template></xsl:stylesheet>");
-            File.WriteAllText(Path.Combine(configs, "xml_functions.txt"), "MARC => Titles\t" + F("titles.xsl") + "\t0\t2\t\t\t1\n");
+            // An XML => MARC function run by SAXON (engine 2); the stylesheet names no encoding.
+            File.WriteAllText(F("book.xsl"), "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"/\">" +
+                "<collection xmlns=\"http://www.loc.gov/MARC21/slim\"><record><leader>00000nam a2200000 a 4500</leader><controlfield tag=\"001\">id1</controlfield>" +
+                "<datafield tag=\"245\" ind1=\"1\" ind2=\"0\"><subfield code=\"a\"><xsl:value-of select=\"book\"/></subfield></datafield></record></collection></xsl:template></xsl:stylesheet>");
+            File.WriteAllText(F("book.xml"), "<book>M\u00FCller</book>");
+            File.WriteAllText(Path.Combine(configs, "xml_functions.txt"), "MARC => Titles\t" + F("titles.xsl") + "\t0\t2\t\t\t1\nBook => MARC\t" + F("book.xsl") + "\t2\t0\t\t\t2\n");
             File.WriteAllBytes(F("in.mrc"), Two);
             var t = new frmTools();
             Run(t, () =>
@@ -153,6 +168,13 @@ namespace MarcEdit.Tests
                 C<Button>(t, "cmdExecute").PerformClick();
                 Assert.StartsWith("2 records", C<Label>(t, "txt_Results").Text);
                 Assert.Contains("<t>First /</t><t>Second /</t>", File.ReadAllText(F("titles.xml")));
+
+                C<ListBox>(t, "lst_XML").SelectedItem = "Book => MARC";
+                C<TextBox>(t, "txtSource").Text = F("book.xml");
+                C<TextBox>(t, "txtDest").Text = F("book.mrc");
+                C<Button>(t, "cmdExecute").PerformClick();
+                Assert.StartsWith("1 records", C<Label>(t, "txt_Results").Text);
+                Assert.Contains("\x1F" + "aM\u00FCller\x1E", File.ReadAllText(F("book.mrc")));
             });
         }
 
@@ -240,6 +262,7 @@ namespace MarcEdit.Tests
             File.WriteAllBytes(F("batch/b.mrc"), Rec("id2", "Second"));
             File.WriteAllText(F("batch/notes.txt"), "not MARC");
             var f = new frmBatchProcessRecords();
+            var messages = new List<string>();
             Run(f, () =>
             {
                 C<TextBox>(f, "txt_BSource").Text = F("batch");
@@ -250,7 +273,10 @@ namespace MarcEdit.Tests
                 Assert.Equal(new[] { "a.mrk", "b.mrk" }, made);
                 Assert.Contains("=001  id2", File.ReadAllText(F("batch/processed_files/b.mrk")));
                 Assert.StartsWith("Files have been processed", C<Label>(f, "lb_bProccess_status").Text);
-            });
+                // A second run reports its own files, not the sum of both runs.
+                C<Button>(f, "cmdBProcess").PerformClick();
+            }, messages);
+            Assert.Contains("2 files have been generated.", messages.Last());
         }
 
         [Fact]
@@ -311,26 +337,6 @@ namespace MarcEdit.Tests
                 C<Button>(f, "cmdM8Convert").PerformClick();
                 string rec = Encoding.UTF8.GetString(File.ReadAllBytes(F("utf8.mrc")));
                 Assert.Contains("Café.", rec.Normalize(NormalizationForm.FormC));
-            });
-        }
-
-        [Fact]
-        public void CharacterConversion_Marc8ToCodePage1252()
-        {
-            File.WriteAllBytes(F("m8.mrc"), Record(Ldr, "001id1", "24510\x1F" + "aCaf\xE2" + "e."));
-            var f = new frmCharacterConversions();
-            Run(f, () =>
-            {
-                C<TextBox>(f, "txtSource").Text = F("m8.mrc");
-                C<TextBox>(f, "txtDest").Text = F("cp.mrc");
-                C<ComboBox>(f, "cmd_encoding").Text = "MARC8";
-                C<ComboBox>(f, "cmbfinal").Text = "1252 (US/Western European)";
-                C<Button>(f, "cmdOK").PerformClick();
-                // The record comes through; the accent itself rides on the engine's normalization
-                // (decomposed by default, and code page 1252 has no combining acute).
-                string rec = Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(F("cp.mrc")));
-                Assert.Contains("\x1Eid1\x1E", rec);
-                Assert.Contains("\x1F" + "aCaf", rec);
             });
         }
 
