@@ -257,9 +257,8 @@ namespace MarcEdit
                 if (keyword1.Trim().Length > 0)
                 {
                   
-                    // A prefix operator is added only when there are two terms: index 0 gives @and
-                    // and index 1 gives @or. Index 2 adds none here; " @not " is placed before the
-                    // second term below.
+                    // A prefix operator is added only when there are two terms: index 0 gives @and,
+                    // index 1 gives @or and index 2 gives @not.
                     if ((defined_keywords != null && defined_keywords.IndexOf("\t") > -1) || txtKeyword2.Text.Trim().Length > 0)
                     {
                         switch (i)
@@ -271,6 +270,10 @@ namespace MarcEdit
                             case 1:
                                 sb.Append("@or ");
                                 sbFallback.Append("@or ");
+                                break;
+                            case 2:
+                                sb.Append("@not ");
+                                sbFallback.Append("@not ");
                                 break;
                         }
 
@@ -324,12 +327,6 @@ namespace MarcEdit
                     }
                     else
                     {
-                        if (i == 2)
-                        {
-                            sb.Append(" @not ");
-                            sbFallback.Append(" @not ");
-                        }
-
                         sb.Append(GetAttribute1(lstAttributes2.Items[lstAttributes2.SelectedIndex].ToString()) + " ");
                         sbFallback.Append(GetAttribute1(lstAttributes2.Items[lstAttributes2.SelectedIndex].ToString()) + " ");
 

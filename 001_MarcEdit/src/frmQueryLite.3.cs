@@ -59,6 +59,7 @@ namespace MarcEdit
 	  
 	  string sText = "Get Next {limit}";
       lnkGetNext.Text = sText.Replace("{limit}", limit) ;
+      if (start == 1) { _jumpto = 0; }
 	  
       frmStatus _f = new frmStatus();
 	    
@@ -332,7 +333,7 @@ namespace MarcEdit
           else {lnkGetNext.Visible=false; }
 
             if (bUpdateJump)
-              _jumpto = start + Convert.ToInt32(ilimit);
+              _jumpto = start - 1 + Convert.ToInt32(ilimit);
           
           
 		  for (int i=0; i < objSRU.RecordSet.Count; i++)

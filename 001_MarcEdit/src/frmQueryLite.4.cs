@@ -543,8 +543,8 @@ namespace MarcEdit
                             //Display form asking to append to existing file or to just overwrite one...
                             frmOverwrite tform = new frmOverwrite();
                             // The same dialog's results map differently here. OK sets both flags
-                            // to "1" but writes this time with append2file false. Yes keeps the
-                            // existing file or asks for a new one. Anything else asks for a new
+                            // to "1" but writes this time with append2file false. Yes appends to
+                            // the existing file or asks for a new one. Anything else asks for a new
                             // file.
                             DialogResult cresult = tform.ShowDialog();
                             if (cresult == DialogResult.OK)
@@ -578,7 +578,7 @@ namespace MarcEdit
                                     return;
 
                                 b_append2file = "1";
-                                append2file = false;
+                                append2file = true;
                                 p_overwrite = "0";
                             }
                             else
@@ -622,7 +622,7 @@ namespace MarcEdit
                         // binary records.
                         if (fileName.ToLower().EndsWith("mrc") == false)
                         {
-                            if (_DB.Type.ToLower() == "z39.50")
+                            if (_DB.Type.ToLower() == "z39.50" || cglobal.mglobal.IsMARCString(_recordlist[i]))
                             {
                                 string mrkText = "";
                                 // Raw MARC is broken into mnemonic form. Anything else is taken as

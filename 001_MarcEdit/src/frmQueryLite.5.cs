@@ -65,8 +65,8 @@ namespace MarcEdit
         }
 
         /// <summary>
-        /// Returns (true, reclength) when needle was already recorded, where reclength is the
-        /// length of the record now being judged. A new needle is stored and reported as not
+        /// Returns (true, length) when needle was already recorded, where length is that of the
+        /// record stored with it. A new needle is stored and reported as not
         /// duplicate. A blank needle is never stored and never matches. Keys compare
         /// case-sensitively.
         /// </summary>
@@ -78,7 +78,7 @@ namespace MarcEdit
             // If the value is in the list, pass back true - so the item
             // can be ignored
             if (haystack.ContainsKey(needle) == true)
-                return Tuple.Create(true, reclength);
+                return Tuple.Create(true, (int)haystack[needle]);
 
             // else add the item to the list
             haystack.Add(needle, reclength);

@@ -61,6 +61,7 @@ namespace MarcEdit
         private void ReadDbs(string sPath, string type_limit = null)
         {
             listView1.Items.Clear();
+            lstPreference.Items.Clear();
             XmlDocument x = new XmlDocument();
 
             //*******Patch for whenthere' no file
@@ -808,11 +809,10 @@ namespace MarcEdit
                                         //By checking the length, we should get the most complete record
                                         if (t.Length > match_results.Item2)
                                         {
-                                            // Hashtable is a reference type, so local_ht is the
-                                            // same table as record_lookup, not a copy. Any entries
-                                            // CheckForDuplicate adds or changes here show up in
-                                            // record_lookup too.
-                                            Hashtable local_ht = record_lookup;
+                                            // A table of t's keys alone, so the entry matched
+                                            // below is the one t duplicates.
+                                            Hashtable local_ht = new Hashtable();
+                                            CheckForDuplicate(t, ref local_ht, database_counter);
                                             for (int h = 0; h < duplicate_filter.Count; h++)
                                             {
                                                 if (CheckForDuplicate(duplicate_filter[h], ref local_ht, database_counter).Item1)
@@ -824,8 +824,8 @@ namespace MarcEdit
                                                     break;
                                                 }
                                             }
-                                            remove_records.Add(current_items_value);
                                         }
+                                        remove_records.Add(current_items_value);
                                     }
                                     current_items_value++;
                                 }
