@@ -139,7 +139,7 @@ namespace MarcEdit
                 this.Controls.Add(labels[i]);
                 this.Controls.Add(boxes[i]);
             }
-            this.cmbILS.Items.AddRange(new object[] { "Koha", "Local" });
+            this.cmbILS.Items.AddRange(new object[] { "Alma", "Koha", "Local" });
             this.txtPassword.PasswordChar = '*';
             this.ckIgnoreSSL.Location = new System.Drawing.Point(150, 172);
             this.ckIgnoreSSL.Name = "ckIgnoreSSL";

@@ -2329,6 +2329,7 @@ namespace MarcEdit
             this.lst_ils.IntegralHeight = false;
             this.lst_ils.FormattingEnabled = true;
             this.lst_ils.Items.AddRange(new object[] {
+            "Alma",
             "Koha",
             "Local"});
             this.lst_ils.Click += new System.EventHandler(this.lst_ils_Click);
