@@ -61,7 +61,7 @@ namespace MarcEdit.Tests
             try { Directory.Delete(home, true); } catch { }
         }
 
-        private void WriteDatabases(int current)
+        private void WriteDatabases(string current)
         {
             File.WriteAllText(cglobal.mglobal.MEBatchPath(),
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?><mebatch_db><config><id>3</id><current_id>" + current +
@@ -82,7 +82,7 @@ namespace MarcEdit.Tests
                 "</structure><elementset></elementset></service>";
         }
 
-        private frmQueryLite Open(int current)
+        private frmQueryLite Open(string current)
         {
             WriteDatabases(current);
             frmQueryLite f = new frmQueryLite();
@@ -101,6 +101,24 @@ namespace MarcEdit.Tests
             typeof(frmQueryLite).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, e ?? EventArgs.Empty });
         }
 
+        // Runs act with its one confirmation answered Yes.
+        private void AnswerYes(Action act)
+        {
+            dialogs.Stop();
+            Timer yes = new Timer { Interval = 50 };
+            yes.Tick += (s, e) =>
+            {
+                Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                if (d == null) return;
+                yes.Stop();
+                d.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick();
+            };
+            yes.Start();
+            act();
+            yes.Dispose();
+            dialogs.Start();
+        }
+
         private static void Search(frmQueryLite f, string term)
         {
             Get<TextBox>(f, "txtKeyword").Text = term;
@@ -108,9 +126,9 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
-        public void Z3950Search_ListsHits_AndDownloadsThemToAMarcFile()
+        public void Z3950Search_ListsHits_AndDownloadsThemToAMarcFile_ThenAppendsToIt()
         {
-            frmQueryLite f = Open(1);
+            frmQueryLite f = Open("1");
             Search(f, "computer");
             ListView rows = Get<ListView>(f, "SlstResults");
             Assert.Equal(10, rows.Items.Count);
@@ -120,13 +138,18 @@ namespace MarcEdit.Tests
             byte[] data = File.ReadAllBytes(saveFile);
             Assert.Equal(10, data.Count(b => b == 0x1D));
             Assert.Contains("How to program a computer", Encoding.GetEncoding(1252).GetString(data));
+
+            // The file now exists: the prompt's Append adds the hits to it.
+            onDialog = d => ((Button)d.Controls.Find("cmdAppend", true)[0]).PerformClick();
+            Call(f, "lnkDownload_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(20, File.ReadAllBytes(saveFile).Count(b => b == 0x1D));
             f.Close();
         }
 
         [Fact]
         public void SruSearch_ListsRecordTitles()
         {
-            frmQueryLite f = Open(2);
+            frmQueryLite f = Open("2");
             Search(f, "computer");
             Assert.True(Get<ListView>(f, "SlstResults").Items.Count > 0);
             Assert.Contains("How to program a computer", Get<ListView>(f, "SlstResults").Items[0].SubItems[1].Text);
@@ -140,7 +163,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void NextPage_AddsTheFollowingHits()
         {
-            frmQueryLite f = Open(1);
+            frmQueryLite f = Open("1");
             Search(f, "computer");
             Call(f, "lnkGetNext_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
             ListView rows = Get<ListView>(f, "SlstResults");
@@ -153,10 +176,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void TwoDatabases_AreSearchedTogether()
         {
-            WriteDatabases(1);
-            cglobal.cxmlini.BatchSaveSettings(cglobal.mglobal.MEBatchPath(), "config", "current_id", "1;2");
-            frmQueryLite f = new frmQueryLite();
-            f.Show();
+            frmQueryLite f = Open("1;2");
             Assert.Equal("yaz z39.50,yaz sru", Get<Label>(f, "lbdbtitle").Text);
             Search(f, "computer");
             Assert.Equal(20, Get<ListView>(f, "SlstResults").Items.Count);
@@ -166,7 +186,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void BatchSearch_ReportsTheTermThatFindsNothing()
         {
-            frmQueryLite f = Open(1);
+            frmQueryLite f = Open("1");
             string terms = Path.Combine(home, "terms.txt");
             File.WriteAllText(terms, "computer\n0\n");
             f.objEdit = new meEditor();
@@ -183,7 +203,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void Server_IsAddedThroughThePreferencesForm_AndDeleted()
         {
-            frmQueryLite f = Open(1);
+            frmQueryLite f = Open("1");
             onDialog = d =>
             {
                 Assert.IsType<frm_z3950_preferences>(d);
@@ -202,19 +222,7 @@ namespace MarcEdit.Tests
             ListView dbs = Get<ListView>(f, "listView1");
             dbs.Items.Cast<ListViewItem>().Single(i => i.Text == "3").Selected = true;
             messages.Clear();
-            // The delete confirmation is answered Yes.
-            dialogs.Stop();
-            Timer yes = new Timer { Interval = 50 };
-            yes.Tick += (s, e) =>
-            {
-                Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-                if (d == null) return;
-                yes.Stop();
-                d.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick();
-            };
-            yes.Start();
-            Call(f, "cmdDelete_db_Click");
-            yes.Dispose();
+            AnswerYes(() => Call(f, "cmdDelete_db_Click"));
             Assert.False(cglobal.cxmlini.BatchIdExists(cglobal.mglobal.MEBatchPath(), "service[@id='3']"));
             Assert.DoesNotContain(dbs.Items.Cast<ListViewItem>(), i => i.Text == "3");
             f.Close();
@@ -232,7 +240,7 @@ namespace MarcEdit.Tests
                 // The profile's credentials, where the options window saves them.
                 File.WriteAllText(cglobal.mglobal.IntegrationConfigPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><appsettings><integrations><ils_hostname>" + ils.BaseUrl +
                     "</ils_hostname><ils_username>u</ils_username><ils_password>" + cglobal.mglobal.Encrypt("alma-key", "ENCRYPTION_KEY_PLACEHOLDER") + "</ils_password></integrations></appsettings>");
-                frmQueryLite f = Open(1);
+                frmQueryLite f = Open("1");
                 meEditor editor = new meEditor();
                 f.objEdit = editor;
                 typeof(frmQueryLite).GetField("isAlma", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, true);
@@ -258,7 +266,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void EmptyTerm_IsRefusedByTheServerAndReported_WithNothingListed()
         {
-            frmQueryLite f = Open(1);
+            frmQueryLite f = Open("1");
             Search(f, "");
             Assert.Empty(Get<ListView>(f, "SlstResults").Items);
             Assert.Contains(messages, m => m.Contains("Invalid query"));
@@ -269,9 +277,8 @@ namespace MarcEdit.Tests
         [Fact]
         public void BatchSearch_WithDedup_DropsTheSecondDatabasesCopiesOfTheFirstsRecords()
         {
-            WriteDatabases(1);
+            WriteDatabases("1;2");
             string db = cglobal.mglobal.MEBatchPath();
-            cglobal.cxmlini.BatchSaveSettings(db, "config", "current_id", "1;2");
             cglobal.cxmlini.BatchSaveSettings(db, "config", "batch_download", "1");
             // Service 2 becomes a second Z39.50 database serving the same records as service 1.
             foreach (string[] v in new[] { new[] { "name", "yaz copy" }, new[] { "type", "z39.50" }, new[] { "host", server.Host }, new[] { "port", server.Port.ToString() }, new[] { "database", "Default" }, new[] { "syntax", "USMARC" }, new[] { "structure", "" } })
@@ -292,10 +299,88 @@ namespace MarcEdit.Tests
         [Fact]
         public void SecondTerm_EnteredWithoutPickingItsIndex_IsSearched()
         {
-            frmQueryLite f = Open(1);
+            frmQueryLite f = Open("1");
             Get<TextBox>(f, "txtKeyword2").Text = "computer";
             Search(f, "computer");
             Assert.NotEmpty(Get<ListView>(f, "SlstResults").Items);
+            f.Close();
+        }
+
+        [Fact]
+        public void NotSearch_IsSentAsAPrefixOperator()
+        {
+            frmQueryLite f = Open("1");
+            Get<ComboBox>(f, "cmbConditional").SelectedIndex = 2;
+            // yaz-ztest answers "computer NOT 3" with 3 hits.
+            Get<TextBox>(f, "txtKeyword2").Text = "3";
+            Search(f, "computer");
+            Assert.Empty(messages);
+            Assert.Equal(3, Get<ListView>(f, "SlstResults").Items.Count);
+            f.Close();
+        }
+
+        [Fact]
+        public void Z3950AndSruHits_ReachTheEditorAsMnemonicText()
+        {
+            frmQueryLite f = Open("1;2");
+            meEditor editor = new meEditor();
+            f.objEdit = editor;
+            Search(f, "computer");
+            Call(f, "lnkDownload_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            string text = ((RichTextBox)typeof(meEditor).GetField("rtxt_Edit", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).Text;
+            Assert.DoesNotContain("\x1d", text);
+            Assert.Equal(20, text.Split(new[] { "=LDR  " }, StringSplitOptions.None).Length - 1);
+            f.Close();
+        }
+
+        [Fact]
+        public void SruNextPage_FollowsOnFromTheLastHit_AfterAZ3950Search()
+        {
+            frmQueryLite f = Open("1");
+            Search(f, "computer");
+            cglobal.cxmlini.BatchSaveSettings(cglobal.mglobal.MEBatchPath(), "config", "current_id", "2");
+            f.LoadDefault();
+            // Over SRU yaz-ztest answers title="13" with 15 hits.
+            Search(f, "13");
+            Assert.True(Get<LinkLabel>(f, "lnkGetNext").Visible);
+            Call(f, "lnkGetNext_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(15, Get<ListView>(f, "SlstResults").Items.Count);
+            f.Close();
+        }
+
+        [Fact]
+        public void MostCompleteDedup_ListsOneRowForEachRecordKept()
+        {
+            frmQueryLite f = Open("1;2");
+            Get<RadioButton>(f, "rdDownloadMostComplete").Checked = true;
+            Get<CheckBox>(f, "ckConvert2Marc").Checked = true;
+            Search(f, "computer");
+            ListView rows = Get<ListView>(f, "SlstResults");
+            List<string> records = Get<List<string>>(f, "_recordlist");
+            // The first database's 10 hits hold 9 distinct records; the second's copies go, rows
+            // and records alike.
+            Assert.Equal(9, records.Count);
+            Assert.Equal(records.Count, rows.Items.Count);
+            Assert.Contains("The Computer Bible", rows.Items[2].SubItems[1].Text);
+            Assert.Contains("The Computer Bible", records[2]);
+            f.Close();
+        }
+
+        [Fact]
+        public void DatabaseDeleted_IsLeftOutOfTheNextSearchOrder()
+        {
+            frmQueryLite f = Open("1");
+            Call(f, "toolStripMenuItem3_Click");
+            ListView dbs = Get<ListView>(f, "listView1");
+            dbs.Items.Cast<ListViewItem>().Single(i => i.Text == "2").Selected = true;
+            AnswerYes(() => Call(f, "cmdDelete_db_Click"));
+            Call(f, "cmdDeleteClose_Click");
+            Call(f, "rdEditDB_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            dbs.Items[0].Selected = true;
+            Call(f, "cmdSelectDatabase_Click");
+            Search(f, "computer");
+            Assert.Equal("yaz z39.50", Get<Label>(f, "lbdbtitle").Text);
+            Assert.Equal(10, Get<ListView>(f, "SlstResults").Items.Count);
             f.Close();
         }
     }
@@ -505,7 +590,7 @@ namespace MarcEdit.Tests
                 wizard.Show();
                 Func<string, Control> get = n => (Control)typeof(frmILSProfileWizard).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
                 get("txtProfileName").Text = "default";
-                get("cmbILS").Text = "Alma";
+                ((ComboBox)get("cmbILS")).SelectedItem = "Alma";
                 get("txtHostname").Text = ils.BaseUrl;
                 get("txtPassword").Text = "alma-key";
                 ((Button)get("cmdSave")).PerformClick();
@@ -514,6 +599,23 @@ namespace MarcEdit.Tests
             meEditor editor = Editor("=LDR  00000nam  2200000 a 4500\n=001  5001\n=245  10$aAn edited book\n\n");
             Call(editor, "updateCreateToolStripMenuItem_Click");
             Assert.Contains("An edited book", ils.AlmaBibs["5001"]);
+        }
+
+        [Fact]
+        public void AlmaIsChosenFromThePreferencesList()
+        {
+            File.WriteAllText(cglobal.mglobal.IntegrationConfigPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><appsettings><integrations></integrations></appsettings>");
+            using (var f = new frmOptions())
+            {
+                f.Show();
+                Func<string, object> get = n => typeof(frmOptions).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                ((CheckBox)get("ck_ils_enable")).Checked = true;
+                ((ListBox)get("lst_ils")).SelectedItem = "Alma";
+                typeof(frmOptions).GetMethod("SaveILSProfile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { "default" });
+            }
+            string name = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.IntegrationConfigPath(), "integrations", "ils_name", "", ref name);
+            Assert.Equal("Alma", name);
         }
 
         [Fact]
