@@ -381,8 +381,7 @@ namespace MarcEdit
 				string fName = (cglobal.mglobal.UserDataPath () + "macros" + mglobal.gslash + "macrofile-" + dt.Year.ToString("0000") +
 					"_" + dt.Month.ToString("00") + "_" + dt.Day.ToString("00") + "_" + dt.Hour.ToString("00") + dt.Minute.ToString("00")
 					+ dt.Second.ToString("00") + dt.Millisecond.ToString() + ".txt");
-				// The new macro starts as a copy of template.txt; if that template is absent the
-				// copy throws before anything is saved.
+				// The new macro starts as a copy of template.txt.
 				File.Copy (cglobal.mglobal.UserDataPath () + "macros" + mglobal.gslash + "template.txt",fName,true);  
 				SaveMacros(name,fName);
 				LoadMacros();

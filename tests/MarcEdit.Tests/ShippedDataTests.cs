@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using MarcEdit;
+using Xunit;
+
+namespace MarcEdit.Tests
+{
+    /// <summary>
+    /// A new user's data folder (under XDG_CONFIG_HOME) filled by the program's own start from what it
+    /// ships, and a task store of its own (XDG_DATA_HOME).
+    /// </summary>
+    public sealed class ShippedDataEnv : IDisposable
+    {
+        internal readonly string Root = Path.Combine(Path.GetTempPath(), "shipped-" + Guid.NewGuid().ToString("N"));
+        private readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly string oldData = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+
+        public ShippedDataEnv()
+        {
+            Directory.CreateDirectory(Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
+            MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), new List<string>());
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldXdg);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldData);
+            try { Directory.Delete(Root, true); } catch { }
+        }
+    }
+
+    [CollectionDefinition("ShippedData", DisableParallelization = true)]
+    public class ShippedDataCollection : ICollectionFixture<ShippedDataEnv> { }
+
+    /// <summary>
+    /// Jobs that read a settings or data file the program ships, on a first start.
+    /// </summary>
+    [Collection("ShippedData")]
+    public class ShippedDataTests
+    {
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly ShippedDataEnv env;
+        private readonly List<string> messages = new List<string>();
+
+        public ShippedDataTests(ShippedDataEnv env)
+        {
+            this.env = env;
+        }
+
+        private static void Click(object form, string handler)
+        {
+            MainWindowTests.Call(form.GetType(), form, handler, null, null);
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, All).GetValue(o);
+        }
+
+        private string Write(string name, string text)
+        {
+            string path = Path.Combine(env.Root, name);
+            File.WriteAllText(path, text, new UTF8Encoding(false));
+            return path;
+        }
+
+        private meEditor Editor(string file)
+        {
+            meEditor editor = new meEditor(null);
+            MainWindowTests.Opened(() => { editor.Show(); editor.LoadFile(file); }, messages, null, editor);
+            return editor;
+        }
+
+        [Fact]
+        public void MacroManager_CreateNewMacro_CopiesTheShippedTemplate()
+        {
+            using (var manager = new frmMacroManager())
+            {
+                MainWindowTests.Opened(() => Click(manager, "lnkNew_LinkClicked"), messages, d =>
+                {
+                    d.Controls.OfType<TextBox>().Single().Text = "Fix titles";
+                    d.AcceptButton.PerformClick();
+                    return true;
+                });
+                ListViewItem row = Field<ListView>(manager, "lstMacros").Items.Cast<ListViewItem>().Single();
+                Assert.Equal("Fix titles", row.Text);
+                Assert.True(File.Exists(row.SubItems[1].Text));
+            }
+        }
+    }
+}
