@@ -94,5 +94,19 @@ namespace MarcEdit.Tests
                 Assert.True(File.Exists(row.SubItems[1].Text));
             }
         }
+
+        [Fact]
+        public void Editor_OpensAModsFile_ThroughTheShippedStylesheet()
+        {
+            string mods = Write("book.xml", "<?xml version=\"1.0\"?>\n<modsCollection xmlns=\"http://www.loc.gov/mods/v3\"><mods>" +
+                "<titleInfo><title>Harbour lights</title></titleInfo><name type=\"personal\"><namePart>Reed, Ann</namePart></name></mods></modsCollection>");
+            using (meEditor editor = Editor(mods))
+            {
+                Assert.Empty(messages);
+                Assert.Contains("=245  ", editor.rtxt_Edit.Text);
+                Assert.Contains("$aHarbour lights", editor.rtxt_Edit.Text);
+                editor.txt_change = false;
+            }
+        }
     }
 }
