@@ -108,5 +108,33 @@ namespace MarcEdit.Tests
                 editor.txt_change = false;
             }
         }
+
+        [Fact]
+        public void BibframeLink_SelectsBibframeToMarcXml_WhichReadsBackTheTestbedOutput()
+        {
+            string mrk = Write("rec.mrk", "=LDR  00000nam  2200000   4500\r\n=001  bf1\r\n=100  1\\$aReed, Ann.\r\n=245  10$aHarbour lights /$cAnn Reed.\r\n\r\n");
+            string mrc = Path.Combine(env.Root, "rec.mrc"), rdf = Path.Combine(env.Root, "rec.rdf"), xml = Path.Combine(env.Root, "back.xml");
+            new mengine60.mengine60().ReadMnemonic(ref mrk, ref mrc, out int err);
+
+            var bibframe = new frmBibframe();
+            Click(bibframe, "lnkBibFrame_LinkClicked");
+            frmTools tools = Application.OpenForms.OfType<frmTools>().Single();
+            using (tools)
+            {
+                Assert.Equal("BIBFRAME2: to MARCXML", tools.lst_XML.SelectedItem);
+                tools.lst_XML.SelectedItem = "BIBFRAME2: from MARC";
+                tools.txtSource.Text = mrc;
+                tools.txtDest.Text = rdf;
+                MainWindowTests.Opened(() => Click(tools, "cmdExecute_Click"), messages);
+                tools.lst_XML.SelectedIndex = 7;
+                tools.txtSource.Text = rdf;
+                tools.txtDest.Text = xml;
+                MainWindowTests.Opened(() => Click(tools, "cmdExecute_Click"), messages);
+            }
+            string back = File.ReadAllText(xml);
+            Assert.Contains("<marc:controlfield tag=\"001\">bf1</marc:controlfield>", back);
+            Assert.Contains("<marc:subfield code=\"a\">Reed, Ann</marc:subfield>", back);
+            Assert.Contains("<marc:subfield code=\"a\">Harbour lights</marc:subfield>", back);
+        }
     }
 }
