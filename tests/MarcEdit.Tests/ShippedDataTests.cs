@@ -136,5 +136,22 @@ namespace MarcEdit.Tests
             Assert.Contains("<marc:subfield code=\"a\">Reed, Ann</marc:subfield>", back);
             Assert.Contains("<marc:subfield code=\"a\">Harbour lights</marc:subfield>", back);
         }
+
+        [Fact]
+        public void ScheduleOaiJob_OpensTheShippedTaskAndRegistersIt()
+        {
+            List<string> opened;
+            using (var main = new frmMain())
+                opened = MainWindowTests.Opened(() => Click(main, "scheduleOAIJobToolStripMenuItem_Click"), messages, d =>
+                {
+                    d.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                    return true;
+                });
+            Assert.Empty(messages);
+            Assert.Contains("TaskEditDialog", opened);
+            string task = File.ReadAllText(Path.Combine(Microsoft.Win32.TaskScheduler.TaskService.StorePath, "MarcEdit OAI Template.xml"));
+            Assert.Contains("<CalendarTrigger>", task);
+            Assert.Contains("<Command>MarcEdit.exe</Command>", task);
+        }
     }
 }
