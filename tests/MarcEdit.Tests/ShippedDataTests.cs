@@ -153,5 +153,19 @@ namespace MarcEdit.Tests
             Assert.Contains("<CalendarTrigger>", task);
             Assert.Contains("<Command>MarcEdit.exe</Command>", task);
         }
+
+        [Fact]
+        public void EditorInternationalShortcuts_ShowsTheShippedPage()
+        {
+            using (meEditor editor = Editor(Write("one.mrk", "=LDR  00000nam  2200000   4500\r\n=245  10$aOne.\r\n\r\n")))
+            {
+                Click(editor, "toolStripMenuItem54_Click");
+                frmVirtualKeyboard page = Application.OpenForms.OfType<frmVirtualKeyboard>().Single();
+                string text = Field<TextBox>(page, "txtPage").Text;
+                page.Close();
+                Assert.Contains("Shift+[", text);
+                Assert.Contains("Enter, Tab, Space", text);
+            }
+        }
     }
 }
