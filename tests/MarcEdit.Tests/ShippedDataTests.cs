@@ -167,5 +167,19 @@ namespace MarcEdit.Tests
                 Assert.Contains("Enter, Tab, Space", text);
             }
         }
+
+        [Fact]
+        public void RdaHelper_ExpandsWithTheShippedAbbreviations()
+        {
+            using (meEditor editor = Editor(Write("rda.mrk", "=LDR  00000nam  2200000   4500\r\n=300  \\\\$a200 p. :$bill.\r\n\r\n")))
+            using (var rda = new frmRDA { pCaller = editor })
+            {
+                rda.txtFields.Text = "300";
+                MainWindowTests.Opened(() => Click(rda, "cmdProcess_Click"), messages);
+                Assert.Contains("=300  \\\\$a200 pages :$billustrations", editor.rtxt_Edit.Text);
+                Assert.Contains(messages, m => m.Contains("2 abbreviation(s) expanded."));
+                editor.txt_change = false;
+            }
+        }
     }
 }
