@@ -142,7 +142,7 @@ namespace MarcEdit
         {
             Regex r = BuildRegex(txt_F_Find.Text, ck_find_regex.Checked, ck_f_match_case.Checked);
             string source = cglobal.mglobal.GenerateTempFile();
-            objEditor.SaveFile(source, false, false);
+            objEditor.AutoSaveFile(source);
 
             frmFindAllResults results = new frmFindAllResults(objEditor);
             results.gFindString = txt_F_Find.Text;
@@ -161,6 +161,7 @@ namespace MarcEdit
                 }
             }
             File.Delete(source);
+            results.lb_result_num.Text = results.lb_result_num.Text.Replace("{search_string}", txt_F_Find.Text).Replace("{#}", results.lstresults.Items.Count.ToString());
             results.Show();
         }
 

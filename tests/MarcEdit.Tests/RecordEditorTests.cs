@@ -508,5 +508,21 @@ namespace MarcEdit.Tests
                 Assert.Contains("=245  10$aEdited title.", Lines(Open(saved)));
             }
         }
+
+        [Fact]
+        public void FindAllAfterAWholeFileChangeCountsAndJumpsInTheChangedFile()
+        {
+            var editor = Open(Mnemonic("three.mrk", 3));
+            new FindReplace(editor).PopulateReplaceTask("Title", "Heading", 1, "", -1, true);
+            var find = new FindReplace(editor);
+            find.txt_F_Find.Text = "Heading";
+            find.btn_findall_Click(find, EventArgs.Empty);
+            var results = Application.OpenForms.OfType<frmFindAllResults>().Last();
+            results.lstresults.Items[1].Selected = true;
+            typeof(frmFindAllResults).GetMethod("JumpToPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(results, null);
+            results.Close();
+            Assert.Equal(new[] { "=245  10$aHeading 1.", "=245  10$aHeading 2.", "=245  10$aHeading 3." }, Lines(editor).Where(l => l.StartsWith("=245")));
+            Assert.Equal("Heading was found 3 times.", results.lb_result_num.Text);
+        }
     }
 }
