@@ -979,8 +979,8 @@ namespace MarcEdit
                 return false;
             }
 
-            // The first char is written back unchanged and lcase wraps the last group ($+).
-            // Example: "Hello World" becomes "H" + lcase("ello World").
+            // The first char, the subfield code, is written back unchanged and lcase wraps the
+            // last group ($+). Example: "aHello World" becomes "a" + lcase("Hello World").
             string find = "(.)(.*)";
             string replace = @"$1lcase($+)";
 
@@ -1037,7 +1037,7 @@ namespace MarcEdit
                 return false;
             }
             string find = "(.)(.*)";
-            // Same split as the lowercase path; ucase wraps everything after the first char.
+            // Same split as the lowercase path; ucase wraps everything after the subfield code.
             string replace = @"$1ucase($+)";
 
             if (IsTask) batchEditor.SuppressMessages = true;
@@ -1097,7 +1097,7 @@ namespace MarcEdit
             }
 
             string find = "(.)(.*)";
-            // The first char is kept and titlecase wraps the rest ($2).
+            // The subfield code is kept and titlecase wraps the rest ($2).
             string replace = @"$1titlecase($2)";
 
             if (IsTask) batchEditor.SuppressMessages = true;
@@ -1157,9 +1157,9 @@ namespace MarcEdit
                 return false;
             }
 
-            // The first char is kept, the second is uppercased and the rest lowercased. Example:
-            // "xhello WORLD" becomes "x", "H", "ello world". At least two chars are needed for a
-            // match.
+            // The subfield code is kept, the next char is uppercased and the rest lowercased.
+            // Example: "ahello WORLD" becomes "a", "H", "ello world". At least two chars are
+            // needed for a match.
             string find = "(.)(.)(.*)";
             string replace = @"$1ucase($2)lcase($3)";
 

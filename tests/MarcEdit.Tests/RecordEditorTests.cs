@@ -524,5 +524,15 @@ namespace MarcEdit.Tests
             Assert.Equal(new[] { "=245  10$aHeading 1.", "=245  10$aHeading 2.", "=245  10$aHeading 3." }, Lines(editor).Where(l => l.StartsWith("=245")));
             Assert.Equal("Heading was found 3 times.", results.lb_result_num.Text);
         }
+
+        [Fact]
+        public void TitleAndLowerCaseFromTheEditMenuChangeTheWholeSubfield()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1, "The first book"));
+            Typed(() => Call(editor, "sentenceCaseToolStripMenuItem_Click", editor, EventArgs.Empty), "245$a");
+            Assert.Contains("=245  10$aThe First Book 1.", Lines(editor));
+            Typed(() => Call(editor, "lowerCaseToolStripMenuItem_Click", editor, EventArgs.Empty), "245$a");
+            Assert.Contains("=245  10$athe first book 1.", Lines(editor));
+        }
     }
 }

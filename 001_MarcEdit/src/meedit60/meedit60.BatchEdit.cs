@@ -198,7 +198,8 @@ namespace meedit60
 
         /// <summary>
         /// Replaces sFind with sReplace inside subfield sSubfield of sField. iOccurrence picks the
-        /// nth such subfield in a field (0 all). iOptions 1: regular expression.
+        /// nth such subfield in a field (0 all). iOptions 1: regular expression, matched from the
+        /// subfield code on ("aTitle").
         /// </summary>
         public string EditSubfield(string sSource, string sField, string sSubfield, string sFind, string sReplace, int iOccurrence, int iOptions, ref int iCount)
         {
@@ -217,7 +218,8 @@ namespace meedit60
                         if (sSubfield.IndexOf(subs[s].Key) < 0) continue;
                         seen++;
                         if (iOccurrence > 0 && seen != iOccurrence) continue;
-                        subs[s] = new KeyValuePair<char, string>(subs[s].Key, ReplaceIn(subs[s].Value, sFind, sReplace, bRegEx, bIgnore, ref n));
+                        string code = bRegEx ? subs[s].Key.ToString() : "";
+                        subs[s] = new KeyValuePair<char, string>(subs[s].Key, ReplaceIn(code + subs[s].Value, sFind, sReplace, bRegEx, bIgnore, ref n).Substring(code.Length));
                     }
                     if (n > before) rec[i] = JoinSubfields(tag, Indicators(rec[i]), subs);
                 }
