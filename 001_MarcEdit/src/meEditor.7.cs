@@ -586,7 +586,7 @@ namespace MarcEdit
             string text;
             if (iData != null)
             {
-                text = (string)iData.GetData(typeof(string));
+                text = Clipboard.GetText();
                 var engine = cglobal.mglobal.CreateMARCEngine();
 
                 //Convert
@@ -608,7 +608,7 @@ namespace MarcEdit
             string text;
             if (iData != null)
             {
-                text = (string)iData.GetData(typeof(string));
+                text = Clipboard.GetText();
                 var engine = cglobal.mglobal.CreateMARCEngine();
 
                 //Convert

@@ -274,15 +274,15 @@ namespace MarcEdit.Tests
         public void TheClipboardIsSwitchedBetweenMarc8AndUtf8FromTheEditMenu()
         {
             var editor = Open(Mnemonic("one.mrk", 1));
-            Clipboard.SetDataObject("Caf{acute}e");
+            Clipboard.SetDataObject("Caf\u00e2e {acute}e");
             Call(editor, "mnuEditConverttoUTF8_Click", editor, EventArgs.Empty);
             // Mono's clipboard gives "?" for non-ASCII text asked for as System.String, so the
-            // result is read as Unicode text and the MARC-8 way is fed ASCII only.
-            Assert.Equal("Caf\u00e9", Clipboard.GetText(TextDataFormat.UnicodeText).Normalize());
+            // result is read as Unicode text.
+            Assert.Equal("Caf\u00e9 \u00e9", Clipboard.GetText(TextDataFormat.UnicodeText).Normalize());
 
-            Clipboard.SetDataObject("{x} $5");
+            Clipboard.SetDataObject("Caf\u00e9 \u00a9 {x} $5");
             Call(editor, "mnuEditConvertoMarc8_Click", editor, EventArgs.Empty);
-            Assert.Equal("{lcub}x{rcub} $5", Clipboard.GetText(TextDataFormat.UnicodeText));
+            Assert.Equal("Caf{acute}e {copy} {lcub}x{rcub} $5", Clipboard.GetText(TextDataFormat.UnicodeText));
         }
 
         [Fact]
