@@ -191,7 +191,7 @@ namespace MarcEdit.Tests
         }
 
         // Fills the file dialog the program shows (Mono's) with the path and accepts it.
-        private static bool FileDialog(Form f, string path, string savePath = null)
+        internal static bool FileDialog(Form f, string path, string savePath = null)
         {
             if (f.GetType().Name != "DialogForm")
                 return false;

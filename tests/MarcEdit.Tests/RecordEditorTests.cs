@@ -534,5 +534,17 @@ namespace MarcEdit.Tests
             Typed(() => Call(editor, "lowerCaseToolStripMenuItem_Click", editor, EventArgs.Empty), "245$a");
             Assert.Contains("=245  10$athe first book 1.", Lines(editor));
         }
+
+        [Fact]
+        public void ClosingTheEditorAfterAnOpenRefineImportKeepsTheImportedFile()
+        {
+            string json = Path.Combine(root, "refine.tsv");
+            File.WriteAllText(json, "[{\"leader\":\"00000nam  2200000   4500\",\"fields\":[{\"245\":{\"ind1\":\"1\",\"ind2\":\"0\",\"subfields\":[{\"a\":\"Imported.\"}]}}]}]");
+            var editor = Open(Mnemonic("one.mrk", 1));
+            MainWindowTests.Opened(() => Call(editor, "openRefineImport_Click", editor, EventArgs.Empty), new List<string>(), f => MainWindowTests.FileDialog(f, json), editor);
+            Assert.Contains("=245  10$aImported.", Lines(editor));
+            Boxes(() => editor.Close(), "No");
+            Assert.True(File.Exists(json));
+        }
     }
 }
