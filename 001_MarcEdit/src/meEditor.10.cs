@@ -892,7 +892,9 @@ namespace MarcEdit
             if (sender.GetType() == typeof(ToolStripMenuItem) && ((ToolStripMenuItem)sender).Name == "toRussianToolStripMenuItem")
             {
                 meTransliterate.clsRussian lib = new meTransliterate.clsRussian();
-                string result = lib.Transliterated2Russian(txt);
+                // Tags, indicators and subfield codes stay as they are; only the data is converted.
+                string result = System.Text.RegularExpressions.Regex.Replace(txt, @"(^=\w{3}  (..(?=\$))?|\$.)|[^$\r\n]+",
+                    m => m.Groups[1].Success ? m.Value : lib.Transliterated2Russian(m.Value), System.Text.RegularExpressions.RegexOptions.Multiline);
                 result = result.TrimEnd("\n\r".ToCharArray());
 
                 if (!string.IsNullOrEmpty(result))

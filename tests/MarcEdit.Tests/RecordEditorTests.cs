@@ -546,5 +546,15 @@ namespace MarcEdit.Tests
             Boxes(() => editor.Close(), "No");
             Assert.True(File.Exists(json));
         }
+
+        [Fact]
+        public void ToRussianFromTheEditMenuLeavesTagIndicatorsAndSubfieldCodes()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1));
+            editor.rtxt_Edit.Text += "=880  10$aVo\u012dna i mir /$cLev Tolsto\u012d.\r\n";
+            editor.rtxt_Edit.SelectionStart = editor.rtxt_Edit.Text.IndexOf("=880");
+            Boxes(Field<ToolStripMenuItem>(editor, "toRussianToolStripMenuItem").PerformClick);
+            Assert.Equal("=880  10$a\u0412\u043e\u0439\u043d\u0430 \u0438 \u043c\u0438\u0440 /$c\u041b\u0435\u0432 \u0422\u043e\u043b\u0441\u0442\u043e\u0439.", Clipboard.GetText(TextDataFormat.UnicodeText));
+        }
     }
 }
