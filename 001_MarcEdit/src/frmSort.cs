@@ -153,7 +153,7 @@ namespace MarcEdit
 			// 
 			this.cmd_OK.Location = new System.Drawing.Point(73, 176);
 			this.cmd_OK.Name = "cmd_OK";
-			this.cmd_OK.Size = new System.Drawing.Size(72, 24);
+			this.cmd_OK.Size = new System.Drawing.Size(72, 30);
 			this.cmd_OK.TabIndex = 2;
 			this.cmd_OK.Text = "OK";
 			this.cmd_OK.Click += new System.EventHandler(this.cmd_OK_Click);
@@ -162,7 +162,7 @@ namespace MarcEdit
 			// 
 			this.cmd_Close.Location = new System.Drawing.Point(169, 176);
 			this.cmd_Close.Name = "cmd_Close";
-			this.cmd_Close.Size = new System.Drawing.Size(72, 24);
+			this.cmd_Close.Size = new System.Drawing.Size(72, 30);
 			this.cmd_Close.TabIndex = 3;
 			this.cmd_Close.Text = "Close";
 			this.cmd_Close.Click += new System.EventHandler(this.cmd_Close_Click);

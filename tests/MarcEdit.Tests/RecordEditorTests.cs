@@ -90,7 +90,7 @@ namespace MarcEdit.Tests
 
         // Runs act; each message box it raises is answered with the button answer (closed when
         // null) and its caption kept.
-        private static List<string> Boxes(Action act, string answer = null)
+        private static List<string> Boxes(Action act, string answer = null, Action<Form> look = null)
         {
             var captions = new List<string>();
             var timer = new Timer { Interval = 50 };
@@ -100,6 +100,7 @@ namespace MarcEdit.Tests
                 if (box == null)
                     return;
                 captions.Add(box.Text);
+                look?.Invoke(box);
                 Button b = box.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == answer);
                 if (b != null) b.PerformClick(); else box.Close();
             };
@@ -555,6 +556,31 @@ namespace MarcEdit.Tests
             editor.rtxt_Edit.SelectionStart = editor.rtxt_Edit.Text.IndexOf("=880");
             Boxes(Field<ToolStripMenuItem>(editor, "toRussianToolStripMenuItem").PerformClick);
             Assert.Equal("=880  10$a\u0412\u043e\u0439\u043d\u0430 \u0438 \u043c\u0438\u0440 /$c\u041b\u0435\u0432 \u0422\u043e\u043b\u0441\u0442\u043e\u0439.", Clipboard.GetText(TextDataFormat.UnicodeText));
+        }
+
+        // Mono draws no caption or glyph that does not fit its control.
+        private static bool Inked(Control c)
+        {
+            var bmp = new System.Drawing.Bitmap(c.Width, c.Height);
+            c.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+            for (int x = 4; x < c.Width - 4; x++)
+                for (int y = 4; y < c.Height - 4; y++)
+                    if (bmp.GetPixel(x, y).GetBrightness() < 0.4) return true;
+            return false;
+        }
+
+        [Fact]
+        public void TheSymbolsAndCustomSortDialogsShowTheirGlyphsAndCaptions()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1));
+            var drawn = new List<bool>();
+            Boxes(() => Call(editor, "mnuEditALA_Click", editor, EventArgs.Empty), null,
+                f => drawn.AddRange(new[] { "_CharC_87", "_CharC_162", "cmd_Insert", "cmdClose" }.Select(n => Inked(f.Controls[n]))));
+            Call(editor, "mnuToolsCustomSort_Click", editor, EventArgs.Empty);
+            var sort = Application.OpenForms.OfType<frmSort>().Last();
+            drawn.AddRange(new[] { "cmd_OK", "cmd_Close" }.Select(n => Inked(sort.Controls[n])));
+            sort.Close();
+            Assert.Equal(new[] { true, true, true, true, true, true }, drawn);
         }
     }
 }
