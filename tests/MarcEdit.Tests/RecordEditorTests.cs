@@ -90,7 +90,7 @@ namespace MarcEdit.Tests
 
         // Runs act; each message box it raises is answered with the button answer (closed when
         // null) and its caption kept.
-        private static List<string> Boxes(Action act, string answer = null)
+        private static List<string> Boxes(Action act, string answer = null, Action<Form> look = null)
         {
             var captions = new List<string>();
             var timer = new Timer { Interval = 50 };
@@ -100,6 +100,7 @@ namespace MarcEdit.Tests
                 if (box == null)
                     return;
                 captions.Add(box.Text);
+                look?.Invoke(box);
                 Button b = box.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == answer);
                 if (b != null) b.PerformClick(); else box.Close();
             };
@@ -274,15 +275,15 @@ namespace MarcEdit.Tests
         public void TheClipboardIsSwitchedBetweenMarc8AndUtf8FromTheEditMenu()
         {
             var editor = Open(Mnemonic("one.mrk", 1));
-            Clipboard.SetDataObject("Caf{acute}e");
+            Clipboard.SetDataObject("Caf\u00e2e {acute}e");
             Call(editor, "mnuEditConverttoUTF8_Click", editor, EventArgs.Empty);
             // Mono's clipboard gives "?" for non-ASCII text asked for as System.String, so the
-            // result is read as Unicode text and the MARC-8 way is fed ASCII only.
-            Assert.Equal("Caf\u00e9", Clipboard.GetText(TextDataFormat.UnicodeText).Normalize());
+            // result is read as Unicode text.
+            Assert.Equal("Caf\u00e9 \u00e9", Clipboard.GetText(TextDataFormat.UnicodeText).Normalize());
 
-            Clipboard.SetDataObject("{x} $5");
+            Clipboard.SetDataObject("Caf\u00e9 \u00a9 {x} $5");
             Call(editor, "mnuEditConvertoMarc8_Click", editor, EventArgs.Empty);
-            Assert.Equal("{lcub}x{rcub} $5", Clipboard.GetText(TextDataFormat.UnicodeText));
+            Assert.Equal("Caf{acute}e {copy} {lcub}x{rcub} $5", Clipboard.GetText(TextDataFormat.UnicodeText));
         }
 
         [Fact]
@@ -507,6 +508,79 @@ namespace MarcEdit.Tests
                 Assert.Contains("<subfield code=\"a\">Edited title.</subfield>", File.ReadAllText(saved));
                 Assert.Contains("=245  10$aEdited title.", Lines(Open(saved)));
             }
+        }
+
+        [Fact]
+        public void FindAllAfterAWholeFileChangeCountsAndJumpsInTheChangedFile()
+        {
+            var editor = Open(Mnemonic("three.mrk", 3));
+            new FindReplace(editor).PopulateReplaceTask("Title", "Heading", 1, "", -1, true);
+            var find = new FindReplace(editor);
+            find.txt_F_Find.Text = "Heading";
+            find.btn_findall_Click(find, EventArgs.Empty);
+            var results = Application.OpenForms.OfType<frmFindAllResults>().Last();
+            results.lstresults.Items[1].Selected = true;
+            typeof(frmFindAllResults).GetMethod("JumpToPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(results, null);
+            results.Close();
+            Assert.Equal(new[] { "=245  10$aHeading 1.", "=245  10$aHeading 2.", "=245  10$aHeading 3." }, Lines(editor).Where(l => l.StartsWith("=245")));
+            Assert.Equal("Heading was found 3 times.", results.lb_result_num.Text);
+        }
+
+        [Fact]
+        public void TitleAndLowerCaseFromTheEditMenuChangeTheWholeSubfield()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1, "The first book"));
+            Typed(() => Call(editor, "sentenceCaseToolStripMenuItem_Click", editor, EventArgs.Empty), "245$a");
+            Assert.Contains("=245  10$aThe First Book 1.", Lines(editor));
+            Typed(() => Call(editor, "lowerCaseToolStripMenuItem_Click", editor, EventArgs.Empty), "245$a");
+            Assert.Contains("=245  10$athe first book 1.", Lines(editor));
+        }
+
+        [Fact]
+        public void ClosingTheEditorAfterAnOpenRefineImportKeepsTheImportedFile()
+        {
+            string json = Path.Combine(root, "refine.tsv");
+            File.WriteAllText(json, "[{\"leader\":\"00000nam  2200000   4500\",\"fields\":[{\"245\":{\"ind1\":\"1\",\"ind2\":\"0\",\"subfields\":[{\"a\":\"Imported.\"}]}}]}]");
+            var editor = Open(Mnemonic("one.mrk", 1));
+            MainWindowTests.Opened(() => Call(editor, "openRefineImport_Click", editor, EventArgs.Empty), new List<string>(), f => MainWindowTests.FileDialog(f, json), editor);
+            Assert.Contains("=245  10$aImported.", Lines(editor));
+            Boxes(() => editor.Close(), "No");
+            Assert.True(File.Exists(json));
+        }
+
+        [Fact]
+        public void ToRussianFromTheEditMenuLeavesTagIndicatorsAndSubfieldCodes()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1));
+            editor.rtxt_Edit.Text += "=880  10$aVo\u012dna i mir /$cLev Tolsto\u012d.\r\n";
+            editor.rtxt_Edit.SelectionStart = editor.rtxt_Edit.Text.IndexOf("=880");
+            Boxes(Field<ToolStripMenuItem>(editor, "toRussianToolStripMenuItem").PerformClick);
+            Assert.Equal("=880  10$a\u0412\u043e\u0439\u043d\u0430 \u0438 \u043c\u0438\u0440 /$c\u041b\u0435\u0432 \u0422\u043e\u043b\u0441\u0442\u043e\u0439.", Clipboard.GetText(TextDataFormat.UnicodeText));
+        }
+
+        // Mono draws no caption or glyph that does not fit its control.
+        private static bool Inked(Control c)
+        {
+            var bmp = new System.Drawing.Bitmap(c.Width, c.Height);
+            c.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+            for (int x = 4; x < c.Width - 4; x++)
+                for (int y = 4; y < c.Height - 4; y++)
+                    if (bmp.GetPixel(x, y).GetBrightness() < 0.4) return true;
+            return false;
+        }
+
+        [Fact]
+        public void TheSymbolsAndCustomSortDialogsShowTheirGlyphsAndCaptions()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1));
+            var drawn = new List<bool>();
+            Boxes(() => Call(editor, "mnuEditALA_Click", editor, EventArgs.Empty), null,
+                f => drawn.AddRange(new[] { "_CharC_87", "_CharC_162", "cmd_Insert", "cmdClose" }.Select(n => Inked(f.Controls[n]))));
+            Call(editor, "mnuToolsCustomSort_Click", editor, EventArgs.Empty);
+            var sort = Application.OpenForms.OfType<frmSort>().Last();
+            drawn.AddRange(new[] { "cmd_OK", "cmd_Close" }.Select(n => Inked(sort.Controls[n])));
+            sort.Close();
+            Assert.Equal(new[] { true, true, true, true, true, true }, drawn);
         }
     }
 }
