@@ -120,10 +120,10 @@ namespace MarcEdit
                 switch ((string)args["engine"])
                 {
                     case "1":
-                        MarcEngine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML;
+                        MarcEngine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.System_XML;
                         break;
                     case "2":
-                        MarcEngine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.SAXON;
+                        MarcEngine.Set_XSLT_Engine = mengine60.mengine60.XSLT_ENGINE.MSXML3;
                         break;
                 }
                 oStream = new System.IO.StreamWriter(aFiles[0], false, UTF8);
@@ -664,6 +664,24 @@ namespace MarcEdit
                             aFiles[4] = cglobal.mglobal.GenerateTempFile();
                             MarcEngine.ReadMarc(ref aFiles[3], ref aFiles[4], out pTotal);
                             aFiles[3] = aFiles[4];
+                        }
+                    }
+
+                    for (int i = 0; i < aFiles.Length - 1; i++)
+                    {
+                        try
+                        {
+                            // Index 3 is the returned file and must survive the cleanup.
+                            if (i != 3)
+                            {
+                                if (File.Exists(aFiles[i]))
+                                {
+                                    File.Delete(aFiles[i]);
+                                }
+                            }
+                        }
+                        catch (Exception)
+                        {
                         }
                     }
 

@@ -107,7 +107,7 @@ namespace MarcEdit
                 cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "update_password", "", ref password);
                 if (password.Trim().Length > 0)
                 {
-                    password = cglobal.mglobal.Decrypt(password, "ENCRYPTION_KEY_PLACEHOLDER");
+                    password = cglobal.mglobal.Decrypt(password, "DECRYPTION_KEY_PLACEHOLDER");
                 }
 
                 SecureString ss = new SecureString();
@@ -708,7 +708,6 @@ namespace MarcEdit
 
         private void mnuFileIndividual_Record_Click(object sender, EventArgs e)
         {
-            new frmIndividual_Editor().Show();
 
         }
 

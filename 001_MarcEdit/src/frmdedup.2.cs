@@ -612,14 +612,14 @@ namespace MarcEdit
             objE.UpdateStatus += new meedit60.ProcessedRecord(this.ObjE_UpdateStatus);
 
             string strModFile = "";
-            meedit60.meedit60.DedupOptions options = meedit60.meedit60.DedupOptions.Duplicate;
+            meedit60.meedit60.DedupOptions options = meedit60.meedit60.DedupOptions.remove;
             if (this.ck_remove.Checked)
             {
-                options = meedit60.meedit60.DedupOptions.Duplicate;
+                options = meedit60.meedit60.DedupOptions.remove;
             }
             else
             {
-                options = meedit60.meedit60.DedupOptions.Unique;
+                options = meedit60.meedit60.DedupOptions.unique;
             }
 
             bool bReverse = false;

@@ -1023,7 +1023,7 @@ namespace MarcEdit
             System.Windows.Forms.Application.DoEvents();
             // An empty result path means the sort produced nothing. The editor and undo state are
             // then left untouched, and the saved input temp file is not reused.
-            OutputPath = oengine.SortFields(ref InputPath, f880sort, f880sortinfile, true);
+            OutputPath = oengine.SortFields(ref InputPath, f880sort, f880sortinfile);
             this.SBar1.Text = OldText;
             System.Windows.Forms.Application.DoEvents();
 
