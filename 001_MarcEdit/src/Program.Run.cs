@@ -41,6 +41,9 @@ namespace MarcEdit
             cglobal.cxmlini = new cxmlini();
             cglobal.IsWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
 
+            // A new user has no application data folder yet; the migrations copy into it only
+            // when it can be written.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
             clsMigrations migrations = new clsMigrations();
             migrations.PrepUserDataForRun();
             if (!File.Exists(cglobal.mglobal.XMLPath()) && File.Exists(cglobal.mglobal.ShadowConfigsDataPath() + "config.xml"))

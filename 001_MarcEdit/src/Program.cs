@@ -14,6 +14,8 @@ namespace MarcEdit
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An exception in a handler is reported and the program goes on, as .NET does by default.
+            Application.ThreadException += (s, e) => cglobal.mglobal.RaiseError(e.Exception);
             Run(args);
         }
 

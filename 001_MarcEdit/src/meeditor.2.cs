@@ -186,6 +186,12 @@ namespace MarcEdit
                 }
                 else
                 {
+                    if (_showMain)
+                    {
+                        if (cglobal.gfrmMain == null)
+                            new frmMain(false);
+                        cglobal.gfrmMain.Show();
+                    }
                     Application.DoEvents();
                 }
             }

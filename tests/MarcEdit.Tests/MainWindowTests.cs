@@ -55,7 +55,7 @@ namespace MarcEdit.Tests
             return t.GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
         }
 
-        private static T Get<T>(object o, string name)
+        internal static T Get<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, All).GetValue(o);
         }
@@ -191,7 +191,7 @@ namespace MarcEdit.Tests
         }
 
         // Fills the file dialog the program shows (Mono's) with the path and accepts it.
-        private static bool FileDialog(Form f, string path, string savePath = null)
+        internal static bool FileDialog(Form f, string path, string savePath = null)
         {
             if (f.GetType().Name != "DialogForm")
                 return false;
@@ -205,7 +205,7 @@ namespace MarcEdit.Tests
             return true;
         }
 
-        private static string MadeMarcFile()
+        internal static string MadeMarcFile()
         {
             string mrk = Path.GetTempFileName(), mrc = Path.ChangeExtension(mrk, ".mrc");
             File.WriteAllText(mrk, "=LDR  00000nam  2200000   4500\n=001  1\n=245  10$aA title$bsub\n=650  \\0$aTopic\n\n=LDR  00000nam  2200000   4500\n=001  2\n=245  10$aOther title\n\n");

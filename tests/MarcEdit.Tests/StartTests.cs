@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using MarcEdit;
+using Xunit;
+
+namespace MarcEdit.Tests
+{
+    /// <summary>
+    /// The program's start (Program.Main/Run) on a new machine and as the program runs, the folder
+    /// watcher and main-window jobs the start joins.
+    /// </summary>
+    [Collection("MainWindow")]
+    public class StartTests
+    {
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly List<string> messages = new List<string>();
+
+        // Answers Yes to a message box that asks.
+        private static bool Yes(Form f)
+        {
+            Button yes = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Contains("Yes"));
+            if (yes != null) f.BeginInvoke((Action)yes.PerformClick);
+            return yes != null;
+        }
+
+        /// <summary>
+        /// Runs the program's start method with args; drive is called every 100 ms with the tick
+        /// count while the run lasts; after 30 s the run is ended.
+        /// </summary>
+        private void Start(string method, string[] args, Action<int> drive, Func<Form, bool> answer = null)
+        {
+            int ticks = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) => { if (++ticks > 300) Application.ExitThread(); else drive(ticks); };
+            timer.Start();
+            try { MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, method, (object)args), messages, answer); }
+            finally { timer.Dispose(); }
+        }
+
+        private frmMain Open()
+        {
+            frmMain main = new frmMain();
+            MainWindowTests.Opened(() => { main.Show(); Application.DoEvents(); }, messages, null, main);
+            return main;
+        }
+
+        [Fact]
+        public void FirstStart_WithNoConfigFolder_CopiesTheShippedDataAndShowsTheWizard()
+        {
+            string saved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string home = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
+            try
+            {
+                List<string> opened = MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), messages);
+                Assert.Contains("frmWizardStart", opened);
+                Assert.NotEmpty(Directory.GetFiles(cglobal.mglobal.UserDataPath() + "template"));
+                Assert.True(File.Exists(cglobal.mglobal.LangPath6("language_files.txt")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saved);
+                try { Directory.Delete(home, true); } catch { }
+            }
+        }
+
+        // A click as the window system hands it on (NativeWindow.WndProc): mouse down and up.
+        private static void Click(Control c)
+        {
+            MethodInfo wndProc = typeof(NativeWindow).GetMethod("WndProc", BindingFlags.Static | BindingFlags.NonPublic);
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            foreach (int m in new[] { 0x201, 0x202 })
+                wndProc.Invoke(null, new object[] { c.Handle, Enum.ToObject(msg, m), (IntPtr)(m == 0x201 ? 1 : 0), (IntPtr)((5 << 16) | 5) });
+        }
+
+        [Fact]
+        public void ExceptionInAHandler_IsReported_AndTheMainWindowStaysOpen()
+        {
+            bool open = false, clicked = false;
+            Start("Main", new string[0], t =>
+            {
+                frmMain main = Application.OpenForms.OfType<frmMain>().FirstOrDefault(f => f.Visible);
+                frmFileCharacterizations report = Application.OpenForms.OfType<frmFileCharacterizations>().FirstOrDefault();
+                if (main == null)
+                    return;
+                if (report == null)
+                    MainWindowTests.Get<ToolStripMenuItem>(main, "fileCharacterizationReportToolStripMenuItem").PerformClick();
+                else if (!clicked)
+                {
+                    clicked = true;
+                    MainWindowTests.Get<TextBox>(report, "txtSource").Text = "/nonexistent/records.mrc";
+                    MainWindowTests.Get<TextBox>(report, "txtOutput").Text = Path.GetTempFileName();
+                    Click(MainWindowTests.Get<Button>(report, "cmdProcess"));
+                }
+                else if (messages.Count > 0)
+                {
+                    open = main.Visible;
+                    main.Close();
+                }
+            });
+            Assert.Contains(messages, m => m.Contains("records.mrc"));
+            Assert.True(open);
+        }
+
+        [Fact]
+        public void MainWindowItem_OfAnEditorStartedWithAFile_ShowsTheMainWindow()
+        {
+            typeof(cglobal).GetField("pfrmMain", All).SetValue(null, null); // a start with a file has no main window
+            string mrc = MainWindowTests.MadeMarcFile();
+            bool shown = false;
+            Start("Run", new[] { mrc }, t =>
+            {
+                frmMain main = Application.OpenForms.OfType<frmMain>().FirstOrDefault(f => f.Visible);
+                meEditor editor = Application.OpenForms.OfType<meEditor>().FirstOrDefault(f => f.Visible);
+                if (main != null && editor == null)
+                {
+                    shown = true;
+                    main.Close();
+                }
+                else if (editor != null && t == 10)
+                    editor.BeginInvoke((Action)MainWindowTests.Get<ToolStripMenuItem>(editor, "mnuFileMain").PerformClick);
+            }, Yes);
+            Assert.True(shown);
+        }
+    }
+}
