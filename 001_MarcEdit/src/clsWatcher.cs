@@ -48,8 +48,12 @@ namespace MarcEdit
                 foreach (string f in Files(p))
                     p.Seen[f] = File.GetLastWriteTime(f);
 
-            timer.Interval = 5000;
-            timer.Tick += (s, e) => Poll();
+            // Continuous: every watcher_interval seconds; scheduled: at the time of day watcher_interval (HH:mm).
+            string run_type = "", interval = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "watcher_run_type", "0", ref run_type);
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "watcher_interval", "15", ref interval);
+            timer.Interval = run_type == "1" ? 5000 : int.Parse(interval) * 1000;
+            timer.Tick += (s, e) => { if (run_type != "1" || DateTime.Now.ToString("HH:mm") == interval) Poll(); };
             timer.Start();
         }
 
@@ -124,11 +128,10 @@ namespace MarcEdit
         {
             mengine60.mengine60 engine = cglobal.mglobal.CreateMARCEngine();
             int lError;
-            if (p.Processes.Any(x => x.ToUpper() == "JOINFIRST"))
-                batch = new List<string> { Join(engine, batch) };
+            List<string> files = p.Processes.Any(x => x.ToUpper() == "JOINFIRST") ? new List<string> { Join(engine, batch) } : batch;
 
             List<string> results = new List<string>();
-            foreach (string file in batch)
+            foreach (string file in files)
             {
                 string current = file;
                 foreach (string step in p.Processes)

@@ -717,13 +717,11 @@ namespace MarcEdit {
         private void endWatcherToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int watcher_id = -1;
-            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName("MarcEdit");
+            // mglobal.Watchers keeps the processes with no window (Mono reports the title "null").
+            System.Diagnostics.Process[] processes = cglobal.mglobal.Watchers();
             foreach (var p in processes)
             {
-                if (string.IsNullOrEmpty(p.MainWindowTitle))
-                {
-                    watcher_id = p.Id;
-                }
+                watcher_id = p.Id;
             }
 
             if (watcher_id > -1 && MessageBox.Show("Are you sure you want to close the Watcher (id: " + watcher_id.ToString() + ")", "Close MarcEdit Watcher", MessageBoxButtons.YesNo) == DialogResult.Yes)

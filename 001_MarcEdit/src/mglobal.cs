@@ -1537,10 +1537,11 @@ namespace MarcEdit
             CopyFolder(net, TaskDataPath(true) + ".network" + gslash, true);
         }
 
-        private Process[] Watchers()
+        internal Process[] Watchers()
         {
             Process current = Process.GetCurrentProcess();
-            return Process.GetProcessesByName(current.ProcessName)
+            // Under Mono every program run with mono is named mono-sgen.
+            return Process.GetProcessesByName(cglobal.IsWindows ? current.ProcessName : "mono-sgen")
                 .Where(p => p.Id != current.Id && (cglobal.IsWindows ? string.IsNullOrEmpty(p.MainWindowTitle) : IsHeadlessProcess(p.Id)))
                 .ToArray();
         }
@@ -1561,7 +1562,8 @@ namespace MarcEdit
         }
 
         /// <summary>
-        /// The watcher is this program running /headless: the same process name with no window.
+        /// The watcher is this program running /headless: the same process name (under Mono,
+        /// mono-sgen) with no window.
         /// </summary>
         public bool IsWatcherRunning()
         {

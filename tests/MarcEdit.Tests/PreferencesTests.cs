@@ -11,9 +11,9 @@ using Xunit;
 namespace MarcEdit.Tests
 {
     /// <summary>
-    /// A user data folder of its own with small settings files, and a process named like this
-    /// one running /headless, which the apply takes for a running watcher: with the watcher box
-    /// ticked it then neither launches nor stops one.
+    /// A user data folder of its own with small settings files, and a process named as Mono names
+    /// the program (mono-sgen) running /headless, which the apply takes for a running watcher: with
+    /// the watcher box ticked it then neither launches nor stops one.
     /// </summary>
     public sealed class PreferencesEnv : IDisposable
     {
@@ -32,8 +32,7 @@ namespace MarcEdit.Tests
             File.WriteAllText(cglobal.mglobal.LangPath6("language_files.txt"), "English\tenglish.xml\n");
             File.WriteAllText(cglobal.mglobal.LangPath6("english.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<marcedit>\n</marcedit>\n");
 
-            string name = Process.GetCurrentProcess().ProcessName;
-            string fake = Path.Combine(Root, name);
+            string fake = Path.Combine(Root, "mono-sgen");
             File.Copy("/bin/sh", fake);
             watcher = Process.Start(new ProcessStartInfo(fake, "-c \"while :; do sleep 1; done\" /headless") { UseShellExecute = false });
             for (int i = 0; i < 50 && !cglobal.mglobal.IsWatcherRunning(); i++)

@@ -129,5 +129,51 @@ namespace MarcEdit.Tests
             }, Yes);
             Assert.True(shown);
         }
+
+        // A watcher set by the settings for the time of day at, over a file dropped after its start.
+        private static string[] Watch(DateTime at, string input, string output, string mrc, string name)
+        {
+            cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "watcher_interval", at.ToString("HH:mm"));
+            clsWatcher watcher = new clsWatcher();
+            File.Copy(mrc, Path.Combine(input, name));
+            for (int i = 0; i < 140; i++) { Application.DoEvents(); Thread.Sleep(50); }
+            ((System.Windows.Forms.Timer)typeof(clsWatcher).GetField("timer", All).GetValue(watcher)).Dispose();
+            return Directory.Exists(output) ? Directory.GetFiles(output).Select(Path.GetFileName).ToArray() : new string[0];
+        }
+
+        [Fact]
+        public void Watcher_IsFoundAndEnded_AndRunsOnItsSchedule()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "watch-" + Guid.NewGuid().ToString("N")), input = Path.Combine(dir, "in"), output = Path.Combine(dir, "out");
+            Directory.CreateDirectory(input);
+            File.WriteAllText(Path.Combine(dir, "profile.txt"), "name: nightly\nfolder: " + input + "\nfilenames: *.mrc\noutput: " + output + "\n\nprocesses:\nJOINFIRST\n");
+            File.WriteAllText(cglobal.mglobal.ConfigDataPath() + "_watchers.txt", "nightly\t" + Path.Combine(dir, "profile.txt") + "\n");
+            string program = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_MarcEdit/bin/Debug/net48/MarcEdit.exe"));
+            Process watcher = Process.Start(new ProcessStartInfo("mono", "\"" + program + "\" /headless") { UseShellExecute = false });
+            try
+            {
+                for (int i = 0; i < 100 && !cglobal.mglobal.IsWatcherRunning(); i++)
+                    Thread.Sleep(100);
+                Assert.True(cglobal.mglobal.IsWatcherRunning());
+                using (frmMain main = Open())
+                    MainWindowTests.Opened(() => MainWindowTests.Get<ToolStripMenuItem>(main, "endWatcherToolStripMenuItem").PerformClick(), messages, Yes, main);
+                Assert.True(watcher.WaitForExit(5000));
+                Assert.Contains(messages, m => m.Contains("Process has been shutdown"));
+
+                string mrc = MainWindowTests.MadeMarcFile();
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "watcher_run_type", "1");
+                if (DateTime.Now.Second > 45)
+                    Thread.Sleep((61 - DateTime.Now.Second) * 1000);
+                Assert.Empty(Watch(DateTime.Now.AddHours(1), input, output, mrc, "early.mrc"));
+                Assert.Equal(new[] { "batch.mrc" }, Watch(DateTime.Now, input, output, mrc, "batch.mrc"));
+            }
+            finally
+            {
+                if (!watcher.HasExited) watcher.Kill();
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "watcher_run_type", "0");
+                File.Delete(cglobal.mglobal.ConfigDataPath() + "_watchers.txt");
+                try { Directory.Delete(dir, true); } catch { }
+            }
+        }
     }
 }
