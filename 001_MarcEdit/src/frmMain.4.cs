@@ -651,7 +651,8 @@ namespace MarcEdit {
                                 cglobal.cxmlini.AppendNode(cglobal.mglobal.IntegrationConfigPath(), "/appsettings", data);
                                 XmlTextReader _xr = new XmlTextReader(data, XmlNodeType.Element, null);
                                 _xr.XmlResolver = null;
-                                while (_xr.Read())
+                                // ReadInnerXml leaves the reader on the next element, which is read as it stands.
+                                while (_xr.NodeType == XmlNodeType.Element && _xr.LocalName.StartsWith("ils") && _xr.LocalName != "ils_service" || _xr.Read())
                                 {
                                     string local = _xr.LocalName;
                                     if (local.StartsWith("ils"))

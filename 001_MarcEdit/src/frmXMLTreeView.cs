@@ -205,7 +205,7 @@ namespace MarcEdit
             // stops a load with no file selected.
             if (txtFilename.SelectedIndex > -1)
             {
-                this.updateTreeView(cglobal.mglobal.UserDataPath() + "language" + mglobal.gslash + txtFilename.SelectedItem.ToString());
+                this.updateTreeView(cglobal.mglobal.UserDataPath() + "language6" + mglobal.gslash + txtFilename.SelectedItem.ToString());
             }
         }
 		
@@ -219,7 +219,7 @@ namespace MarcEdit
         {
             cglobal.mglobal.SizeLabels(this);
             string[] stringArray;
-            stringArray = System.IO.Directory.GetFiles(cglobal.mglobal.UserDataPath() + "language" + mglobal.gslash, "*.xml");
+            stringArray = System.IO.Directory.GetFiles(cglobal.mglobal.UserDataPath() + "language6" + mglobal.gslash, "*.xml");
             txtFilename.Items.Clear();
             for (int x = 0; x < stringArray.Length; x++)
             {
@@ -269,13 +269,13 @@ namespace MarcEdit
                 // overwrites it, so the backup holds the content from before this save. The copy
                 // replaces any earlier backup, and any copy failure is ignored so the save still
                 // goes ahead. When a .bak file is selected, source and target names are the same.
-                File.Copy(cglobal.mglobal.UserDataPath() + "language" + mglobal.gslash + txtFilename.Text,cglobal.mglobal.UserDataPath() + "language" + mglobal.gslash + txtFilename.Text.Replace(".xml",".bak"),true);
+                File.Copy(cglobal.mglobal.UserDataPath() + "language6" + mglobal.gslash + txtFilename.Text,cglobal.mglobal.UserDataPath() + "language6" + mglobal.gslash + txtFilename.Text.Replace(".xml",".bak"),true);
             }
             catch
             { }
             // The export writes the edited tree back to the selected file name, whether that is a
             // .xml or a .bak file.
-            TreeViewToXml.exportToXml(tvTreeView, cglobal.mglobal.UserDataPath() + "language" + mglobal.gslash + txtFilename.Text);
+            TreeViewToXml.exportToXml(tvTreeView, cglobal.mglobal.UserDataPath() + "language6" + mglobal.gslash + txtFilename.Text);
             this.Close();
         }
         ///<summary>
@@ -309,7 +309,7 @@ namespace MarcEdit
                 
                 // Ticking the box lists the .bak copies, and unticking lists the .xml files again.
                 // The tree keeps whatever file was last loaded until a new one is chosen.
-                stringArray = System.IO.Directory.GetFiles(cglobal.mglobal.UserDataPath() + "language" + mglobal.gslash, "*.bak");
+                stringArray = System.IO.Directory.GetFiles(cglobal.mglobal.UserDataPath() + "language6" + mglobal.gslash, "*.bak");
                 txtFilename.Items.Clear();
                 for (int x = 0; x < stringArray.Length; x++)
                 {
@@ -318,7 +318,7 @@ namespace MarcEdit
             }
             else
             {
-                stringArray = System.IO.Directory.GetFiles(cglobal.mglobal.UserDataPath() + "language" + mglobal.gslash, "*.xml");
+                stringArray = System.IO.Directory.GetFiles(cglobal.mglobal.UserDataPath() + "language6" + mglobal.gslash, "*.xml");
                 txtFilename.Items.Clear();
                 for (int x = 0; x < stringArray.Length;x++)
                 {

@@ -175,5 +175,49 @@ namespace MarcEdit.Tests
                 try { Directory.Delete(dir, true); } catch { }
             }
         }
+
+        [Fact]
+        public void XmlTreeView_LoadsTheShippedLanguageFile()
+        {
+            int nodes = 0;
+            using (frmMarcNext next = new frmMarcNext())
+                MainWindowTests.Opened(() =>
+                {
+                    next.OpenTool(2);
+                    Form tree = Application.OpenForms.OfType<frmXMLTreeView>().Single();
+                    MainWindowTests.Get<ComboBox>(tree, "txtFilename").SelectedItem = "english.xml";
+                    nodes = MainWindowTests.Get<TreeView>(tree, "tvTreeView").Nodes.Count;
+                }, messages);
+            Assert.True(nodes > 0);
+        }
+
+        [Fact]
+        public void IntegrationPackage_ExportedAndImportedBack_KeepsItsValues()
+        {
+            string integrations = cglobal.mglobal.IntegrationConfigPath(), package = Path.ChangeExtension(Path.GetTempFileName(), ".xml");
+            cglobal.cxmlini.SaveSettings(integrations, "integrations", "ils_enabled", "1");
+            cglobal.cxmlini.SaveSettings(integrations, "integrations", "ils_name", "Koha");
+            cglobal.cxmlini.SaveSettings(integrations, "integrations", "ils_z3950_id", "1");
+            using (frmMain main = Open())
+            {
+                MainWindowTests.Opened(() => MainWindowTests.Get<ToolStripMenuItem>(main, "exportIntegrationSettingsToolStripMenuItem").PerformClick(), messages, f =>
+                {
+                    if (!(f is frmIntegrationSettingsExport x)) return false;
+                    x.pSaveFile = package;
+                    x.BeginInvoke((Action)x.cmdExport.PerformClick);
+                    return true;
+                }, main);
+                cglobal.cxmlini.SaveSettings(integrations, "integrations", "ils_name", "");
+                MainWindowTests.Opened(() => MainWindowTests.Get<ToolStripMenuItem>(main, "importIntegrationSettingsToolStripMenuItem").PerformClick(), messages, f => MainWindowTests.FileDialog(f, package), main);
+            }
+            string name = "", id = "";
+            cglobal.cxmlini.GetSettings(integrations, "integrations", "ils_name", "", ref name);
+            cglobal.cxmlini.GetSettings(integrations, "integrations", "ils_z3950_id", "", ref id);
+            XmlDocument batch = new XmlDocument();
+            batch.Load(cglobal.mglobal.MEBatchPath());
+            Assert.Equal("Koha", name);
+            Assert.NotEqual("1", id);
+            Assert.Equal(1, batch.SelectNodes("/mebatch_db/service[@id='" + id + "']").Count);
+        }
     }
 }

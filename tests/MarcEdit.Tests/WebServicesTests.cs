@@ -403,7 +403,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void LanguageEditor_SavesTheEditedFileAndABackup()
         {
-            string dir = cglobal.mglobal.UserDataPath() + "language" + Path.DirectorySeparatorChar;
+            string dir = cglobal.mglobal.UserDataPath() + "language6" + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(dir);
             File.WriteAllText(dir + "english.xml", "<dictionary><frmTest><title>Old title</title><buttons><ok>OK</ok></buttons></frmTest></dictionary>");
             var f = new frmXMLTreeView();
