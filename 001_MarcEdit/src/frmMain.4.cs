@@ -651,7 +651,8 @@ namespace MarcEdit {
                                 cglobal.cxmlini.AppendNode(cglobal.mglobal.IntegrationConfigPath(), "/appsettings", data);
                                 XmlTextReader _xr = new XmlTextReader(data, XmlNodeType.Element, null);
                                 _xr.XmlResolver = null;
-                                while (_xr.Read())
+                                // ReadInnerXml leaves the reader on the next element, which is read as it stands.
+                                while (_xr.NodeType == XmlNodeType.Element && _xr.LocalName.StartsWith("ils") && _xr.LocalName != "ils_service" || _xr.Read())
                                 {
                                     string local = _xr.LocalName;
                                     if (local.StartsWith("ils"))
@@ -717,13 +718,11 @@ namespace MarcEdit {
         private void endWatcherToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int watcher_id = -1;
-            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName("MarcEdit");
+            // mglobal.Watchers keeps the processes with no window (Mono reports the title "null").
+            System.Diagnostics.Process[] processes = cglobal.mglobal.Watchers();
             foreach (var p in processes)
             {
-                if (string.IsNullOrEmpty(p.MainWindowTitle))
-                {
-                    watcher_id = p.Id;
-                }
+                watcher_id = p.Id;
             }
 
             if (watcher_id > -1 && MessageBox.Show("Are you sure you want to close the Watcher (id: " + watcher_id.ToString() + ")", "Close MarcEdit Watcher", MessageBoxButtons.YesNo) == DialogResult.Yes)
