@@ -432,10 +432,12 @@ namespace MarcEdit.Tests
         }
 
         // The machine's printer is the CUPS PDF queue that .ci/run sets up; it writes each job to
-        // ~/PDF, where the text of the file this job wrote is read back and the file removed.
+        // PDF in the user's home folder of /etc/passwd (not $HOME), where the text of the file this
+        // job wrote is read back and the file removed.
         private static string Printed(Action print)
         {
-            string dir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            string home = File.ReadAllLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5];
+            string dir = Path.Combine(home, "PDF");
             Directory.CreateDirectory(dir);
             DateTime start = DateTime.Now;
             Boxes(print, "OK");
