@@ -651,15 +651,18 @@ namespace MarcEdit {
                                 cglobal.cxmlini.AppendNode(cglobal.mglobal.IntegrationConfigPath(), "/appsettings", data);
                                 XmlTextReader _xr = new XmlTextReader(data, XmlNodeType.Element, null);
                                 _xr.XmlResolver = null;
-                                // ReadInnerXml leaves the reader on the next element, which is read as it stands.
-                                while (_xr.NodeType == XmlNodeType.Element && _xr.LocalName.StartsWith("ils") && _xr.LocalName != "ils_service" || _xr.Read())
+                                // ReadInnerXml leaves the reader on the next node, which is read as it stands.
+                                bool onNext = false;
+                                while (onNext || _xr.Read())
                                 {
+                                    onNext = false;
                                     string local = _xr.LocalName;
                                     if (local.StartsWith("ils"))
                                     {
                                         if (local != "ils_service")
                                         {
                                             string value = _xr.ReadInnerXml();
+                                            onNext = true;
                                             if (local.EndsWith("z3950_id"))
                                             {
                                                 if (cglobal.cxmlini.BatchIdExists(cglobal.mglobal.MEBatchPath(), "service[@id='" + value + "']"))
