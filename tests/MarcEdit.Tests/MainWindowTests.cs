@@ -201,6 +201,15 @@ namespace MarcEdit.Tests
             walk(f);
             Button accept = controls.OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save"));
             controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = accept.Text.Contains("Save") ? savePath ?? path : path;
+            // Mono lists the folder on a worker thread, which ends the whole process when the
+            // dialog is gone by the time it hands the list over; the listing finishes first.
+            foreach (Control x in controls)
+                foreach (FieldInfo v in x.GetType().GetFields(All).Where(v => v.FieldType.Name == "MWFVFS"))
+                {
+                    object vfs = v.GetValue(x);
+                    var worker = vfs?.GetType().GetField("worker", All).GetValue(vfs) as System.Threading.Thread;
+                    worker?.Join(10000);
+                }
             f.BeginInvoke((Action)accept.PerformClick);
             return true;
         }
