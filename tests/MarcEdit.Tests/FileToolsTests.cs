@@ -70,6 +70,7 @@ namespace MarcEdit.Tests
             {
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x != f && x.Modal && x.Visible).ToList())
                 {
+                    MainWindowTests.Listed(d);
                     // A message box draws its text itself; it is kept in a field.
                     messages?.Add(string.Join(" ", d.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(d))));
                     d.Close();

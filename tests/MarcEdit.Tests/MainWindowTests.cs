@@ -76,6 +76,7 @@ namespace MarcEdit.Tests
                 ticks++;
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
+                    Listed(f);
                     if (!f.Modal || !f.Visible || before.Contains(f))
                         continue;
                     // A file dialog that is still up after an answer (it may have shown a
@@ -103,6 +104,7 @@ namespace MarcEdit.Tests
             Application.DoEvents();
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f)).ToArray())
             {
+                Listed(f);
                 opened.Add(f.GetType().Name);
                 f.Close();
             }
@@ -201,17 +203,28 @@ namespace MarcEdit.Tests
             walk(f);
             Button accept = controls.OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save"));
             controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = accept.Text.Contains("Save") ? savePath ?? path : path;
-            // Mono lists the folder on a worker thread, which ends the whole process when the
-            // dialog is gone by the time it hands the list over; the listing finishes first.
+            Listed(f);
+            f.BeginInvoke((Action)accept.PerformClick);
+            return true;
+        }
+
+        // Mono's file and folder dialogs list the folder on a worker thread, which ends the whole
+        // process when the dialog is gone by the time it hands the list over. Each helper that
+        // answers or closes a dialog lets that listing finish first.
+        internal static void Listed(Form f)
+        {
+            if (f == null || f.GetType().Name != "DialogForm")
+                return;
+            var controls = new List<Control>();
+            Action<Control> walk = null;
+            walk = c => { foreach (Control x in c.Controls) { controls.Add(x); walk(x); } };
+            walk(f);
             foreach (Control x in controls)
                 foreach (FieldInfo v in x.GetType().GetFields(All).Where(v => v.FieldType.Name == "MWFVFS"))
                 {
                     object vfs = v.GetValue(x);
-                    var worker = vfs?.GetType().GetField("worker", All).GetValue(vfs) as System.Threading.Thread;
-                    worker?.Join(10000);
+                    (vfs?.GetType().GetField("worker", All).GetValue(vfs) as System.Threading.Thread)?.Join(10000);
                 }
-            f.BeginInvoke((Action)accept.PerformClick);
-            return true;
         }
 
         internal static string MadeMarcFile()

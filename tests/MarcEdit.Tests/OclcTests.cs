@@ -104,6 +104,7 @@ namespace MarcEdit.Tests
             {
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible).ToList())
                 {
+                    MainWindowTests.Listed(d);
                     FieldInfo text = d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     seen.Add(text != null ? (string)text.GetValue(d) : d.Text);
                     d.Close();

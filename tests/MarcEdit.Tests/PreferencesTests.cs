@@ -86,6 +86,7 @@ namespace MarcEdit.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
+                    MainWindowTests.Listed(f);
                     if (!f.Modal || !f.Visible || seen.Contains(f))
                         continue;
                     seen.Add(f);

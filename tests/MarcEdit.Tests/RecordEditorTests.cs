@@ -97,6 +97,7 @@ namespace MarcEdit.Tests
             timer.Tick += (s, e) =>
             {
                 Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                MainWindowTests.Listed(box);
                 if (box == null)
                     return;
                 captions.Add(box.Text);
@@ -117,6 +118,7 @@ namespace MarcEdit.Tests
             timer.Tick += (s, e) =>
             {
                 Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                MainWindowTests.Listed(box);
                 if (box == null)
                     return;
                 TextBox t = box.Controls.OfType<TextBox>().FirstOrDefault();
@@ -386,6 +388,7 @@ namespace MarcEdit.Tests
             timer.Tick += (s, e) =>
             {
                 Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                MainWindowTests.Listed(box);
                 if (box is frmAutoSave recover)
                 {
                     captions.Add(box.Text);

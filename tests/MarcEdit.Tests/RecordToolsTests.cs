@@ -103,6 +103,7 @@ namespace MarcEdit.Tests
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !seen.Contains(f));
+                MainWindowTests.Listed(dialog);
                 if (dialog == null) return;
                 seen.Add(dialog);
                 if (queue.Count > 0) queue.Dequeue()(dialog);

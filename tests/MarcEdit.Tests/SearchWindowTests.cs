@@ -37,6 +37,7 @@ namespace MarcEdit.Tests
             dialogs.Tick += (s, e) =>
             {
                 Form d = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                MainWindowTests.Listed(d);
                 if (d == null) return;
                 FieldInfo text = d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 if (text != null)
@@ -109,6 +110,7 @@ namespace MarcEdit.Tests
             yes.Tick += (s, e) =>
             {
                 Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                MainWindowTests.Listed(d);
                 if (d == null) return;
                 yes.Stop();
                 d.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick();
@@ -531,6 +533,7 @@ namespace MarcEdit.Tests
             dialogs.Tick += (s, e) =>
             {
                 Form d = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                MainWindowTests.Listed(d);
                 FieldInfo text = d == null ? null : d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 if (text == null) return;
                 messages.Add((string)text.GetValue(d));

@@ -22,6 +22,7 @@ namespace MarcEdit.Tests
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                MainWindowTests.Listed(dialog);
                 if (dialog == null)
                     return;
                 timer.Stop();
