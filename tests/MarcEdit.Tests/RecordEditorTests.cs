@@ -354,10 +354,12 @@ namespace MarcEdit.Tests
             typeof(frmAutoSave).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
         }
 
+        // The backup reads the editor's text on its own thread, so the screen is not drawn
+        // meanwhile: Mono's text drawing is not thread-safe.
         private static void WaitFor(Func<bool> done)
         {
             var until = DateTime.Now.AddSeconds(10);
-            while (!done() && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            while (!done() && DateTime.Now < until) System.Threading.Thread.Sleep(20);
         }
 
         [Fact]
