@@ -354,25 +354,18 @@ namespace MarcEdit.Tests
             typeof(frmAutoSave).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
         }
 
-        // The backup reads the editor's text on its own thread, so the screen is not drawn
-        // meanwhile: Mono's text drawing is not thread-safe.
-        private static void WaitFor(Func<bool> done)
-        {
-            var until = DateTime.Now.AddSeconds(10);
-            while (!done() && DateTime.Now < until) System.Threading.Thread.Sleep(20);
-        }
-
         [Fact]
         public void AnAutosavedEditIsOfferedForRecoveryAndCanBeOpenedOrDeleted()
         {
             Settings("<autosave>1</autosave>");
             var editor = Open(Mnemonic("two.mrk", 2));
             editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("$aTitle 2.", "$aUnsaved edit.");
-            Call(editor, "timer_autosave_Tick", editor, EventArgs.Empty);
+            // The timer's tick runs this backup on a worker thread, which reads and pumps the
+            // editor's screen there; Mono's drawing is not thread-safe, so the test runs it here.
+            Call(editor, "AutoBackUp");
             string folder = cglobal.mglobal.AutoSavePath();
-            WaitFor(() => Directory.Exists(folder) && Directory.GetFiles(folder, "*.asf").Any(f => new FileInfo(f).Length > 0));
             string saved = Directory.GetFiles(folder, "*.asf").Single();
-            WaitFor(() => { try { return File.ReadAllText(saved).Contains("$aUnsaved edit."); } catch (IOException) { return false; } });
+            Assert.Contains("$aUnsaved edit.", File.ReadAllText(saved));
 
             // A crash leaves the file behind; a clean close deletes it, so it is put back.
             byte[] kept = File.ReadAllBytes(saved);
