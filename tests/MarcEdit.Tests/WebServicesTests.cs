@@ -319,6 +319,11 @@ namespace MarcEdit.Tests
             var f = new frmBibframe();
             f.Show();
             Application.DoEvents();
+            // The check sets the status from its own thread; the screen is not drawn meanwhile, as
+            // Mono's drawing is not thread-safe.
+            for (int i = 0; i < 250 && C<Label>(f, "lbStatus").Text == ""; i++)
+                System.Threading.Thread.Sleep(20);
+            System.Threading.Thread.Sleep(200);
             C<TextBox>(f, "txtSource").Text = F("in.mrc");
             C<TextBox>(f, "txtSave").Text = F("out.rdf");
             C<ComboBox>(f, "cmbFileType").Text = "MARC";
