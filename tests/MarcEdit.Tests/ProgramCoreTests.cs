@@ -61,7 +61,9 @@ namespace MarcEdit.Tests
             string secret = cglobal.mglobal.Encrypt("p@ss wörd", "ENCRYPTION_KEY_PLACEHOLDER");
             Assert.NotEqual("p@ss wörd", secret);
             Assert.Equal("p@ss wörd", cglobal.mglobal.Decrypt(secret, "ENCRYPTION_KEY_PLACEHOLDER"));
-            Assert.Equal("", cglobal.mglobal.Decrypt(secret, "another key"));
+            // A wrong key mostly fails the padding check (""), but one time in about 256 the
+            // padding happens to be valid and other bytes come back; never the value.
+            Assert.NotEqual("p@ss wörd", cglobal.mglobal.Decrypt(secret, "another key"));
         }
 
         [Fact]
