@@ -197,10 +197,7 @@ namespace MarcEdit.Tests
         {
             if (f.GetType().Name != "DialogForm")
                 return false;
-            var controls = new List<Control>();
-            Action<Control> walk = null;
-            walk = c => { foreach (Control x in c.Controls) { controls.Add(x); walk(x); } };
-            walk(f);
+            var controls = RecordToolsTests.Controls(f).ToList();
             Button accept = controls.OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save"));
             controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = accept.Text.Contains("Save") ? savePath ?? path : path;
             Listed(f);
@@ -215,11 +212,7 @@ namespace MarcEdit.Tests
         {
             if (f == null || f.GetType().Name != "DialogForm")
                 return;
-            var controls = new List<Control>();
-            Action<Control> walk = null;
-            walk = c => { foreach (Control x in c.Controls) { controls.Add(x); walk(x); } };
-            walk(f);
-            foreach (Control x in controls)
+            foreach (Control x in RecordToolsTests.Controls(f))
                 foreach (FieldInfo v in x.GetType().GetFields(All).Where(v => v.FieldType.Name == "MWFVFS"))
                 {
                     object vfs = v.GetValue(x);

@@ -114,7 +114,7 @@ namespace MarcEdit.Tests
             finally { timer.Dispose(); }
         }
 
-        private static IEnumerable<Control> Controls(Control c) =>
+        internal static IEnumerable<Control> Controls(Control c) =>
             c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
 
         private static void Dismiss(Form dialog)

@@ -12,7 +12,7 @@ namespace MarcEdit.Tests
 {
     /// <summary>
     /// Under Mono, libgdiplus deletes a finalized Font's native family on the finalizer thread;
-    /// when that runs while a screen makes its own fonts, the native heap is now and then
+    /// when that runs while a screen draws its text, the native heap is now and then
     /// corrupted and the test host dies ("double free or corruption" in GdipDeleteFontFamily).
     /// The screens a test leaves behind are therefore finalized after it, before the next starts.
     /// </summary>
