@@ -12,12 +12,12 @@ namespace MarcEdit
         /// </summary>
         static partial void Run(string[] args)
         {
+            cglobal.IsHeadless = Array.Exists(args, a => a.Equals("/headless", StringComparison.OrdinalIgnoreCase));
             PrepareRun();
 
-            if (Array.Exists(args, a => a.Equals("/headless", StringComparison.OrdinalIgnoreCase)))
+            if (cglobal.IsHeadless)
             {
                 // The watcher: this program with no window (mglobal.IsWatcherRunning looks for it).
-                cglobal.IsHeadless = true;
                 Application.Run(new clsWatcher());
                 return;
             }
@@ -52,11 +52,14 @@ namespace MarcEdit
                 cglobal.mglobal.CopyFolder(cglobal.mglobal.ShadowConfigsDataPath(), cglobal.mglobal.ConfigDataPath(), false);
                 cglobal.mglobal.FixFilePaths(cglobal.mglobal.XMLPath());
             }
-            migrations.IsConfigFileValidXML();
+            // A headless start (the watcher, which Preferences launches while it is still saving
+            // config.xml) only reads the settings: it neither repairs nor rewrites them, and shows
+            // no wizard.
+            if (!cglobal.IsHeadless) migrations.IsConfigFileValidXML();
             migrations.BackupConfigFile();
-            migrations.MigrateIntegrations();
+            if (!cglobal.IsHeadless) migrations.MigrateIntegrations();
             migrations.IsLinkedDataProfileValid();
-            migrations.IsMarcXMLXSLTValid();
+            if (!cglobal.IsHeadless) migrations.IsMarcXMLXSLTValid();
             migrations.CheckOnlineSettingsFile();
 
             string language = "";
@@ -71,7 +74,7 @@ namespace MarcEdit
                 cglobal.LoadTheme(theme);
             cglobal.LoadPrivateFonts();
 
-            migrations.IsFirstRun();
+            if (!cglobal.IsHeadless) migrations.IsFirstRun();
             LoadPlugins();
         }
 

@@ -32,15 +32,15 @@ namespace MarcEdit.Tests
 
         /// <summary>
         /// Runs the program's start method with args; drive is called every 100 ms with the tick
-        /// count while the run lasts; after 30 s the run is ended.
+        /// count while the run lasts; after 30 s the run is ended. Gives back the windows it opened.
         /// </summary>
-        private void Start(string method, string[] args, Action<int> drive, Func<Form, bool> answer = null)
+        private List<string> Start(string method, string[] args, Action<int> drive, Func<Form, bool> answer = null)
         {
             int ticks = 0;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) => { if (++ticks > 300) Application.ExitThread(); else drive(ticks); };
             timer.Start();
-            try { MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, method, (object)args), messages, answer); }
+            try { return MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, method, (object)args), messages, answer); }
             finally { timer.Dispose(); }
         }
 
@@ -66,6 +66,32 @@ namespace MarcEdit.Tests
             }
             finally
             {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saved);
+                try { Directory.Delete(home, true); } catch { }
+            }
+        }
+
+        [Fact]
+        public void HeadlessStart_LeavesAHalfWrittenConfigAsItIs_AndOpensNoWindow()
+        {
+            string saved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string home = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
+            byte[] shipped = File.ReadAllBytes(cglobal.mglobal.ShadowConfigsDataPath() + "config.xml");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
+            try
+            {
+                // A user's data folder, with config.xml as a Preferences save leaves it part-way
+                // through its write.
+                MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), messages);
+                string config = cglobal.mglobal.XMLPath();
+                File.WriteAllBytes(config, shipped.Take(shipped.Length / 2).ToArray());
+                byte[] before = File.ReadAllBytes(config);
+                Assert.Empty(Start("Run", new[] { "/headless" }, t => { if (t == 10) Application.ExitThread(); }));
+                Assert.Equal(before, File.ReadAllBytes(config));
+            }
+            finally
+            {
+                cglobal.IsHeadless = false;
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saved);
                 try { Directory.Delete(home, true); } catch { }
             }
