@@ -622,7 +622,7 @@ namespace MarcEdit
                         // binary records.
                         if (fileName.ToLower().EndsWith("mrc") == false)
                         {
-                            if (_DB.Type.ToLower() == "z39.50" || cglobal.mglobal.IsMARCString(_recordlist[i]))
+                            if (cglobal.mglobal.IsMARCString(_recordlist[i]) || (_DB.Type.ToLower() == "z39.50" && _recordlist[i].IndexOf("record>") == -1))
                             {
                                 string mrkText = "";
                                 // Raw MARC is broken into mnemonic form. Anything else is taken as
@@ -663,7 +663,7 @@ namespace MarcEdit
                         }
                         else
                         {
-                            if (_DB.Type.ToLower() == "z39.50")
+                            if (cglobal.mglobal.IsMARCString(_recordlist[i]) || (_DB.Type.ToLower() == "z39.50" && _recordlist[i].IndexOf("record>") == -1))
                             {
                                 if (cglobal.mglobal.IsMARCString(_recordlist[i]))
                                 {

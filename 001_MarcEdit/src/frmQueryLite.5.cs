@@ -325,8 +325,11 @@ namespace MarcEdit
                     if (MessageBox.Show("Are you should you want to delete this database?", "Selection Error", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         cglobal.cxmlini.BatchDeleteDatabase(cglobal.mglobal.MEBatchPath(), db_name);
-                        // Defaults are reloaded before the list, so nothing still points at the
-                        // removed database.
+                        // The id leaves the search order, and defaults are reloaded before the
+                        // list, so nothing still points at the removed database.
+                        string order = "";
+                        cglobal.cxmlini.BatchGetSettings(cglobal.mglobal.MEBatchPath(), "config", "current_id", "", ref order);
+                        cglobal.cxmlini.BatchSaveSettings(cglobal.mglobal.MEBatchPath(), "config", "current_id", (";" + order + ";").Replace(";" + db_name + ";", ";").Trim(';'));
                         this.LoadDefault();
                         ReadDbs(cglobal.mglobal.MEBatchPath(), null);
                     }

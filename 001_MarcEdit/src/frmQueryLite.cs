@@ -543,10 +543,12 @@ namespace MarcEdit
 
 
             int jump_cnt = 0;
-            // A zero jump is a fresh search and clears earlier results and the found count. Any
-            // other value is a paging request and adds to what is already listed.
+            // A zero jump is a fresh search and clears earlier results and the found count, and
+            // its hits set the next page again. Any other value is a paging request and adds to
+            // what is already listed.
             if (_jumpto == 0)
             {
+                bUpdateJump = true;
                 SlstResults.Items.Clear();
                 pfound = 0;
                 _recordlist.Clear();
@@ -819,8 +821,15 @@ namespace MarcEdit
                                                 {
                                                     // Only the first entry that CheckForDuplicate flags
                                                     // is replaced. The break stops a second match from
-                                                    // being overwritten as well.
+                                                    // being overwritten as well. Its keys take t's
+                                                    // length, and its row (the h-th not removed) t's row.
                                                     duplicate_filter[h] = t;
+                                                    foreach (object k in local_ht.Keys) record_lookup[k] = t.Length;
+                                                    int row = _recordlist.Count + h;
+                                                    foreach (int r in remove_records) if (r <= row) row++;
+                                                    ListViewItem kept = (ListViewItem)SlstResults.Items[current_items_value].Clone();
+                                                    kept.Text = SlstResults.Items[row].Text;
+                                                    SlstResults.Items[row] = kept;
                                                     break;
                                                 }
                                             }

@@ -324,15 +324,27 @@ namespace MarcEdit.Tests
         [Fact]
         public void Z3950AndSruHits_ReachTheEditorAsMnemonicText()
         {
-            frmQueryLite f = Open("1;2");
-            meEditor editor = new meEditor();
-            f.objEdit = editor;
-            Search(f, "computer");
-            Call(f, "lnkDownload_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
-            string text = ((RichTextBox)typeof(meEditor).GetField("rtxt_Edit", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).Text;
-            Assert.DoesNotContain("\x1d", text);
-            Assert.Equal(20, text.Split(new[] { "=LDR  " }, StringSplitOptions.None).Length - 1);
-            f.Close();
+            // Each record goes by its own form, whichever database was searched last.
+            foreach (string order in new[] { "1;2", "2;1" })
+            {
+                frmQueryLite f = Open(order);
+                meEditor editor = new meEditor();
+                f.objEdit = editor;
+                Search(f, "computer");
+                Call(f, "lnkDownload_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+                RichTextBox box = (RichTextBox)typeof(meEditor).GetField("rtxt_Edit", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                Assert.DoesNotContain("\x1d", box.Text);
+                Assert.Equal(20, box.Text.Split(new[] { "=LDR  " }, StringSplitOptions.None).Length - 1);
+                // A double-click on an SRU row (the editor's text is replaced), then all to the .mrc file.
+                Get<ListView>(f, "SlstResults").Items[order == "1;2" ? 10 : 0].Selected = true;
+                Call(f, "SlstResults_DoubleClick");
+                Assert.StartsWith("=LDR  ", box.Text);
+                f.objEdit = null;
+                File.Delete(saveFile);
+                Call(f, "lnkDownload_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+                Assert.Equal(20, File.ReadAllBytes(saveFile).Count(b => b == 0x1D));
+                f.Close();
+            }
         }
 
         [Fact]
@@ -345,6 +357,10 @@ namespace MarcEdit.Tests
             // Over SRU yaz-ztest answers title="13" with 15 hits.
             Search(f, "13");
             Assert.True(Get<LinkLabel>(f, "lnkGetNext").Visible);
+            Call(f, "lnkGetNext_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(15, Get<ListView>(f, "SlstResults").Items.Count);
+            // A new search's first Get Next goes on from that search's first page too.
+            Search(f, "13");
             Call(f, "lnkGetNext_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
             Assert.Equal(15, Get<ListView>(f, "SlstResults").Items.Count);
             f.Close();
@@ -365,18 +381,27 @@ namespace MarcEdit.Tests
             Assert.Equal(records.Count, rows.Items.Count);
             Assert.Contains("The Computer Bible", rows.Items[2].SubItems[1].Text);
             Assert.Contains("The Computer Bible", records[2]);
+            // Keyed on 003 every hit is a copy of the first: the longest (1493 bytes) is kept, in its row too.
+            Get<TextBox>(f, "txtControlfields").Text = "003";
+            Search(f, "computer");
+            Assert.Contains("Computer science & technology", rows.Items.Cast<ListViewItem>().Single().SubItems[1].Text);
+            Assert.Equal(1493, records.Single().Length);
             f.Close();
         }
 
         [Fact]
         public void DatabaseDeleted_IsLeftOutOfTheNextSearchOrder()
         {
-            frmQueryLite f = Open("1");
+            frmQueryLite f = Open("1;2");
             Call(f, "toolStripMenuItem3_Click");
             ListView dbs = Get<ListView>(f, "listView1");
             dbs.Items.Cast<ListViewItem>().Single(i => i.Text == "2").Selected = true;
             AnswerYes(() => Call(f, "cmdDelete_db_Click"));
             Call(f, "cmdDeleteClose_Click");
+            // Searched at once: the deleted database is neither searched nor written back.
+            Search(f, "computer");
+            Assert.Empty(messages);
+            Assert.False(cglobal.cxmlini.BatchIdExists(cglobal.mglobal.MEBatchPath(), "service[@id='2']"));
             Call(f, "rdEditDB_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
             dbs.Items[0].Selected = true;
             Call(f, "cmdSelectDatabase_Click");
