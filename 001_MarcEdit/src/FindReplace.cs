@@ -123,7 +123,8 @@ namespace MarcEdit
             meedit60.meedit60 objEdit = new meedit60.meedit60();
             objEdit.FileEncoding = objEditor.pEncoding;
             int count = 0;
-            string output = objEdit.ReplaceText(source, sFind, sReplace, iOptions, sCondition, iConditionType, ref count);
+            // The copy is written in the normalization the settings name; the find and replace text follow.
+            string output = objEdit.ReplaceText(source, sFind.WrapNormalization(objEditor.pEncoding), sReplace.WrapNormalization(objEditor.pEncoding), iOptions, sCondition, iConditionType, ref count);
             if (output.Length > 0)
                 cglobal.mglobal.UpdateEditor(objEditor, source, output, count, true, false);
             if (count == 0)
@@ -140,9 +141,10 @@ namespace MarcEdit
         /// </summary>
         public void btn_findall_Click(object sender, EventArgs e)
         {
-            Regex r = BuildRegex(txt_F_Find.Text, ck_find_regex.Checked, ck_f_match_case.Checked);
             string source = cglobal.mglobal.GenerateTempFile();
             objEditor.AutoSaveFile(source);
+            // The copy is written in the normalization the settings name; the find text follows.
+            Regex r = BuildRegex(txt_F_Find.Text.WrapNormalization(objEditor.pEncoding), ck_find_regex.Checked, ck_f_match_case.Checked);
 
             frmFindAllResults results = new frmFindAllResults(objEditor);
             results.gFindString = txt_F_Find.Text;

@@ -136,7 +136,8 @@ namespace MarcEdit
             RunEdit("Edit Subfield", bTask, (objEdit, source) =>
             {
                 int count = 0;
-                Finish(source, objEdit.EditSubfield(source, sField, sSubfield, sFind, sReplace, iOccurrence, iOptions, ref count), count);
+                // The copy is written in the normalization the settings name; the find and replace text follow.
+                Finish(source, objEdit.EditSubfield(source, sField, sSubfield, sFind.WrapNormalization(objEditor.pEncoding), sReplace.WrapNormalization(objEditor.pEncoding), iOccurrence, iOptions, ref count), count);
                 return count;
             });
         }

@@ -127,6 +127,21 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void FindAllReplaceAllAndSubfieldEditMatchAccentedWords()
+        {
+            var editor = Editor(Records.Replace("First title$cby Smith", "Caf\u00e9 society /$cJos\u00e9 Pe\u00f1a"));
+            var find = new FindReplace(editor);
+            find.txt_F_Find.Text = "Caf\u00e9";
+            find.btn_findall_Click(find, EventArgs.Empty);
+            var results = Application.OpenForms.OfType<frmFindAllResults>().Last();
+            results.Close();
+            Assert.Single(results.lstresults.Items);
+            find.PopulateReplaceTask("Caf\u00e9", "Coffee", 0, "", -1, true);
+            Batch(editor).PopulateSubfieldReplace("245", "c", "Jos\u00e9", "Jos\u00e9 M.", 0, 0);
+            Assert.Equal("=245  10$aCoffee society /$cJos\u00e9 M. Pe\u00f1a.", Lines(editor)[3].Normalize());
+        }
+
+        [Fact]
         public void RecordedTaskIsSavedToTheTaskListAndRunsOnAFile()
         {
             var taskEditor = new frmTaskEditor();
