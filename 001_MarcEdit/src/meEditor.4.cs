@@ -1020,8 +1020,8 @@ namespace MarcEdit
             frmField.lb_status.Text = "Counting fields and subfields...please wait.";
             Application.DoEvents();
             // The count runs on a temp copy written from the editor, so edits that have not been
-            // saved are included.
-            SaveFile(temp_file, false, false, true, false);
+            // saved are included; written as an autosave, the editor still counts them unsaved.
+            AutoSaveFile(temp_file);
 
             if (cglobal.mglobal.UpdateModFile(this, temp_file, null))
             {

@@ -515,6 +515,8 @@ namespace MarcEdit.Tests
         {
             var editor = Open(Mnemonic("three.mrk", 3));
             new FindReplace(editor).PopulateReplaceTask("Title", "Heading", 1, "", -1, true);
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("Heading 3.", "Heading 3, edited.");
+            Call(editor, "mnuReportsField_Click", editor, EventArgs.Empty);
             var find = new FindReplace(editor);
             find.txt_F_Find.Text = "Heading";
             find.btn_findall_Click(find, EventArgs.Empty);
@@ -522,7 +524,7 @@ namespace MarcEdit.Tests
             results.lstresults.Items[1].Selected = true;
             typeof(frmFindAllResults).GetMethod("JumpToPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(results, null);
             results.Close();
-            Assert.Equal(new[] { "=245  10$aHeading 1.", "=245  10$aHeading 2.", "=245  10$aHeading 3." }, Lines(editor).Where(l => l.StartsWith("=245")));
+            Assert.Equal(new[] { "=245  10$aHeading 1.", "=245  10$aHeading 2.", "=245  10$aHeading 3, edited." }, Lines(editor).Where(l => l.StartsWith("=245")));
             Assert.Equal("Heading was found 3 times.", results.lb_result_num.Text);
         }
 
@@ -539,7 +541,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void ClosingTheEditorAfterAnOpenRefineImportKeepsTheImportedFile()
         {
-            string json = Path.Combine(root, "refine.tsv");
+            string json = Path.Combine(root, "export.tmp");
             File.WriteAllText(json, "[{\"leader\":\"00000nam  2200000   4500\",\"fields\":[{\"245\":{\"ind1\":\"1\",\"ind2\":\"0\",\"subfields\":[{\"a\":\"Imported.\"}]}}]}]");
             var editor = Open(Mnemonic("one.mrk", 1));
             MainWindowTests.Opened(() => Call(editor, "openRefineImport_Click", editor, EventArgs.Empty), new List<string>(), f => MainWindowTests.FileDialog(f, json), editor);
