@@ -780,8 +780,8 @@ namespace MarcEdit
 
         /// <summary>
         /// After a whole-file change made sDest from the editor's copy sSource: the editor shows
-        /// sDest, sSource, when a temp copy (x.tmp, which the editor deletes on closing), is kept
-        /// for Special Undo and sDest becomes the editor's working file.
+        /// sDest, sSource, when one of our temp copies (x.tmp in GetTempPath(), which the editor
+        /// deletes on closing), is kept for Special Undo and sDest becomes the editor's working file.
         /// With no change (iCount 0) sDest is dropped and the editor is left as it was. Without
         /// doUpdate only the working file is switched; left_Current keeps the previous working
         /// file on disk.
@@ -800,7 +800,7 @@ namespace MarcEdit
             if (doUpdate)
                 editor.LoadFile(sDest, false, false, true);
 
-            if (sSource.ToLower().EndsWith(".tmp"))
+            if (sSource.ToLower().EndsWith(".tmp") && sSource.StartsWith(GetTempPath()))
                 editor.gTempSpecial = sSource;
             if (!left_Current && !string.IsNullOrEmpty(editor.gModFile) && editor.gModFile != sDest && editor.gModFile != sSource)
                 DeleteFile(editor.gModFile, true);
