@@ -123,8 +123,8 @@ namespace MarcEdit
             meedit60.meedit60 objEdit = new meedit60.meedit60();
             objEdit.FileEncoding = objEditor.pEncoding;
             int count = 0;
-            // The copy is written in the normalization the settings name; the find and replace text follow.
-            string output = objEdit.ReplaceText(source, sFind.WrapNormalization(objEditor.pEncoding), sReplace.WrapNormalization(objEditor.pEncoding), iOptions, sCondition, iConditionType, ref count);
+            // The copy is written in the normalization the settings name; the find, replace and condition text follow.
+            string output = objEdit.ReplaceText(source, sFind.WrapNormalization(objEditor.pEncoding), sReplace.WrapNormalization(objEditor.pEncoding), iOptions, sCondition.WrapNormalization(objEditor.pEncoding), iConditionType, ref count);
             if (output.Length > 0)
                 cglobal.mglobal.UpdateEditor(objEditor, source, output, count, true, false);
             if (count == 0)

@@ -152,7 +152,7 @@ namespace MarcEdit
             RunEdit("Delete Subfield", bTask, (objEdit, source) =>
             {
                 int count = 0;
-                Finish(source, objEdit.RemoveSubfield(source, sField, sSubfield, sMatch, iOccurrence, iOptions, ref count), count);
+                Finish(source, objEdit.RemoveSubfield(source, sField, sSubfield, sMatch.WrapNormalization(objEditor.pEncoding), iOccurrence, iOptions, ref count), count);
                 return count;
             });
         }
