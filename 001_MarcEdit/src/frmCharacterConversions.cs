@@ -351,9 +351,10 @@ namespace MarcEdit
 
 
             if (bIsMRK) {
-                //we need to convert back to the mnemonic format
+                //we need to convert back to the mnemonic format; a code page's bytes are written as
+                //they are (flag 2), not read as MARC-8 mnemonics
                 string t = cglobal.mglobal.GenerateTempFile("");
-                objMARC.ReadMarc(ref m2, ref t, out error);
+                objMARC.ReadMarc(ref m2, ref t, out error, destcodepage == 0 ? 1 : 2);
                 if (error == 0) {
                     try {
                         // File.Move fails when the target exists, so the compiled output is

@@ -15,6 +15,7 @@ namespace mengine60
         static Regex reHexEntity = new Regex(@"&#x(?<chars>[0-9a-fA-F]+);", RegexOptions.Compiled);
         static Regex reDecEntity = new Regex(@"&#(?<chars>[0-9]+);", RegexOptions.Compiled);
         static Regex reLeaderUTF8 = new Regex(@"^(=LDR  .{9})a", RegexOptions.Multiline | RegexOptions.Compiled);
+        static Regex reLeader09 = new Regex(@"^(=LDR  .{9}).", RegexOptions.Multiline | RegexOptions.Compiled);
 
         byte[] Marc8ToUTF8(byte[] data)
         {
@@ -150,7 +151,8 @@ namespace mengine60
             else s = Encoding.GetEncoding(lFrom).GetString(b);
             byte[] o;
             if (lTo == 0) o = UTF8ToMarc8(Encoding.UTF8.GetBytes(s));
-            else if (lTo == 1) o = Encoding.UTF8.GetBytes(s);
+            // A record converted to UTF-8 is marked so in leader/09, as on the MARC-8 to UTF-8 path.
+            else if (lTo == 1) o = Encoding.UTF8.GetBytes(pIsMARC21 ? reLeader09.Replace(s, "${1}a") : s);
             // A code page holds precomposed letters, not combining marks; its records are not UTF-8.
             else o = Encoding.GetEncoding(lTo).GetBytes(reLeaderUTF8.Replace(s.Normalize(), "${1}\\"));
             string sDest = Path.Combine(pTempPath, Guid.NewGuid().ToString("N") + ".txt");

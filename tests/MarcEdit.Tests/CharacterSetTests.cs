@@ -30,6 +30,19 @@ namespace MarcEdit.Tests
                 string rec = Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(F("cp.mrc")));
                 Assert.Equal(' ', rec[9]);
                 Assert.Contains("\x1F" + "aM\u00FCller.", rec);
+                // A mnemonic file gives mnemonic text with the code page's characters.
+                File.WriteAllText(F("m8.mrk"), "=LDR  00000nam\\\\2200000\\a\\4500\r\n=245  10$aCaf{acute}e.\r\n");
+                C<TextBox>(f, "txtSource").Text = F("m8.mrk");
+                C<TextBox>(f, "txtDest").Text = F("cp.mrk");
+                C<Button>(f, "cmdOK").PerformClick();
+                Assert.Contains("=245  10$aCaf\u00E9.", File.ReadAllText(F("cp.mrk"), Encoding.GetEncoding(1252)));
+                // The code page's file to UTF-8 is marked UTF-8 (leader/09 a).
+                C<TextBox>(f, "txtSource").Text = F("cp.mrc");
+                C<TextBox>(f, "txtDest").Text = F("u.mrc");
+                C<ComboBox>(f, "cmd_encoding").Text = "1252 (US/Western European)";
+                C<ComboBox>(f, "cmbfinal").Text = "UTF8";
+                C<Button>(f, "cmdOK").PerformClick();
+                Assert.Equal('a', Encoding.UTF8.GetString(File.ReadAllBytes(F("u.mrc")))[9]);
             });
         }
 
