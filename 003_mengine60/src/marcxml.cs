@@ -688,6 +688,7 @@ namespace mengine60
                             FileStream aa = new FileStream(sXSLT, FileMode.Open);
                             comp.BaseUri = new Uri(sXSLT, UriKind.Absolute);
                             exp = comp.Compile(aa).Load();
+                            aa.Close();
                         }
                         else
                         {

@@ -49,6 +49,8 @@ namespace MarcEdit.Tests
             Assert.Contains("<marc:subfield code=\"a\">Cafe\u0301 costs $5 /</marc:subfield>", xml);
 
             Assert.Equal(1, marc.MARCXMLtoMARC(F("out.xml"), F("back.mrc"), Xslt("MARC21slim2Mnemonic.xsl")));
+            // The stylesheet is let go after each run, so it can be used again.
+            Assert.Equal(1, marc.MARCXMLtoMARC(F("out.xml"), F("back.mrc"), Xslt("MARC21slim2Mnemonic.xsl")));
             Assert.Equal(1, marc.MarcFileEx(F("back.mrc"), F("back.mrk"), 4));
             string mrk = File.ReadAllText(F("back.mrk"), Encoding.UTF8);
             Assert.Contains("=LDR  00", mrk);
