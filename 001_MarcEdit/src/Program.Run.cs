@@ -71,6 +71,10 @@ namespace MarcEdit
                 cglobal.LoadTheme(theme);
             cglobal.LoadPrivateFonts();
 
+            string marc21 = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "marc21_format", "1", ref marc21);
+            cglobal.IsMARC21Format = marc21 == "1";
+
             migrations.IsFirstRun();
             LoadPlugins();
         }

@@ -62,6 +62,24 @@ namespace MarcEdit.Tests
                 Assert.Contains("nam a22", json);
                 Assert.Contains("Caf\u00E9.", json.Normalize());
             });
+            // marc21_format 0, read at the program's start: the records are not MARC21.
+            Directory.CreateDirectory(cglobal.mglobal.ConfigDataPath());
+            File.WriteAllText(cglobal.mglobal.XMLPath(), "<appsettings><settings><marc21_format>0</marc21_format></settings></appsettings>");
+            MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), new System.Collections.Generic.List<string>());
+            Directory.Delete(F("batch/processed_files"), true);
+            f = new frmBatchProcessRecords();
+            try
+            {
+                Run(f, () =>
+                {
+                    C<TextBox>(f, "txt_BSource").Text = F("batch");
+                    C<TextBox>(f, "txt_BFile").Text = ".mrc";
+                    C<ComboBox>(f, "cmb_Functions").SelectedIndex = 4;
+                    C<Button>(f, "cmdBProcess").PerformClick();
+                    Assert.Contains("nam  22", File.ReadAllText(F("batch/processed_files/a.json")));
+                });
+            }
+            finally { cglobal.IsMARC21Format = true; }
         }
 
         [Fact]
