@@ -30,6 +30,19 @@ namespace MarcEdit.Tests
                 string rec = Encoding.GetEncoding(1252).GetString(File.ReadAllBytes(F("cp.mrc")));
                 Assert.Equal(' ', rec[9]);
                 Assert.Contains("\x1F" + "aM\u00FCller.", rec);
+                // A mnemonic file gives mnemonic text with the code page's characters.
+                File.WriteAllText(F("m8.mrk"), "=LDR  00000nam\\\\2200000\\a\\4500\r\n=245  10$aCaf{acute}e.\r\n");
+                C<TextBox>(f, "txtSource").Text = F("m8.mrk");
+                C<TextBox>(f, "txtDest").Text = F("cp.mrk");
+                C<Button>(f, "cmdOK").PerformClick();
+                Assert.Contains("=245  10$aCaf\u00E9.", File.ReadAllText(F("cp.mrk"), Encoding.GetEncoding(1252)));
+                // The code page's file to UTF-8 is marked UTF-8 (leader/09 a).
+                C<TextBox>(f, "txtSource").Text = F("cp.mrc");
+                C<TextBox>(f, "txtDest").Text = F("u.mrc");
+                C<ComboBox>(f, "cmd_encoding").Text = "1252 (US/Western European)";
+                C<ComboBox>(f, "cmbfinal").Text = "UTF8";
+                C<Button>(f, "cmdOK").PerformClick();
+                Assert.Equal('a', Encoding.UTF8.GetString(File.ReadAllBytes(F("u.mrc")))[9]);
             });
         }
 
@@ -49,6 +62,24 @@ namespace MarcEdit.Tests
                 Assert.Contains("nam a22", json);
                 Assert.Contains("Caf\u00E9.", json.Normalize());
             });
+            // marc21_format 0, read at the program's start: the records are not MARC21.
+            Directory.CreateDirectory(cglobal.mglobal.ConfigDataPath());
+            File.WriteAllText(cglobal.mglobal.XMLPath(), "<appsettings><settings><marc21_format>0</marc21_format></settings></appsettings>");
+            MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), new System.Collections.Generic.List<string>());
+            Directory.Delete(F("batch/processed_files"), true);
+            f = new frmBatchProcessRecords();
+            try
+            {
+                Run(f, () =>
+                {
+                    C<TextBox>(f, "txt_BSource").Text = F("batch");
+                    C<TextBox>(f, "txt_BFile").Text = ".mrc";
+                    C<ComboBox>(f, "cmb_Functions").SelectedIndex = 4;
+                    C<Button>(f, "cmdBProcess").PerformClick();
+                    Assert.Contains("nam  22", File.ReadAllText(F("batch/processed_files/a.json")));
+                });
+            }
+            finally { cglobal.IsMARC21Format = true; }
         }
 
         [Fact]
