@@ -51,50 +51,46 @@ namespace MarcEdit.Tests
             return main;
         }
 
-        [Fact]
-        public void FirstStart_WithNoConfigFolder_CopiesTheShippedDataAndShowsTheWizard()
+        // Runs the program's start steps (PrepareRun) for a new user with no config folder, then
+        // act with the windows they opened.
+        private void InNewHome(Action<List<string>> act)
         {
             string saved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             string home = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
-            try
-            {
-                List<string> opened = MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), messages);
-                Assert.Contains("frmWizardStart", opened);
-                Assert.NotEmpty(Directory.GetFiles(cglobal.mglobal.UserDataPath() + "template"));
-                Assert.True(File.Exists(cglobal.mglobal.LangPath6("language_files.txt")));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saved);
-                try { Directory.Delete(home, true); } catch { }
-            }
-        }
-
-        [Fact]
-        public void HeadlessStart_LeavesAHalfWrittenConfigAsItIs_AndOpensNoWindow()
-        {
-            string saved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            string home = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
-            byte[] shipped = File.ReadAllBytes(cglobal.mglobal.ShadowConfigsDataPath() + "config.xml");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
-            try
-            {
-                // A user's data folder, with config.xml as a Preferences save leaves it part-way
-                // through its write.
-                MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), messages);
-                string config = cglobal.mglobal.XMLPath();
-                File.WriteAllBytes(config, shipped.Take(shipped.Length / 2).ToArray());
-                byte[] before = File.ReadAllBytes(config);
-                Assert.Empty(Start("Run", new[] { "/headless" }, t => { if (t == 10) Application.ExitThread(); }));
-                Assert.Equal(before, File.ReadAllBytes(config));
-            }
+            try { act(MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), messages)); }
             finally
             {
                 cglobal.IsHeadless = false;
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saved);
                 try { Directory.Delete(home, true); } catch { }
             }
+        }
+
+        [Fact]
+        public void FirstStart_WithNoConfigFolder_CopiesTheShippedDataAndShowsTheWizard()
+        {
+            InNewHome(opened =>
+            {
+                Assert.Contains("frmWizardStart", opened);
+                Assert.NotEmpty(Directory.GetFiles(cglobal.mglobal.UserDataPath() + "template"));
+                Assert.True(File.Exists(cglobal.mglobal.LangPath6("language_files.txt")));
+            });
+        }
+
+        [Fact]
+        public void HeadlessStart_LeavesAHalfWrittenConfigAsItIs_AndOpensNoWindow()
+        {
+            byte[] shipped = File.ReadAllBytes(cglobal.mglobal.ShadowConfigsDataPath() + "config.xml");
+            InNewHome(_ =>
+            {
+                // The user's config.xml as a Preferences save leaves it part-way through its write.
+                string config = cglobal.mglobal.XMLPath();
+                File.WriteAllBytes(config, shipped.Take(shipped.Length / 2).ToArray());
+                byte[] before = File.ReadAllBytes(config);
+                Assert.Empty(Start("Run", new[] { "/headless" }, t => { if (t == 10) Application.ExitThread(); }));
+                Assert.Equal(before, File.ReadAllBytes(config));
+            });
         }
 
         // A click as the window system hands it on (NativeWindow.WndProc): mouse down and up.
