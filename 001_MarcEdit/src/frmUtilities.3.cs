@@ -330,7 +330,7 @@ namespace MarcEdit
                 return;
             }
             objMARC.local_TempPath = cglobal.mglobal.GetTempPath();
-            objMARC.CharacterConversion(txtM8Source.Text, txtM8Dest.Text, 1);
+            objMARC.CharacterConversion(txtM8Source.Text, txtM8Dest.Text, 0);
             lbM8Status.Text = "Conversion finished: " + txtM8Dest.Text;
         }
 

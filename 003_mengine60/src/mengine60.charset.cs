@@ -119,14 +119,14 @@ namespace mengine60
         }
 
         /// <summary>
-        /// A MARC file from MARC-8 to UTF-8 (lFlag 1) or from UTF-8 to MARC-8 (any other).
+        /// A MARC file from UTF-8 to MARC-8 (lFlag 1) or from MARC-8 to UTF-8 (any other).
         /// </summary>
         public void CharacterConversion(string sSource, string sDest, int lFlag)
         {
             string mrk = Path.Combine(pTempPath, Guid.NewGuid().ToString("N") + ".mrk");
             int err;
             ReadMarc(ref sSource, ref mrk, out err, 2);
-            ReadMnemonic(ref mrk, ref sDest, out err, lFlag == 1 ? 2 : 3);
+            ReadMnemonic(ref mrk, ref sDest, out err, lFlag == 1 ? 3 : 2);
             try { File.Delete(mrk); } catch { }
         }
 

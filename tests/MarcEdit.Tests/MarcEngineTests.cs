@@ -76,12 +76,12 @@ namespace MarcEdit.Tests
             engine.ReadMarc(ref src, ref mrk, out int err);
             Assert.Contains("$aCaf{acute}e", File.ReadAllText(mrk));
 
-            engine.CharacterConversion(src, utf, 1);
+            engine.CharacterConversion(src, utf, 0);
             byte[] u = File.ReadAllBytes(utf);
             Assert.Equal((byte)'a', u[9]);
             Assert.Contains("Cafe\u0301", Encoding.UTF8.GetString(u));
 
-            engine.CharacterConversion(utf, back, 0);
+            engine.CharacterConversion(utf, back, 1);
             Assert.Equal(marc8, File.ReadAllBytes(back));
         }
 

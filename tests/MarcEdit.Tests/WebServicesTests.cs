@@ -107,7 +107,7 @@ namespace MarcEdit.Tests
             for (int i = 1; i <= 3; i++)
                 File.WriteAllText(Path.Combine(dir, "books", "r" + i + ".xml"),
                     "<record xmlns=\"" + MarcNs + "\"><leader>00000nam a2200000 a 4500</leader><controlfield tag=\"001\">rec" + i +
-                    "</controlfield><datafield tag=\"245\" ind1=\"1\" ind2=\"0\"><subfield code=\"a\">Title " + i + "</subfield></datafield></record>");
+                    "</controlfield><datafield tag=\"245\" ind1=\"1\" ind2=\"0\"><subfield code=\"a\">Troms\u00F8 " + i + "</subfield></datafield></record>");
             return dir;
         }
 
@@ -120,6 +120,7 @@ namespace MarcEdit.Tests
             C<ComboBox>(f, "lstType").SelectedIndex = 3;
             C<TextBox>(f, "txtSet").Text = set;
             C<TextBox>(f, "txtCrosswalk").Text = cglobal.mglobal.XSLTPath() + "OAIMARC21XML.xsl";
+            C<CheckBox>(f, "ck_Translate").Checked = true;
             return f;
         }
 
@@ -133,6 +134,9 @@ namespace MarcEdit.Tests
             string loaded = File.ReadAllText(f.objEdit.Loaded_File);
             Assert.Contains("=001  rec1", loaded);
             Assert.Contains("=001  rec3", loaded);
+            // "Translate to MARC-8": the UTF-8 records come out in MARC-8.
+            Assert.Contains("nam\\\\22", loaded);
+            Assert.Contains("$aTroms{ostrok} 1", loaded);
             Assert.Contains("Total Records Processed: 3", Application.OpenForms.OfType<frmResults>().Last().rEdit.Text);
         }
 
@@ -155,7 +159,7 @@ namespace MarcEdit.Tests
             {
                 { "baseURL", "http://127.0.0.1:" + port + "/oai" }, { "set", "" }, { "prefix", "marc21xml" }, { "from", "" },
                 { "timeout", "" }, { "useragent", "" }, { "proxy", "" }, { "engine", "" },
-                { "crosswalk", cglobal.mglobal.XSLTPath() + "OAIMARC21XML.xsl" }
+                { "crosswalk", cglobal.mglobal.XSLTPath() + "OAIMARC21XML.xsl" }, { "doTranslate", "1" }
             };
             string harvested = (string)t.GetMethod("HarvestResource").Invoke(harvester, new object[] { options });
             t.GetMethod("AppendFile").Invoke(harvester, new object[] { harvested, F("batch.mrk") });
@@ -170,6 +174,7 @@ namespace MarcEdit.Tests
             int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2");
             var (harvester, saved) = BatchHarvest(port);
             Assert.Equal(3, Records(saved));
+            Assert.Contains("$aTroms{ostrok} 3", saved);
             Assert.Equal(1, harvester.GetType().GetProperty("TotalTokens").GetValue(harvester));
         }
 
