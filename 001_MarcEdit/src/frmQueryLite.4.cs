@@ -992,7 +992,7 @@ namespace MarcEdit
                     if (SlstResults.Items[i].Selected)
                     {
 
-                        if (_DB.Type.ToLower() == "z39.50")
+                        if (cglobal.mglobal.IsMARCString(_recordlist[i]) || (_DB.Type.ToLower() == "z39.50" && _recordlist[i].IndexOf("record>") == -1))
                         {
                             if (cglobal.mglobal.IsMARCString(_recordlist[i]))
                             {

@@ -339,6 +339,11 @@ namespace MarcEdit.Tests
                 Get<ListView>(f, "SlstResults").Items[order == "1;2" ? 10 : 0].Selected = true;
                 Call(f, "SlstResults_DoubleClick");
                 Assert.StartsWith("=LDR  ", box.Text);
+                // View Selected Record shows it as mnemonic text too.
+                Call(f, "viewSelectedRecordToolStripMenuItem_Click");
+                frmResults view = Application.OpenForms.OfType<frmResults>().Last();
+                Assert.StartsWith("=LDR  ", view.rEdit.Text);
+                view.Close();
                 f.objEdit = null;
                 File.Delete(saveFile);
                 Call(f, "lnkDownload_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
@@ -384,7 +389,10 @@ namespace MarcEdit.Tests
             // Keyed on 003 every hit is a copy of the first: the longest (1493 bytes) is kept, in its row too.
             Get<TextBox>(f, "txtControlfields").Text = "003";
             Search(f, "computer");
-            Assert.Contains("Computer science & technology", rows.Items.Cast<ListViewItem>().Single().SubItems[1].Text);
+            ListViewItem kept = rows.Items.Cast<ListViewItem>().Single();
+            Assert.Contains("Computer science & technology", kept.SubItems[1].Text);
+            // Its title is drawn on its own line.
+            Assert.Equal(kept.Bounds.Y, kept.SubItems[1].Bounds.Y);
             Assert.Equal(1493, records.Single().Length);
             f.Close();
         }
