@@ -823,13 +823,14 @@ namespace MarcEdit
                                                     // is replaced. The break stops a second match from
                                                     // being overwritten as well. Its keys take t's
                                                     // length, and its row (the h-th not removed) the
-                                                    // column texts of t's row after the number.
+                                                    // column texts of t's row after the number and its colour.
                                                     duplicate_filter[h] = t;
                                                     foreach (object k in local_ht.Keys) record_lookup[k] = t.Length;
                                                     int row = _recordlist.Count + h;
                                                     foreach (int r in remove_records) if (r <= row) row++;
                                                     for (int c = 1; c < SlstResults.Columns.Count; c++)
                                                         SlstResults.Items[row].SubItems[c].Text = SlstResults.Items[current_items_value].SubItems[c].Text;
+                                                    SlstResults.Items[row].BackColor = SlstResults.Items[current_items_value].BackColor;
                                                     break;
                                                 }
                                             }
