@@ -38,7 +38,7 @@ namespace MarcEdit
 		private GroupBox groupBox1;
 
 		/// <summary>
-		/// Subfield counts, the report and extraction all call pCaller.SaveFile. Only this
+		/// Subfield counts, the report and extraction all call pCaller.AutoSaveFile. Only this
 		/// constructor sets pCaller, so those actions need it.
 		/// </summary>
 		public Field_Count(meEditor frm)
@@ -317,7 +317,7 @@ namespace MarcEdit
 					// The editor's current text is written to a temp file and read back, so the
 					// counts follow unsaved edits. The file is deleted once it has been read.
 					strFilename = cglobal.mglobal.GenerateTempFile("");
-					this.pCaller.SaveFile(strFilename, false, false);
+					this.pCaller.AutoSaveFile(strFilename);
 					
 					System.IO.StreamReader sr = new System.IO.StreamReader(strFilename, System.Text.Encoding.UTF8);
 					
@@ -475,7 +475,7 @@ namespace MarcEdit
 			
 			//Create a temp file using the default preferences...
 			tempName = cglobal.mglobal.GenerateTempFile("");
-			this.pCaller.SaveFile(tempName, false, false);
+			this.pCaller.AutoSaveFile(tempName);
 			
 			frmStatus objStatus = new frmStatus();
 			objStatus.Text = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "Field_Count/title", "MarcEdit: Generating Report");
@@ -659,7 +659,7 @@ namespace MarcEdit
 				Array.Sort(list);
 				string filename = "", strReadLine = "";
 				filename = cglobal.mglobal.GenerateTempFile("");
-				pCaller.SaveFile(filename, false, false);
+				pCaller.AutoSaveFile(filename);
 				string temp_filename = cglobal.mglobal.GenerateTempFile("");
                 FileStream stream = new FileStream(temp_filename, FileMode.Create, FileAccess.Write);
 				UTF8Encoding utf8 = new UTF8Encoding(false);

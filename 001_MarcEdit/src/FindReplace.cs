@@ -51,6 +51,9 @@ namespace MarcEdit
 
         private Regex BuildRegex(string find, bool regex, bool matchCase)
         {
+            // After a whole-file change the editor shows the copy, written in the normalization the
+            // settings name; when the editor's text is in that form, the find text follows.
+            if (objEditor.rtxt_Edit.Text.IsNormalized(cglobal.UseNormalization)) find = find.WrapNormalization(objEditor.pEncoding);
             return new Regex(regex ? find : Regex.Escape(find), matchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
         }
 

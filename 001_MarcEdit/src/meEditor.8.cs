@@ -509,7 +509,7 @@ namespace MarcEdit
 				string subfield_val = field_input.Substring(4, 1);
 				// The negative lookahead keeps only fields of this tag that lack the word. Find
 				// All then lists the records that are missing it.
-				search_string = "(=" + field_input.Substring(0, 3) + ")(?!.*\\$" + subfield_val + ".*"  + "\\b" + input + "" + "\\b" + ")(.*)";
+				search_string = "(=" + field_input.Substring(0, 3) + ")(?!.*\\$" + subfield_val + "(?:.*\\b)?" + input + "" + "\\b" + ")(.*)";
 			}
 			else
 			{

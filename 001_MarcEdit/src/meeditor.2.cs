@@ -622,8 +622,11 @@ namespace MarcEdit
             // untouched.
             if (returnvalue.Length != 0)
             {
-                // The current file is closed only after a new one has been picked.
+                // The current file is closed only after a new one has been picked. Closing loads
+                // the template, whose page count is cleared so the new file is counted and paged.
                 mnuFileClose_Click(this, new System.EventArgs());
+                MaxPage = 0;
+                TotalRecords = 0;
 
                 try
                 {

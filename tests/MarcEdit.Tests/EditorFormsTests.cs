@@ -137,6 +137,13 @@ namespace MarcEdit.Tests
             results.Close();
             Assert.Single(results.lstresults.Items);
             find.PopulateReplaceTask("Caf\u00e9", "Coffee", 0, "", -1, true);
+            // Find Next and Replace look in the editor's text, now the copy the Replace All wrote.
+            find.txt_F_Find.Text = "Jos\u00e9";
+            Assert.True(find.ProcessFindRequest(true, true));
+            find.txt_R_Find.Text = "Pe\u00f1a";
+            var messages = new System.Collections.Generic.List<string>();
+            MainWindowTests.Opened(() => find.cmd_R_Replace_Click(find, EventArgs.Empty), messages);
+            Assert.Equal("Pe\u00f1a", editor.rtxt_Edit.SelectedText.Normalize());
             Batch(editor).PopulateSubfieldReplace("245", "c", "Jos\u00e9", "Jos\u00e9 M.", 0, 0);
             Assert.Equal("=245  10$aCoffee society /$cJos\u00e9 M. Pe\u00f1a.", Lines(editor)[3].Normalize());
         }

@@ -111,9 +111,11 @@ namespace MarcEdit.Tests
             return captions;
         }
 
-        // Runs act, typing text into each one-line prompt it raises and pressing OK.
-        private static void Typed(Action act, string text)
+        // Runs act, typing the texts in turn (the last one again) into each one-line prompt it
+        // raises and pressing OK.
+        private static void Typed(Action act, params string[] texts)
         {
+            int n = 0;
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
@@ -122,7 +124,7 @@ namespace MarcEdit.Tests
                 if (box == null)
                     return;
                 TextBox t = box.Controls.OfType<TextBox>().FirstOrDefault();
-                if (t != null) t.Text = text;
+                if (t != null) t.Text = texts[Math.Min(n++, texts.Length - 1)];
                 Button b = box.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == "OK");
                 if (b != null) b.PerformClick(); else box.Close();
             };
@@ -196,6 +198,14 @@ namespace MarcEdit.Tests
             Call(editor, "btnLast_Click", editor, EventArgs.Empty);
             Assert.Equal(new[] { "=001  rec5" }, Lines(editor).Where(l => l.StartsWith("=001")));
             Call(editor, "btnFirst_Click", editor, EventArgs.Empty);
+            Assert.Equal(new[] { "=001  rec1", "=001  rec2" }, Lines(editor).Where(l => l.StartsWith("=001")));
+
+            // File > Open closes the file first, which loads the user's normal.mot template.
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "template"), dir = Path.Combine(root, "marcedit7", "template");
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(shipped, "normal.mot"), Path.Combine(dir, "normal.mot"));
+            MainWindowTests.Opened(() => Call(editor, "mnuFileOpen_Click", editor, EventArgs.Empty), new List<string>(), f => MainWindowTests.FileDialog(f, Mnemonic("six.mrk", 6)), editor);
+            Assert.Equal(new long[] { 3, 6 }, new[] { editor.MaxPage, editor.TotalRecords });
             Assert.Equal(new[] { "=001  rec1", "=001  rec2" }, Lines(editor).Where(l => l.StartsWith("=001")));
         }
 
@@ -517,6 +527,13 @@ namespace MarcEdit.Tests
             new FindReplace(editor).PopulateReplaceTask("Title", "Heading", 1, "", -1, true);
             editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("Heading 3.", "Heading 3, edited.");
             Call(editor, "mnuReportsField_Click", editor, EventArgs.Empty);
+            // Count Subfields of 245 and Generate Report, which read the editor's text too.
+            var count = Application.OpenForms.OfType<Field_Count>().Last();
+            Field<ListBox>(count, "lst_count").SelectedIndex = Field<ListBox>(count, "lst_count").FindString("Field 245");
+            Boxes(() => typeof(Field_Count).GetMethod("cmenuSubfields_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(count, new object[] { count, EventArgs.Empty }));
+            MainWindowTests.Opened(() => typeof(Field_Count).GetMethod("button1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(count, new object[] { count, EventArgs.Empty }),
+                new List<string>(), f => MainWindowTests.FileDialog(f, Path.Combine(root, "report.txt")), editor);
+            count.Close();
             var find = new FindReplace(editor);
             find.txt_F_Find.Text = "Heading";
             find.btn_findall_Click(find, EventArgs.Empty);
@@ -526,6 +543,17 @@ namespace MarcEdit.Tests
             results.Close();
             Assert.Equal(new[] { "=245  10$aHeading 1.", "=245  10$aHeading 2.", "=245  10$aHeading 3, edited." }, Lines(editor).Where(l => l.StartsWith("=245")));
             Assert.Equal("Heading was found 3 times.", results.lb_result_num.Text);
+        }
+
+        [Fact]
+        public void FindRecordsMissingAWordListsOnlyTheRecordsWithoutIt()
+        {
+            var editor = Open(Mnemonic("three.mrk", 3));
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("$aTitle 2.", "$aOther 2.");
+            Typed(() => Call(editor, "mnuEditShortCutsMissingWord_Click", editor, EventArgs.Empty), "Title", "245$a");
+            var results = Application.OpenForms.OfType<frmFindAllResults>().Last();
+            results.Close();
+            Assert.Equal(new[] { "2" }, results.lstresults.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Name));
         }
 
         [Fact]
