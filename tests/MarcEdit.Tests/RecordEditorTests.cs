@@ -188,6 +188,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void AFileLongerThanAPageIsSteppedPageByPage()
         {
+            MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), new List<string>());
             Settings("<recordsperpage>2</recordsperpage>");
             var editor = Open(Mnemonic("five.mrk", 5));
             Assert.Equal(3, editor.MaxPage);
@@ -200,10 +201,7 @@ namespace MarcEdit.Tests
             Call(editor, "btnFirst_Click", editor, EventArgs.Empty);
             Assert.Equal(new[] { "=001  rec1", "=001  rec2" }, Lines(editor).Where(l => l.StartsWith("=001")));
 
-            // File > Open closes the file first, which loads the user's normal.mot template.
-            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "template"), dir = Path.Combine(root, "marcedit7", "template");
-            Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(shipped, "normal.mot"), Path.Combine(dir, "normal.mot"));
+            // File > Open closes the file first, which loads the normal.mot template that the start put in place.
             MainWindowTests.Opened(() => Call(editor, "mnuFileOpen_Click", editor, EventArgs.Empty), new List<string>(), f => MainWindowTests.FileDialog(f, Mnemonic("six.mrk", 6)), editor);
             Assert.Equal(new long[] { 3, 6 }, new[] { editor.MaxPage, editor.TotalRecords });
             Assert.Equal(new[] { "=001  rec1", "=001  rec2" }, Lines(editor).Where(l => l.StartsWith("=001")));
