@@ -528,8 +528,8 @@ namespace MarcEdit.Tests
             // Count Subfields of 245 and Generate Report, which read the editor's text too.
             var count = Application.OpenForms.OfType<Field_Count>().Last();
             Field<ListBox>(count, "lst_count").SelectedIndex = Field<ListBox>(count, "lst_count").FindString("Field 245");
-            Boxes(() => typeof(Field_Count).GetMethod("cmenuSubfields_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(count, new object[] { count, EventArgs.Empty }));
-            MainWindowTests.Opened(() => typeof(Field_Count).GetMethod("button1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(count, new object[] { count, EventArgs.Empty }),
+            Boxes(() => MainWindowTests.Call(typeof(Field_Count), count, "cmenuSubfields_Click", count, EventArgs.Empty));
+            MainWindowTests.Opened(() => MainWindowTests.Call(typeof(Field_Count), count, "button1_Click", count, EventArgs.Empty),
                 new List<string>(), f => MainWindowTests.FileDialog(f, Path.Combine(root, "report.txt")), editor);
             count.Close();
             var find = new FindReplace(editor);
