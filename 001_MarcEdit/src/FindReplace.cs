@@ -52,9 +52,12 @@ namespace MarcEdit
         private Regex BuildRegex(string find, bool regex, bool matchCase)
         {
             // After a whole-file change the editor shows the copy, written in the normalization the
-            // settings name; when the editor's text is in that form, the find text follows.
-            if (objEditor.rtxt_Edit.Text.IsNormalized(cglobal.UseNormalization)) find = find.WrapNormalization(objEditor.pEncoding);
-            return new Regex(regex ? find : Regex.Escape(find), matchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
+            // settings name. A plain find matches the text as typed or in that form; a regular
+            // expression follows that form when the editor's whole text is in it.
+            string wrapped = find.WrapNormalization(objEditor.pEncoding);
+            if (!regex) find = Regex.Escape(find) + "|" + Regex.Escape(wrapped);
+            else if (objEditor.rtxt_Edit.Text.IsNormalized(cglobal.UseNormalization)) find = wrapped;
+            return new Regex(find, matchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
         }
 
         /// <summary>

@@ -746,9 +746,11 @@ namespace MarcEdit
                         FS1.Write(norm_read, 0, norm_read.Length);
                         try
                         {
+                            // As for the unedited ranges below, a line break is added only when the
+                            // page does not already end with one.
                             if (norm_read.Length > lb.Length + 1 &&
                                 System.Text.Encoding.GetEncoding(1252).GetString(norm_read,
-                                    norm_read.Length - (lb.Length + 1), (lb.Length + 1)) != System.Environment.NewLine)
+                                    norm_read.Length - (lb.Length), (lb.Length)) != System.Environment.NewLine)
                                 FS1.Write(lb, 0, lb.Length);
                         }
                         catch
@@ -849,7 +851,8 @@ namespace MarcEdit
         }
 
         /// <summary>
-        /// Returns the kept text and the index of the last line read, which the caller passes back
+        /// Returns the lines from start_line up to, but not including, end_line, as the page
+        /// positions give them, and the index of the last line read, which the caller passes back
         /// in as current_line.
         /// </summary>
         private Tuple<string, int> GetLines(System.IO.StreamReader SR, int start_line, int end_line, int current_line)
@@ -860,17 +863,17 @@ namespace MarcEdit
             string t = "";
 
             // This is a do-while, so at least one line is always read, even when current_line is
-            // already at or past end_line; that line is used up but not kept. At end of stream
-            // ReadLine returns null and only a line break is appended.
+            // already at or past the range's last line; that line is used up but not kept. At end of
+            // stream ReadLine returns null and only a line break is appended.
             do
             {
                 t = SR.ReadLine();
                 x++;
-                if (x >= start_line && x <= end_line)
+                if (x >= start_line && x < end_line)
                 {
                     sb.Append(t + Environment.NewLine);
                 }
-            } while (x < end_line);
+            } while (x < end_line - 1);
 
             return new Tuple<string, int>(sb.ToString(), x);
         }

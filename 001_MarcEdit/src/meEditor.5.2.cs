@@ -261,6 +261,7 @@ namespace MarcEdit
             SBar1.Text = "";
             File_Positions.Clear();
             Page_Table.Clear();
+            CurrentPage = 0;
             
             MaxPage = 0;
             TotalRecords = 0;
@@ -288,6 +289,9 @@ namespace MarcEdit
             if (System.IO.File.Exists(strTemplateFile))
 			{
 				LoadFile(strTemplateFile, false, false, false);
+				// The template's page count is cleared, so the next file opened is counted and paged.
+				MaxPage = 0;
+				TotalRecords = 0;
 			}
 			else
 			{

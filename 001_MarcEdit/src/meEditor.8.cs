@@ -513,7 +513,7 @@ namespace MarcEdit
 			}
 			else
 			{
-				search_string = @"(=" + field_input + ")(?!.*" + "\\b" + input + "\\b" + ")(.*)"; 
+				search_string = @"(=" + field_input + ")(?!.*" + "(?:\\$.|\\b)" + input + "\\b" + ")(.*)"; 
 			}
 
             FindReplace _findForm = new FindReplace(this);

@@ -612,7 +612,6 @@ namespace MarcEdit
 
             string OpenFile = "";
             string returnvalue = "";
-            this.CurrentPage = 0;
 
             LoadOverride = false;
 
@@ -622,11 +621,8 @@ namespace MarcEdit
             // untouched.
             if (returnvalue.Length != 0)
             {
-                // The current file is closed only after a new one has been picked. Closing loads
-                // the template, whose page count is cleared so the new file is counted and paged.
+                // The current file is closed only after a new one has been picked.
                 mnuFileClose_Click(this, new System.EventArgs());
-                MaxPage = 0;
-                TotalRecords = 0;
 
                 try
                 {

@@ -137,7 +137,10 @@ namespace MarcEdit.Tests
             results.Close();
             Assert.Single(results.lstresults.Items);
             find.PopulateReplaceTask("Caf\u00e9", "Coffee", 0, "", -1, true);
-            // Find Next and Replace look in the editor's text, now the copy the Replace All wrote.
+            // Find Next and Replace look in the editor's text, now the copy the Replace All wrote,
+            // with a composed word typed in after it.
+            editor.rtxt_Edit.SelectionStart = editor.rtxt_Edit.TextLength;
+            editor.rtxt_Edit.SelectedText = "=500  \\\\$aCaf\u00e9.";
             find.txt_F_Find.Text = "Jos\u00e9";
             Assert.True(find.ProcessFindRequest(true, true));
             find.txt_R_Find.Text = "Pe\u00f1a";

@@ -205,6 +205,24 @@ namespace MarcEdit.Tests
             MainWindowTests.Opened(() => Call(editor, "mnuFileOpen_Click", editor, EventArgs.Empty), new List<string>(), f => MainWindowTests.FileDialog(f, Mnemonic("six.mrk", 6)), editor);
             Assert.Equal(new long[] { 3, 6 }, new[] { editor.MaxPage, editor.TotalRecords });
             Assert.Equal(new[] { "=001  rec1", "=001  rec2" }, Lines(editor).Where(l => l.StartsWith("=001")));
+
+            // File > Open answered Cancel at the save prompts keeps the open file, its pages and the edit.
+            Call(editor, "btnNext_Click", editor, EventArgs.Empty);
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("Title 3.", "Changed 3.");
+            var messages = new List<string>();
+            MainWindowTests.Opened(() => Call(editor, "mnuFileOpen_Click", editor, EventArgs.Empty), messages, f => MainWindowTests.FileDialog(f, Path.Combine(root, "five.mrk")), editor);
+            Assert.NotEmpty(messages);
+            Assert.Equal(new long[] { 3, 6 }, new[] { editor.MaxPage, editor.TotalRecords });
+            Call(editor, "btnNext_Click", editor, EventArgs.Empty);
+            Assert.Equal(new[] { "=001  rec5", "=001  rec6" }, Lines(editor).Where(l => l.StartsWith("=001")));
+            string saved = Path.Combine(root, "saved.mrk");
+            Call(editor, "SaveAsLogic", saved);
+            Assert.Equal(File.ReadAllLines(Path.Combine(root, "six.mrk")).Select(l => l.Replace("Title 3.", "Changed 3.")), File.ReadAllLines(saved));
+
+            // File > Recent Files (five.mrk, second in the list) closes without saving and pages the file it opens.
+            var recent = MainWindowTests.Get<ToolStripMenuItem>(editor, "mnuFileRecent").DropDownItems[1];
+            Boxes(() => Call(editor, "mnunone1_Click", recent, EventArgs.Empty), "No");
+            Assert.Equal(new long[] { 3, 5 }, new[] { editor.MaxPage, editor.TotalRecords });
         }
 
         [Fact]
@@ -219,8 +237,7 @@ namespace MarcEdit.Tests
             string saved = Path.Combine(root, "saved.mrk");
             Call(editor, "SaveAsLogic", saved);
 
-            string[] lines = File.ReadAllLines(saved).Where(l => l.StartsWith("=245")).ToArray();
-            Assert.Equal(new[] { "=245  10$aTitle 1.", "=245  10$aTitle 2.", "=245  10$aChanged 3.", "=245  10$aTitle 4.", "=245  10$aTitle 5." }, lines);
+            Assert.Equal(File.ReadAllLines(file).Select(l => l.Replace("Title 3.", "Changed 3.")), File.ReadAllLines(saved));
         }
 
         [Fact]
@@ -231,10 +248,10 @@ namespace MarcEdit.Tests
             var editor = Open(file);
             Call(editor, "btnNext_Click", editor, EventArgs.Empty);
             editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("Title 4.", "Changed 4.");
+            string[] expected = File.ReadAllLines(file).Select(l => l.Replace("Title 4.", "Changed 4.")).ToArray();
             Assert.Single(Boxes(() => Call(editor, "mnuFileClose_Click", editor, EventArgs.Empty), "Yes"));
 
-            Assert.Equal(new[] { "=245  10$aTitle 1.", "=245  10$aTitle 2.", "=245  10$aTitle 3.", "=245  10$aChanged 4.", "=245  10$aTitle 5." },
-                File.ReadAllLines(file).Where(l => l.StartsWith("=245")));
+            Assert.Equal(expected, File.ReadAllLines(file));
         }
 
         [Fact]
@@ -548,10 +565,13 @@ namespace MarcEdit.Tests
         {
             var editor = Open(Mnemonic("three.mrk", 3));
             editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.Replace("$aTitle 2.", "$aOther 2.");
-            Typed(() => Call(editor, "mnuEditShortCutsMissingWord_Click", editor, EventArgs.Empty), "Title", "245$a");
-            var results = Application.OpenForms.OfType<frmFindAllResults>().Last();
-            results.Close();
-            Assert.Equal(new[] { "2" }, results.lstresults.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Name));
+            foreach (string field in new[] { "245$a", "245" })
+            {
+                Typed(() => Call(editor, "mnuEditShortCutsMissingWord_Click", editor, EventArgs.Empty), "Title", field);
+                var results = Application.OpenForms.OfType<frmFindAllResults>().Last();
+                results.Close();
+                Assert.Equal(new[] { "2" }, results.lstresults.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Name));
+            }
         }
 
         [Fact]
