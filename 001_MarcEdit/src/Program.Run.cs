@@ -78,6 +78,10 @@ namespace MarcEdit
             cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "marc21_format", "1", ref marc21);
             cglobal.IsMARC21Format = marc21 == "1";
 
+            string utfnotation = "";
+            cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "settings", "utfnotation", "kd", ref utfnotation);
+            cglobal.UTFNormalization = utfnotation == "kd" ? System.Text.NormalizationForm.FormD : System.Text.NormalizationForm.FormC;
+
             if (!cglobal.IsHeadless) migrations.IsFirstRun();
             LoadPlugins();
         }

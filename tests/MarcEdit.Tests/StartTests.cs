@@ -79,6 +79,31 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void NormalizeToC_SavedInPreferences_IsUsedFromTheStart()
+        {
+            InNewHome(_ =>
+            {
+                cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "utfnotation", "c");
+                cglobal.UTFNormalization = System.Text.NormalizationForm.FormD;
+                try
+                {
+                    MainWindowTests.Opened(() => MainWindowTests.Call(MainWindowTests.ProgramType, null, "PrepareRun"), messages);
+                    string saved = Path.GetTempFileName() + ".mrk";
+                    File.WriteAllText(saved, "=LDR  00000nam  2200000   4500\r\n=245  10$aCaf\u00e9 title.\r\n\r\n");
+                    var editor = new meEditor(null);
+                    editor.Show();
+                    editor.LoadFile(saved);
+                    new FindReplace(editor).PopulateReplaceTask("title", "book", 0, "", -1, true);
+                    MainWindowTests.Call(typeof(meEditor), editor, "SaveAsLogic", saved);
+                    editor.txt_change = false;
+                    editor.Dispose();
+                    Assert.Contains("$aCaf\u00e9 book.", File.ReadAllText(saved), StringComparison.Ordinal);
+                }
+                finally { cglobal.UTFNormalization = System.Text.NormalizationForm.FormD; }
+            });
+        }
+
+        [Fact]
         public void HeadlessStart_LeavesAHalfWrittenConfigAsItIs_AndOpensNoWindow()
         {
             byte[] shipped = File.ReadAllBytes(cglobal.mglobal.ShadowConfigsDataPath() + "config.xml");
