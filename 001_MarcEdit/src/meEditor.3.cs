@@ -122,6 +122,7 @@ namespace MarcEdit
                 cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "recentlist", tstring);
             }
 
+            rtxt_Edit.Select(0, 0);
             rtxt_Edit.Text = "";
             rtxt_Edit.ReadOnly = false;
             Cursor = Cursors.WaitCursor;

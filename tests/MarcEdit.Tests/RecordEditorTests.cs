@@ -219,6 +219,18 @@ namespace MarcEdit.Tests
             Call(editor, "SaveAsLogic", saved);
             Assert.Equal(File.ReadAllLines(Path.Combine(root, "six.mrk")).Select(l => l.Replace("Title 3.", "Changed 3.")), File.ReadAllLines(saved));
 
+            // A Find Next on page 2 of a window shorter than the page leaves a selection; File > Save and Jump to Page then load
+            // new text, and the editor is drawn. Under test a drawing fault closes the open forms, the editor with them.
+            editor.Height = 200;
+            Call(editor, "btnNext_Click", editor, EventArgs.Empty);
+            var find = new FindReplace(editor);
+            find.txt_F_Find.Text = "Title 4";
+            Assert.True(find.ProcessFindRequest(false, true));
+            Call(editor, "mnuFileSave_Click", editor, EventArgs.Empty);
+            Typed(() => Call(editor, "jumpToPageToolStripMenuItem_Click", editor, EventArgs.Empty), "1");
+            editor.Refresh();
+            Assert.True(editor.Visible);
+
             // File > Recent Files (five.mrk, second in the list) closes without saving and pages the file it opens.
             var recent = MainWindowTests.Get<ToolStripMenuItem>(editor, "mnuFileRecent").DropDownItems[1];
             Boxes(() => Call(editor, "mnunone1_Click", recent, EventArgs.Empty), "No");
