@@ -366,11 +366,12 @@ namespace MarcEdit
                             }
                             // Splitting on "$" leaves the text before the first delimiter in
                             // element 0, so counting starts at 1. An empty element, from "$$" or a
-                            // trailing "$", makes Substring(0, 1) throw.
+                            // trailing "$", is skipped.
                             subfields = tmpLine.Split("$".ToCharArray());
 
                             for (j = 1; j < subfields.Length; j++)
                             {
+                                if (subfields[j].Length == 0) continue;
                                 if (
                                     subfield_number[Convert.ToInt32(field_no)].ContainsKey(
                                             subfields[j].Substring(0, 1))
@@ -533,6 +534,7 @@ namespace MarcEdit
                     
                     for (j = 1; j < subfields.Length; j++)
                     {
+                        if (subfields[j].Length == 0) continue;
                         System.Collections.Hashtable objHash = (System.Collections.Hashtable)recs[fField];
 
                         if (objHash.ContainsKey(subfields[j].Substring(0, 1)))
