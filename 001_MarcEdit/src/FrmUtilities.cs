@@ -463,9 +463,6 @@ objMARC.b_CancelEvent = false;
 		
 		private void mnuLoad_Click(System.Object sender, System.EventArgs e)
 		{
-			// The list is cleared before the dialog opens, so cancelling the open still leaves the
-			// list empty.
-			lst_args.Items.Clear();
 			try {
 				string strMessage = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "global", "tooltip/open", "Open File");
 				string strPath = "";
@@ -473,6 +470,9 @@ objMARC.b_CancelEvent = false;
 				string strTemp = cglobal.mglobal.OpenFile(strPath, "Text File (*.txt)|*.txt|All Files (*.*)|*.*", "*.txt", strMessage);
 				string strLine;
 				if (strTemp != "") {
+					// The list is cleared only once a file has been chosen, so cancelling the open
+					// keeps the current list.
+					lst_args.Items.Clear();
 					cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "open", strTemp.Substring(0, strTemp.LastIndexOf(mglobal.gslash)));
 					System.IO.StreamReader objFRead = new System.IO.StreamReader(strTemp, System.Text.Encoding.UTF8);
 					
@@ -534,6 +534,7 @@ objMARC.b_CancelEvent = false;
 						// null from the array's creation. A line with fewer than 7 columns leaves
 						// the optional tail null, so it is defaulted below. A line with more than
 						// 7 columns makes CopyTo throw, and that exception leaves this method.
+						Items = new string[7];
 						line.Split('\t').CopyTo(Items, 0);
 						
 					//The Items have been copied, begin parsing back out the values.
