@@ -33,7 +33,7 @@ public static class NpoiExtensions
                         DateTime date = cell.DateCellValue;
                         ICellStyle style = cell.CellStyle;
                         // Excel uses lowercase m for month whereas .Net uses uppercase
-                        String format = style.GetDataFormatString().Replace('m', 'M');
+                        String format = ToNetDateFormat(style.GetDataFormatString());
                         return date.ToString(format);
                     }
                     return cell.NumericCellValue.ToString();
@@ -52,5 +52,32 @@ public static class NpoiExtensions
             }
         }
         return String.Empty;
+    }
+
+    // An m run after hours or before seconds means minutes and stays lowercase.
+    private static string ToNetDateFormat(string excelFormat)
+    {
+        char[] chars = excelFormat.ToCharArray();
+        char lastLetter = '\0';
+        for (int i = 0; i < chars.Length; i++)
+        {
+            char c = chars[i];
+            if (c == 'm' || c == 'M')
+            {
+                int j = i;
+                while (j < chars.Length && (chars[j] == 'm' || chars[j] == 'M')) j++;
+                int k = j;
+                while (k < chars.Length && !char.IsLetter(chars[k])) k++;
+                bool minutes = lastLetter == 'h' || (k < chars.Length && char.ToLower(chars[k]) == 's');
+                for (; i < j; i++) chars[i] = minutes ? 'm' : 'M';
+                i--;
+                lastLetter = 'm';
+            }
+            else if (char.IsLetter(c))
+            {
+                lastLetter = char.ToLower(c);
+            }
+        }
+        return new string(chars);
     }
 }
