@@ -424,6 +424,8 @@ using MarcEdit;
 			sr = new StreamReader(file, System.Text.Encoding.GetEncoding(1252));
 			// Peek returns -1 at end of stream. Any text after the last U+001D stays in res and is
 			// never sent.
+			try
+			{
 			while (sr.Peek() > -1)
 			{
 				i = sr.Read(r,0,r.Length);
@@ -548,6 +550,9 @@ using MarcEdit;
 					pos = res.ToString().IndexOf('\u001D');
 				}
 			}
+			}
+			finally
+			{
 			sr.Close();
 			file.Close();
 			fs.Close();
@@ -555,6 +560,7 @@ using MarcEdit;
 			so.Socket_Close(clientSocket);
 			sw.Close();
 			file.Close();
+			}
 
 			// Results are shown only in receipt mode.
 			if (lReceipt == 1)
