@@ -24,11 +24,13 @@ namespace MarcEdit
                     (direction == MoveDirection.Up && sender.SelectedIndices[0] > 0))            
                 )
             {
-                //We need to go from the bottom up
+                //We need to go from the bottom up when moving down, and from the top down when moving up
                 int firstindex = sender.SelectedIndices.Count - 1;
-                ListBox.SelectedIndexCollection selecteditems = (sender.SelectedIndices);
-                for (int i = firstindex; i > -1; i--)
+                int[] selecteditems = new int[sender.SelectedIndices.Count];
+                sender.SelectedIndices.CopyTo(selecteditems, 0);
+                for (int n = 0; n <= firstindex; n++)
                 {
+                    int i = direction == MoveDirection.Down ? firstindex - n : n;
                     string selitem = sender.Items[selecteditems[i]].ToString();
                     int newlocation = selecteditems[i] + offset;
 
