@@ -443,9 +443,9 @@ namespace MarcEdit
                             if (node1.Attributes["sound"] != null)
                             {
                                 // hsoundtable is not reset here, so entries from earlier calls
-                                // stay. Keys take the form "section|element", and Add throws
-                                // ArgumentException if a key is already present.
-                                hsoundtable.Add(node.Name + "|" + node1.Name, node1.Attributes["sound"].InnerText);
+                                // stay. Keys take the form "section|element", and a key already
+                                // present has its value replaced.
+                                hsoundtable[node.Name + "|" + node1.Name] = node1.Attributes["sound"].InnerText;
                             }
                         }
 
