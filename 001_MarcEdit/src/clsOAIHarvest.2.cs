@@ -132,6 +132,7 @@ namespace MarcEdit
                 oai2.ListRecord recs = null;
                 oai2.Record RecordX = new oai2.Record();
 
+                if (args["timeout"] == null) { args["timeout"] = "100"; }
                 if (args["timeout"] != null)
                 {
                     if (cglobal.mglobal.IsNumeric((string)args["timeout"], "")== false)
