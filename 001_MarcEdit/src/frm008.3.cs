@@ -259,8 +259,9 @@ namespace MarcEdit
 					sLine = sLine.Substring(6);
 					leader = sLine.Substring(0,1);
 				}
-				// For an 006 the material branches begin reading at offset 0 of the stripped line.
-				i=0;
+				// For an 006 the material branches begin reading at offset 1 of the stripped line,
+				// just after the form-of-material code.
+				i=1;
 
 				//These are active in other field
 				txtDtSt.Enabled=false;
@@ -383,12 +384,14 @@ namespace MarcEdit
 							if (gfield == "008")
 								txtcType.Enabled = false;
 
-							// The electronic-resource layout skips four positions, reads Audn,
-							// then skips to File. One further position is passed before GPub.
-							// txtcForm is not loaded here, so it keeps its designer value.
-							i = i+5;
+							// The electronic-resource layout skips four positions, reads Audn
+							// and Form, then skips to File. One further position is passed
+							// before GPub.
+							i = i+4;
 							txtcAudn.Text = sLine.Substring(i,1);
-							i=i+4;
+							i++;
+							txtcForm.Text = sLine.Substring(i,1);
+							i=i+3;
 
 							txtcFile.Text = sLine.Substring(i,1);
 							i++;
