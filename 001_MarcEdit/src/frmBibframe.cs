@@ -168,12 +168,13 @@ namespace MarcEdit
 
             int outputcode = 0;
             // Output code is 1 for the RDF/XML forms and for any text not listed, 2 for both JSON
-            // forms, and 3 for "ntriples".
+            // forms, and 3 for "ntriple" and "ntriples".
             switch (cmbSerialization.Text.ToLower())
             {
                 case "rdfxml":
                 case "rdfxml-raw":
                     outputcode = 1; break;
+                case "ntriple":
                 case "ntriples":
                     outputcode = 3; break;
                 case "json":
@@ -351,20 +352,26 @@ namespace MarcEdit
 
         private void IsOnLine(object obj)
         {
-            if (cglobal.mglobal.CheckForInternetConnection() == false)
+            bool online = cglobal.mglobal.CheckForInternetConnection();
+            // The form may have closed while the check ran.
+            if (!this.IsHandleCreated) return;
+            this.BeginInvoke((MethodInvoker)delegate
             {
-                pictwarning.Visible = true;
-                this.lbStatus.ForeColor = System.Drawing.Color.Red;
-                lbStatus.Text = "You must be online to use this function.";
-            }
-            else
-            {
-                this.pictwarning.Visible = false;
-                this.lbStatus.Text = "";
-                this.lbStatus.ForeColor = System.Drawing.Color.Black;
-            }
+                if (online == false)
+                {
+                    pictwarning.Visible = true;
+                    this.lbStatus.ForeColor = System.Drawing.Color.Red;
+                    lbStatus.Text = "You must be online to use this function.";
+                }
+                else
+                {
+                    this.pictwarning.Visible = false;
+                    this.lbStatus.Text = "";
+                    this.lbStatus.ForeColor = System.Drawing.Color.Black;
+                }
 
-            Application.DoEvents();
+                Application.DoEvents();
+            });
             
         }
         private void xqueryPath_TextChanged(object sender, EventArgs e)
@@ -393,7 +400,7 @@ namespace MarcEdit
 
         private void txtSource_DragEnter(object sender, DragEventArgs e)
         {
-            e.Effect = DragDropEffects.Copy;
+            e.Effect = e.Data.GetDataPresent("FileName") ? DragDropEffects.Copy : DragDropEffects.None;
         }
 
         private void txtSource_DragDrop(object sender, DragEventArgs e)
@@ -410,7 +417,7 @@ namespace MarcEdit
 
         private void txtSave_DragEnter(object sender, DragEventArgs e)
         {
-            e.Effect = DragDropEffects.Copy;
+            e.Effect = e.Data.GetDataPresent("FileName") ? DragDropEffects.Copy : DragDropEffects.None;
         }
 
         private void txtSave_DragDrop(object sender, DragEventArgs e)
