@@ -163,6 +163,8 @@ public partial class frmBuildLinks : Form
                 ckAutodetect.Enabled = false;
                 ckAutodetect.Checked = false;
 
+                cmbWorksheet.Items.Clear();
+
                 if (txtSource.Text.ToLower().EndsWith(".xls"))
                 {
                     //HSSF Workbook--at least this is how it seems to be.
@@ -557,9 +559,13 @@ public partial class frmBuildLinks : Form
         hOptions["F3xx"] = ck3xxFields.Checked;
         hOptions["LIMITCOLLECTION"] = sCollectionLimit;
 
-        // RULESFILE comes from the profile in the config directory and is set only when that file
-        // exists.
-        if (File.Exists(cglobal.mglobal.ConfigDataPath() + "linked_data_profile.xml"))
+        // RULESFILE comes from the chosen rules profile when that file exists, otherwise from the
+        // profile in the config directory when that file exists.
+        if (File.Exists(txtRules.Text))
+        {
+            hOptions["RULESFILE"] = txtRules.Text;
+        }
+        else if (File.Exists(cglobal.mglobal.ConfigDataPath() + "linked_data_profile.xml"))
         {
             hOptions["RULESFILE"] = cglobal.mglobal.ConfigDataPath() + "linked_data_profile.xml";
 
@@ -1050,12 +1056,12 @@ public partial class frmBuildLinks : Form
 
     private void txtSource_DragEnter(object sender, DragEventArgs e)
     {
-        e.Effect = DragDropEffects.Copy;
+        e.Effect = e.Data.GetDataPresent("FileName") ? DragDropEffects.Copy : DragDropEffects.None;
     }
 
     private void txtSave_DragEnter(object sender, DragEventArgs e)
     {
-        e.Effect = DragDropEffects.Copy;
+        e.Effect = e.Data.GetDataPresent("FileName") ? DragDropEffects.Copy : DragDropEffects.None;
     }
 
     private void txtSave_DragDrop(object sender, DragEventArgs e)
