@@ -60,9 +60,10 @@ namespace MarcEdit
             mengine60.mengine60 objMarc = cglobal.mglobal.CreateMARCEngine();
             char[] data = new char[CHUNK_SIZE];
             int m = 0;
-            StringBuilder sb = new StringBuilder(3500, 150000);
+            StringBuilder sb = new StringBuilder(3500);
             string value = "";
-            StreamReader sr = new StreamReader(filename, System.Text.Encoding.GetEncoding(1252));
+            using (StreamReader sr = new StreamReader(filename, System.Text.Encoding.GetEncoding(1252)))
+            {
             int charsread = 0;
             int count = 0;
             while (sr.Peek() > -1)
@@ -92,6 +93,7 @@ namespace MarcEdit
                     sb.Remove(0, value.Length);
                     m = sb.ToString().IndexOf('\x001d');
                 }
+            }
             }
 
             this.txtResults.Text = "Detected Encodings:" + Environment.NewLine +
@@ -123,7 +125,7 @@ namespace MarcEdit
 
         private void txtSource_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
         {
-            e.Effect = System.Windows.Forms.DragDropEffects.Copy;
+            e.Effect = e.Data.GetDataPresent("FileName") ? System.Windows.Forms.DragDropEffects.Copy : System.Windows.Forms.DragDropEffects.None;
         }
 
         private void txtSource_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
