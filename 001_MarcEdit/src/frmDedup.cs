@@ -550,6 +550,16 @@ namespace MarcEdit
             objStreamReader.Close();
         }
 
+        private bool AllFilesAreMarc()
+        {
+            for (int i = 0; i < cmb_files.Items.Count; i++)
+            {
+                if (cmb_files.Items[i].ToString().ToLower().EndsWith(".mrc") == false)
+                    return false;
+            }
+            return true;
+        }
+
         private void cmdOK_Click(object sender, System.EventArgs e)
         {
 
@@ -601,7 +611,7 @@ namespace MarcEdit
             if (txt_dup_save.Text.Length > -1 && cmb_files.Items.Count > 0)
             {
                 // If more than one file is selected, combine the files into one.
-                if (cmb_files.Items[0].ToString().EndsWith(".mrc") == true)
+                if (AllFilesAreMarc() == true)
                 {
                     //Use the MARC Engine
                     int rnum = 0;
@@ -637,11 +647,28 @@ namespace MarcEdit
                 }
                 else
                 {
-                    // Non-.mrc sources are appended one after another into temp_file1 in list
-                    // order.
+                    // Sources are appended one after another into temp_file1 in list
+                    // order. .mrc sources are converted to mnemonic first.
                     for (int i = 0; i < cmb_files.Items.Count; i++)
                     {
-                        CopyStream(temp_file1, cmb_files.Items[i].ToString().ToString());
+                        string sItem = cmb_files.Items[i].ToString();
+                        if (sItem.ToLower().EndsWith(".mrc") == true)
+                        {
+                            int rnum = 0;
+                            string temp_mrk = cglobal.mglobal.GenerateTempFile("");
+                            mengine60.mengine60 objMarcEngine = cglobal.mglobal.CreateMARCEngine();
+                            objMarcEngine.ReadMarc(ref sItem, ref temp_mrk, out rnum);
+                            CopyStream(temp_file1, temp_mrk);
+                            try
+                            {
+                                File.Delete(temp_mrk);
+                            }
+                            catch{}
+                        }
+                        else
+                        {
+                            CopyStream(temp_file1, sItem);
+                        }
                     }
                 }
             }
