@@ -142,7 +142,7 @@ namespace MarcEdit
         private void cmdClose_Click(object sender, EventArgs e)
         {
             if (current_expression == -1 && lst_Results.SelectedIndex > -1)
-                current_expression = lst_Results.SelectedIndex;
+                current_expression = Convert.ToInt32(lst_Results.SelectedItem.ToString().Split(":".ToCharArray())[0].Trim());
             if (current_expression == -1)
                 return;
             // The entry is removed at the same index from all three lists to keep them parallel
@@ -386,7 +386,7 @@ namespace MarcEdit
                                 {
                                     case "id":
                                         {
-                                            es.id = "";
+                                            es.id = value;
                                             break;
                                         }
                                     case "name":
@@ -469,7 +469,7 @@ namespace MarcEdit
                                 {
                                     case "id":
                                         {
-                                            es.id = "";
+                                            es.id = value;
                                             break;
                                         }
                                     case "name":
