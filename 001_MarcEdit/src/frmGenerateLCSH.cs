@@ -119,12 +119,15 @@ namespace MarcEdit
                 // one, so the final record is processed even without a trailing blank line.
                 if (sReadLine.Trim().Length == 0 || SR.Peek() == -1)
                 {
+                    if (sReadLine.Trim().Length > 0)
+                        sBuiltString += sReadLine + System.Environment.NewLine;
                     //Process string
                     //If there's a call number, find the associated subject headings
                     //worldCat uses the "fast" headings, which frequently format 
                     //1 - differently and 2 - more granular than LC headings. This may or may not be desired, so we're adding an option for either
                     //FAST or LCSH processing
-                    if (!String.IsNullOrEmpty(sBuiltString) && !String.IsNullOrEmpty(sCallNumber))
+                    if (!String.IsNullOrEmpty(sBuiltString) && !String.IsNullOrEmpty(sCallNumber) &&
+                        !(ckAddSubject.Checked && (sBuiltString.Contains(System.Environment.NewLine + "=650") || sBuiltString.Contains(System.Environment.NewLine + "=651"))))
                     {
                         // GetSubjects resets subject_count, so what AddSubjects sees next belongs
                         // only to this record.
