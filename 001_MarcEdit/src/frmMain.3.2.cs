@@ -440,7 +440,7 @@ namespace MarcEdit
                             {
                                 string path = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                                 if (path.EndsWith(Path.DirectorySeparatorChar.ToString()) == false) { path += Path.DirectorySeparatorChar; }
-                                cglobal.mglobal.CopyFolder(s, Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + fi.Name, true);
+                                cglobal.mglobal.CopyFolder(s, path + fi.Name, true);
                             }
                             else
                             {
