@@ -88,7 +88,7 @@ namespace MarcEdit
 
             if (!cglobal.IsWindows)
             {
-                Process.Start(URL + installerName);
+                Process.Start(URL);
                 return true;
             }
 
