@@ -431,6 +431,14 @@ namespace MarcEdit {
 
         private void DownloadCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                objS.Close();
+                try { File.Delete(downloadfile); } catch { }
+                cglobal.mglobal.RaiseError("Font download did not complete.  Please try again.");
+                return;
+            }
+
             objS.lbCaption.Text = "Font Downloaded...Uncompressing and installing.  Please wait.";
             Application.DoEvents();
 
