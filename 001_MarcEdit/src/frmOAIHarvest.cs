@@ -814,6 +814,8 @@ namespace MarcEdit
                 // A GetRecord identifier takes priority over a resumption token, and a token takes
                 // priority over a set or date-range query. Only ListRecords results are followed
                 // through resumption tokens.
+                try
+                {
                 if (txt_getRecord.Text.Length > 0)
                 {
                     ilrr = null;
@@ -828,6 +830,18 @@ namespace MarcEdit
                 else
                 {
                     ilrr = oai.ListRecords(metadata, txtSet.Text, txt_Start.Text, txt_End.Text);
+                }
+                }
+                catch (Exception ex)
+                {
+                    objWrite.Close();
+                    pIsAlive = false;
+                    if (!cglobal.IsWindows)
+                    {
+                        status.Close();
+                    }
+                    MessageBox.Show(ex.ToString());
+                    return;
                 }
 
                 // A null or blank raw response, or any OAI error, ends the run before anything is
@@ -1635,9 +1649,9 @@ namespace MarcEdit
                 for (int i = 0; i < iCount; i++)
                 {
                     strData = (string[])gQueries[i];
-                    // An older entry is kept only when its set name differs from the current one,
-                    // so an entry with the same set on another server is dropped.
-                    if (strData[0] != cmbServer.Text && strData[1] != txtSet.Text)
+                    // An older entry is kept when its server differs, or when it is on the same
+                    // server with a different set name.
+                    if (strData[0] != cmbServer.Text)
                     {
                         objWrite.WriteLine(strData[0] + "\t" + strData[1] + "\t" + strData[2] + "\t" + strData[3]);
                     }
