@@ -409,6 +409,7 @@ namespace MarcEdit
         private void txt_Records_DragDrop(object sender, DragEventArgs e)
         {
             string[] files = (string[])e.Data.GetData("FileName");
+            if (files == null || files.Length == 0) { return; }
             // Only the first dropped file is used.
             string sFileName = files[0];
 
