@@ -185,9 +185,9 @@ namespace MarcEdit
                 // the folder text needs its trailing separator to put the file inside it.
                 if (File.Exists(this.txt_network_file_path.Text + "_tasks.txt") == false)
                 {
-                    // File.Create returns an open stream that is not closed here, so the file
-                    // stays locked until the stream is collected.
-                    File.Create(this.txt_network_file_path.Text + "_tasks.txt");
+                    // File.Create returns an open stream, which is closed at once so the file
+                    // is not left locked.
+                    File.Create(this.txt_network_file_path.Text + "_tasks.txt").Close();
                 }
             }
             catch { }
@@ -328,9 +328,9 @@ namespace MarcEdit
                     // A name not numeric is expected in the form "<name> (<description>)";
                     // everything before the space ahead of the first "(" is kept. For example
                     // "1252 (Western European)" would have been numeric-checked first, but
-                    // "windows-1252 (Western)" becomes "windows-1252". Text with no "(" gives
-                    // IndexOf -1, a length of -2, and Substring throws.
-                    encoding = encoding.Substring(0, encoding.IndexOf("(") - 1).Trim();
+                    // "windows-1252 (Western)" becomes "windows-1252". Text with no "(" is
+                    // saved as it is, trimmed.
+                    encoding = (encoding.IndexOf("(") > 0 ? encoding.Substring(0, encoding.IndexOf("(") - 1) : encoding).Trim();
                     cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "defaultencoding", encoding);
                 }
 
@@ -553,9 +553,9 @@ namespace MarcEdit
                 open = shell.CreateSubKey("open");
                 open.SetValue("", "&Open in the MarcEditor");
                 command = open.CreateSubKey("command");
-                // %1 is not quoted, so a path containing spaces reaches the program as several
-                // arguments.
-                command.SetValue("", (cglobal.mglobal.AppPath() + "MarcEdit.exe") + " /u %1");
+                // %1 is quoted, so a path containing spaces reaches the program as one
+                // argument.
+                command.SetValue("", "\"" + (cglobal.mglobal.AppPath() + "MarcEdit.exe") + "\" /u \"%1\"");
                 command.Close();
                 open.Close();
                 shell.Close();
@@ -595,7 +595,7 @@ namespace MarcEdit
                 open = shell.CreateSubKey("open");
                 open.SetValue("", "&Open in the MarcEditor");
                 command = open.CreateSubKey("command");
-                command.SetValue("", (cglobal.mglobal.AppPath() + "MarcEdit.exe") + " /e %1");
+                command.SetValue("", "\"" + (cglobal.mglobal.AppPath() + "MarcEdit.exe") + "\" /e \"%1\"");
                 command.Close();
                 open.Close();
                 shell.Close();
@@ -639,15 +639,15 @@ namespace MarcEdit
                 edit = shell.CreateSubKey("edit");
                 edit.SetValue("", "Preview MARC File");
                 editcommand = edit.CreateSubKey("command");
-                editcommand.SetValue("", (cglobal.mglobal.AppPath() + "MarcEdit.exe") + " /p %1");
+                editcommand.SetValue("", "\"" + (cglobal.mglobal.AppPath() + "MarcEdit.exe") + "\" /p \"%1\"");
                 export = shell.CreateSubKey("export");
                 export.SetValue("", "TCP/IP MARC Record Export");
                 exportcommand = export.CreateSubKey("command");
-                exportcommand.SetValue("", (cglobal.mglobal.AppPath() + "MarcEdit.exe") + " /x %1");
+                exportcommand.SetValue("", "\"" + (cglobal.mglobal.AppPath() + "MarcEdit.exe") + "\" /x \"%1\"");
                 open = shell.CreateSubKey("open");
                 open.SetValue("", "&Open");
                 command = open.CreateSubKey("command");
-                command.SetValue("", (cglobal.mglobal.AppPath() + "MarcEdit.exe") + " /b %1");
+                command.SetValue("", "\"" + (cglobal.mglobal.AppPath() + "MarcEdit.exe") + "\" /b \"%1\"");
                 // Child keys are closed before their parents.
                 command.Close();
                 open.Close();
@@ -667,9 +667,9 @@ namespace MarcEdit
         /// </summary>
         private void SaveStartWindowValues()
         {
-            // Only four start-window slots exist, yet thirteen checkboxes can fill them. A fifth
-            // checked box indexes past the array and throws, so the rest of apply never runs.
-            string[] sender = new string[4];
+            // Only four start-window slots exist, yet thirteen checkboxes can fill them. The array
+            // holds all thirteen, and only the first four checked are saved below.
+            string[] sender = new string[13];
             int i = 0;
             
 
