@@ -365,19 +365,19 @@ namespace MarcEdit
             {
                 case "marcbreaker":
                     sFiletype = "MarcBreaker";
-                    sCommand = "/b %1";
+                    sCommand = "/b \"%1\"";
                     break;
                 case "marcmaker":
                     sFiletype = "MarcMaker";
-                    sCommand = "/m %1";
+                    sCommand = "/m \"%1\"";
                     break;
                 case "marceditor":
                     sFiletype = "MarcEditor";
-                    sCommand = "/e %1";
+                    sCommand = "/e \"%1\"";
                     break;
                 default:
                     sFiletype = "MarcEditor";
-                    sCommand = "/e %1";
+                    sCommand = "/e \"%1\"";
                     break;
             }
 
@@ -399,7 +399,7 @@ namespace MarcEdit
                 var shell = type_key.CreateSubKey("shell");
                 var open = shell.CreateSubKey("open");
                 var sub = open.CreateSubKey("command");
-                sub.SetValue("", cglobal.mglobal.AppPath() + "marcedit.exe " + sCommand);
+                sub.SetValue("", "\"" + cglobal.mglobal.AppPath() + "marcedit.exe\" " + sCommand);
                 sub.Close();
                 open.Close();
                 shell.Close();

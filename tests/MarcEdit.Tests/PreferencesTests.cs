@@ -424,7 +424,7 @@ namespace MarcEdit.Tests
                     Run(() => Get<Button>(f, "cmd_file_assoc_save").PerformClick());
                     Assert.Contains(messages, m => m.Contains("Extension has been saved and activated."));
                     using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Classes\MarcEdit." + ext + @"\shell\open\command"))
-                        Assert.EndsWith("/b %1", (string)key.GetValue(""));
+                        Assert.EndsWith("/b \"%1\"", (string)key.GetValue(""));
                     Assert.Contains(ext, File.ReadAllLines(cglobal.mglobal.ConfigDataPath() + "extensions.txt"));
 
                     Run(() => Get<Button>(f, "cmd_file_assoc_delete").PerformClick());
