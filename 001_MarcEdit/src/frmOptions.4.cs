@@ -571,7 +571,7 @@ namespace MarcEdit
             {
                 // The local index is read before the loop below renames it to ".bak". Reading it
                 // afterwards would fail because the file would no longer be at this path.
-                string[] localFile = System.IO.File.ReadAllLines(cglobal.mglobal.TaskDataPath(true) + "_tasks.txt");
+                string[] localFile = System.IO.File.Exists(cglobal.mglobal.TaskDataPath(true) + "_tasks.txt") ? System.IO.File.ReadAllLines(cglobal.mglobal.TaskDataPath(true) + "_tasks.txt") : new string[0];
                 if (!(System.IO.File.Exists(System.IO.Path.Combine(txt_network_file_path.Text, "_tasks.txt"))))
                 {
                     try
