@@ -371,10 +371,11 @@ namespace MarcEdit
                 }
                 else
                 {
-                    // Any other entry must look like "Name (description)" with at least one
-                    // character before the "(". Only the text before it is kept: for "Latin1
-                    // (Western)" IndexOf returns 7, Substring(0, 6) gives "Latin1".
-                    encoding = encoding.Substring(0, encoding.IndexOf("(") - 1).Trim();
+                    // An entry like "Name (description)" with at least one character before the
+                    // "(" keeps only the text before it: for "Latin1 (Western)" IndexOf returns 7,
+                    // Substring(0, 6) gives "Latin1". Other entries are stored as typed.
+                    if (encoding.IndexOf("(") > 0)
+                        encoding = encoding.Substring(0, encoding.IndexOf("(") - 1).Trim();
                     cglobal.cxmlini.SaveSettings(cglobal.mglobal.XMLPath(), "settings", "defaultencoding", encoding);
                 }
             }
@@ -534,7 +535,7 @@ namespace MarcEdit
                 RegistryKey command1 = open.CreateSubKey("command");
                 // Windows replaces %1 with the path of the file being opened. The /u switch tells
                 // this type apart from the plain mnemonic type, which uses /e.
-                command1.SetValue("", cglobal.mglobal.AppPath() + "MarcEdit.exe /u %1");
+                command1.SetValue("", "\"" + cglobal.mglobal.AppPath() + "MarcEdit.exe\" /u \"%1\"");
                 // Keys are closed from the innermost one outward.
                 command1.Close();
                 open.Close();
@@ -569,7 +570,7 @@ namespace MarcEdit
 
 
                 RegistryKey command1 = open.CreateSubKey("command");
-                command1.SetValue("", cglobal.mglobal.AppPath() + "MarcEdit.exe /e %1");
+                command1.SetValue("", "\"" + cglobal.mglobal.AppPath() + "MarcEdit.exe\" /e \"%1\"");
                 command1.Close();
                 open.Close();
 
@@ -606,12 +607,12 @@ namespace MarcEdit
                 RegistryKey in_preview = shell.CreateSubKey("edit");
                 in_preview.SetValue("", "Preview MARC File");
                 RegistryKey comm = in_preview.CreateSubKey("command");
-                comm.SetValue("", cglobal.mglobal.AppPath() + "MarcEdit.exe /p %1");
+                comm.SetValue("", "\"" + cglobal.mglobal.AppPath() + "MarcEdit.exe\" /p \"%1\"");
 
                 RegistryKey t_export = shell.CreateSubKey("export");
                 t_export.SetValue("", "TCP/IP MARC Record Export");
                 RegistryKey t_export_comm = t_export.CreateSubKey("command");
-                t_export_comm.SetValue("", cglobal.mglobal.AppPath() + "MarcEdit.exe /x %1");
+                t_export_comm.SetValue("", "\"" + cglobal.mglobal.AppPath() + "MarcEdit.exe\" /x \"%1\"");
                 
 
                 RegistryKey open = shell.CreateSubKey("open");
@@ -619,7 +620,7 @@ namespace MarcEdit
 
                 
                 RegistryKey command1 = open.CreateSubKey("command");
-                command1.SetValue("", cglobal.mglobal.AppPath() + "MarcEdit.exe /b %1");
+                command1.SetValue("", "\"" + cglobal.mglobal.AppPath() + "MarcEdit.exe\" /b \"%1\"");
                 command1.Close();
                 open.Close();
                 
