@@ -498,9 +498,10 @@ namespace MarcEdit
         if (tHold == "1")
         {
           //Get the autodetected proxy info
-          tProxy = System.Net.WebRequest.DefaultWebProxy.GetProxy(new Uri(_DB.Host)).AbsoluteUri;
-          if (tProxy != null)
+          Uri tTarget = new Uri("http://" + _DB.Host);
+          if (!System.Net.WebRequest.DefaultWebProxy.IsBypassed(tTarget))
           {
+            tProxy = System.Net.WebRequest.DefaultWebProxy.GetProxy(tTarget).AbsoluteUri;
             objYaz.Options["proxy"] = tProxy;
           }
         }
@@ -673,7 +674,7 @@ namespace MarcEdit
                 }
                 output = Encoding.GetEncoding(Convert.ToInt32(tEncode)).GetBytes(sRecord);
                 converted = Encoding.Convert(Encoding.GetEncoding(Convert.ToInt32(tEncode)), Encoding.UTF8, output);
-                sMARC = Encoding.GetEncoding(Convert.ToInt32(tEncode)).GetString(converted);
+                sMARC = Encoding.UTF8.GetString(converted);
               }
               sMARC =  _MARCEngine.ReadMnemonicString(sMARC, out aHold, 1);
               bMARC = Encoding.UTF8.GetBytes(sMARC);
