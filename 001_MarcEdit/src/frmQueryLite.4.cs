@@ -701,7 +701,7 @@ namespace MarcEdit
                     {
                         // Adds a line break only when the editor's last line has text, so appended
                         // records start on their own line.
-                        if (objEdit.rtxt_Edit.Lines[objEdit.rtxt_Edit.Lines.Length - 1].Trim().Length > 0)
+                        if (objEdit.rtxt_Edit.Lines.Length > 0 && objEdit.rtxt_Edit.Lines[objEdit.rtxt_Edit.Lines.Length - 1].Trim().Length > 0)
                         {
                             objEdit.rtxt_Edit.AppendText(Environment.NewLine);
                         }
