@@ -132,7 +132,7 @@ namespace MarcEdit
                     {
                         foreach (string s in control_fields)
                         {
-                            if (f.Substring(1, 3) == s.Substring(0, 3))
+                            if (s.Length >= 3 && f.Substring(1, 3) == s.Substring(0, 3))
                             {
                                 // This field contains a subfield
                                 if (s.IndexOf("$") > -1)
