@@ -427,7 +427,8 @@ namespace MarcEdit
                 {
                     // With auto-detect on, the system default proxy is used in place of the
                     // configured one.
-                    proxy = WebProxy.GetDefaultProxy().Address.AbsolutePath;
+                    Uri proxyAddress = WebProxy.GetDefaultProxy().Address;
+                    proxy = proxyAddress != null ? proxyAddress.Host + ":" + proxyAddress.Port : null;
                     if (proxy != null) objConn.Options["proxy"] = proxy;
                 }
                 else
@@ -572,11 +573,10 @@ namespace MarcEdit
                     {
                         if (start > 0)
                         {
-                            // size = start + Limit. Because start is greater than 0 here, the
-                            // result is always more than Limit, so the hide branch below runs only
-                            // if the sum wraps around uint.
-                            size = Convert.ToUInt32(start) + Limit;
-                            if (size <= Limit)
+                            // size = start + Limit, capped at the hit count. Get Next is hidden
+                            // once this page reaches the last hit.
+                            if (Convert.ToUInt32(start) + Limit < size) size = Convert.ToUInt32(start) + Limit;
+                            if (size >= resultSet.Size)
                             {
                                 lnkGetNext.Visible = false;
                             }
@@ -1318,7 +1318,8 @@ namespace MarcEdit
                 cglobal.cxmlini.BatchGetSettings(cglobal.mglobal.MEBatchPath(), "config", "title", "245", ref def_title_field);
                 if (sd == "1")
                 {
-                    proxy = WebProxy.GetDefaultProxy().Address.AbsolutePath;
+                    Uri proxyAddress = WebProxy.GetDefaultProxy().Address;
+                    proxy = proxyAddress != null ? proxyAddress.Host + ":" + proxyAddress.Port : null;
                     if (proxy != null) objConn.Options["proxy"] = proxy;
                 }
                 else
@@ -2243,7 +2244,7 @@ namespace MarcEdit
                     reciter = objBib.Extract001Mnemonic(strMarc);
 
                     string holdings_record_id = objBib.GetHoldingsListFromBib(reciter);
-                    System.Windows.Forms.Clipboard.SetText(holdings_record_id);
+                    if (!String.IsNullOrEmpty(holdings_record_id)) System.Windows.Forms.Clipboard.SetText(holdings_record_id);
 
                     if (holdings_record_id.Trim().Length > 0)
                     {
