@@ -506,10 +506,10 @@ namespace MarcEdit
                     sreader_encoding = System.Text.Encoding.GetEncoding(1252);
                 }
 
-                // Terms are read as Windows-1252 unless the file starts with a byte order mark,
-                // which then decides the encoding. Each non-blank line becomes one term, kept
-                // untrimmed.
-                StreamReader sr = new StreamReader(txtKeyword.Text, System.Text.Encoding.GetEncoding(1252), true);
+                // Terms are read with the encoding chosen above unless the file starts with a byte
+                // order mark, which then decides the encoding. Each non-blank line becomes one term,
+                // kept untrimmed.
+                StreamReader sr = new StreamReader(txtKeyword.Text, sreader_encoding, true);
                 string tt = "";
 
                 // Empty and whitespace-only lines are skipped, so blank lines in the term file
@@ -641,7 +641,7 @@ namespace MarcEdit
                         else
                         {
                             // Enables download once any record came back from this server.
-                            if (_record.Count > 0)
+                            if (_record != null && _record.Count > 0)
                             {
                                 lnkDownload.Enabled = true;
                             }
