@@ -276,9 +276,14 @@ namespace MarcEdit
 				
 				// A range such as "600-650" runs every number from 600 to 650 and moves each field
 				// whose entry starts with that number padded to three digits (e.g. 5 becomes
-				// "005"). Input with no number on either side of the dash throws here.
+				// "005"). Input with no number on either side of the dash is ignored here.
 				string[] strArrayField = this.txt_field.Text.Split("-".ToCharArray());
-				for(int fline = Convert.ToInt32(strArrayField[0].Trim()); fline <= Convert.ToInt32(strArrayField[1].Trim()); fline++)
+				int nStart, nEnd;
+				if (!int.TryParse(strArrayField[0].Trim(), out nStart) || !int.TryParse(strArrayField[1].Trim(), out nEnd))
+				{
+					return;
+				}
+				for(int fline = nStart; fline <= nEnd; fline++)
 				{
 					int nIndex = lst_fields.FindString(fline.ToString().PadLeft(3, '0'),0);
 					if (nIndex > -1)
