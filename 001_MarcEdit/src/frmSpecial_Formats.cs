@@ -450,6 +450,11 @@ namespace MarcEdit
                 return;
             }
             sReturn = "";
+            if (txt_Subfield.Text.Length == 0)
+            {
+                MessageBox.Show("Subfield marker cannot be left undefined.");
+                return;
+            }
 
             // sTFile receives the mnemonic from ReadMarc, and sTmpFile2 receives the edited
             // mnemonic. Both are deleted on every exit path that is shown.
@@ -588,7 +593,7 @@ namespace MarcEdit
                     {
                         if (arrInd[i].Trim().Length > 0)
                         {
-                            if (cglobal.mglobal.IsNumeric(arrInd[i].Substring(0, 3), "") &&
+                            if (arrInd[i].Length >= 3 && cglobal.mglobal.IsNumeric(arrInd[i].Substring(0, 3), "") &&
                                 cglobal.mglobal.IsNumeric(arrInd[i].Substring(arrInd[i].Length - 3), ""))
                             {
                                 inds[Convert.ToInt32(arrInd[i].Substring(0, 3))] = arrInd[i].Substring(arrInd[i].Length - 3);
@@ -657,11 +662,11 @@ namespace MarcEdit
                                         {
 
                                             // With subfield filling on, "$a" is also added when
-                                            // position 7 is not '$'. "=245  Title" then becomes
+                                            // neither position 6 nor 7 is '$'. "=245  Title" then becomes
                                             // "=245  \\$aTitle".
                                             if (gAdv_Props.bool_subfields == true)
                                             {
-                                                if (sReturn.Substring(7, 1) != "$")
+                                                if (sReturn.Substring(7, 1) != "$" && sReturn.Substring(6, 1) != "$")
                                                     sReturn = sReturn.Substring(0, 6) + "\\\\$a" + sReturn.Substring(6);
                                                 else
                                                     sReturn = sReturn.Substring(0, 6) + "\\\\" + sReturn.Substring(6);
@@ -711,6 +716,7 @@ namespace MarcEdit
                     {
                     }
                     rEdit.Show();
+                    return;
                 }
                 else
                     cglobal.mglobal.RaiseMessage("Data file has been processed.");
@@ -743,6 +749,7 @@ namespace MarcEdit
 
             rEdit.rEdit.Text = sReturn;
             Status.Close();
+            rEdit.Show();
         }
 
         /// <summary>
