@@ -284,7 +284,7 @@ namespace MarcEdit
 						// is made.
 						linkedFields = linkedFields + line.Substring(0, 6) + arabic.Arabic2Transliterated(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray());
 						linkedFields = linkedFields + newLine;
-						record = record + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.latin2arabic:
@@ -319,6 +319,7 @@ namespace MarcEdit
 							continue;
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + arabic.Transliterated2Arabic(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray()) + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.russian2latin:
@@ -352,7 +353,7 @@ namespace MarcEdit
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + russian.Russian2Transliterated(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray());
 						linkedFields = linkedFields + newLine;
-						record = record + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.latin2russion:
@@ -385,6 +386,7 @@ namespace MarcEdit
 							continue;
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + russian.Transliterated2Russian(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray()) + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.bulgarian2latin:
@@ -418,7 +420,7 @@ namespace MarcEdit
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + bulgarian.Bulgarian2Transliterated(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray());
 						linkedFields = linkedFields + newLine;
-						record = record + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.latin2bulgarian:
@@ -451,6 +453,7 @@ namespace MarcEdit
 							continue;
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + bulgarian.Transliterated2Bulgarian(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray()) + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.ukrainian2latin:
@@ -484,7 +487,7 @@ namespace MarcEdit
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + ukrainian.Ukrainian2Transliterated(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray());
 						linkedFields = linkedFields + newLine;
-						record = record + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.latin2ukrainian:
@@ -517,6 +520,7 @@ namespace MarcEdit
 							continue;
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + ukrainian.Transliterated2Ukrainian(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray()) + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.belorussian2latin:
@@ -550,7 +554,7 @@ namespace MarcEdit
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + belorussian.Belorussian2Transliterated(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray());
 						linkedFields = linkedFields + newLine;
-						record = record + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.latin2belorussian:
@@ -583,6 +587,7 @@ namespace MarcEdit
 							continue;
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + belorussian.Transliterated2Belorussian(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray()) + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.greek2latin:
@@ -616,7 +621,7 @@ namespace MarcEdit
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + greek.Greek2Transliterated(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray());
 						linkedFields = linkedFields + newLine;
-						record = record + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.latin2greek:
@@ -651,6 +656,7 @@ namespace MarcEdit
 							continue;
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + greek.Transliterated2Greek(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray()) + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.serbian2latin:
@@ -684,7 +690,7 @@ namespace MarcEdit
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + serbian.Serbian2Transliterated(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray());
 						linkedFields = linkedFields + newLine;
-						record = record + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.latin2serbian:
@@ -717,6 +723,7 @@ namespace MarcEdit
 							continue;
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + serbian.Transliterated2Serbian(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray()) + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					case Transliterate_Type.latin2yiddish:
@@ -749,6 +756,7 @@ namespace MarcEdit
 							continue;
 						}
 						linkedFields = linkedFields + line.Substring(0, 6) + yiddish.Transliterated2Yiddish(line.Substring(6)).TrimEnd(Environment.NewLine.ToCharArray()) + newLine;
+						record = record + line + newLine;
 						continue;
 					}
 					// An included field is only written by one of the cases above.
