@@ -237,10 +237,9 @@ public partial class frmUtilities : Form
                 if (merged_index != "")
                 {
                     // Keys may hold a suffix after "_", and only the part before it is used as the
-                    // record number. For example, "12_3" gives 12. This branch requires the
-                    // underscore at position 2 or later, while the single-key branch below accepts
-                    // it from position 1.
-                    if (merged_index.IndexOf("_") > 1)
+                    // record number. For example, "12_3" gives 12. Like the single-key branch
+                    // below, this branch accepts the underscore from position 1.
+                    if (merged_index.IndexOf("_") > 0)
                     {
                         index1 = Convert.ToInt32(merged_index.Substring(0, merged_index.IndexOf("_")).Trim("_".ToCharArray()));
                     }
@@ -726,13 +725,13 @@ public partial class frmUtilities : Form
         Hashtable mhash = new Hashtable();
 
 
-        while (tr.Peek() > -1)
+        while (line != null)
         {
             line = tr.ReadLine();
 
-            // The last line of the file also triggers a flush. Any text on that line is not added
-            // to rec first.
-            if (line.Trim().Length == 0 || tr.Peek() == -1)
+            // The end of the file also triggers a flush, after the last line has been added to
+            // rec.
+            if (line == null || line.Trim().Length == 0)
             {
                 if (rec.Length > 0)
                 {
