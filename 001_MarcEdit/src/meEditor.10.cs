@@ -134,7 +134,7 @@ namespace MarcEdit
                             {
                                 // With the Windows newline "\r\n" (2 bytes), this decodes the last
                                 // 3 bytes of the chunk as code page 1252. For each of those
-                                // characters that is neither 0x10 nor 0x13, one newline sequence
+                                // characters that is neither 0x0A nor 0x0D, one newline sequence
                                 // is written after the chunk.
                                 string ck = Encoding.GetEncoding(1252).GetString(b, b.Length - (crlf.Length + 1), crlf.Length + 1);
 
@@ -142,9 +142,9 @@ namespace MarcEdit
                                 {
                                     switch (ck[x])
                                     {
-                                        case (char)0x10:
+                                        case (char)0x0A:
                                             break;
-                                        case (char)0x13:
+                                        case (char)0x0D:
                                             break;
                                         default:
                                             tfile.Write(crlf, 0, crlf.Length);
@@ -185,9 +185,9 @@ namespace MarcEdit
                                 {
                                     switch (ck[x])
                                     {
-                                        case (char)0x10:
+                                        case (char)0x0A:
                                             break;
-                                        case (char)0x13:
+                                        case (char)0x0D:
                                             break;
                                         default:
                                             tfile.Write(crlf, 0, crlf.Length);
