@@ -94,11 +94,12 @@ namespace MarcEdit
 
                     case DialogResult.Yes:
                         // Save As can be cancelled; the file is saved only if it set a name,
-                        // otherwise the form still closes unsaved.
+                        // otherwise closing is cancelled and the form stays open.
                         if (Loaded_File.Length == 0)
                         {
                             this.mnuFileSaveAs_Click(sender, ea);
-                            if (Loaded_File.Length != 0) { SaveFile(Loaded_File); }
+                            if (Loaded_File.Length == 0) { e.Cancel = true; break; }
+                            SaveFile(Loaded_File);
                         }
                         else
                         {
@@ -766,6 +767,8 @@ namespace MarcEdit
                     {
                         ret = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "general/valid_marc_error", "Undefined error.  Please make certain that this file is valid MARC.");
                         MessageBox.Show(ret);
+                        this.Cursor = Cursors.Default;
+                        this.EndUpdate();
                         return;
                     }
 					
@@ -840,6 +843,8 @@ namespace MarcEdit
                             ret = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmTools/txt_Results_Error", "Error Number: " + loop.ToString());
                             ret = ret.Replace("{error_number}", loop.ToString());
                             cglobal.mglobal.RaiseMessage(ret);
+                            this.Cursor = Cursors.Default;
+                            this.EndUpdate();
                             return;
                         }
                         tempfile_marcTemp = cglobal.mglobal.GenerateTempFile();
@@ -851,6 +856,8 @@ namespace MarcEdit
                             ret = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmTools/txt_Results_Error", "Error Number: " + loop.ToString());
                             ret = ret.Replace("{error_number}", loop.ToString());
                             cglobal.mglobal.RaiseMessage(ret);
+                            this.Cursor = Cursors.Default;
+                            this.EndUpdate();
                             return;
                         }
                         // outputfile is still empty in this branch, so the converted temp file is
@@ -905,6 +912,8 @@ namespace MarcEdit
                             ret = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmTools/txt_Results_Error", "Error Number: " + loop.ToString());
                             ret = ret.Replace("{error_number}", loop.ToString());
                             cglobal.mglobal.RaiseMessage(ret);
+                            this.Cursor = Cursors.Default;
+                            this.EndUpdate();
                             return;
                         }
                         inputfile = tempfile_xmltemp;
@@ -917,6 +926,8 @@ namespace MarcEdit
                             ret = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmTools/txt_Results_Error", "Error Number: " + loop.ToString());
                             ret = ret.Replace("{error_number}", loop.ToString());
                             cglobal.mglobal.RaiseMessage(ret);
+                            this.Cursor = Cursors.Default;
+                            this.EndUpdate();
                             return;
                         }
 
@@ -932,8 +943,31 @@ namespace MarcEdit
                             ret = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmTools/txt_Results_Error", "Error Number: " + loop.ToString());
                             ret = ret.Replace("{error_number}", loop.ToString());
                             cglobal.mglobal.RaiseMessage(ret);
+                            this.Cursor = Cursors.Default;
+                            this.EndUpdate();
                             return;
                         }
+
+                        g_enumXML = mglobal.XMLTYPES.none;
+                        sfilename = outputfile;
+                        this.ReadRichTextStream(rtxt_Edit, outputfile);
+
+                        dtTime2 = System.DateTime.Now;
+                        oTS = dtTime2.Subtract(dtTime1);
+                        if (showstatus)
+                        {
+                            ret = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "meEditor/status_bar_open", sfilename + " loaded in " + oTS.TotalSeconds.ToString("0.000000") + " seconds.");
+                            ret = ret.Replace("{file_path}", sfilename).Replace("{nnn}", oTS.TotalSeconds.ToString("0.000000"));
+                            this.SBar1.Text = ret;
+                        }
+
+                        if (File.Exists(tempfile_xmltemp))
+                            File.Delete(tempfile_xmltemp);
+
+                        if (File.Exists(tempfile_marcTemp))
+                            File.Delete(tempfile_marcTemp);
+
+                        this.gboolIsXML = true;
                     }
                     else
                     {
