@@ -393,7 +393,7 @@ namespace MarcEdit
                     //Can't do any other validation on it.
 
                     ssm1 = System.DateTime.Now;
-                    WriteRichTextStream(rtxt_Edit, tempstore);
+                    WriteRichTextStream(rtxt_Edit, sfilename);
                 }
 
                 //Delete the tempstore file...
@@ -756,10 +756,11 @@ namespace MarcEdit
             {
                 fv = sr.ReadLine();
 
-                // A blank line, or the last line of the file, closes a record. On the last line fv
-                // itself has not been added to field_array before the flush.
+                // A blank line, or the last line of the file, closes a record. A non-blank last
+                // line is added to field_array before the flush.
                 if (fv.Trim().Length == 0 || sr.Peek() == -1)
                 {
+                    if (fv.Trim().Length != 0) { field_array += fv + Environment.NewLine; }
                     if (field_array != "")
                     {
                         if (array_Extract.IndexOf(x.ToString()) > -1)
@@ -773,6 +774,7 @@ namespace MarcEdit
 
                                 if (tmp_t.Trim().Length == 0 || sr_new.Peek() == -1)
                                 {
+                                    if (tmp_t.Trim().Length != 0) { snew_data += tmp_t + Environment.NewLine; }
                                     if (snew_data != "")
                                     {
                                         field_array = snew_data + Environment.NewLine;
@@ -982,8 +984,15 @@ namespace MarcEdit
                 {
                     mengine60.mengine60 objMarc = cglobal.mglobal.CreateMARCEngine();
                     int err_code = 0;
-                    // The error code from this conversion is not checked.
+                    // The error code from this conversion is reported to the user.
                     objMarc.ReadMnemonic(ref filename, ref saved_filename, out err_code);
+                    if (err_code != 0)
+                    {
+                        string res = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmTools/txt_Results_Error", "Error Number: " + err_code);
+                        res = res.Replace("{error_number}", err_code.ToString());
+                        cglobal.mglobal.RaiseMessage(res);
+                        return false;
+                    }
                 }
                 else if (saved_filename.ToLower().EndsWith("xml"))
                 {
