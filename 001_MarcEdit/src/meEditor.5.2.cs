@@ -646,9 +646,13 @@ namespace MarcEdit
 				
 				if (IsPreview == false || LoadOverride == true)
 				{
-					// In this branch the sorted file is deleted straight after loading, and
-					// gModFile is left unchanged.
-					System.IO.File.Delete(strNewFile);
+					// In this branch the earlier gModFile is deleted and the sorted file
+					// becomes gModFile.
+					if (gModFile != "" && System.IO.File.Exists(gModFile))
+					{
+						System.IO.File.Delete(gModFile);
+					}
+					gModFile = strNewFile;
                    
 				}
 				else
@@ -1195,7 +1199,7 @@ namespace MarcEdit
                                 // curr_pos is kept in bytes, so a line's length has to be measured
                                 // in encoded bytes and not in characters. Under a multibyte
                                 // encoding, the title "Café" counts 5 bytes.
-                                curr_pos += pEncoding.GetByteCount(line);
+                                curr_pos += read_encoding.GetByteCount(line);
 
                                 // The two bytes at curr_pos show which line terminator actually
                                 // follows this line. That can differ from the one DetermineNewLine
