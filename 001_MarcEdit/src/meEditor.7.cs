@@ -901,7 +901,7 @@ namespace MarcEdit
         {
             // Does nothing unless a list item currently matches what was typed, or was picked with
             // the arrow keys or a double-click.
-            if (wordMatched == true)
+            if (wordMatched == true && intellisense_list.SelectedItem != null)
             {
                 int position = rtxt_Edit.SelectionStart;
                 int begin = (rtxt_Edit.SelectionStart - typed.Length);
