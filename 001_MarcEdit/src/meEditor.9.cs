@@ -468,6 +468,7 @@ namespace MarcEdit
                 {
                     if (sData.IndexOf("\t") == -1) { continue; }
                     sKeyVal = sData.Split("\t".ToCharArray());
+                    if (sKeyVal.Length < 3) { continue; }
 
                     ipn.IsRegEx = true;
                     ipn.spattern = sKeyVal[1];
