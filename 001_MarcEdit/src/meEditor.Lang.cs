@@ -431,7 +431,7 @@ namespace MarcEdit
                     {
                         mnuFileSaveAs_Click(sender, e);
                     }
-                    else if ((new FileInfo(Loaded_File)).Attributes == FileAttributes.ReadOnly)
+                    else if (((new FileInfo(Loaded_File)).Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                     {
                         this.mnuFileSaveAs_Click(sender, e);
                     }
@@ -497,6 +497,11 @@ namespace MarcEdit
                             {
                                 this.SaveExtracted(this.Loaded_File, this.array_DestFile);
                                 loadbar.Close();
+                                if (array_Extract != null)
+                                {
+                                    this.LoadFile(this.Loaded_File);
+                                    return;
+                                }
                                 this.txt_change = false;
                                 bool_manual_edit = false;
                                 gTempSpecial = "";
@@ -524,6 +529,8 @@ namespace MarcEdit
                                 this.SaveFile(this.Loaded_File);
                                 this.SaveExtracted(this.Loaded_File, this.array_DestFile);
                                 loadbar.Close();
+                                if (this.array_Extract != null)
+                                    return;
                                 this.txt_change = false;
                                 bool_manual_edit = false;
                                 gTempSpecial = "";
@@ -673,6 +680,8 @@ namespace MarcEdit
                 // Textbox will have two line breaks at the end of the buffer.
                 if (sLookAhead.Trim().Length == 0 || objStreamReaderDest.Peek() == -1)
                 {
+                    if (sLookAhead.Trim().Length != 0)
+                        page = page + sLookAhead + System.Environment.NewLine;
                     if (page != "")
                     {
                         
@@ -697,6 +706,7 @@ namespace MarcEdit
                                 // line is written in place of the record.
                                 if (sLookAhead2.Trim().Length == 0 || objStreamReaderLoad.Peek() == -1)
                                 {
+                                    if (sLookAhead2.Trim().Length != 0) { temp_page += sLookAhead2 + System.Environment.NewLine; }
                                     if (temp_page != "")
                                     {
                                         // The extra NewLine plus WriteLine below keeps a blank
@@ -917,6 +927,14 @@ namespace MarcEdit
                     mengine60.mengine60 rec = cglobal.mglobal.CreateMARCEngine();
 
                     rec.ReadMnemonic(ref savepath, ref new_name, out i);
+                    if (i != 0)
+                    {
+                        string Results = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmTools/txt_Results_Error", "Error Number: " + i.ToString());
+                        Results = Results.Replace("{error_number}", i.ToString());
+                        cglobal.mglobal.RaiseMessage(Results);
+                        loadbar.Close();
+                        return false;
+                    }
                 }
                 else if (new_name.ToLower().EndsWith("xml") || new_name.ToLower().EndsWith("mrcx"))
                 {
