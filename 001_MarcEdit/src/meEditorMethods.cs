@@ -450,6 +450,7 @@ namespace MarcEdit
                                     objRich.AppendText(tmpstring);
                                 objRich.ResumeLayout(true);
                             }
+                            sr.Close();
                         }
                         else
                         {
@@ -493,6 +494,7 @@ namespace MarcEdit
                             {
                                 objRich.AppendText(strB.ToString());
                             }
+                            sr.Close();
                         }
                     }
                     else
@@ -619,8 +621,10 @@ namespace MarcEdit
                         {
                             objRich.AppendText(strb.ToString());
                             fsize = strb.Length;
+                            break;
                         }
                     }
+                    sr.Close();
                 }
 
                 string sValue = "";
