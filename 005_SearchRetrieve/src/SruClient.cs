@@ -192,9 +192,8 @@ namespace SearchRetrieve
 
             for (int i = 0; i < RecordSet.Count; i++)
             {
-                // The schema is compared without regard to case against mods, dc and marcxml only.
-                // Any other value leaves title empty, including the "MARC21XML" sent by the
-                // shortest overload.
+                // The schema is compared without regard to case against mods, dc, marcxml and
+                // marc21xml only. Any other value leaves title empty.
                 switch (sSchema.ToLower())
                 { 
                     case "mods":
@@ -255,13 +254,14 @@ namespace SearchRetrieve
                         }
                         break;
 
+                    case "marc21xml":
                     case "marcxml":
                         xmlns.AddNamespace("marc", "http://www.loc.gov/MARC21/slim");
                         try
                         {
                             objXMLDoc.LoadXml((string)RecordSet[i]);
                             XmlNodeList vnodes = objXMLDoc.SelectNodes("marc:record/marc:datafield[@tag='245']/marc:subfield[@code='a']", xmlns);
-                            if (vnodes == null)
+                            if (vnodes == null || vnodes.Count == 0)
                             {
                                 vnodes = objXMLDoc.SelectNodes("record/datafield[@tag='245']/subfield[@code='a']", xmlns);
                             }
@@ -326,7 +326,7 @@ namespace SearchRetrieve
                 ErrorMessage = ex.Message + "\n<br>Unable to connect to " + baseURL;
                 return false;
             }
-            string position = "1";
+            string position = (intstart - 1).ToString();
             while (objReader.Read())
             {
                 switch (objReader.NodeType)
@@ -353,8 +353,8 @@ namespace SearchRetrieve
             // total. With total 25, a first call starting at 1 with 10 per page ends at position
             // 10; 10 < 25, so the next call starts at 11 asking for 15. That page ends at 25,
             // which is not below 25, so paging stops. If no recordPosition arrives, position stays
-            // "1", and a non-numeric count throws here.
-            if (Convert.ToInt32(position) < Convert.ToInt32(RetrievedRecords) && Convert.ToInt32(position) < total)
+            // below the start record and paging stops; a non-numeric count throws here.
+            if (Convert.ToInt32(position) >= intstart && Convert.ToInt32(position) < Convert.ToInt32(RetrievedRecords) && Convert.ToInt32(position) < total)
             {
                 // The recursive result is ignored, so a failed later page still returns true.
                 // Records and raw XML from every page pile up on the same instance.
