@@ -62,7 +62,8 @@ namespace MarcEdit
             if (strProxy == "1")
             {
                     try{
-                        strProxyURL = System.Net.WebRequest.DefaultWebProxy.GetProxy(new Uri(_DB.Host)).AbsoluteUri;
+                        Uri tTarget = new Uri("http://" + _DB.Host);
+                        strProxyURL = System.Net.WebRequest.DefaultWebProxy.IsBypassed(tTarget) ? null : System.Net.WebRequest.DefaultWebProxy.GetProxy(tTarget).AbsoluteUri;
                     } catch {
                         strProxyURL = null;
                     }
@@ -200,7 +201,8 @@ namespace MarcEdit
                 if (strProxy == "1")
                 {
                         try {
-                            strProxyURL = System.Net.WebRequest.DefaultWebProxy.GetProxy(new Uri(_DB.Host)).AbsoluteUri;
+                            Uri tTarget = new Uri("http://" + _DB.Host);
+                            strProxyURL = System.Net.WebRequest.DefaultWebProxy.IsBypassed(tTarget) ? null : System.Net.WebRequest.DefaultWebProxy.GetProxy(tTarget).AbsoluteUri;
                         } catch {
                             strProxyURL = null;
                         }
@@ -580,14 +582,14 @@ namespace MarcEdit
                 {
                     // Outside batch mode only one page is read. The first page stops at the limit
                     // and shows the next link. A later page runs from start to start plus the
-                    // limit, so with a limit of 5 and start 10, records 10 to 14 are read. Batch
-                    // mode reads every hit.
+                    // limit, so with a limit of 5 and start 10, records 10 to 14 are read; it stops
+                    // at the last hit and then hides the next link. Batch mode reads every hit.
                     if (limitby > limitrecords)
                     {
                         if (start > 0)
                         {
-                            limitby = (Convert.ToUInt32(start)) + limitrecords;
-                            if (limitby <= limitrecords)
+                            if ((Convert.ToUInt32(start)) + limitrecords < limitby) limitby = (Convert.ToUInt32(start)) + limitrecords;
+                            if (limitby >= uiMaxResults)
                             {
                                 lnkGetNext.Visible = false;
                             }
@@ -657,7 +659,7 @@ namespace MarcEdit
                     Zoom.Net.IRecord record = null;
                     try
                     {
-                        // A failed fetch, including one past the last hit, closes the status form
+                        // A failed fetch closes the status form
                         // and returns. _record then holds only the records read so far, and the
                         // jump update after the loop is skipped.
                         record = results[x];
