@@ -359,6 +359,7 @@ namespace MarcEdit
 								arrMessages = strReadLine.Split("$".ToCharArray());
 								for (intCounter = 1; intCounter < arrMessages.Length; ++intCounter)
 								{
+									if (arrMessages[intCounter].Length == 0) continue;
 									if (htMessages[Convert.ToInt32(strField)].ContainsKey(arrMessages[intCounter].Substring(0, 1)))
 									{
 										htMessages[Convert.ToInt32(strField)][arrMessages[intCounter].Substring(0, 1)] = Convert.ToInt32(htMessages[Convert.ToInt32(strReadLine.Substring(1, 3))][arrMessages[intCounter].Substring(0, 1)].ToString()) + 1;
