@@ -426,7 +426,7 @@ namespace MarcEdit
 
         private void txtSource_DragEnter(object sender, DragEventArgs e )
         {
-            e.Effect = DragDropEffects.Copy;
+            e.Effect = e.Data.GetDataPresent("FileName") ? DragDropEffects.Copy : DragDropEffects.None;
         }
 
         private void txtSource_DragDrop(object sender, DragEventArgs e )
@@ -441,7 +441,7 @@ namespace MarcEdit
 
         private void txtDest_DragEnter(object sender, DragEventArgs e)
         {
-            e.Effect = DragDropEffects.Copy;
+            e.Effect = e.Data.GetDataPresent("FileName") ? DragDropEffects.Copy : DragDropEffects.None;
         }
 
         private void txtDest_DragDrop(object sender, DragEventArgs e)
