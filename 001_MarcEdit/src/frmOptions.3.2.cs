@@ -58,19 +58,19 @@ namespace MarcEdit
             {
                 case "marcbreaker":
                     reftype = "MarcBreaker";
-                    cmd = "/b %1";
+                    cmd = "/b \"%1\"";
                 break;
                 case "marcmaker":
                     reftype = "MarcMaker";
-                    cmd = "/m %1";
+                    cmd = "/m \"%1\"";
                     break;
                 case "marceditor":
                     reftype = "MarcEditor";
-                    cmd = "/e %1";
+                    cmd = "/e \"%1\"";
                     break;
                 default:
                     reftype = "MarcEditor";
-                    cmd = "/e %1";
+                    cmd = "/e \"%1\"";
                     break;
                     
             }
@@ -104,7 +104,7 @@ namespace MarcEdit
                 RegistryKey key4 = key2.CreateSubKey(@"shell");
                 RegistryKey key5 = key4.CreateSubKey(@"open");
                 RegistryKey key6 = key5.CreateSubKey(@"command");
-                key6.SetValue("", cglobal.mglobal.AppPath() + "marcedit.exe " + cmd);
+                key6.SetValue("", "\"" + cglobal.mglobal.AppPath() + "marcedit.exe\" " + cmd);
 
                 key6.Close();
                 key5.Close();
