@@ -233,6 +233,19 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void FieldCount_SubfieldsOfAFieldEndingInADelimiterAreCounted()
+        {
+            var frm = new Field_Count(Editor(Ldr + "\n=500  \\\\$aPriced in US$\n"));
+            ListBox counts = Get<ListBox>(frm, "lst_count");
+            counts.Items.Add("Field 500: 1 occurrences.  Found in 1 records.");
+            counts.SelectedIndex = 0;
+            string message = null;
+            WithDialogs(() => Run(frm, "cmenuSubfields_Click"),
+                d => { message = (string)d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d); Dismiss(d); });
+            Assert.Contains("\t$a: 1", message);
+        }
+
+        [Fact]
         public void FieldCount_ReportFolderIsRememberedWhereItIsReadFrom()
         {
             var frm = new Field_Count(Editor(Ldr + "\n=245  10$aOne\n"));
@@ -277,6 +290,32 @@ namespace MarcEdit.Tests
             Assert.Contains("=001  1", File.ReadAllText(dups));
         }
 
+        [Fact]
+        public void Dedup_MnemonicAndBinaryFilesAreReadTogether()
+        {
+            string mrk = MakeFile("first.mrk", Ldr + "\n=001  1\n=020  \\\\$a0306406152\n\n");
+            string more = MakeFile("more.mrk",
+                Ldr + "\n=001  2\n=020  \\\\$a0306406152\n\n" +
+                Ldr + "\n=001  3\n=020  \\\\$a0000000000\n\n");
+            string mrc = Path.Combine(dir, "more.mrc");
+            cglobal.mglobal.CreateMARCEngine().ReadMnemonic(ref more, ref mrc, out int count);
+            string output = Path.Combine(dir, "out.mrk");
+            var frm = new frmDedup();
+            Get<ComboBox>(frm, "cmb_files").Items.Add(mrk);
+            Get<ComboBox>(frm, "cmb_files").Items.Add(mrc);
+            Get<TextBox>(frm, "txt_dup_save").Text = output;
+            Get<TextBox>(frm, "txtField").Text = "020";
+            Get<TextBox>(frm, "txt_Save").Text = Path.Combine(dir, "dups.mrk");
+            Get<RadioButton>(frm, "ck_remove").Checked = true;
+
+            WithDialogs(() => Run(frm, "cmdOK_Click"));
+
+            string kept = File.ReadAllText(output);
+            Assert.Contains("=001  1", kept);
+            Assert.Contains("=001  3", kept);
+            Assert.DoesNotContain("=001  2", kept);
+        }
+
         // ---- custom field sort ----
 
         [Fact]
@@ -310,12 +349,14 @@ namespace MarcEdit.Tests
         {
             const string cyrillic = "\u0412\u043E\u0439\u043D\u0430 \u0438 \u043C\u0438\u0440 /$c\u041B\u0435\u0432 \u0422\u043E\u043B\u0441\u0442\u043E\u0439.";
             const string latin = "Vo\u012Dna i mir /$cLev Tolsto\u012D.";
-            string romanized = Transliterate("=245  10$a" + cyrillic + "\n\n", frmTransliterate.Transliterate_Type.russian2latin);
+            string romanized = Transliterate("=245  10$a" + cyrillic + "\n=250  \\\\\u0418\u0437\u0434. 2-\u0435\n\n", frmTransliterate.Transliterate_Type.russian2latin);
             Assert.Contains("=245  10$6880-01$a" + cyrillic, romanized);
             Assert.Contains("=880  10$6245-01$a" + latin, romanized);
+            Assert.Contains("=250  \\\\\u0418\u0437\u0434. 2-\u0435\n", romanized);
 
-            string back = Transliterate("=245  10$a" + latin + "\n\n", frmTransliterate.Transliterate_Type.latin2russion);
+            string back = Transliterate("=245  10$a" + latin + "\n=250  \\\\Izd. 2-e\n\n", frmTransliterate.Transliterate_Type.latin2russion);
             Assert.Contains("$a" + cyrillic, back);
+            Assert.Contains("=250  \\\\Izd. 2-e\n", back);
         }
 
         [Fact]
@@ -604,11 +645,37 @@ namespace MarcEdit.Tests
                 results.SelectedIndex = 0;
                 Run(other, "lst_Results_DoubleClick");
                 Assert.Equal(@"97[89]\d{10}", Get<TextBox>(other, "txt_Expression").Text);
+                string id = File.ReadAllLines(cglobal.mglobal.ConfigDataPath() + "reg_expression_store.txt").Last(l => l.Contains("ISBN-13")).Split('\t')[4];
+                Assert.Equal(id, Get<TextBox>(other, "txtid").Text);
             }
             finally
             {
                 cglobal.cxmlini.DeleteSettings(cglobal.mglobal.XMLPath(), "settings", "regex_store_url");
                 server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ExpressionStore_DeleteAfterASearchRemovesTheListedEntry()
+        {
+            string store = cglobal.mglobal.ConfigDataPath() + "reg_expression_store.txt";
+            string kept = File.Exists(store) ? File.ReadAllText(store) : null;
+            File.WriteAllText(store, "a+\tFirst\tone\t0\t\nb+\tSecond\ttwo\t0\t\n");
+            try
+            {
+                var frm = new frmExpressionStore();
+                WithDialogs(() => Call(frm, "frmExpressionStore_Load", frm, EventArgs.Empty));
+                Get<TextBox>(frm, "txt_Search").Text = "Second";
+                WithDialogs(() => Run(frm, "pictureBox3_Click"));
+                ListBox results = Get<ListBox>(frm, "lst_Results");
+                Assert.Equal(new[] { "1: Second" }, results.Items.Cast<object>().Select(o => o.ToString()));
+                results.SelectedIndex = 0;
+                WithDialogs(() => Run(frm, "cmdClose_Click"));
+                Assert.Equal(new[] { "a+\tFirst\tone\t0\t" }, File.ReadAllLines(store));
+            }
+            finally
+            {
+                if (kept == null) File.Delete(store); else File.WriteAllText(store, kept);
             }
         }
     }

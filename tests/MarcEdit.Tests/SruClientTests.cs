@@ -1,3 +1,7 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using SearchRetrieve;
 using Xunit;
 
@@ -43,6 +47,38 @@ namespace MarcEdit.Tests
             Assert.True(sru.sruQuery_Ex("5", 1, 2, "marcxml", 10));
             Assert.Equal("5", sru.RetrievedRecords);
             Assert.Equal(5, sru.RecordSet.Count);
+        }
+
+        [Fact]
+        public void SruQueryEx_ReplyWithoutRecordPositionsIsNotAskedForAgain()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                int requests = 0;
+                Task server = Task.Run(() =>
+                {
+                    // A few replies at most, so a client that keeps asking ends on a refused request.
+                    while (requests < 3)
+                    {
+                        HttpListenerContext ctx = listener.GetContext();
+                        requests++;
+                        byte[] body = Encoding.UTF8.GetBytes("<searchRetrieveResponse><numberOfRecords>5</numberOfRecords><records><record><recordData><r/></recordData></record></records></searchRetrieveResponse>");
+                        ctx.Response.OutputStream.Write(body, 0, body.Length);
+                        ctx.Response.Close();
+                    }
+                    listener.Stop();
+                });
+
+                SruClient sru = new SruClient { baseURL = "http://127.0.0.1:" + port + "/" };
+                Assert.True(sru.sruQuery_Ex("5", 1, 2, "marcxml", 10));
+                Assert.Equal(1, requests);
+            }
         }
 
         [Fact]
