@@ -69,26 +69,26 @@ namespace MarcEdit
                         string line = sr.ReadLine();
                         if (line.Length > 0)
                         {
-                            string[] foo = line.Split("\t".ToCharArray());
+                            string[] fields = line.Split("\t".ToCharArray());
                             Expression_Structure es = new Expression_Structure();
                             // Lines with fewer than four fields are kept as a bare expression with
                             // empty name and description. A share field that is not an integer
                             // throws, and the catch below ends loading, so only entries read
                             // before it are kept.
-                            if (foo.Length >= 4)
+                            if (fields.Length >= 4)
                             {
-                                es.name = foo[1];
-                                es.description = foo[2].Replace("[\\n]", "\n").Replace("[\\r]", "\r");
-                                es.expression = foo[0];
-                                es.share = System.Convert.ToBoolean(Convert.ToInt32(foo[3]));
-                                if (foo.Length >= 5)
-                                    es.id = foo[4];
+                                es.name = fields[1];
+                                es.description = fields[2].Replace("[\\n]", "\n").Replace("[\\r]", "\r");
+                                es.expression = fields[0];
+                                es.share = System.Convert.ToBoolean(Convert.ToInt32(fields[3]));
+                                if (fields.Length >= 5)
+                                    es.id = fields[4];
                                 else
                                     es.id = "";
                             }
                             else
                             {
-                                es.expression = foo[0];
+                                es.expression = fields[0];
                                 es.name = "";
                                 es.description = "";
                                 es.share = false;
@@ -335,14 +335,14 @@ namespace MarcEdit
                     // form's Load relies on this to list the whole local store.
                     if (((string)keyword_expressions[i]).ToLowerInvariant().IndexOf(s.ToLowerInvariant()) > -1)
                     {
-                        string foo = es.name;
+                        string label = es.name;
                         // Entries without a name are listed by their expression instead.
-                        if (foo.Trim().Length == 0)
-                            foo = es.expression;
+                        if (label.Trim().Length == 0)
+                            label = es.expression;
                         // The number before ": " is the entry's index in list_expressions.
                         // lst_Results_DoubleClick parses it back, so the "index: text" format must
                         // stay.
-                        lst_Results.Items.Add(i + ": " + foo);
+                        lst_Results.Items.Add(i + ": " + label);
                     }
                     iPosition = i;
                 }
@@ -433,10 +433,10 @@ namespace MarcEdit
                     Expression_Structure es = (Expression_Structure)list_expressions[i];
                     if (((string)name_expressions[i]).ToLowerInvariant().IndexOf(s.ToLowerInvariant()) > -1)
                     {
-                        string foo = es.name;
-                        if (foo.Trim().Length == 0)
-                            foo = es.expression;
-                        lst_Results.Items.Add(i + ": " + foo);
+                        string label = es.name;
+                        if (label.Trim().Length == 0)
+                            label = es.expression;
+                        lst_Results.Items.Add(i + ": " + label);
                     }
                 }
             }
