@@ -172,6 +172,10 @@ namespace MarcEdit.Tests
             Assert.Equal(20, rows.Items.Count);
             Assert.Equal("10", rows.Items[10].Text);
             Assert.Equal(20, Get<List<string>>(f, "_recordlist").Count);
+            // "computer" has 23 hits, so the next page stops at the last one and Get Next goes.
+            Call(f, "lnkGetNext_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(23, rows.Items.Count);
+            Assert.False(Get<LinkLabel>(f, "lnkGetNext").Visible);
             f.Close();
         }
 
