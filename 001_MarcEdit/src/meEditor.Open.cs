@@ -604,12 +604,6 @@ namespace MarcEdit
                 }
             }
 
-            // The previous file's recovery entries are cleared so they cannot be applied to the
-            // next file.
-            RecoveryFiles.Clear();
-            recoverPreviousVersionToolStripMenuItem.DropDownItems.Clear();
-            recoverPreviousVersionToolStripMenuItem.Enabled = false;
-
             string OpenFile = "";
             string returnvalue = "";
 
@@ -621,6 +615,11 @@ namespace MarcEdit
             // untouched.
             if (returnvalue.Length != 0)
             {
+                // The previous file's recovery entries are cleared so they cannot be applied to
+                // the next file.
+                RecoveryFiles.Clear();
+                recoverPreviousVersionToolStripMenuItem.DropDownItems.Clear();
+                recoverPreviousVersionToolStripMenuItem.Enabled = false;
                 // The current file is closed only after a new one has been picked.
                 mnuFileClose_Click(this, new System.EventArgs());
 

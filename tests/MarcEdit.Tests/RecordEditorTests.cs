@@ -227,6 +227,10 @@ namespace MarcEdit.Tests
             find.txt_F_Find.Text = "Title 4";
             Assert.True(find.ProcessFindRequest(false, true));
             Call(editor, "mnuFileSave_Click", editor, EventArgs.Empty);
+            // File > Open cancelled at its file dialog keeps the saved file's previous version to recover.
+            Assert.True(Field<ToolStripMenuItem>(editor, "recoverPreviousVersionToolStripMenuItem").Enabled);
+            MainWindowTests.Opened(() => Call(editor, "mnuFileOpen_Click", editor, EventArgs.Empty), new List<string>(), null, editor);
+            Assert.True(Field<ToolStripMenuItem>(editor, "recoverPreviousVersionToolStripMenuItem").Enabled);
             Typed(() => Call(editor, "jumpToPageToolStripMenuItem_Click", editor, EventArgs.Empty), "1");
             editor.Refresh();
             Assert.True(editor.Visible);
