@@ -427,8 +427,7 @@ namespace MarcEdit
                 {
                     // With auto-detect on, the system default proxy is used in place of the
                     // configured one.
-                    Uri proxyAddress = WebProxy.GetDefaultProxy().Address;
-                    proxy = proxyAddress != null ? proxyAddress.Host + ":" + proxyAddress.Port : null;
+                    proxy = mglobal.GetProxyForUrlUsingPac("http://" + _DB.Host, null);
                     if (proxy != null) objConn.Options["proxy"] = proxy;
                 }
                 else
@@ -1318,8 +1317,7 @@ namespace MarcEdit
                 cglobal.cxmlini.BatchGetSettings(cglobal.mglobal.MEBatchPath(), "config", "title", "245", ref def_title_field);
                 if (sd == "1")
                 {
-                    Uri proxyAddress = WebProxy.GetDefaultProxy().Address;
-                    proxy = proxyAddress != null ? proxyAddress.Host + ":" + proxyAddress.Port : null;
+                    proxy = mglobal.GetProxyForUrlUsingPac("http://" + _DB.Host, null);
                     if (proxy != null) objConn.Options["proxy"] = proxy;
                 }
                 else

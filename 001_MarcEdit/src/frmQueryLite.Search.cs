@@ -62,8 +62,7 @@ namespace MarcEdit
             if (strProxy == "1")
             {
                     try{
-                        Uri tTarget = new Uri("http://" + _DB.Host);
-                        strProxyURL = System.Net.WebRequest.DefaultWebProxy.IsBypassed(tTarget) ? null : System.Net.WebRequest.DefaultWebProxy.GetProxy(tTarget).AbsoluteUri;
+                        strProxyURL = mglobal.GetProxyForUrlUsingPac("http://" + _DB.Host, null);
                     } catch {
                         strProxyURL = null;
                     }
@@ -201,8 +200,7 @@ namespace MarcEdit
                 if (strProxy == "1")
                 {
                         try {
-                            Uri tTarget = new Uri("http://" + _DB.Host);
-                            strProxyURL = System.Net.WebRequest.DefaultWebProxy.IsBypassed(tTarget) ? null : System.Net.WebRequest.DefaultWebProxy.GetProxy(tTarget).AbsoluteUri;
+                            strProxyURL = mglobal.GetProxyForUrlUsingPac("http://" + _DB.Host, null);
                         } catch {
                             strProxyURL = null;
                         }

@@ -498,10 +498,9 @@ namespace MarcEdit
         if (tHold == "1")
         {
           //Get the autodetected proxy info
-          Uri tTarget = new Uri("http://" + _DB.Host);
-          if (!System.Net.WebRequest.DefaultWebProxy.IsBypassed(tTarget))
+          tProxy = mglobal.GetProxyForUrlUsingPac("http://" + _DB.Host, null);
+          if (tProxy != null)
           {
-            tProxy = System.Net.WebRequest.DefaultWebProxy.GetProxy(tTarget).AbsoluteUri;
             objYaz.Options["proxy"] = tProxy;
           }
         }
