@@ -145,7 +145,7 @@ namespace MarcEdit.Tests
             return path;
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using SearchRetrieve;
@@ -52,10 +51,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void SruQueryEx_ReplyWithoutRecordPositionsIsNotAskedForAgain()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = RecordToolsTests.FreePort();
             using (var listener = new HttpListener())
             {
                 listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
