@@ -141,7 +141,7 @@ namespace MarcEdit
             }
 
             string final = "name: " + name + System.Environment.NewLine +
-                "folder: " + folder + "\t" + this.ftp_username + "\t" + this.ftp_password + System.Environment.NewLine +
+                "folder: " + folder + "\t" + this.ftp_username + "\t" + cglobal.mglobal.Encrypt(this.ftp_password, "ENCRYPTION_KEY_PLACEHOLDER") + System.Environment.NewLine +
                 "subfolders: " + subfolders.ToString() + System.Environment.NewLine +
                 "filenames: " + filenames + System.Environment.NewLine +
                 "pattern: " + pattern.ToString() +System.Environment.NewLine +
@@ -182,7 +182,7 @@ namespace MarcEdit
                                     var split = final.Split('\t');
                                     this.txt_folder.Text = split[0];
                                     this.ftp_username = split[1];
-                                    this.ftp_password = split[2];
+                                    this.ftp_password = cglobal.mglobal.Decrypt(split[2], "ENCRYPTION_KEY_PLACEHOLDER");
                                 }
                                 else
                                 {

@@ -25,7 +25,7 @@ namespace MarcEdit
 
             if (URL.Trim().Length == 0)
             {
-                URL = @"http://marcedit.lanvolix.net/software/" + fi;
+                URL = @"https://marcedit.lanvolix.net/software/" + fi;
             }
 
             if (cglobal.IsWindows == false)

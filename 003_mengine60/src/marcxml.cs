@@ -721,7 +721,7 @@ namespace mengine60
                         if (bRemote)
                         {
                             XmlReader rd = XmlReader.Create(sXSLT, staticReaderSettings);
-                            myXslTrans2.Load(rd, XsltSettings.TrustedXslt, new XmlUrlResolver());
+                            myXslTrans2.Load(rd, XsltSettings.Default, new XmlUrlResolver());
                         }
                         else
                         {

@@ -236,7 +236,7 @@ namespace mengine60
             try
             {
                 XslCompiledTransform xsl = new XslCompiledTransform();
-                xsl.Load(sXSLT, XsltSettings.TrustedXslt, new XmlUrlResolver());
+                xsl.Load(sXSLT, bRemote ? XsltSettings.Default : XsltSettings.TrustedXslt, new XmlUrlResolver());
                 XsltArgumentList args = new XsltArgumentList();
                 foreach (DictionaryEntry de in htParams)
                     args.AddParam(de.Key.ToString(), "", de.Value == null ? "" : de.Value.ToString());

@@ -237,6 +237,7 @@ namespace MarcEdit.Tests
                     var actions = Get<ComboBox>(d, "cmbActions");
                     actions.SelectedIndex = actions.Items.Cast<object>().ToList().FindIndex(i => i.ToString().ToLower() == "marcxml => marc");
                     Get<Button>(d, "cmdSelectAction").PerformClick();
+                    ((frmBuildWatcherProfile)d).ftp_password = "s3cret";
                     Get<Button>(d, "cmdSave").PerformClick();
                 });
                 Assert.StartsWith("Inbox\t", (string)Get<ListBox>(f, "lstWatcherProfile").Items[0]);
@@ -246,11 +247,12 @@ namespace MarcEdit.Tests
                 var list = Get<ListBox>(f, "lstWatcherProfile");
                 Assert.Single(list.Items);
                 list.SelectedIndex = 0;
-                string name = null;
+                string name = null, password = null;
                 object[] steps = null;
                 Run(() => ClickLink(Get<LinkLabel>(f, "lnkEditWatcher")), d =>
                 {
                     name = Get<TextBox>(d, "txt_Watcher_Name").Text;
+                    password = ((frmBuildWatcherProfile)d).ftp_password;
                     steps = Get<ListBox>(d, "lstProcess").Items.Cast<object>().ToArray();
                     d.Close();
                 });
@@ -259,6 +261,9 @@ namespace MarcEdit.Tests
 
                 string profile = ((string)list.Items[0]).Split('\t')[1];
                 Assert.True(File.Exists(profile));
+                // The remote folder's password is kept in the profile only in encrypted form.
+                Assert.Equal("s3cret", password);
+                Assert.DoesNotContain("s3cret", File.ReadAllText(profile));
                 ClickLink(Get<LinkLabel>(f, "lnkDeleteWatcher"));
                 Assert.False(File.Exists(profile));
                 Assert.Empty(list.Items);
