@@ -219,8 +219,9 @@ namespace MarcEdit
 
                                 if (n_reg2 != null)
                                 {
-                                    n_reg2.DeleteSubKeyTree(".mrc");
-                                    n_reg2.DeleteSubKeyTree("mrcfile");
+                                    n_reg.DeleteSubKeyTree(".mrc");
+                                    oRegSubkey_Temp = null;
+                                    n_reg.DeleteSubKeyTree("mrcfile");
                                 }
 
                                 n_reg2.Close();
@@ -281,8 +282,9 @@ namespace MarcEdit
 
                                 if (n_reg2 != null)
                                 {
-                                    n_reg2.DeleteSubKeyTree(".mrk");
-                                    n_reg2.DeleteSubKeyTree("mrkfile");
+                                    n_reg.DeleteSubKeyTree(".mrk");
+                                    oRegSubkey_Temp = null;
+                                    n_reg.DeleteSubKeyTree("mrkfile");
                                 }
 
                                 n_reg2.Close();
@@ -338,8 +340,9 @@ namespace MarcEdit
 
                                 if (n_reg2 != null)
                                 {
-                                    n_reg2.DeleteSubKeyTree(".mrk8");
-                                    n_reg2.DeleteSubKeyTree("mrk8file");
+                                    n_reg.DeleteSubKeyTree(".mrk8");
+                                    oRegSubkey_Temp = null;
+                                    n_reg.DeleteSubKeyTree("mrk8file");
                                 }
 
 
@@ -465,7 +468,15 @@ namespace MarcEdit
             // the elevated copy of the executable.
             var startInfo_Temp = new ProcessStartInfo(Application.ExecutablePath)
                 {UseShellExecute = true, Verb = "runas"};
-            Process.Start(startInfo_Temp);
+            try
+            {
+                Process.Start(startInfo_Temp);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // Declined at the elevation prompt: the form stays open.
+                return;
+            }
             base.Close();
         }
 
