@@ -74,7 +74,9 @@ namespace MarcEdit
             rec_count++;
             // The caption is the localized text, two dots and the counter, e.g. "Processing
             // File...Please wait...12".
-            objStatus.lbCaption.Text = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmVURL/status_window", "Processing File...Please wait.") + ".." + rec_count.ToString();
+            // The engine raises this on DoBatch's worker thread, so the caption is set on the
+            // status window's own thread.
+            objStatus.Invoke((MethodInvoker)delegate { objStatus.lbCaption.Text = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmVURL/status_window", "Processing File...Please wait.") + ".." + rec_count.ToString(); });
             Application.DoEvents();
 
         }
@@ -347,6 +349,9 @@ namespace MarcEdit
                         
                     }
                     objMARC.Dispose();
+                    // The disposed engine has lost its status handler; later runs get a new one.
+                    objMARC = cglobal.mglobal.CreateMARCEngine();
+                    objMARC.UpdateStatus += new mengine60.ProcessedRecord(objMARC_UpdateStatus);
                     break;
                 }
                 Application.DoEvents();

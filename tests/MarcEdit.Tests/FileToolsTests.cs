@@ -276,6 +276,21 @@ namespace MarcEdit.Tests
                 Assert.StartsWith("Files have been processed", C<Label>(f, "lb_bProccess_status").Text);
                 // A second run reports its own files, not the sum of both runs.
                 C<Button>(f, "cmdBProcess").PerformClick();
+
+                // A run cancelled from its status window, then another: the new run's status window counts its work.
+                FieldInfo cancel = typeof(frmBatchProcessRecords).GetField("bcancel_process", BindingFlags.Instance | BindingFlags.NonPublic);
+                FieldInfo engine = typeof(frmBatchProcessRecords).GetField("objMARC", BindingFlags.Instance | BindingFlags.NonPublic);
+                // The cancel aborts the worker, here waiting in the handler; the worker takes the abort back and ends its run.
+                ((mengine60.mengine60)engine.GetValue(f)).UpdateStatus += (s, e) =>
+                {
+                    cancel.SetValue(f, true);
+                    try { System.Threading.Thread.Sleep(-1); } catch (System.Threading.ThreadAbortException) { System.Threading.Thread.ResetAbort(); }
+                };
+                C<Button>(f, "cmdBProcess").PerformClick();
+                for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; ) Application.DoEvents();
+                C<Button>(f, "cmdBProcess").PerformClick();
+                FieldInfo status = typeof(frmBatchProcessRecords).GetField("objStatus", BindingFlags.Instance | BindingFlags.NonPublic);
+                Assert.Matches(@"\.\.\d+$", ((frmStatus)status.GetValue(f)).lbCaption.Text);
             }, messages);
             Assert.Contains("2 files have been generated.", messages.Last());
         }
