@@ -440,6 +440,7 @@ namespace MarcEdit
                             f.Close();
                         }
                     }
+                    return;
                 }
                 catch (Zoom.Net.ConnectionTimeoutException cte)
                 {
@@ -455,6 +456,7 @@ namespace MarcEdit
                             f.Close();
                         }
                     }
+                    return;
                 }
                 catch (Zoom.Net.ConnectionUnavailableException cue)
                 {
@@ -470,6 +472,7 @@ namespace MarcEdit
                             f.Close();
                         }
                     }
+                    return;
                 }
                 catch (Zoom.Net.InitRejectedException iet)
                 {
@@ -485,6 +488,7 @@ namespace MarcEdit
                             f.Close();
                         }
                     }
+                    return;
                 }
                 catch (Zoom.Net.ZoomImplementationException zie)
                 {
@@ -500,6 +504,7 @@ namespace MarcEdit
                             f.Close();
                         }
                     }
+                    return;
                 }
                 catch {
                     try

@@ -62,14 +62,14 @@ namespace MarcEdit.Tests
             try { Directory.Delete(home, true); } catch { }
         }
 
-        private void WriteDatabases(string current)
+        private void WriteDatabases(string current, string db = "Default")
         {
             File.WriteAllText(cglobal.mglobal.MEBatchPath(),
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?><mebatch_db><config><id>3</id><current_id>" + current +
                 "</current_id><limit>10</limit><proxy></proxy><auto_detect>0</auto_detect><save>" + saveFile + "</save>" +
                 "<save_behavior>0</save_behavior><title></title><batch_download>0</batch_download><batch_log_save_path>" + home + "/</batch_log_save_path>" +
                 "<last_index></last_index><batch_control_fields></batch_control_fields><open_settings></open_settings><height></height><width></width><top></top><left></left></config>" +
-                Service(1, "yaz z39.50", "z39.50", server.Host, server.Port.ToString(), "Default", "USMARC", "") +
+                Service(1, "yaz z39.50", "z39.50", server.Host, server.Port.ToString(), db, "USMARC", "") +
                 Service(2, "yaz sru", "sru", server.SruBaseUrl, "", "", "marcxml", "1.1") +
                 "</mebatch_db>");
         }
@@ -83,9 +83,9 @@ namespace MarcEdit.Tests
                 "</structure><elementset></elementset></service>";
         }
 
-        private frmQueryLite Open(string current)
+        private frmQueryLite Open(string current, string db = "Default")
         {
-            WriteDatabases(current);
+            WriteDatabases(current, db);
             frmQueryLite f = new frmQueryLite();
             f.Show();
             Application.DoEvents();
@@ -277,6 +277,13 @@ namespace MarcEdit.Tests
             Assert.Empty(Get<ListView>(f, "SlstResults").Items);
             Assert.Contains(messages, m => m.Contains("Invalid query"));
             Assert.False(Get<LinkLabel>(f, "lnkDownload").Enabled);
+
+            // A search the server fails (a database it does not hold) is reported once, with its own message.
+            f.Close();
+            messages.Clear();
+            f = Open("1", "Nope");
+            Search(f, "computer");
+            Assert.StartsWith("Search Failed on Server", Assert.Single(messages));
             f.Close();
         }
 
