@@ -1133,7 +1133,7 @@ namespace MarcEdit
             } else {
                 chosenform = gFindReplace;
 
-                if (chosenform.whichForm == FindReplace.Visible_Form.Find) {
+                if (chosenform.whichForm == FindReplace.Visible_Form.Replace) {
                     chosenform.cmd_R_Replace_Click(sender, new System.EventArgs());
                 } else {
                     chosenform.cmdFFind_Click(sender, new System.EventArgs());

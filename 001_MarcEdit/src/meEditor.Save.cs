@@ -360,6 +360,11 @@ namespace MarcEdit
                     g_enumXML = mglobal.XMLTYPES.none;
                     sfilename = tempfile3;
                     ReadRichTextStream(rtxt_Edit, tempfile3);
+                    // tempfile3 is not deleted because it is now the loaded file.
+                    if (File.Exists(tempfile))
+                        File.Delete(tempfile);
+                    if (File.Exists(tempfile2))
+                        File.Delete(tempfile2);
                     gboolIsXML = true;
                 }
                 else

@@ -33,7 +33,7 @@ namespace MarcEdit
 			fieldRange = "";
             // Removing '=' lets a mnemonic tag such as "=245  10$a..." read as "245".
             searchField = searchField.Replace("=", "").Trim();
-            searchField = searchField.Substring(0, 3);
+            searchField = searchField.Substring(0, Math.Min(3, searchField.Length));
 			try
 			{
 				// Non-numeric tags such as "LDR" throw here and go to the home label. Values no

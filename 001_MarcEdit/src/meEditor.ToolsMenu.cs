@@ -154,7 +154,7 @@ namespace MarcEdit
 			else
 			{
 				f = gFindReplace;
-				if(f.whichForm == FindReplace.Visible_Form.Find)
+				if(f.whichForm == FindReplace.Visible_Form.Replace)
 				{
 					f.cmd_R_Replace_Click(sender, new System.EventArgs());
 					return;
@@ -443,7 +443,8 @@ namespace MarcEdit
 			}
 			linesPrinted = 0;
 
-            ev.HasMorePages = false;
+            // The line count can end the page before the bottom margin; the reader may still hold lines.
+            ev.HasMorePages = streamToPrint.Peek() >= 0;
 		}
 
 		public void PrintingExample(string filePath) 

@@ -277,8 +277,11 @@ namespace MarcEdit.Tests
                 "</tomarc></mods></translations></xslt><settings>");
             string mods = Path.Combine(root, "mods.xml");
             File.WriteAllText(mods, "<modsCollection xmlns=\"http://www.loc.gov/mods/v3\"><mods><titleInfo><title>A MODS title</title></titleInfo></mods></modsCollection>");
+            int temps = Directory.GetFiles(cglobal.mglobal.GetTempPath()).Length;
             var editor = Open(mods);
             Assert.Contains(Lines(editor), l => l.StartsWith("=245") && l.Contains("$aA MODS title"));
+            // Of the conversion's temp files only the loaded one stays.
+            Assert.Equal(temps + 1, Directory.GetFiles(cglobal.mglobal.GetTempPath()).Length);
         }
 
         [Fact]
@@ -286,6 +289,15 @@ namespace MarcEdit.Tests
         {
             Settings("<recordsperpage>2</recordsperpage>");
             var editor = Open(Mnemonic("five.mrk", 5));
+            // Edit > Find again, while the find window shows its Find page, finds the next match and replaces nothing.
+            Call(editor, "mnuEditFind_Click", editor, EventArgs.Empty);
+            editor.gFindReplace.txt_F_Find.Text = editor.gFindReplace.txt_R_Find.Text = "Title";
+            editor.gFindReplace.txt_R_Replace.Text = "Name";
+            Call(editor, "mnuEditFind_Click", editor, EventArgs.Empty);
+            Call(editor, "mnuEditFind_Click", editor, EventArgs.Empty);
+            Assert.Equal("Title", editor.rtxt_Edit.SelectedText);
+            Assert.DoesNotContain("Name", editor.rtxt_Edit.Text);
+            editor.gFindReplace.Close();
             var find = new FindReplace(editor);
             find.PopulateReplaceTask("Title", "Heading", 1, "", -1, true);
 
@@ -293,6 +305,14 @@ namespace MarcEdit.Tests
             Call(editor, "SaveAsLogic", saved);
             Assert.Equal(5, File.ReadAllLines(saved).Count(l => l.StartsWith("=245  10$aHeading ")));
             Assert.DoesNotContain(File.ReadAllLines(saved), l => l.Contains("Title"));
+        }
+
+        [Fact]
+        public void FieldHelpWithFewerThanThreeCharactersSelectedRaisesNoError()
+        {
+            var editor = Open(Mnemonic("one.mrk", 1));
+            editor.rtxt_Edit.Select(1, 2);
+            Call(editor, "mnuEditInfoLC_Click", editor, EventArgs.Empty);
         }
 
         [Fact]
@@ -503,6 +523,9 @@ namespace MarcEdit.Tests
             var editor = Open(Mnemonic("two.mrk", 2));
             Assert.Contains("Title 2.", Printed(() => Call(editor, "mnuFilePrint_Click", editor, EventArgs.Empty)));
             Assert.Contains("Title 2.", Printed(() => Call(editor, "toolStripMenuItem34_Click", editor, EventArgs.Empty)));
+            // A file longer than a printed page goes on to the next pages.
+            editor = Open(Mnemonic("many.mrk", 60));
+            Assert.Contains("Title 60.", Printed(() => Call(editor, "mnuFilePrint_Click", editor, EventArgs.Empty)));
         }
 
         [Fact]
