@@ -558,7 +558,8 @@ namespace MarcEdit
                                         }
 									}
 								}
-								sw_server.WriteLine(sout);
+								// A record left unnumbered drops the markers its target fields took.
+								sw_server.WriteLine(sout.Replace("{me_controlnum}", "").Replace("{me_subfield}", ""));
 								sout = "";
                                 // b_found is per record and has to be reset before the next record
                                 // starts.

@@ -186,8 +186,8 @@ namespace MarcEdit
 				// The timeout is 30000 ms, i.e. 30 seconds, before GetResponse throws.
 				req.Timeout = 30000;
 				WebResponse res = req.GetResponse();
-				// The body is decoded as code page 1252 whatever charset the response declares.
-				StreamReader sr = new StreamReader(res.GetResponseStream(),System.Text.Encoding.GetEncoding(1252));
+				// SPARQL results are UTF-8.
+				StreamReader sr = new StreamReader(res.GetResponseStream(),System.Text.Encoding.UTF8);
 				string data = sr.ReadToEnd().Trim();
 				sr.Close();
 				res.Close(); 

@@ -740,7 +740,7 @@ namespace MarcEdit
 
             // A localized text may contain the placeholders {file_path}, {subfield_delimiter},
             // {bool_subfield}, {bool_ldr} and {bool_ind}. Each one is filled in below.
-            sReturn = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmSpecial_Formats/advanced_error", sReturn);
+            sReturn = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "frmSpecial_Formats/advanced_success", sReturn);
             sReturn = sReturn.Replace("{file_path}", sInput);
             sReturn = sReturn.Replace("{subfield_delimiter}", chSubfield.ToString());
             sReturn = sReturn.Replace("{bool_subfield}", gAdv_Props.bool_subfields.ToString());

@@ -785,9 +785,8 @@ namespace MarcEdit
 			}
 			else
 			{
-				// Plain mode converts the whole pasted text in one call, without linkage. Only
-				// these ten directions have a conversion here. For any other type txtDest stays
-				// empty and the no-result message is shown.
+				// Plain mode converts the whole pasted text in one call, without linkage. With no
+				// direction chosen txtDest stays empty and the no-result message is shown.
 				switch (gTranType)
 				{
 				case Transliterate_Type.arabic2latin:
@@ -828,6 +827,26 @@ namespace MarcEdit
 					break;
 				case Transliterate_Type.latin2ukrainian:
 					result = ukrainian.Transliterated2Ukrainian(record);
+					txtDest.Text = result;
+					break;
+				case Transliterate_Type.greek2latin:
+					result = greek.Greek2Transliterated(record);
+					txtDest.Text = result;
+					break;
+				case Transliterate_Type.latin2greek:
+					result = greek.Transliterated2Greek(record);
+					txtDest.Text = result;
+					break;
+				case Transliterate_Type.serbian2latin:
+					result = serbian.Serbian2Transliterated(record);
+					txtDest.Text = result;
+					break;
+				case Transliterate_Type.latin2serbian:
+					result = serbian.Transliterated2Serbian(record);
+					txtDest.Text = result;
+					break;
+				case Transliterate_Type.latin2yiddish:
+					result = yiddish.Transliterated2Yiddish(record);
 					txtDest.Text = result;
 					break;
 				}

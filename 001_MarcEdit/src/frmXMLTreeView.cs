@@ -273,9 +273,9 @@ namespace MarcEdit
             }
             catch
             { }
-            // The export writes the edited tree back to the selected file name, whether that is a
-            // .xml or a .bak file.
-            TreeViewToXml.exportToXml(tvTreeView, cglobal.mglobal.UserDataPath() + "language6" + mglobal.gslash + txtFilename.Text);
+            // The export writes the edited tree to the language file, so a selected .bak file is
+            // restored to the .xml of the same name.
+            TreeViewToXml.exportToXml(tvTreeView, cglobal.mglobal.UserDataPath() + "language6" + mglobal.gslash + filename);
             this.Close();
         }
         ///<summary>

@@ -177,8 +177,7 @@ namespace meUTF2MARC
 								{
 									// MARC-8 puts combining marks before their base character.
 									// Inserting at Length-1 moves the mark in front of the base
-									// already written. With nothing written yet the index is -1,
-									// and StringBuilder.Insert throws ArgumentOutOfRangeException.
+									// already written. With nothing written yet the mark goes first.
 									switch (cOut)
 									{
 										case (char)0xe0:
@@ -206,20 +205,20 @@ namespace meUTF2MARC
 										case (char)0xf8:
 										case (char)0xf9:
 										case (char)0xfe:
-											sb.Insert(sb.Length-1, cOut);
+											sb.Insert(Math.Max(sb.Length - 1, 0), cOut);
 											break;
 										
 										// A double-width mark has two halves: the first goes
 										// before the base character and the second (0xEC) follows
 										// it.
 										case (char)0xeb:
-											sb.Insert(sb.Length-1, cOut);
+											sb.Insert(Math.Max(sb.Length - 1, 0), cOut);
 											sb.Append((char)0xec);
 											break;
 										// Same two-half rule as above, with 0xFB as the closing
 										// half.
 										case (char)0xfa:
-											sb.Insert(sb.Length-1, cOut);
+											sb.Insert(Math.Max(sb.Length - 1, 0), cOut);
 											sb.Append((char)0xfb);
 											break;
 										// A lookup result of zero means the character is dropped
@@ -376,7 +375,7 @@ namespace meUTF2MARC
 							strStart = GetStart_Escape(intoldGDefault,intGDefault);
 							// 0x21 to 0x27 are combining, placed before their letter as in Check_Codes.
 							if (cOut >= (char)0x21 && cOut <= (char)0x27)
-								sb.Insert(sb.Length - 1, cOut);
+								sb.Insert(Math.Max(sb.Length - 1, 0), cOut);
 							else
 								sb.Append(strStart +  cOut);
 						}
@@ -684,17 +683,16 @@ namespace meUTF2MARC
 						case (char) 0xf8:
 						case (char) 0xf9:
 						case (char) 0xfe:
-							// Same before-the-base placement as in UTF2MARC8. It relies on sb
-							// holding at least one character.
-							sb.Insert(sb.Length - 1, cOut);
+							// Same before-the-base placement as in UTF2MARC8.
+							sb.Insert(Math.Max(sb.Length - 1, 0), cOut);
 							t = "";
 							break;
 						case (char) 0xeb:
-							sb.Insert((sb.Length - 1), cOut);
+							sb.Insert(Math.Max(sb.Length - 1, 0), cOut);
 							t = ((char)0xec).ToString();
 							break;
 						case (char) 0xfa:
-							sb.Insert((sb.Length - 1), cOut);
+							sb.Insert(Math.Max(sb.Length - 1, 0), cOut);
 							t = ((char)0xfb).ToString();
 							break;
 						case (char) 0x00:
@@ -743,7 +741,7 @@ namespace meUTF2MARC
 						case (char)0x7e:
 							// These two code bytes are combining, so they are placed before the
 							// previously written character.
-							sb.Insert(sb.Length - 1, cOut);
+							sb.Insert(Math.Max(sb.Length - 1, 0), cOut);
 							t = "";
 							break;
 						default:
@@ -809,7 +807,7 @@ namespace meUTF2MARC
 						case (char) 0x25: // %
 						case (char) 0x26: // &
 						case (char) 0x27: // '
-							sb.Insert(sb.Length - 1, cOut);
+							sb.Insert(Math.Max(sb.Length - 1, 0), cOut);
 							t = "";
 							break;
 						default:

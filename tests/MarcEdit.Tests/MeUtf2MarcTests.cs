@@ -11,6 +11,7 @@ namespace MarcEdit.Tests
         [Theory]
         [InlineData("Cafe\u0301", "Caf\u00E2e")]          // combining acute goes before its base
         [InlineData("Caf\u00E9", "Caf\u00E2e")]           // precomposed letter, through the Latin table
+        [InlineData("\u0301e", "\u00E2e")]               // a mark at the very start has no base before it
         [InlineData("x\u00B2", "x\u001Bp2\u001B(B")]      // superscript two, and back to Latin at the end
         public void Latin(string utf, string marc8) => Assert.Equal(marc8, M8(utf));
 

@@ -357,6 +357,9 @@ namespace MarcEdit.Tests
             string back = Transliterate("=245  10$a" + latin + "\n=250  \\\\Izd. 2-e\n\n", frmTransliterate.Transliterate_Type.latin2russion);
             Assert.Contains("$a" + cyrillic, back);
             Assert.Contains("=250  \\\\Izd. 2-e\n", back);
+
+            // Pasted text without a field tag is converted whole, for Greek as for Russian.
+            Assert.Equal("logos", Transliterate("\u03BB\u03BF\u03B3\u03BF\u03C2", frmTransliterate.Transliterate_Type.greek2latin));
         }
 
         [Fact]
@@ -390,6 +393,17 @@ namespace MarcEdit.Tests
             Assert.Contains("=001  ocm000041\n=245  10$aOne", text);
             Assert.Contains("=001  ocm000042\n=245  10$aTwo", text);
             Assert.Contains("=001  ocm000043\n=245  10$aThree", text);
+
+            // A subfield target that a second 949 already holds: with Always insert off, that record
+            // is left without a number and without the placeholders, and the next one is numbered.
+            editor = Editor(Ldr + "\n=245  10$aOne\n=949  \\\\$aX\n=949  \\\\$aY$bold\n\n" + Ldr + "\n=245  10$aTwo\n\n");
+            frm = new frmControlNumb { pCaller = editor };
+            Get<CheckBox>(frm, "ckgenerate").Checked = true;
+            Get<TextBox>(frm, "txt_field_subfield").Text = "949$b";
+            Get<TextBox>(frm, "txt_digit").Text = "44";
+            Run(frm, "button1_Click");
+            Assert.Contains("=949  \\\\$aX\n=949  \\\\$aY$bold\n", EditorText(editor));
+            Assert.Contains("=949  \\\\$b44", EditorText(editor));
         }
 
         [Fact]

@@ -297,7 +297,7 @@ namespace MarcEdit.Tests
         [Fact]
         public void SparqlQuery_ShowsTheEndpointsResults()
         {
-            File.WriteAllText(F("data.ttl"), "@prefix dc: <http://purl.org/dc/terms/> .\n<http://example.org/b1> dc:title \"Moby Dick\" .\n<http://example.org/b2> dc:title \"Walden\" .\n");
+            File.WriteAllText(F("data.ttl"), "@prefix dc: <http://purl.org/dc/terms/> .\n<http://example.org/b1> dc:title \"Moby Dick\" .\n<http://example.org/b2> dc:title \"Walden, \u00E9t\u00E9\" .\n");
             int port = Start(typeof(SparqlEndpoint.Program), F("data.ttl"), "{port}");
             var f = new frmSPARQL_Browser();
             f.Show();
@@ -309,7 +309,7 @@ namespace MarcEdit.Tests
             string results = C<TextBox>(f, "txtResults").Text;
             f.Close();
             Assert.Contains("<literal datatype=\"http://www.w3.org/2001/XMLSchema#string\">Moby Dick</literal>", results);
-            Assert.True(results.IndexOf("Moby Dick") < results.IndexOf("Walden"));
+            Assert.True(results.IndexOf("Moby Dick") < results.IndexOf("Walden, \u00E9t\u00E9"));
         }
 
         // --- BIBFRAME ----------------------------------------------------------------------------
@@ -431,6 +431,15 @@ namespace MarcEdit.Tests
             Assert.Equal("New title", saved.SelectSingleNode("/dictionary/frmTest/title").InnerText);
             Assert.Equal("OK", saved.SelectSingleNode("/dictionary/frmTest/buttons/ok").InnerText);
             Assert.Contains("Old title", File.ReadAllText(dir + "english.bak"));
+
+            // Restore from backup: the backup's tree is written back to the language file.
+            f = new frmXMLTreeView();
+            f.Show();
+            Application.DoEvents();
+            C<CheckBox>(f, "ck_backup").Checked = true;
+            C<ComboBox>(f, "txtFilename").SelectedItem = "english.bak";
+            C<Button>(f, "cmdSave").PerformClick();
+            Assert.Contains("Old title", File.ReadAllText(dir + "english.xml"));
         }
     }
 }
