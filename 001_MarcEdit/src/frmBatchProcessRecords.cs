@@ -522,9 +522,14 @@ namespace MarcEdit
                                 glret = 0;
                                 string strError = "";
 
-                                if (ckBatchProcessSubfolders.Checked == false) {
-                                    foreach (String path in Directory.GetFiles(source)) {
+                                // With subfolders, every file below the source is taken, but
+                                // none from processed_files.
+                                {
+                                    foreach (String path in Directory.GetFiles(source, "*", ckBatchProcessSubfolders.Checked ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)) {
                                         remote = "";
+                                        if (path.StartsWith(source + "processed_files" + Path.DirectorySeparatorChar)) {
+                                            continue;
+                                        }
                                         if (objMARC.b_CancelEvent) {
                                             break;
                                         }
@@ -588,13 +593,14 @@ namespace MarcEdit
                                         }
 
                                     }
-                                } else {
-                                    BatchProcessDirectory(source, arr_sfile);
                                 }
                                 if (strError.Trim().Length > 0) {
-                                    frmResults objResult = new frmResults();
-                                    objResult.rEdit.Text = "Error Processing Files:" + Environment.NewLine + strError;
-                                    objResult.Show();
+                                    // The results window is made on the form's thread, not this worker's.
+                                    this.Invoke((MethodInvoker)delegate {
+                                        frmResults objResult = new frmResults();
+                                        objResult.rEdit.Text = "Error Processing Files:" + Environment.NewLine + strError;
+                                        objResult.Show();
+                                    });
                                 }
                                 return;
                             }
@@ -734,12 +740,14 @@ namespace MarcEdit
                                             }
                                         }
                                     } else {
-                                        BatchProcessDirectory(source, arr_sfilex);
+                                        strError = BatchProcessDirectory(source, arr_sfilex);
                                     }
                                     if (strError.Trim().Length > 0) {
-                                        frmResults objResult = new frmResults();
-                                        objResult.rEdit.Text = "Error Processing Files:" + Environment.NewLine + strError;
-                                        objResult.Show();
+                                        this.Invoke((MethodInvoker)delegate {
+                                            frmResults objResult = new frmResults();
+                                            objResult.rEdit.Text = "Error Processing Files:" + Environment.NewLine + strError;
+                                            objResult.Show();
+                                        });
                                     }
                                 }
                             }
@@ -839,14 +847,16 @@ namespace MarcEdit
                         }
                         else
                         {
-                            BatchProcessTaskDirectory(source, arr_sfile);
+                            strError = BatchProcessTaskDirectory(source, arr_sfile);
                         }
 
                          if (strError.Trim().Length > 0)
                          {
-                            frmResults objResult = new frmResults();
-                            objResult.rEdit.Text = "Error Processing Files:" + Environment.NewLine + strError;
-                            objResult.Show();
+                            this.Invoke((MethodInvoker)delegate {
+                                frmResults objResult = new frmResults();
+                                objResult.rEdit.Text = "Error Processing Files:" + Environment.NewLine + strError;
+                                objResult.Show();
+                            });
                          }
                          return;
                 }
@@ -867,6 +877,8 @@ namespace MarcEdit
 
             foreach (string subdirectory in System.IO.Directory.GetDirectories(targetDirectory))
             {
+                // The output folder is not walked, so files written by this run are not taken again.
+                if (Path.GetFileName(subdirectory).ToLower() == "processed_files") continue;
                 strReturn += BatchProcessTaskDirectory(subdirectory, extensions);
             }
             return strReturn;
@@ -887,6 +899,7 @@ namespace MarcEdit
 
             foreach(string subdirectory in System.IO.Directory.GetDirectories(targetDirectory))
             {
+                if (Path.GetFileName(subdirectory).ToLower() == "processed_files") continue;
                 strReturn += BatchProcessDirectory(subdirectory, extensions);
             }
             return strReturn;
@@ -899,6 +912,8 @@ namespace MarcEdit
             // base name.
             string source = txt_BSource.Text;
             string sep = System.IO.Path.DirectorySeparatorChar.ToString();
+            // As in DoBatch, the separator is appended before "processed_files" is joined on.
+            if (!source.EndsWith(sep)) source = source + sep;
             string tasklocation = (string)sortedList[cmb_Functions.Items[cmb_Functions.SelectedIndex].ToString()];
 
             string filename;
@@ -954,6 +969,8 @@ namespace MarcEdit
         {
             string source = txt_BSource.Text;
             string sep = System.IO.Path.DirectorySeparatorChar.ToString();
+            // As in DoBatch, the separator is appended before "processed_files" is joined on.
+            if (!source.EndsWith(sep)) source = source + sep;
             string sXSLT;
             string outputExtension = "";
             if (txtOutputType.Text.ToLower() != "[use default]") {

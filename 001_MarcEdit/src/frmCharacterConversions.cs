@@ -104,8 +104,11 @@ namespace MarcEdit
             string SuccessFiles = "";
             string ErrorFiles = "";
 
-            if (!ck_batch_character_process.Checked)
-                ConvertCharacterFile(txtSource.Text, txtDest.Text);
+            if (!ck_batch_character_process.Checked) {
+                // A file that was not converted gets no completion message.
+                if (!ConvertCharacterFile(txtSource.Text, txtDest.Text))
+                    return;
+            }
             else {
                 if (!System.IO.Directory.Exists(txtSource.Text)) {
                     cglobal.mglobal.RaiseMessage("Source Directory does not appear to exist.");
@@ -194,11 +197,16 @@ namespace MarcEdit
                 if (cglobal.mglobal.IsNumeric(strDest, "")) {
                     iDest = Convert.ToInt32(strDest);
                 }
-                else {
+                else if (strDest.IndexOf("(") > 0) {
                     // Takes the number before the label, e.g. "1250 (Central Europe)" has "(" at
                     // index 5, so Substring(0, 4) gives "1250".
                     strDest = strDest.Substring(0, strDest.IndexOf("(") - 1).Trim();
                     iDest = Convert.ToInt32(strDest);
+                }
+                else {
+                    // Typed text that is neither a number nor a listed "number (label)" entry.
+                    cglobal.mglobal.RaiseMessage("Unknown character set: " + strDest);
+                    return false;
                 }
 
             }
@@ -221,9 +229,13 @@ namespace MarcEdit
                 if (cglobal.mglobal.IsNumeric(strSource, "")) {
                     iSource = Convert.ToInt32(strSource);
                 }
-                else {
+                else if (strSource.IndexOf("(") > 0) {
                     strSource = strSource.Substring(0, strSource.IndexOf("(") - 1).Trim();
                     iSource = Convert.ToInt32(strSource);
+                }
+                else {
+                    cglobal.mglobal.RaiseMessage("Unknown character set: " + strSource);
+                    return false;
                 }
             }
             else {

@@ -319,6 +319,39 @@ namespace MarcEdit.Tests
                     Assert.Contains("=001  " + id, made);
                     Assert.Contains("=590  \\\\$aLocal.", made);
                 }
+
+                // With subfolders, from a folder named without a closing separator: each file once, into its processed_files.
+                Directory.CreateDirectory(F("tree/sub"));
+                File.Copy(F("batch/a.mrk"), F("tree/a.mrk"));
+                File.Copy(F("batch/b.mrk"), F("tree/sub/b.mrk"));
+                C<TextBox>(f, "txt_BSource").Text = F("tree");
+                C<CheckBox>(f, "ckBatchProcessSubfolders").Checked = true;
+                C<Button>(f, "cmdBProcess").PerformClick();
+                Assert.Equal(new[] { "a.mrk", "b.mrk" }, Directory.GetFiles(F("tree/processed_files")).Select(Path.GetFileName).OrderBy(x => x));
+            });
+        }
+
+        [Fact]
+        public void Batch_ConvertsJsonToMarcThroughSubfolders()
+        {
+            Directory.CreateDirectory(F("json/sub"));
+            File.WriteAllText(F("json/a.json"), "[{\"leader\":\"" + Ldr + "\",\"fields\":[{\"001\":\"id1\"}]}]");
+            File.WriteAllText(F("json/sub/b.json"), "[{\"leader\":\"" + Ldr + "\",\"fields\":[{\"001\":\"id2\"}]}]");
+            File.WriteAllText(F("json/bad.json"), "not JSON");
+            var f = new frmBatchProcessRecords();
+            Run(f, () =>
+            {
+                C<TextBox>(f, "txt_BSource").Text = F("json");
+                C<TextBox>(f, "txt_BFile").Text = ".json";
+                C<ComboBox>(f, "cmb_Functions").SelectedIndex = 5;
+                C<CheckBox>(f, "ckBatchProcessSubfolders").Checked = true;
+                C<Button>(f, "cmdBProcess").PerformClick();
+                Assert.Equal(new[] { "a.mrc", "b.mrc" }, Directory.GetFiles(F("json/processed_files")).Select(Path.GetFileName).OrderBy(x => x));
+                Assert.Contains("id2", File.ReadAllText(F("json/processed_files/b.mrc")));
+                // The failed file is listed in a results window of the program's own thread.
+                frmResults listed = Application.OpenForms.OfType<frmResults>().Single(r => r.rEdit.Text.Contains("bad.json"));
+                Assert.False(listed.InvokeRequired);
+                listed.Close();
             });
         }
 
@@ -328,6 +361,7 @@ namespace MarcEdit.Tests
             // MARC-8 0xE2 is the combining acute, written before the letter it sits on.
             File.WriteAllBytes(F("m8.mrc"), Record(Ldr, "001id1", "24510\x1F" + "aCaf\xE2" + "e."));
             var f = new frmCharacterConversions();
+            var messages = new List<string>();
             Run(f, () =>
             {
                 C<TextBox>(f, "txtSource").Text = F("m8.mrc");
@@ -338,7 +372,16 @@ namespace MarcEdit.Tests
                 string rec = Encoding.UTF8.GetString(File.ReadAllBytes(F("utf8.mrc")));
                 Assert.Equal('a', rec[9]);
                 Assert.Contains("Café.", rec.Normalize(NormalizationForm.FormC));
-            });
+                Application.OpenForms.OfType<frmResults>().ToList().ForEach(r => r.Close());
+
+                // A typed character set that is not in the list is reported, and nothing is said to be converted.
+                C<TextBox>(f, "txtDest").Text = F("other.mrc");
+                C<ComboBox>(f, "cmbfinal").Text = "latin1";
+                C<Button>(f, "cmdOK").PerformClick();
+                Assert.False(File.Exists(F("other.mrc")));
+                Assert.Empty(Application.OpenForms.OfType<frmResults>());
+            }, messages);
+            Assert.Equal(new[] { "Unknown character set: latin1" }, messages.Select(m => m.Trim()));
         }
 
         [Fact]
