@@ -35,8 +35,8 @@ namespace MarcEdit {
 			// exported record.
 			export_count = 0;
 
-			// Any exception only closes the status window, with no message. The same applies to
-			// errors reported through pError, which is never read.
+			// Any exception only closes the status window, with no message. An error reported
+			// through pError is shown in place of the completion message.
 			try {
 				FormatHandler.OpenRefine objConvert = new FormatHandler.OpenRefine();
 				objConvert.UpdateStatus += new FormatHandler.OpenRefine.ProcessedRecord(objF_UpdateStatus);
@@ -61,6 +61,10 @@ namespace MarcEdit {
 				objConvert.FileEncoding = new UTF8Encoding(false);
 				objConvert.ExportData(temp_file, sValue, ref pError, pFormat);
 				pObjStatus.Close();
+				if (pError != null) {
+					meGlobals.mglobal.RaiseError(pError);
+					return;
+				}
 
 
 				MessageBox.Show("Export has completed.", "OpenRefine Export Has Completed");
@@ -108,6 +112,10 @@ namespace MarcEdit {
 				Application.DoEvents();
 				objConvert.ImportData(sValue, temp_file, ref pError);
 				pObjStatus.Close();
+				if (pError != null) {
+					meGlobals.mglobal.RaiseError(pError);
+					return;
+				}
 
 				MessageBox.Show("Records have been Imported.", "OpenRefine Import Has Completed");
 				LoadFile(temp_file, false, false, true);

@@ -1070,8 +1070,9 @@ namespace MarcEdit
 
                 line = sr.ReadLine();
 
-                // A blank line, or the last line of the file, ends the current record.
-                if (line.Length == 0 || sr.Peek() == -1)
+                // A blank line ends the current record; the last record is written after the
+                // loop.
+                if (line.Length == 0)
                 {
                     if (leader.Length > 0)
                     {
@@ -1159,6 +1160,8 @@ namespace MarcEdit
                     if (line.Trim().Length > 0) { leader += line + Environment.NewLine; }
                 }
             }
+            if (leader.Length > 0)
+                sw.WriteLine(leader);
 
             sr.Close();
             sw.Close();
@@ -1477,9 +1480,8 @@ namespace MarcEdit
 			while (readFile.Peek() > -1) {
 				pData = readFile.ReadLine();
 				// A blank line ends the record and flushes the buffered lines, which also resets
-				// the per-record counter. The last line of the file triggers the same flush before
-				// it is added to the buffer.
-				if (pData.Length == 0 || readFile.Peek() == -1) {
+				// the per-record counter. The last record is flushed after the loop.
+				if (pData.Length == 0) {
 					if (pWrite.Length > 0) {
 						writeFile.WriteLine(pWrite);
 						pWrite = "";
@@ -1499,6 +1501,8 @@ namespace MarcEdit
 						pWrite = pWrite + pData + "\r\n";
 				}
 			}
+			if (pWrite.Length > 0)
+				writeFile.WriteLine(pWrite);
 			readFile.Close();
 			writeFile.Close();
 			// The trimmed output becomes the editor contents. The unmodified save is kept as

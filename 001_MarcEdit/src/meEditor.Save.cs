@@ -188,6 +188,7 @@ namespace MarcEdit
                         status = cglobal.cxmlini.LoadDictionary(cglobal.objDoc, "messages", "general/valid_marc_error",
                             "Undefined error.  Please make certain that this file is valid MARC.");
                         cglobal.mglobal.RaiseError(status);
+                        EndLoad();
                         return;
                     }
 
@@ -258,6 +259,7 @@ namespace MarcEdit
                         status = status.Replace("{error_number}", err.ToString());
 
                         cglobal.mglobal.RaiseMessage(status);
+                        EndLoad();
                         return;
                     }
 
@@ -272,6 +274,7 @@ namespace MarcEdit
                         status = status.Replace("{error_number}", err.ToString());
 
                         cglobal.mglobal.RaiseMessage(status);
+                        EndLoad();
                         return;
                     }
 
@@ -327,6 +330,7 @@ namespace MarcEdit
                         status = status.Replace("{error_number}", err.ToString());
 
                         cglobal.mglobal.RaiseMessage(status);
+                        EndLoad();
                         return;
                     }
 
@@ -339,6 +343,7 @@ namespace MarcEdit
                         status = status.Replace("{error_number}", err.ToString());
 
                         cglobal.mglobal.RaiseMessage(status);
+                        EndLoad();
                         return;
                     }
 
@@ -354,6 +359,7 @@ namespace MarcEdit
                         status = status.Replace("{error_number}", err.ToString());
 
                         cglobal.mglobal.RaiseMessage(status);
+                        EndLoad();
                         return;
                     }
 
@@ -523,6 +529,16 @@ namespace MarcEdit
 
             // Pending messages are pumped so the repaint happens before returning.
             Application.DoEvents();
+        }
+
+        // Undoes the wait cursor, layout suspension and redraw stop that LoadFile sets up, for a
+        // load that ends early on a conversion error.
+        private void EndLoad()
+        {
+            Cursor = Cursors.Default;
+            if (cglobal.IsWindows)
+                EndUpdate();
+            ResumeLayout(true);
         }
 
         /// <summary>

@@ -677,6 +677,7 @@ namespace MarcEdit
                                 }
                                 objRich.ResumeLayout(true);
                             }
+                            objReader.Close();
                         }
                         else
                         {
@@ -716,6 +717,7 @@ namespace MarcEdit
                             {
                                 objRich.AppendText(strBF.ToString());
                             }
+                            objReader.Close();
                         }
                     }
                     else
@@ -838,6 +840,7 @@ namespace MarcEdit
                             break;
                         }
                     }
+                    objReader.Close();
                 }
 
                 cglobal.cxmlini.GetSettings(cglobal.mglobal.XMLPath(), "meEditor", "lb_types", "{loaded_bytes} of {file_bytes} bytes have been loaded.", ref str);

@@ -325,6 +325,7 @@ namespace MarcEdit.Tests
             editor.Show();
             Assert.Equal(new[] { "MarcEdit Error" }, Boxes(() => editor.LoadFile(empty)));
             Assert.Equal("", editor.rtxt_Edit.Text);
+            Assert.Equal(Cursors.Default, editor.Cursor);
         }
 
         [Fact]
@@ -380,6 +381,25 @@ namespace MarcEdit.Tests
             editor.rtxt_Edit.SelectedText = "=500  \\\\$aA note.";
             Call(editor, "mnuEditUndo_Click", editor, EventArgs.Empty);
             Assert.Equal(before, editor.rtxt_Edit.Text);
+        }
+
+        [Fact]
+        public void PairedIsbn13IsAddedUnderTheIsbnOfTheLastRecord()
+        {
+            var editor = Open(Mnemonic("two.mrk", 2));
+            // The last record has no blank line after it.
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.TrimEnd() + "\r\n=020  \\\\$a0306406152";
+            Typed(() => Call(editor, "generatePairedISBN13ValuesToolStripMenuItem_Click", editor, EventArgs.Empty), "020$a");
+            Assert.Equal(new[] { "=001  rec2", "=245  10$aTitle 2.", "=020  \\\\$a0306406152", "=020  \\\\$a9780306406157" }, Lines(editor).Skip(4));
+        }
+
+        [Fact]
+        public void MaximumFieldOccurrencesAreKeptInEachRecord()
+        {
+            var editor = Open(Mnemonic("two.mrk", 2));
+            editor.rtxt_Edit.Text = editor.rtxt_Edit.Text.TrimEnd() + "\r\n=945  \\\\$a1\r\n=945  \\\\$a2\r\n=500  \\\\$aLast.";
+            Typed(() => Call(editor, "toolStripMenuItem33_Click", editor, EventArgs.Empty), "945=1");
+            Assert.Equal(new[] { "=001  rec2", "=245  10$aTitle 2.", "=945  \\\\$a1", "=500  \\\\$aLast." }, Lines(editor).Skip(4));
         }
 
         [Fact]
