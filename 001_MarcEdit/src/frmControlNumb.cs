@@ -351,7 +351,7 @@ namespace MarcEdit
 							}
 							sout = sout + sread + System.Environment.NewLine;
 						}
-						else if (sread.Trim().Length == 0 || sr_client.Peek() == -1)
+						if (sread.Trim().Length == 0 || sr_client.Peek() == -1)
 						{
 							sw_server.WriteLine(sout);
 							sout = "";
@@ -491,7 +491,7 @@ namespace MarcEdit
                                 }
 								sout = sout + sread + System.Environment.NewLine;
 							}
-							else if (sread.Trim().Length == 0 || sr_client.Peek() == -1)
+							if (sread.Trim().Length == 0 || sr_client.Peek() == -1)
 							{
 								// Consecutive blank lines leave sout empty, so nothing is numbered
 								// for them, but an empty line is still written.

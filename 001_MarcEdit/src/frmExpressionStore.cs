@@ -73,14 +73,13 @@ namespace MarcEdit
                             Expression_Structure es = new Expression_Structure();
                             // Lines with fewer than four fields are kept as a bare expression with
                             // empty name and description. A share field that is not an integer
-                            // throws, and the catch below ends loading, so only entries read
-                            // before it are kept.
+                            // reads as not shared.
                             if (fields.Length >= 4)
                             {
                                 es.name = fields[1];
                                 es.description = fields[2].Replace("[\\n]", "\n").Replace("[\\r]", "\r");
                                 es.expression = fields[0];
-                                es.share = System.Convert.ToBoolean(Convert.ToInt32(fields[3]));
+                                es.share = int.TryParse(fields[3], out int ishare) && ishare != 0;
                                 if (fields.Length >= 5)
                                     es.id = fields[4];
                                 else

@@ -404,6 +404,25 @@ namespace MarcEdit.Tests
             Run(frm, "button1_Click");
             Assert.Contains("=949  \\\\$aX\n=949  \\\\$aY$bold\n", EditorText(editor));
             Assert.Contains("=949  \\\\$b44", EditorText(editor));
+
+            // A last record with no blank line after it is numbered and kept.
+            editor = Editor(Ldr + "\n=245  10$aOne\n\n" + Ldr + "\n=245  10$aLast");
+            frm = new frmControlNumb { pCaller = editor };
+            Get<CheckBox>(frm, "ckgenerate").Checked = true;
+            Get<TextBox>(frm, "txt_field_subfield").Text = "001";
+            Get<TextBox>(frm, "txt_digit").Text = "45";
+            Run(frm, "button1_Click");
+            Assert.Contains("=001  46\n=245  10$aLast", EditorText(editor));
+        }
+
+        [Fact]
+        public void ControlNumbers_LabelsEachRecordWithItsNumber()
+        {
+            meEditor editor = Editor(Ldr + "\n=245  10$aOne\n\n" + Ldr + "\n=245  10$aTwo");
+            var frm = new frmControlNumb { pCaller = editor };
+            Get<CheckBox>(frm, "ck_label").Checked = true;
+            Run(frm, "button1_Click");
+            Assert.Contains("# Record Number: 2\n\n" + Ldr + "\n=245  10$aTwo", EditorText(editor));
         }
 
         [Fact]
@@ -674,7 +693,8 @@ namespace MarcEdit.Tests
         {
             string store = cglobal.mglobal.ConfigDataPath() + "reg_expression_store.txt";
             string kept = File.Exists(store) ? File.ReadAllText(store) : null;
-            File.WriteAllText(store, "a+\tFirst\tone\t0\t\nb+\tSecond\ttwo\t0\t\n");
+            // A line whose share field is empty is read as not shared, and the lines after it are read too.
+            File.WriteAllText(store, "a+\tFirst\tone\t\t\nb+\tSecond\ttwo\t0\t\n");
             try
             {
                 var frm = new frmExpressionStore();
