@@ -274,11 +274,12 @@ namespace MarcEdit
                     {
                         // In raw mode crosswalk is used as a path prefix: prefix "C:\out\h" with
                         // TotalTokens 0 gives "C:\out\h0.xml". File.Copy does not overwrite, and
-                        // any copy failure is ignored.
+                        // a copy failure is reported.
                         System.IO.File.Copy(aFiles[0], (string)args["crosswalk"] + TotalTokens.ToString() + ".xml");
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
+                        OnMessage("OAI Processing Error -- this error will likely impact the ability to save.\nError information: " + e.ToString());
                     }
                 }
 
@@ -402,8 +403,9 @@ namespace MarcEdit
                                                     {
                                                         System.IO.File.Copy(aFiles[0], (string)args["crosswalk"] + TotalTokens.ToString() + ".xml");
                                                     }
-                                                    catch (Exception)
+                                                    catch (Exception e)
                                                     {
+                                                        OnMessage("OAI Processing Error -- this error will likely impact the ability to save.\nError information: " + e.ToString());
                                                     }
 
                                                 }

@@ -511,12 +511,13 @@ namespace MarcEdit
                                                         {
                                                             sPath = sPath + Path.DirectorySeparatorChar.ToString();
                                                         }
-                                                        // Here a failed copy is skipped without a message
+                                                        // As on the first page, a failed copy is reported
                                                         // and paging continues.
                                                         File.Copy(temp[0], sPath + (new Uri((string)args["baseURL"]).Host.Replace(".", "_") + TotalTokens.ToString() + ".xml"));
                                                     }
-                                                    catch
+                                                    catch (Exception e)
                                                     {
+                                                        OnMessage?.Invoke("OAI Processing Error -- this error will likely impact the ability to save.\nError information: " + e.ToString());
                                                     }
                                                 }
 

@@ -970,10 +970,19 @@ namespace MarcEdit
                     {
                         // In raw mode the save folder is stored in txtCrosswalk. Each page is
                         // copied as folder + page number + ".xml". For example, the first page
-                        // becomes "...\0.xml", and copy failures are ignored.
+                        // becomes "...\0.xml". A page that cannot be copied, an existing file
+                        // of that name included, stops the harvest.
                         File.Copy(strtemp[0], txtCrosswalk.Text + iTokenCount + ".xml");
                     }
-                    catch { }
+                    catch
+                    {
+                        if (cglobal.IsWindows)
+                            pIsAlive = false;
+                        else
+                            status.Close();
+                        MessageBox.Show("An Error has occurred while attempting to save the following file: " + txtCrosswalk.Text + iTokenCount + ".xml.  Process will stop.");
+                        return;
+                    }
                 }
 
                 if (ilrr != null)
@@ -1062,7 +1071,15 @@ namespace MarcEdit
                                                         {
                                                             File.Copy(strtemp[0], txtCrosswalk.Text + iTokenCount + ".xml");
                                                         }
-                                                        catch { }
+                                                        catch
+                                                        {
+                                                            if (cglobal.IsWindows)
+                                                                pIsAlive = false;
+                                                            else
+                                                                status.Close();
+                                                            MessageBox.Show("An Error has occurred while attempting to save the following file: " + txtCrosswalk.Text + iTokenCount + ".xml.  Process will stop.");
+                                                            return;
+                                                        }
                                                     }
 
                                                     iQueryCount = ilrr.count();

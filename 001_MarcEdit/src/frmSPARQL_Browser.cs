@@ -61,7 +61,8 @@ namespace MarcEdit
 				cglobal.mglobal.RaiseMessage("The Local file doesn't appear to exist.  If a local file is specified, the file must exist.  Quitting.");
 				return;
 				}
-			Uri Query = new Uri(this.txturl.Text);
+			// An address that is not a URI is not refused here; the request then finds nothing.
+			Uri.TryCreate(this.txturl.Text, UriKind.Absolute, out Uri Query);
 			// The query is escaped as a data string so spaces, braces and "?" reach the endpoint
 			// intact; the endpoint text is expected to end in the query parameter, e.g.
 			// "...?query=".
@@ -133,8 +134,10 @@ namespace MarcEdit
 					SW.Write(this.txtResults.Text);
 					SW.Close();
 					}
-				catch
-					{}
+				catch (Exception ex)
+					{
+					cglobal.mglobal.RaiseError(ex);
+					}
 				}
 			}
 		/// <summary>

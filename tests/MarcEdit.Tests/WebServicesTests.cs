@@ -141,6 +141,22 @@ namespace MarcEdit.Tests
         }
 
         [Fact]
+        public void OaiHarvest_RawPagesAreSavedToTheFolder_AndAPageThatCannotBeIsReported()
+        {
+            int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2");
+            frmOAIHarvest f = OaiForm(port, "books");
+            C<CheckBox>(f, "ck_Raw").Checked = true;
+            string dir = F("raw") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(dir + "1.xml", "earlier harvest");
+            C<TextBox>(f, "txtCrosswalk").Text = dir;
+            string[] shown = WithMessages(() => C<Button>(f, "cmdOK").PerformClick());
+            Assert.Contains("rec1", File.ReadAllText(dir + "0.xml"));
+            Assert.Equal("earlier harvest", File.ReadAllText(dir + "1.xml"));
+            Assert.Contains(shown, m => m.Contains(dir + "1.xml"));
+        }
+
+        [Fact]
         public void OaiHarvest_BadSet_ShowsTheOaiError()
         {
             int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2");
@@ -150,8 +166,9 @@ namespace MarcEdit.Tests
             f.Close();
         }
 
-        // The batch run's harvest (clsOAIHarvest) as frmMain's batch job drives it.
-        (object harvester, string file) BatchHarvest(int port)
+        // The batch run's harvest (clsOAIHarvest) as frmMain's batch job drives it; with a raw
+        // folder its pages are saved there and its messages kept in shown.
+        (object harvester, string file) BatchHarvest(int port, string raw = null, System.Collections.Generic.List<string> shown = null)
         {
             Type t = typeof(frmOAIHarvest).Assembly.GetType("MarcEdit.clsOAIHarvest");
             object harvester = Activator.CreateInstance(t);
@@ -159,8 +176,17 @@ namespace MarcEdit.Tests
             {
                 { "baseURL", "http://127.0.0.1:" + port + "/oai" }, { "set", "" }, { "prefix", "marc21xml" }, { "from", "" },
                 { "timeout", "" }, { "useragent", "" }, { "proxy", "" }, { "engine", "" },
-                { "crosswalk", cglobal.mglobal.XSLTPath() + "OAIMARC21XML.xsl" }, { "doTranslate", "1" }
+                { "crosswalk", raw ?? cglobal.mglobal.XSLTPath() + "OAIMARC21XML.xsl" }, { "doTranslate", "1" }
             };
+            if (raw != null)
+            {
+                options.Add("israw", "1");
+                Action<string> keep = shown.Add;
+                EventInfo ev = t.GetEvent("OnMessage");
+                ev.AddEventHandler(harvester, Delegate.CreateDelegate(ev.EventHandlerType, keep.Target, keep.Method));
+                t.GetMethod("HarvestResource").Invoke(harvester, new object[] { options });
+                return (harvester, null);
+            }
             string harvested = (string)t.GetMethod("HarvestResource").Invoke(harvester, new object[] { options });
             t.GetMethod("AppendFile").Invoke(harvester, new object[] { harvested, F("batch.mrk") });
             return (harvester, File.ReadAllText(F("batch.mrk")));
@@ -176,6 +202,18 @@ namespace MarcEdit.Tests
             Assert.Equal(3, Records(saved));
             Assert.Contains("$aTroms{ostrok} 3", saved);
             Assert.Equal(1, harvester.GetType().GetProperty("TotalTokens").GetValue(harvester));
+        }
+
+        [Fact]
+        public void OaiBatchHarvest_RawPageThatCannotBeSavedIsReported()
+        {
+            int port = Start(typeof(OaiProvider.Program), OaiFolder(), "{port}", "2");
+            Directory.CreateDirectory(F("rawbatch"));
+            File.WriteAllText(F("rawbatch/127_0_0_11.xml"), "earlier harvest");
+            var shown = new System.Collections.Generic.List<string>();
+            BatchHarvest(port, F("rawbatch"), shown);
+            Assert.Contains("rec1", File.ReadAllText(F("rawbatch/127_0_0_10.xml")));
+            Assert.Contains(shown, m => m.StartsWith("OAI Processing Error"));
         }
 
         [Fact]
@@ -307,6 +345,14 @@ namespace MarcEdit.Tests
             C<Button>(f, "cmdQuery").PerformClick();
 
             string results = C<TextBox>(f, "txtResults").Text;
+            // A save the system refuses is reported.
+            var shown = new System.Collections.Generic.List<string>();
+            MainWindowTests.Opened(() => MainWindowTests.Call(typeof(frmSPARQL_Browser), f, "pictSave_Click", f, EventArgs.Empty), shown,
+                d => MainWindowTests.FileDialog(d, "/proc/sparql_results.xml"));
+            Assert.Single(shown);
+            // An endpoint without a scheme finds nothing.
+            C<TextBox>(f, "txturl").Text = "127.0.0.1:" + port + "/sparql?query=";
+            Assert.Equal(new[] { "No results returned." }, WithMessages(() => C<Button>(f, "cmdQuery").PerformClick()));
             f.Close();
             Assert.Contains("<literal datatype=\"http://www.w3.org/2001/XMLSchema#string\">Moby Dick</literal>", results);
             Assert.True(results.IndexOf("Moby Dick") < results.IndexOf("Walden, \u00E9t\u00E9"));
