@@ -531,8 +531,8 @@ namespace MarcEdit
             {
                 var strItem = lstWatcherProfile.Items[lstWatcherProfile.SelectedIndex].ToString();
                 // The part after the tab is the profile file's path, and that file is deleted
-                // along with the list entry.
-                strItem = strItem.Split("\t".ToCharArray())[1];
+                // along with the list entry. An entry without a tab is the path itself.
+                strItem = strItem.Substring(strItem.IndexOf('\t') + 1);
                 if (File.Exists(strItem))
                 {
                     File.Delete(strItem);

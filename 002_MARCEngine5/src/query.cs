@@ -181,9 +181,8 @@ namespace MARCEngine5
             {
                 UInt32 end, recordPos, numResults;
 
-                // Convert.ToUInt32 throws OverflowException on a negative Limit, and the general
-                // catch below turns that into an Error message.
-                uint tmp = Convert.ToUInt32(Limit);
+                // A negative Limit is taken as 0, which, like 0, fetches every record.
+                uint tmp = Convert.ToUInt32(Math.Max(Limit, 0));
 
                 // initialize a z39.50 connection
                 using (Connection z = new Connection(Host, Port))

@@ -267,6 +267,14 @@ namespace MarcEdit.Tests
                 ClickLink(Get<LinkLabel>(f, "lnkDeleteWatcher"));
                 Assert.False(File.Exists(profile));
                 Assert.Empty(list.Items);
+
+                // An entry without a tab is the profile's path itself.
+                File.WriteAllText(profile, "");
+                list.Items.Add(profile);
+                list.SelectedIndex = 0;
+                ClickLink(Get<LinkLabel>(f, "lnkDeleteWatcher"));
+                Assert.False(File.Exists(profile));
+                Assert.Empty(list.Items);
             }
         }
 

@@ -47,6 +47,9 @@ namespace MarcEdit.Tests
             object[] records = q.Z3950SearchEx("5", 4);
             Assert.Equal(2, records.Length);
             Assert.All(records, r => Assert.Equal(1, RecordCount((string)r)));
+            // A negative limit fetches every hit.
+            q.Limit = -1;
+            Assert.Equal(5, q.Z3950SearchEx("5", 4).Length);
         }
 
         [Fact]
