@@ -524,75 +524,73 @@ namespace MarcEdit
 
                                 // With subfolders, every file below the source is taken, but
                                 // none from processed_files.
-                                {
-                                    foreach (String path in Directory.GetFiles(source, "*", ckBatchProcessSubfolders.Checked ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)) {
-                                        remote = "";
-                                        if (path.StartsWith(source + "processed_files" + Path.DirectorySeparatorChar)) {
-                                            continue;
-                                        }
-                                        if (objMARC.b_CancelEvent) {
-                                            break;
-                                        }
-                                        objMARC_UpdateStatus(this, new System.EventArgs());
-                                        if (arr_sfile.Length == 1 && arr_sfile[0] == "") {
-                                            remote = path;
-                                        }
-
-                                        if (remote.Length == 0) {
-                                            for (int pi = 0; pi < arr_sfile.Length; pi++) {
-                                                // Matching is a case-insensitive suffix test on the
-                                                // full path. ".MRC" matches "x.mrc", and so would
-                                                // "rc".
-                                                if (path.ToLower().EndsWith(arr_sfile[pi].ToLower())) {
-                                                    remote = path;
-                                                    break;
-                                                }
-                                            }
-                                        }
-
-                                        if (remote != "") {
-                                            if (iSelection == 4) {
-                                                // The default is chosen on the first matched file
-                                                // and stays in outputExtension for every later file
-                                                // in this run.
-                                                if (outputExtension == "") {
-                                                    outputExtension = ".json";
-                                                }
-                                                filename = source + "processed_files" + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(path) + outputExtension;
-                                                filename = cglobal.mglobal.NextAvailableFilename(filename);
-                                                
-                                                ret = objMARC.ReadMARCtoJSON(ref remote, ref filename, out processed);
-                                            } else if (iSelection == 5) {
-                                                if (outputExtension == "") {
-                                                    outputExtension = ".mrc";
-                                                }
-                                                filename = source + "processed_files" + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(path) + outputExtension;
-                                                filename = cglobal.mglobal.NextAvailableFilename(filename);
-   
-                                                ret = objMARC.ReadJSONtoMARC(ref remote, ref filename, out processed);
-                                            } else if (iSelection == 6) {
-                                                if (outputExtension == "") {
-                                                    outputExtension = ".mrc";
-                                                }  
-                                                filename = source + "processed_files" + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(path) + outputExtension;
-                                                filename = cglobal.mglobal.NextAvailableFilename(filename);
-                                                
-                                                // The return value is not used here. ret is set to
-                                                // 0, so every matched file counts as generated.
-                                                objMARC.ReadXMLtoJSON(ref remote, ref filename, out processed);
-                                                ret = 0;
-                                            }
-
-                                            // A negative result lists the input path as failed.
-                                            // Any other result adds one generated file to glret.
-                                            if (ret < 0) {
-                                                strError += remote + Environment.NewLine;
-                                            }
-                                            else
-                                                glret++;
-                                        }
-
+                                foreach (String path in Directory.GetFiles(source, "*", ckBatchProcessSubfolders.Checked ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)) {
+                                    remote = "";
+                                    if (path.StartsWith(source + "processed_files" + Path.DirectorySeparatorChar)) {
+                                        continue;
                                     }
+                                    if (objMARC.b_CancelEvent) {
+                                        break;
+                                    }
+                                    objMARC_UpdateStatus(this, new System.EventArgs());
+                                    if (arr_sfile.Length == 1 && arr_sfile[0] == "") {
+                                        remote = path;
+                                    }
+
+                                    if (remote.Length == 0) {
+                                        for (int pi = 0; pi < arr_sfile.Length; pi++) {
+                                            // Matching is a case-insensitive suffix test on the
+                                            // full path. ".MRC" matches "x.mrc", and so would
+                                            // "rc".
+                                            if (path.ToLower().EndsWith(arr_sfile[pi].ToLower())) {
+                                                remote = path;
+                                                break;
+                                            }
+                                        }
+                                    }
+
+                                    if (remote != "") {
+                                        if (iSelection == 4) {
+                                            // The default is chosen on the first matched file
+                                            // and stays in outputExtension for every later file
+                                            // in this run.
+                                            if (outputExtension == "") {
+                                                outputExtension = ".json";
+                                            }
+                                            filename = source + "processed_files" + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(path) + outputExtension;
+                                            filename = cglobal.mglobal.NextAvailableFilename(filename);
+                                            
+                                            ret = objMARC.ReadMARCtoJSON(ref remote, ref filename, out processed);
+                                        } else if (iSelection == 5) {
+                                            if (outputExtension == "") {
+                                                outputExtension = ".mrc";
+                                            }
+                                            filename = source + "processed_files" + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(path) + outputExtension;
+                                            filename = cglobal.mglobal.NextAvailableFilename(filename);
+   
+                                            ret = objMARC.ReadJSONtoMARC(ref remote, ref filename, out processed);
+                                        } else if (iSelection == 6) {
+                                            if (outputExtension == "") {
+                                                outputExtension = ".mrc";
+                                            }  
+                                            filename = source + "processed_files" + Path.DirectorySeparatorChar.ToString() + Path.GetFileNameWithoutExtension(path) + outputExtension;
+                                            filename = cglobal.mglobal.NextAvailableFilename(filename);
+                                            
+                                            // The return value is not used here. ret is set to
+                                            // 0, so every matched file counts as generated.
+                                            objMARC.ReadXMLtoJSON(ref remote, ref filename, out processed);
+                                            ret = 0;
+                                        }
+
+                                        // A negative result lists the input path as failed.
+                                        // Any other result adds one generated file to glret.
+                                        if (ret < 0) {
+                                            strError += remote + Environment.NewLine;
+                                        }
+                                        else
+                                            glret++;
+                                    }
+
                                 }
                                 if (strError.Trim().Length > 0) {
                                     // The results window is made on the form's thread, not this worker's.

@@ -184,10 +184,10 @@ namespace MarcEdit.Tests
                 Action<string> keep = shown.Add;
                 EventInfo ev = t.GetEvent("OnMessage");
                 ev.AddEventHandler(harvester, Delegate.CreateDelegate(ev.EventHandlerType, keep.Target, keep.Method));
-                t.GetMethod("HarvestResource").Invoke(harvester, new object[] { options });
-                return (harvester, null);
             }
             string harvested = (string)t.GetMethod("HarvestResource").Invoke(harvester, new object[] { options });
+            if (raw != null)
+                return (harvester, null);
             t.GetMethod("AppendFile").Invoke(harvester, new object[] { harvested, F("batch.mrk") });
             return (harvester, File.ReadAllText(F("batch.mrk")));
         }
